@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface   IAreaNodeShopItem
+{
+
+    /// <summary>
+    /// Sets up the item from its id.
+    /// </summary>
+    void Init(int id);
+
+}

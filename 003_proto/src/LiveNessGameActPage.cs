@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// 活动
+public class LiveNessGameActPage : BaseGameActPage
+{
+    protected override void DoInit()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using LitJson;
+using proto.new_message;
+
+public static class SubMailTypeMonExtend
+{
+/// <summary>
+/// No fields are written whatever the input, so every call yields the same output.
+/// </summary>
+public static string ToJson(this proto.new_message.SubMailTypeMon obj){
+JsonData jd = new JsonData ();
+return jd.ToJson ();
+}
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// Plain holder for a hero's id, name, level and picture.
+/// </summary>
+public class UserHeroInfo
+{
+    public UserHeroInfo()
+    {
+        HID = 0;
+        HName = string.Empty;
+        HLv = 0;
+        HPic = string.Empty;
+    }
+    public int HID { get; set; }
+    public string HName { get; set; }
+    public int HLv { get; set; }
+    public string HPic { get; set; }
+}

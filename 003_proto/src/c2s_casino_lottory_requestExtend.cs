@@ -1,0 +1,25 @@
+using LitJson;
+using ProtoBuf;
+using proto.common;
+using proto.new_message;
+
+public static class c2s_casino_lottory_requestExtend
+{
+
+    /// <summary>
+    /// Writes the operation type and the reserve field; a null request adds no keys to the output.
+    /// </summary>
+    public static string ToJson(this proto.new_message.c2s_casino_lottory_request obj)
+    {
+       JsonData jsonData = new JsonData();
+       
+       if (obj != null)
+       {
+       jsonData["oper_type"] = obj.oper_type;
+       jsonData["reserve"] = obj.reserve;
+
+       }
+       
+       return jsonData.ToJson();
+    }
+}

@@ -1,0 +1,25 @@
+using LitJson;
+using ProtoBuf;
+using proto.common;
+using proto.new_message;
+
+public static class c2s_castle_upgrage_requestExtend
+{
+
+    /// <summary>
+    /// Writes the city id and the race; a null request adds no keys to the output.
+    /// </summary>
+    public static string ToJson(this proto.new_message.c2s_castle_upgrage_request obj)
+    {
+       JsonData jsonData = new JsonData();
+       
+       if (obj != null)
+       {
+       jsonData["city_id"] = (long)obj.city_id;
+       jsonData["race"] = obj.race;
+
+       }
+       
+       return jsonData.ToJson();
+    }
+}

@@ -1,0 +1,22 @@
+using LitJson;
+using proto.new_message;
+
+/// <summary>
+/// Extension that writes a player info query.
+/// </summary>
+public static class c2s_playerinfo_requestExtend  {
+
+    public static string ToJson(this c2s_playerinfo_request obj)
+    {
+        JsonData jsonData = new JsonData();
+
+        if (null != obj)
+        {
+            // The ulong user_id is sent as a double, exact up to 2^53.
+            jsonData["user_id"] = (double)obj.user_id;    //ulong to double
+            jsonData["reserve"] = obj.reserve;    //uint to int
+        }
+
+        return jsonData.ToJson();
+    }
+}

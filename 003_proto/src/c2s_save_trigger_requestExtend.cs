@@ -1,0 +1,23 @@
+/* warning: auto-generated file. manual modification is not recommended */
+
+using proto.new_message;
+using LitJson;
+
+///
+/// c2s_save_trigger_request
+/// 
+public static class c2s_save_trigger_requestExtend
+{
+	/// <summary>
+	/// Serializes the request to JSON text. When obj is null, no fields are set.
+	/// </summary>
+	public static string ToJson(this proto.new_message.c2s_save_trigger_request obj)
+	{
+		JsonData jsonData = new JsonData();
+		if (obj != null)
+		{
+			jsonData["id"] = (long)obj.id;
+		}
+		return jsonData.ToJson();
+	}
+}

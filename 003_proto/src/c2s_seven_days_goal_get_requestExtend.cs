@@ -1,0 +1,24 @@
+/* warning: auto-generated file. manual modification is not recommended */
+
+using proto.new_message;
+using LitJson;
+
+///
+/// c2s_seven_days_goal_get_request
+/// 
+public static class c2s_seven_days_goal_get_requestExtend
+{
+	/// <summary>
+	/// Serializes the request to JSON text. A null obj adds no fields.
+	/// </summary>
+	public static string ToJson(this proto.new_message.c2s_seven_days_goal_get_request obj)
+	{
+		JsonData jsonData = new JsonData();
+		if (obj != null)
+		{
+			jsonData["day"] = (long)obj.day;
+			jsonData["goal"] = (long)obj.goal;
+		}
+		return jsonData.ToJson();
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace proto.new_message
+{
+	//拉取联盟战报列表
+	//序列通道：Request_GetFightList
+	public class c2s_get_league_fight_list_request
+	{
+		/// <summary>
+		/// 是否倒序
+		/// </summary>
+		public Int32 reverse { get; set; }
+	}
+
+	/// <summary>
+	/// Writes reverse alone. A null request yields the JSON of an empty JsonData.
+	/// </summary>
+	public static class c2s_get_league_fight_list_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_get_league_fight_list_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["reverse"] = obj.reverse;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

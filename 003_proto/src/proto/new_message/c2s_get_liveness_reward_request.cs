@@ -1,0 +1,28 @@
+namespace proto.new_message
+{
+  /// <summary>
+  /// Claims one activity reward; reward_type and reward_id are both required, so set both before
+  /// sending.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_get_liveness_reward_request")]
+  public class c2s_get_liveness_reward_request : global::ProtoBuf.IExtensible
+  {
+    private int _reward_type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"reward_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int reward_type
+    {
+      get { return _reward_type; }
+      set { _reward_type = value; }
+    }
+    private uint _reward_id;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"reward_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public uint reward_id
+    {
+      get { return _reward_id; }
+      set { _reward_id = value; }
+    }
+  
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace proto.new_message
+{
+	//拉取一封具体信息
+	//序列通道：Request_GetMailContentE
+	public class c2s_get_mail_data_request
+	{
+		/// <summary>
+		/// 邮件guid
+		/// </summary>
+		public String guid { get; set; }
+	}
+
+	/// <summary>
+	/// Writes guid alone. A null request yields the JSON of an empty JsonData.
+	/// </summary>
+	public static class c2s_get_mail_data_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_get_mail_data_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["guid"] = obj.guid;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

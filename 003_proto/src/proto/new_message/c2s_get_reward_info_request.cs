@@ -1,0 +1,43 @@
+using System;
+
+namespace proto.new_message
+{
+	//拉取建筑奖励信息
+	//序列通道：Request_GetRewardInfo
+	public class c2s_get_reward_info_request
+	{
+		/// <summary>
+		/// Declared as a double, unlike the integer user ids in other requests, and sent as a JSON
+		/// number.
+		/// </summary>
+		public double user_id { get; set; }
+
+		public long city_id { get; set; }
+
+		/// <summary>
+		/// 配置类型ID：1、炼金塔 2、魔力池 3、星辰磨坊
+		/// </summary>
+		public Int32 reward_ptr { get; set; }
+
+		public Int32 config_id { get; set; }
+	}
+
+	/// <summary>
+	/// Writes all four fields unchecked. A null request yields the JSON of an empty JsonData.
+	/// </summary>
+	public static class c2s_get_reward_info_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_get_reward_info_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["user_id"] = obj.user_id;
+				jsonData["city_id"] = obj.city_id;
+				jsonData["reward_ptr"] = obj.reward_ptr;
+				jsonData["config_id"] = obj.config_id;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

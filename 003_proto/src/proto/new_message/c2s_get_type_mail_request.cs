@@ -1,0 +1,30 @@
+using System;
+
+namespace proto.new_message
+{
+	//过去过邮件类型
+	//序列通道：Request_GetTypeMail
+	public class c2s_get_type_mail_request
+	{
+		/// <summary>
+		/// 保留使用
+		/// </summary>
+		public Int32 reverse { get; set; }
+	}
+
+	/// <summary>
+	/// Writes reverse alone. A null request yields the JSON of an empty JsonData.
+	/// </summary>
+	public static class c2s_get_type_mail_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_get_type_mail_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["reverse"] = obj.reverse;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

@@ -1,0 +1,20 @@
+namespace proto.new_message
+{
+  /// <summary>
+  /// Requests event info; type is a signed int, unlike the uint type_id of other requests.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_get_wondful_request")]
+  public class c2s_get_wondful_request : global::ProtoBuf.IExtensible
+  {
+    private int _type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+  
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+}

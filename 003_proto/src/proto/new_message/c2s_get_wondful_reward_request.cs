@@ -1,0 +1,20 @@
+namespace proto.new_message
+{
+  /// <summary>
+  /// Claims one special event reward by wondful_id.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_get_wondful_reward_request")]
+  public class c2s_get_wondful_reward_request : global::ProtoBuf.IExtensible
+  {
+    private uint _wondful_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"wondful_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public uint wondful_id
+    {
+      get { return _wondful_id; }
+      set { _wondful_id = value; }
+    }
+  
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+}

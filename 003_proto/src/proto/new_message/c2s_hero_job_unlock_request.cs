@@ -1,0 +1,30 @@
+using System;
+
+namespace proto.new_message
+{
+	//武将职业解锁
+	//序列通道：Request_PlHeroJobUnlock
+	public class c2s_hero_job_unlock_request
+	{
+		/// <summary>
+		/// 职业id
+		/// </summary>
+		public Int64 jobid { get; set; }
+	}
+
+	/// <summary>
+	/// Writes jobid alone. A null request yields the JSON of an empty JsonData.
+	/// </summary>
+	public static class c2s_hero_job_unlock_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_hero_job_unlock_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["jobid"] = obj.jobid;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+
+namespace proto.new_message
+{
+	//请求联盟属性(拉取联盟属性)
+	//序列通道：Request_LeagueAttr
+	public class c2s_league_attr_request
+	{
+		/// <summary>
+		/// 联盟Id
+		/// </summary>
+		public Int64 league_id { get; set; }
+
+		/// <summary>
+		/// 联盟属性;
+		/// </summary>
+		public List<Int32> attr { get; set; }
+	}
+
+	/// <summary>
+	/// Serializes the league id plus an array of attribute ids.
+	/// </summary>
+	public static class c2s_league_attr_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_league_attr_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["league_id"] = obj.league_id;
+				LitJson.JsonData attrList = new LitJson.JsonData();
+				// A null attr list throws. An empty one is sent as an array with no elements.
+				foreach (var v in obj.attr)
+				{
+					attrList.Add(new LitJson.JsonData(v));
+				}
+				jsonData["attr"] = attrList;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace proto.new_message
+{
+	//领取联盟增援
+	//序列通道：Request_LeagueDoFightHelp
+	public class c2s_league_do_fight_help_request
+	{
+		/// <summary>
+		/// help_id is a string id, not a number.
+		/// </summary>
+		public String help_id { get; set; }
+	}
+
+	/// <summary>
+	/// Writes help_id alone. A null request yields the JSON of an empty JsonData.
+	/// </summary>
+	public static class c2s_league_do_fight_help_requestExtend
+	{
+		public static string ToJson(this proto.new_message.c2s_league_do_fight_help_request obj)
+		{
+			LitJson.JsonData jsonData = new LitJson.JsonData();
+			if (obj != null)
+			{
+				jsonData["help_id"] = obj.help_id;
+			}
+			return jsonData.ToJson();
+		}
+	}
+}

@@ -1,0 +1,38 @@
+namespace proto.new_message
+{
+    /// <summary>
+    /// Reply to the first-purchase claim. It has the same fields as
+    /// s2c_first_recharge_info_response, shifted one tag down to make room for error_code.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"s2c_first_recharge_reward_response")]
+    public class s2c_first_recharge_reward_response : global::ProtoBuf.IExtensible
+    {
+        private int _error_code;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"error_code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int error_code
+        {
+            get { return _error_code; }
+            set { _error_code = value; }
+        }
+        private int _first_pay_index;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"first_pay_index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int first_pay_index
+        {
+            get { return _first_pay_index; }
+            set { _first_pay_index = value; }
+        }
+
+        private int _first_pay_state;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"first_pay_state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int first_pay_state
+        {
+            get { return _first_pay_state; }
+            set { _first_pay_state = value; }
+        }
+
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return null;
+        }
+    }
+}

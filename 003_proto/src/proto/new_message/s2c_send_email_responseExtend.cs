@@ -1,0 +1,18 @@
+namespace proto.new_message{
+}
+/// <summary>
+/// Extension class that adds a JSON dump to s2c_send_email_response.
+/// </summary>
+public static class s2c_send_email_responseExtend
+{
+    public static string ToJson(this proto.new_message.s2c_send_email_response obj)
+    {
+        LitJson.JsonData jd = new LitJson.JsonData();
+        // A null message yields an empty object.
+        if (obj != null)
+        {
+            jd["error_id"] = (LitJson.JsonData)obj.error_id;
+        }
+        return jd.ToJson();
+    }
+}

@@ -1,0 +1,19 @@
+namespace proto.new_message{
+}
+/// <summary>
+/// Extension class that adds a JSON dump to s2c_switch_castle_response.
+/// </summary>
+public static class s2c_switch_castle_responseExtend
+{
+    public static string ToJson(this proto.new_message.s2c_switch_castle_response obj)
+    {
+        LitJson.JsonData jd = new LitJson.JsonData();
+        if (obj != null)
+        {
+            jd["error_code"] = (LitJson.JsonData)obj.error_code;
+            // castle_info is stored as JSON text, quoted rather than nested.
+            jd["castle_info"] = (LitJson.JsonData)obj.castle_info.ToJson();
+        }
+        return jd.ToJson();
+    }
+}

@@ -1,0 +1,18 @@
+public static class s2c_Get_TarPoint_ResponseExtend
+{
+  /// <summary>
+  /// Serialises a target point. When obj is null no field is set.
+  /// </summary>
+  public static string ToJson(this proto.new_message.s2c_Get_TarPoint_Response obj)
+  {
+    var jsonObj = new LitJson.JsonData();
+    if (obj != null)
+    {
+      // The position is copied whatever error_id holds.
+      jsonObj["error_id"] = obj.error_id;
+      jsonObj["pos_x"] = obj.pos_x;
+      jsonObj["pos_y"] = obj.pos_y;
+    }
+    return jsonObj.ToJson();
+  }
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Renders the declare war reply, which carries only its error code.
+/// </summary>
+public static class s2c_league_declare_war_responseExtend
+{
+    public static string ToJson(this proto.new_message.s2c_league_declare_war_response obj)
+    {
+        LitJson.JsonData ld = new LitJson.JsonData();
+        if (obj != null)
+        {
+            ld["error_code"] = obj.error_code;
+        }
+        return ld.ToJson();
+    }
+}
