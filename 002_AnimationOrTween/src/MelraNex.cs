@@ -307,8 +307,8 @@ public class MelraNex
     public void SetEnable(bool enable)
     {
         // This does not touch the Java side. It only opens or closes the guard that each public
-        // method checks.
-        Enable = enable;
+        // method checks; the guard stays closed when the activity could not be reached.
+        Enable = enable && _obj != null;
     }
     /// <summary>
     /// 登录

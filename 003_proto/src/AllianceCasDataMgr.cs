@@ -3,33 +3,6 @@ using System.Collections.Generic;
 using proto.new_message;
 using LitJson;
 
-public enum Oreder_Type
-{
-    none_Type = 0,
-    oreder_type_donate_food = 1,//food捐赠粮食
-    oreder_type_donate_wood = 2,//木材
-    oreder_type_donate_stone = 3,//石料
-    oreder_type_donate_iron = 4,//铸铁
-    oreder_type_donate_silver = 5,//银币
-    oreder_type_donate_gold = 6,//金币
-    oreder_type_donate_indenture = 7,//契约
-    oreder_type_donate_manuscript = 8,//手抄本
-    oreder_type_donate_spice =9,//香料
-}
-public enum Log_Type
-{
-    none_Type = 0,
-    log_type_donate_food= 1,//food捐赠粮食
-    log_type_donate_wood = 2,//木材
-    log_type_donate_stone = 3,//石料
-    log_type_donate_iron = 4,//铸铁
-    log_type_donate_silver = 5,//银币
-    log_type_donate_gold = 6,//金币
-    log_type_donate_indenture = 7,//契约
-    log_type_donate_manuscript = 8,//手抄本
-    log_type_donate_spice =9,//香料
-}
-
 public class League_Castle_Info
 {
     public Dictionary<int,int> Build_Dic;

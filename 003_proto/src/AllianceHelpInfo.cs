@@ -1,7 +1,4 @@
 using UnityEngine;
-using fogs.parse;
-using fogs.proto.msg;
-using fogs.proto.xmlconfig;
 
 using proto.new_message;
 

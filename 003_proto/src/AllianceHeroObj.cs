@@ -1,4 +1,3 @@
-using Datas;
 using proto.new_message;
 using UnityEngine;
 

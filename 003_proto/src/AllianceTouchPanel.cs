@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Game;
 using UnityEngine;
-using I18N = Language;
 
 /// <summary>
 /// Touch popup for alliance buildings: it builds up to four buttons from the building's config row

@@ -1,5 +1,4 @@
 using System;
-using AssemblyCSharp;
 using LitJson;
 using UnityEngine;
 

@@ -6,12 +6,6 @@ using System.IO;
 using UnityEngine;
 using LitJson;
 
-public delegate void GameObjectLoadedCallback(List<GameObject> ObjectNames);
-public delegate void SpriteLoadedCallback(List<Sprite> textureNames);
-public delegate void TextureLoadedCallback(List<Texture2D> textureNames);
-public delegate void AudioClipLoadedCallback(List<AudioClip> audioclipNames);
-public delegate void TextAssetLoadedCallback(List<TextAsset> customjsonbundle);
-
 /// <summary>
 /// Asset cache strategy:
 /// 1.preload

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Game;
 using UnityEngine;
-using I18N = Language;
 
 /// <summary>
 /// Base for building and map touch popups: it keeps the popup inside a screen-safe box, moves the

@@ -482,7 +482,7 @@ public class BattleMassDataMgr
                     leagueFlag = string.Empty
                 };
                 break;
-			case PointType.type_zone:
+			case PointType.type_MagicNet:
             	battleMassMessage.beMassRoleInfo = new MassRoleInfo()
 				{
 					grid = new Vctor2(massInfo.mass_info.target.zone_info.gridX,

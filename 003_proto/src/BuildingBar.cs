@@ -12,7 +12,7 @@ public class BuildingBar : BaseTimeBar
     /// Covers both construction and demolition. A null BuildInfo or BuildID 0 means the queue is
     /// idle.
     /// </summary>
-    public BuildingBar(CityBuildInfo binfo, int cityid, int seconds, int passSeconds)
+    public BuildingBar(CityBuildInfo binfo, int cityid, int seconds = 0, int passSeconds = 0)
         : base(cityid, seconds, passSeconds)
     {
         BuildInfo = binfo;

@@ -1,7 +1,6 @@
 using proto.new_message;
 using System.Linq;
 using System.Collections.Generic;
-using BelmeVo;
 
 /// <summary>
 /// Static holder for the player's chapter state, filled from the server's chapter info reply and
@@ -126,7 +125,7 @@ public static class ChapterMoudle
                 }
                 if (!string.IsNullOrEmpty(uzkey))
                 {
-                    BelmeVo.GalveniaSDK.SendEvent(uzkey);
+                    GalveniaSDK.SendEvent(uzkey);
                 }
                 var items = ConfigMgr.Instance.getValue((int)resp.task_id, "reward", "chapter_target");
                 List<RewardListItem> re = items.ParseItemData();

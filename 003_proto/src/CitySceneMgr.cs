@@ -2017,7 +2017,7 @@ public class CitySceneMgr : MonoBehaviour
         TaskGuideMgr.Instance.FindTaskBuildingRunning = false;
 	}
 
-    public IEnumerator Task_Guide_Func_NEx(List<CityLandInfo> infos, int num)
+    public IEnumerator Task_Guide_Func_NEx(List<CityLandInfo> infos, int num = 0)
     {
 
         bool change = false;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto.new_message;
-using DataMgrs;
 
 public class CollInfo
 {

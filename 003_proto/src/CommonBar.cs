@@ -71,6 +71,11 @@ public class CommonBar : BaseBar {
             return string.Empty;
         }
     }
+    protected override bool BeShowEffect {
+        get {
+            return false;
+        }
+    }
 
     public override TimeBarMode BarMode {
         get {

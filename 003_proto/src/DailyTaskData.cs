@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LitJson;
 using proto.new_message;
 using UnityEngine;
-using Timer = MEC.Timing;
 
 /// <summary>
 /// 任务列表数据
@@ -31,9 +30,14 @@ public class TaskTypeDate
 
 /// <summary>
 /// 每个分类任务列表数据
+/// reward and specialReward are strings, so their format is parsed by the consumer.
 /// </summary>
 public struct TaskData
 {
+    public const int TASK_STATE_WAIT = (int) TaskState.CanDoTask;
+    public const int TASK_STATE_DO = (int) TaskState.DoingTask;
+    public const int TASK_STATE_END = (int) TaskState.CanCompleteTask;
+
     /// <summary>
     /// 任务Id
     /// </summary>

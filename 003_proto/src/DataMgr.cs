@@ -2689,7 +2689,7 @@ public class DataMgr
         RemoveTimeQueueByGuid(barId);
     }
 
-    public BaseBar GetCityTimeBarInfo(int cityId, TimeQueueType type, int extendId)
+    public BaseBar GetCityTimeBarInfo(int cityId, TimeQueueType type, int extendId = 0)
     {
         int barid = CalulateBarId(cityId, type, extendId);
         return GetCityBarByGuid(barid);

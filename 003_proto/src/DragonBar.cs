@@ -1,4 +1,3 @@
-using gcloud_voice;
 using System;
 using System.Collections.Generic;
 using System.Linq;

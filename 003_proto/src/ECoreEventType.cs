@@ -250,6 +250,14 @@ public sealed class ECoreEventType
 	public const int EID_Email_Get_Reward_Success = 454;
 	public const int EID_EquipItemChanged = 455;
 	public const int EID_ItemInfoUpdate = 456;
+	/// <summary>
+	/// The chat-list events ChatSytemData raises sit in the gap from 457 to 461.
+	/// </summary>
+	public const int EID_Chat_Data = 457;
+	public const int EID_Send_Chat = 458;
+	public const int EID_Clear_Chat = 459;
+	public const int EID_Single_Chat = 460;
+	public const int EID_Can_Not_Send = 461;
 	public const int EID_EquipUpdate = 464;
 	public const int EID_UserGameDataChanged = 465;
 	public const int EID_MoveMapComplete = 466;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NewResourceSolution;
 using proto.new_message;
 
 /// <summary>

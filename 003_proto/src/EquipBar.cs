@@ -9,7 +9,7 @@ public class EquipBar : BaseTimeBar {
     private int _extend;
     private bool showHide = false;
 
-    public EquipBar(int extend, int cityid, int seconds, int passSeconds)
+    public EquipBar(int extend, int cityid, int seconds = 0, int passSeconds = 0)
         : base(cityid, seconds, passSeconds) {
             _extend = extend;
     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using proto.new_message;
-using Sys_EventAgent;
 
 /// <summary>
 /// Equipment lists for one event, split into changed, added and removed items.

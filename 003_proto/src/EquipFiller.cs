@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using proto.new_message;
-using FastBuf;
 using DG.Tweening;
 
 /// <summary>

@@ -438,7 +438,7 @@ public static class GalveniaSDK {
 
     public static bool IsSdkValid()
     {
-        return true;
+        return MelraNex.Instance.Enable;
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataMgrs;
 
 /// <summary>
 /// Red-dot marker for one event tab. Type selects the tab's config row, and Status decides whether

@@ -1,5 +1,6 @@
 /// <summary>
 /// The parameter name is kept as spelled because positional and named call sites depend on it.
+/// RelicChangeItem passes the clicked slot together with its position.
 /// </summary>
 public delegate void IntHandler(object sender, int interger);
 public delegate void IntegerHandler(int i);

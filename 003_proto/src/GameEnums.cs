@@ -123,15 +123,15 @@ public enum LeguageNoticeType
 public enum Log_Type
 {
     none_Type = 0,
-    log_type_donate_food = 1,
-    log_type_donate_wood = 2,
-    log_type_donate_stone = 3,
-    log_type_donate_iron = 4,
-    log_type_donate_silver = 5,
-    log_type_donate_gold = 6,
-    log_type_donate_indenture = 7,
-    log_type_donate_manuscript = 8,
-    log_type_donate_spice = 9,
+    log_type_donate_food = 1,//food捐赠粮食
+    log_type_donate_wood = 2,//木材
+    log_type_donate_stone = 3,//石料
+    log_type_donate_iron = 4,//铸铁
+    log_type_donate_silver = 5,//银币
+    log_type_donate_gold = 6,//金币
+    log_type_donate_indenture = 7,//契约
+    log_type_donate_manuscript = 8,//手抄本
+    log_type_donate_spice = 9,//香料
     log_type_League_end = 11,
 }
 
@@ -210,6 +210,8 @@ public enum NetWorkState
     Disconnected = 3,
     Timeout = 4,
     Error = 5,
+    Stop = 6,
+    Open = 7,
 }
 
 /// <summary>
@@ -265,15 +267,15 @@ public enum Oreder_Type
 {
     none_Type = 0,
     oreder_type_week_contribute = 1,
-    oreder_type_donate_food = 2,
-    oreder_type_donate_wood = 3,
-    oreder_type_donate_stone = 4,
-    oreder_type_donate_iron = 5,
-    oreder_type_donate_silver = 6,
-    oreder_type_donate_gold = 7,
-    oreder_type_donate_indenture = 8,
-    oreder_type_donate_manuscript = 9,
-    oreder_type_donate_spice = 10,
+    oreder_type_donate_food = 2,//food捐赠粮食
+    oreder_type_donate_wood = 3,//木材
+    oreder_type_donate_stone = 4,//石料
+    oreder_type_donate_iron = 5,//铸铁
+    oreder_type_donate_silver = 6,//银币
+    oreder_type_donate_gold = 7,//金币
+    oreder_type_donate_indenture = 8,//契约
+    oreder_type_donate_manuscript = 9,//手抄本
+    oreder_type_donate_spice = 10,//香料
     oreder_type_league_end = 11,
     oreder_type_league_power = 101,
     oreder_type_league_level = 102,

@@ -126,22 +126,6 @@ public struct TargetSystemData
     public int selectSystem;
 }
 
-/// <summary>
-/// reward and specialReward are strings, so their format is parsed by the consumer.
-/// </summary>
-public struct TaskData
-{
-    public int taskId;
-    public int taskState;
-    public string reward;
-    public string specialReward;
-    public int totalTime;
-    public int leftTime;
-    public int cipherId;
-    public int heroId;
-    public int quality;
-}
-
 public struct TaskItemData
 {
     public int itemId;

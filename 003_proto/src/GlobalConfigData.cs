@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
+using Loading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using proto.new_message;
-using proto.common_message;
 
 /// <summary>
 /// 引导管理器

@@ -4,10 +4,13 @@ public enum GuideElementType
 {
     NONE,
     NORMAL,
-    InMainMenu,
-    InAlliane,
-    InKingdom,
-    InUi,
+    /// <summary>
+    /// InMainMenu to InUi tell where a guide element lives.
+    /// </summary>
+    InMainMenu,//主菜单UI界面上的元素
+    InAlliane,//联盟界面上的元素
+    InKingdom,//王国场景中的元素
+    InUi,//通用窗口上的元素
 }
 
 /// <summary>

@@ -1,10 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening.Core.Enums;
 using proto.new_message;
-using proto.new_enum;
-using proto.protobuf;
-using UnityEngine.UnityEngineExtends;
 
 /// <summary>
 /// Data passed to the relic popup; time fields are in seconds and counts advance locally by

@@ -1,13 +1,6 @@
 using UnityEngine;
-using Proto;
-using Package;
 using System.Collections.Generic;
-using proto.common;
 using proto.new_message;
-using Datas.configs;
-using DateTimeUtil;
-using Datas;
-using OwnerBuildingData;
 
 /// <summary>
 /// 英雄在城内时显示的item

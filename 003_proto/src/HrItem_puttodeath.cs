@@ -1,11 +1,5 @@
 using UnityEngine;
-using proto.common;
-using Package;
-using DataCenter;
 using proto.new_message;
-using DateTimeUtil;
-using Datas.configs;
-using Datas;
 
 /// <summary>
 /// 囚禁状态的

@@ -1,4 +1,3 @@
-using Kingdom;
 using UnityEngine;
 
 /// <summary>

@@ -3,12 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using SelravanMessageProtoBuf;
 using LitJson;
 using UnityEngine;
-using xc;
-using xc.DataModel.Story;
-using Log = UnityEngine.Log;
 using Random = UnityEngine.Random;
 
 public class KindomSceneMgr : MonoBehaviour
@@ -2558,7 +2554,7 @@ public class KindomSceneMgr : MonoBehaviour
     /// A positive delay plays the move effect and drops the pending move entry for vec. The castle
     /// is drawn after the delay; _Type 0 means a player castle, anything else an alliance castle.
     /// </summary>
-    public void Creat_Castle_OnMap(Vctor2 vec , float delaytime , int _Type = 0)
+    public void Creat_Castle_OnMap(Vctor2 vec , float delaytime = 3.5f, int _Type = 0)
     {
         if (delaytime > 0)
         {
@@ -3339,7 +3335,7 @@ public class KindomSceneMgr : MonoBehaviour
         m_Kland_Dic.Clear();
     }
 
-    public void Add_build_info(Vctor2 key, IMapUiSet go, int marchid)
+    public void Add_build_info(Vctor2 key, IMapUiSet go, int marchid = 0)
     {
         if (LandMgr_Dic_ContainKey(key))
         {

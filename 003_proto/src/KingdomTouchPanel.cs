@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FastBuf;
-using C2S;
 
 /// <summary>
 /// King domain map touch panel.

@@ -1,5 +1,3 @@
-using Logic;
-using Data;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,4 @@
-using Logic;
-using proto.common;
 using proto.new_message;
-using Data;
-using Utils;
 
 /// <summary>
 /// 硬件商店

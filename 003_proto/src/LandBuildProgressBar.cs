@@ -1,10 +1,6 @@
 using System;
-using NewResourceSolution;
 using proto.new_message;
-using Data;
-using Logic;
 using UnityEngine;
-using Utils;
 
 /// <summary>
 /// 带进度条的LandBuild

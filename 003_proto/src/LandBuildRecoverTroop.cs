@@ -1,7 +1,4 @@
-using Logic;
-using Data;
 using UnityEngine;
-using Utils;
 
 /// <summary>
 /// 兵营回收

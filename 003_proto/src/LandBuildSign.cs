@@ -1,7 +1,4 @@
-using Logic;
-using proto.common;
 using proto.new_message;
-using Data;
 
 /// <summary>
 /// 签到

@@ -1,5 +1,3 @@
-using Logic;
-using Data;
 
 /// <summary>
 /// 解锁土地

@@ -1,6 +1,4 @@
 using System;
-using Msg.CGServer;
-using Msg.CastleMsg;
 using UnityEngine;
 
 public class LandGuider : BaseGuider

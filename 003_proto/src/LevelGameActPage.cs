@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logic.Operation;
 
 /// <summary>
 /// Level event page on the shared common panel; navigation does nothing.

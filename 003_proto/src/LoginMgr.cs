@@ -149,6 +149,7 @@ public class LoginMgr : IDisposable
             PlayerPrefs.SetString("devicename", Guid.NewGuid().ToString());
         }
         _deviceName = PlayerPrefs.GetString("devicename");
+        UserName = GameMgr.Instance.m_prefsCfg.LoginUserName;
     }
 
     //重置数据

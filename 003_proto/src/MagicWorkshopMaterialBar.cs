@@ -1,4 +1,3 @@
-using proto.common;
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;

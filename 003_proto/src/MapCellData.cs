@@ -1,6 +1,5 @@
 using proto.new_message;
 using UnityEngine;
-using DataMgrs;
 
 public class MapCellData : MapDataBase
 {

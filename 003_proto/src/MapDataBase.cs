@@ -1,7 +1,6 @@
 using LitJson;
 using proto.new_message;
 using UnityEngine;
-using DataMgrs;
 
 /// <summary>
 /// Base for map point data. Assigning Type also builds the matching BaseUi.

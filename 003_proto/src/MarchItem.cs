@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 using proto.new_message;
-using Event = proto.new_message.Event;
 
 /// <summary>
 /// Entry in the shared march registry: the march id, its bar data and the row object showing it.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto.new_message;
-using NewResourceSolution;
-using Framework.Logic.HUD;
 
 /// <summary>
 /// Built only through CopyFromProto; the private constructor keeps callers from creating an

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using proto.new_message;
-using Assets.Scripts.Manager;
 
 public class MessagePacket
 {

@@ -1,19 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Model;
-using Assets.Scripts.UI;
 using proto;
 using proto.new_message;
-using Sanguo.DramaFs;
 using UnityEngine;
-
-public enum NetWorkState
-{
-    Stop,
-    Open,
-    Closed,
-}
-
 
 public class NetMgr : MonoBehaviour
 {
@@ -195,7 +184,7 @@ public class NetMgr : MonoBehaviour
         LoginMgr.Instance.AppendSendQueue(ServerType.GateServer, msg);
     }
 
-    public void SendMessageToGameSvr(int proid, byte[] msgbody, NetCall nc)
+    public void SendMessageToGameSvr(int proid, byte[] msgbody, NetCall nc = null)
     {
         var msg = new MessagePacket(proid, msgbody, nc);
         Log.I("net", "<color=381600ff>req:{0},id:{1}</color>", ((proto.new_message.message_id)msg.protocolID).ToString(), msg.protocolID);

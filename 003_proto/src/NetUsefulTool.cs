@@ -709,7 +709,7 @@ public static class NetUsefulTool
                 }, 
                 8f, 0, 0); 
             }
-            else if (info.Mtype == (int)march_Type.march_go)
+            else if (info.Mtype == (int)march_Type.station_go)
             {
                 Log.DTag("march", "创建驻扎行军队列src:({0},{1}),target:({2},{3}),marchId:{4}",
                 info.sourceX, info.sourceY, info.TargetX, info.TargetY, info.march_id);
@@ -717,7 +717,7 @@ public static class NetUsefulTool
                 KindomSceneMgr.Instance.Remove_Res_Tag(new Vctor2(info.sourceX, info.sourceY), (int)info.march_id);
                 KindomSceneMgr.Instance.CreateMarchGoMapView((int)info.march_id);
             }
-            else if (info.Mtype == (int)march_Type.camp_stay)
+            else if (info.Mtype == (int)march_Type.station_stay)
             {
                 Log.DTag("march", "创建驻扎帐篷坐标点:({0},{1}),marchId:{2}", info.TargetX, info.TargetY, info.march_id);
                 //set color 仍然需要设置资源点状态， 否则在被采集的时候看不到

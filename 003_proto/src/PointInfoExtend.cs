@@ -8,7 +8,7 @@ using proto.new_message;
 /// </summary>
 public static class PointInfoExtend
 {
-	public static string ToJson(this PointInfo obj)
+	public static string ToJson(this proto.new_message.PointInfo obj)
 	{
         JsonData json = new JsonData();
 		if(obj != null)

@@ -192,7 +192,7 @@ public class PopulationBar : BaseTimeBar
     {
         //判断等级 选择种族
         if (DataMgr.CurCastleInfo.Level == DataMgr.Instance.SelectRaceLevel -1 
-            && (proto.new_message.RaceType)DataMgr.CurCastleInfo.Race == proto.new_message.RaceType.none)
+            && (RaceType)DataMgr.CurCastleInfo.Race == RaceType.none)
         {
             UIMgr.Instance.OpenWithInt(EUIPage.UI_RaceSelect, 1);
         }
@@ -200,7 +200,7 @@ public class PopulationBar : BaseTimeBar
         {
             // The button waits for the reply while the upgrade request is sent.
             BtnChangeToWait(2);
-            NetMgr.Instance.UINetCastleMsg.Send_Castle_upgrage_request(CGuID, proto.new_message.RaceType.none);
+            NetMgr.Instance.UINetCastleMsg.Send_Castle_upgrage_request(CGuID, RaceType.none);
         }
     }
 

@@ -1,8 +1,4 @@
-using AssetMgrs;
 using LitJson;
-using proto.common;
-using proto.hero;
-using proto.march;
 using proto.new_message;
 using UnityEngine;
 using System;

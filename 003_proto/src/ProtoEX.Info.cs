@@ -339,7 +339,7 @@ public static string ToJson(this proto.new_message.Change_Name_Type obj) {
 }
 
 public static class ChatFlagTypeExtend {
-public static string ToJson(this proto.new_message.ChatFlagType obj) {
+public static string ToJson(this ChatFlagType obj) {
 	// obj is never read; the output is the same for every value.
 	JsonData jsond = new JsonData();
 	return jsond.ToJson();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LitJson;
+using Loading;
 
 /// <summary>
 /// 推送通知配置

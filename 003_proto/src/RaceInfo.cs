@@ -1,6 +1,4 @@
 using UnityEngine;
-using proto.common;
-using DataMgrs;
 
 /// <summary>
 /// Lock data for one race type, made of a flag plus the UnlockedTime countdown.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using proto.common;
 
 //领取奖励的Item效果源
 public class ReWardShowItem : MonoBehaviour

@@ -3,7 +3,7 @@
 /// </summary>
 public class RecoverPopulationBar : BaseTimeBar
 {
-    public RecoverPopulationBar(int cityid, int seconds, int passSeconds) :
+    public RecoverPopulationBar(int cityid, int seconds = 0, int passSeconds = 0) :
            base(cityid, seconds, passSeconds)
     {
     }

@@ -1,13 +1,6 @@
-using Common.Utils;
 using DG.Tweening;
-using proto.common;
 using proto.new_message;
 using UnityEngine;
-
-/// <summary>
-/// Passes the clicked slot together with its position.
-/// </summary>
-public delegate void IntHandler(RelicChangeItem sender, int arg);
 
 public class RelicChangeItem : UiComponent
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Utils;
-using proto.common;
 using proto.new_message;
 using UnityEngine;
 using DG.Tweening;

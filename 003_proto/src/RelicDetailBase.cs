@@ -1,6 +1,3 @@
-using Common.Utils;
-using proto.common;
-using Utils;
 
 /// <summary>
 /// Base for relic detail panels: clones the prefab under parent and caches common references.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using CInfo;
 
 /// <summary>
 /// 圣物详情界面Buff 栏做的东西
@@ -33,7 +32,7 @@ public class RelicDetailBuff : RelicDetailBase
             Log.ETag("relic","sender is not type of RelicItem");
             return;
         }
-        UserCastleInfo cinfo = CInfo.DataMgr.CurCastleInfo;
+        UserCastleInfo cinfo = DataMgr.CurCastleInfo;
         if (cinfo == null) return;
         cinfo.RelicData.RemoveOblationRelic(relicItem.Info);
         // Only after every slot has counted down is the panel removed; any slot still above zero
@@ -59,7 +58,7 @@ public class RelicDetailBuff : RelicDetailBase
     public void Init()
     {
         Log.I("relic","begin relicDetailBuff init");
-        var cinfo = CInfo.DataMgr.CurCastleInfo;
+        var cinfo = DataMgr.CurCastleInfo;
         if (cinfo == null)
         {
             Log.I("relic", "end relicDetailBuff init");
@@ -88,7 +87,7 @@ public class RelicDetailBuff : RelicDetailBase
             var tmp = posInfos[i];
             // Entries with a RelicId of zero or less add nothing to the combined bonus.
             if (tmp.RelicId > 0)
-                attrDict.AddRange(tmp.GetCommonAttribute(CInfo.BuffAttri.Relic_Attr_Add));
+                attrDict.AddRange(tmp.GetCommonAttribute(cinfo.BuffAttri.Relic_Attr_Add));
         }
 
         var attrs = RelicsDataMgr.Instance.GetAllAttri(attrDict);

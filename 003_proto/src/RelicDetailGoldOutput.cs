@@ -1,4 +1,3 @@
-using CInfo;
 using UnityEngine;
 
 public class RelicDetailGoldOutput

@@ -4,7 +4,6 @@
 /// 
 /// </summary>
 
-using CInfo;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -109,7 +108,7 @@ public class RelicDetailGroup : RelicDetailBase
             if (isPercent.Equals("2"))
                 value *= 0.01f;
             KeyValuePair<string, float> attr =
-                new KeyValuePair<string, float>(key, value * CInfo.BuffAttri.Relic_Attr_Add);
+                new KeyValuePair<string, float>(key, value * cinfo.BuffAttri.Relic_Attr_Add);
             attrDict.Add(attr);
         }
         #endregion

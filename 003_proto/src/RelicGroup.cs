@@ -1,4 +1,3 @@
-using CInfo;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -218,7 +217,7 @@ public class RelicGroup
             _rare.gameObject.SetActive(true);
             _icon.gameObject.SetActive(true);
             _lock.SetActive(false);
-            UserCastleInfo cinfo = CInfo.DataMgr.CurCastleInfo;
+            UserCastleInfo cinfo = DataMgr.CurCastleInfo;
             if (cinfo == null)
                 return;
             int id = cinfo.RelicData.GetRelicId(_relicId);

@@ -86,7 +86,7 @@ public class ResourceData
     /// <summary>
     /// 初始化数据
     /// </summary>
-    public void UpdateResNum(long curNum, int outNum, long storeNum, int protNum, int expendNum)
+    public void UpdateResNum(long curNum, int outNum, long storeNum, int protNum, int expendNum = 0)
     {
         this.CurrentNum = curNum;
         this.OutputNum = outNum;

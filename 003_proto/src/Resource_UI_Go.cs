@@ -1,5 +1,4 @@
 using UnityEngine;
-using MapResources;
 
 /// <summary>
 /// 资源点UI

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Game.Data;
-using Language;
 using LitJson;
 using proto.new_message;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using LitJson;
+using Loading;
 using proto.new_message;
 using System.Collections.Generic;
 using UnityEngine;

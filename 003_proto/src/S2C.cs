@@ -138,27 +138,27 @@ public static class S2C
                 case PointType.type_playercastle:
                     SetPInfo_PLayerCastle(info.castle_info);
                     break;
-                case PointType.type_league_castle:
+                case PointType.type_guildcastle:
                     SetPInfo_Guildcastle(info.league_castle);
                     break;
-                case PointType.type_tribe_castle:
+                case PointType.type_tribecastle:
                     SetPInfo_Tribecastle(info.tribe_castle_info);
                     break;
                 case PointType.type_monster:
                     SetPInfo_monster(info.monster_info);
                     break;
-                case PointType.type_resource:
+                case PointType.type_resourcepoint:
                     Set_ResourceInfo(info.resource_info);
                     break;
-                case PointType.type_marching:
+                case PointType.type_march:
                     // The set path only records the march data; drawing happens when the map is
                     // built later.
                     NetUsefulTool.CopyAndAddMarchInfo(info.march_info);
                     break;
-                case PointType.type_relic:
+                case PointType.type_Relic:
                     Set_RelicInfo(info.relic_info);
                     break;
-                case PointType.type_zone:
+                case PointType.type_MagicNet:
                     Set_MagicNetInfo(info.zone_info);
                     break;
                 default:
@@ -181,27 +181,27 @@ public static class S2C
                 case PointType.type_playercastle:
                     AddPInfo_PLayerCastle(info.castle_info);
                     break;
-                case PointType.type_league_castle:
+                case PointType.type_guildcastle:
                     AddPInfo_Guildcastle(info.league_castle);
                     break;
-                case PointType.type_tribe_castle:
+                case PointType.type_tribecastle:
                     AddPInfo_Tribecastle(info.tribe_castle_info);
                     break;
                 case PointType.type_monster:
                     AddPInfo_monster(info.monster_info);
                     break;
-                case PointType.type_resource:
+                case PointType.type_resourcepoint:
                     Add_ResourceInfo(info.resource_info);
                     break;
-                case PointType.type_marching:
+                case PointType.type_march:
                     // The add path stores and draws the march. The set path in
                     // ProcessSetManyPointInfo only stores it.
                     Add_marchInfo(0, info.march_info);
                     break;
-                case PointType.type_relic:
+                case PointType.type_Relic:
                     Add_RelicInfo(info.relic_info);
                     break;
-                case PointType.type_zone:
+                case PointType.type_MagicNet:
                     Add_MagicNetInfo(info.zone_info);
                     break;
                 default:
@@ -706,7 +706,7 @@ public static class S2C
             s2c_mappoint_detail_response response = Serialize.Gamelogic_Deserialize<s2c_mappoint_detail_response>(msg);
             switch ((PointType)response.ptype)
             {
-            case PointType.type_resource:
+            case PointType.type_resourcepoint:
                 var ResPos = new Vctor2(response.target_grid_x, response.target_grid_y);
                 // Resource details are written only onto an existing stored tile. An unknown grid
                 // is logged and no event is raised.
@@ -724,7 +724,7 @@ public static class S2C
                     Log.E("目标地格不存在{0}  {1}", response.target_grid_x, response.target_grid_y);
                 }
                 break;
-            case PointType.type_tribe_castle://蛮族
+            case PointType.type_tribecastle://蛮族
                 var info = new Mter_MZu_DetialInfo();
                 info.id = (int)response.resDetail.tribeDetail.tribeID;
                 info.level = response.resDetail.tribeDetail.tribeLevel;
@@ -780,7 +780,7 @@ public static class S2C
                 info1.gameruntime = Time.time;
                 UIMgr.Instance.OpenWithObj(EUIPage.UI_March_Attack_Monster, info1);
                 break;
-            case PointType.type_relic:
+            case PointType.type_Relic:
                 // A relic with no carrier opens no panel.
                 if (response.resDetail.relicDetail.carry_info == null)
                 {
@@ -1228,10 +1228,10 @@ WorldSceneMgr.Instance.Show_World_Build();
                 case PointType.type_playercastle:
                     KindomSceneMgr.Instance.Castle_Exile(new Vctor2(info.castle_info.gridX, info.castle_info.gridY));
                     break;
-                case PointType.type_league_castle:
+                case PointType.type_guildcastle:
                     KindomSceneMgr.Instance.Castle_Exile(new Vctor2(info.league_castle.gridX, info.league_castle.gridY));
                     break;
-                case PointType.type_tribe_castle:
+                case PointType.type_tribecastle:
                     //删除蛮族的火焰
                     var sPos = new Vctor2(info.tribe_castle_info.gridX, info.tribe_castle_info.gridY);
                     if (KindomSceneMgr.Instance.m_Kland_Dic.ContainsKey(sPos) && KindomSceneMgr.Instance.m_Kland_Dic[sPos] != null)
@@ -1246,13 +1246,13 @@ WorldSceneMgr.Instance.Show_World_Build();
                 case PointType.type_monster:
                     KindomSceneMgr.Instance.RemoveKingDomBuild(new Vctor2(info.monster_info.gridX, info.monster_info.gridY));
                     break;
-                case PointType.type_resource:
+                case PointType.type_resourcepoint:
                     KindomSceneMgr.Instance.RemoveKingDomBuild(new Vctor2(info.resource_info.gridX, info.resource_info.gridY));
                     break;
-                case PointType.type_marching:
+                case PointType.type_march:
                     KindomSceneMgr.Instance.Delete_Marching_info((int)info.march_info.march_id, info.march_info.TargetX, info.march_info.TargetY, info.march_info.Mtype);
                     break;
-                case PointType.type_relic:
+                case PointType.type_Relic:
                     KindomSceneMgr.Instance.RemoveKingDomBuild(new Vctor2(info.relic_info.gridX, info.relic_info.gridY));
                     break;
                 default:

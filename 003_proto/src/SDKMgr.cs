@@ -1,8 +1,5 @@
-using Game.Data.QuickCall;
-using Game.UI.TransferPoint;
 using LitJson;
 using UnityEngine;
-using Game.Data;
 
 public class SDKMgr : MonoBehaviour
 {

@@ -1,12 +1,8 @@
-using DataModel;
 using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SPacket;
 using proto.new_message;
-using Gamelogic;
-using UI.Push;
 
 /// <summary>
 /// 地格选择

@@ -1,7 +1,5 @@
-using DataModel;
 using UnityEngine;
 using System.Collections;
-using SPacket;
 using proto.new_message;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GCGame.Table;
 using proto.new_message;
 
 /// <summary>

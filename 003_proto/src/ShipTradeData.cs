@@ -1,4 +1,3 @@
-using fogs.proto.msg;
 using proto.new_message;
 
 // 记录某个城市当前的交易状态

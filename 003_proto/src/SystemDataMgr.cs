@@ -1,4 +1,3 @@
-using GCGame.Table;
 using proto.new_message;
 using System;
 using System.Collections.Generic;

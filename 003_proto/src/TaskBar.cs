@@ -12,7 +12,7 @@ public class TaskBar : BaseTimeBar
     /// PassSeds comes from the remaining time. For example, seconds 600 with leftTime 150 gives 450
     /// already passed.
     /// </summary>
-    public TaskBar(OperationTaskData opType, int cityid, int seconds)
+    public TaskBar(OperationTaskData opType, int cityid, int seconds = 0)
             : base(cityid, seconds, seconds - opType.leftTime)
     {
         _opType = opType;

@@ -10,7 +10,7 @@ public class TechnologyBar : BaseTimeBar
     /// Research bar; a TechInfo with ID 0 means no research is running and the bar asks the player
     /// to pick one.
     /// </summary>
-    public TechnologyBar(CityTechInfo tinfo, int cityid, int seconds, int passSeconds)
+    public TechnologyBar(CityTechInfo tinfo, int cityid, int seconds = 0, int passSeconds = 0)
         : base(cityid, seconds, passSeconds)
     {
         TechInfo = tinfo;

@@ -1,4 +1,3 @@
-using C2S;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -68,6 +68,10 @@ public class TimerMgr : MonoBehaviour
                         RemoveTimer(timerInts[i]);
                         continue;
                     }
+                    if (!timerDictionary.ContainsKey(timerInts[i]))
+                    {
+                        continue;
+                    }
                     if (info.interval != 0)
                     {
                         info.count++;

@@ -10,7 +10,7 @@ public class TrapBar : BaseTimeBar
     /// <summary>
     /// _extend is the trap id being produced; 0 means the queue is idle.
     /// </summary>
-    public TrapBar(int extend, int cityid, int seconds, int passSeconds)
+    public TrapBar(int extend, int cityid, int seconds = 0, int passSeconds = 0)
         : base(cityid, seconds, passSeconds)
     {
         _extend = extend;

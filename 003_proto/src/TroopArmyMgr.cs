@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto.new_message;
-using SPacket;
-using DataModel;
 public class TroopArmyMgr
 {
     #region 单例

@@ -10,7 +10,7 @@ public class TroopBar : BaseTimeBar
     /// <summary>
     /// _extend is the troop id being trained; 0 means the barracks are idle.
     /// </summary>
-    public TroopBar(int extend, int cityid, int seconds, int passSeconds)
+    public TroopBar(int extend, int cityid, int seconds = 0, int passSeconds = 0)
         : base(cityid, seconds, passSeconds)
     {
         _extend = extend;

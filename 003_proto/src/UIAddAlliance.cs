@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 [RequireComponent(typeof(BoxCollider))]
 public class UIAddAlliance : MonoBehaviour

@@ -66,7 +66,7 @@ public class UIAllianceDonates : UIBase
 
         // The list is filled from GetTroopInfoDone, not here, because troop counts are only
         // current after this request answers.
-        NetMgr.Instance.UINetCastleMsg.Send_ArmyInfo_Request(DataMgr.CCastleGuid, proto.new_message.TimeQueueType.Troop);
+        NetMgr.Instance.UINetCastleMsg.Send_ArmyInfo_Request(DataMgr.CCastleGuid, TimeQueueType.Troop);
     }
 
 	private void GetTroopInfoDone(CoreEvent<bool> e)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto.new_message;
-using proto.static_message;
 
 
 public class UIAllianceInvitMgr:UIBase

@@ -1,6 +1,4 @@
-using com.game;
 using DG.Tweening;
-using FastDataConfig;
 using proto.new_message;
 using System.Collections.Generic;
 using UnityEngine;

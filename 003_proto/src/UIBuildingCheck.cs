@@ -1,4 +1,3 @@
-using Logic;
 using LitJson;
 using System;
 using System.Collections.Generic;

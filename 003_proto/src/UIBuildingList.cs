@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Logic;
 
 /// <summary>
 /// 建造建筑列表面板

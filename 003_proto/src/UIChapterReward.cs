@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BelmeVo;
 
 /// <summary>
 /// Chapter reward popup built on the SmallPop node, with its ray and bullet effects drawn above the

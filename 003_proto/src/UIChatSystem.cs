@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using cfg;
 using DG.Tweening;
 using LitJson;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using client_data;
-using model;
 using proto.new_message;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using client_data;
-using model;
-using proto.cys;
 using UnityEngine;
 using proto.new_message;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Torbedex.Util;
 using LitJson;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using proto.common;
 using proto.new_message;
 using UnityEngine;
-using NewMessage;
 
 /// <summary>
 /// 收件箱和发送箱的实际数据内容管理,仅作为缓存用,永远不要执行clear方法

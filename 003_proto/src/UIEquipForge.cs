@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Common.UI;
-using NewResourceSolution;
-using proto.common;
 using UnityEngine;
 using DG.Tweening;
-using Assets.Scripts.UI.Forge_EquippedsUI;
 
 public class UIEquipForge : UIBase
 {

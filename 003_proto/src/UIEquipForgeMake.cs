@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Common.UI;
-using Assets.Scripts.Model;
-using NewResourceSolution;
 using proto.new_message;
 using UnityEngine;
 

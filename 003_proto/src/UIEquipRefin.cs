@@ -1,11 +1,9 @@
-using UMath;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
 using proto;
 using proto.new_message;
-using proto.common_message;
 
 //装备精炼界面
 public class UIEquipRefin : UIBase

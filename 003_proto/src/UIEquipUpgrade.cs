@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using proto.new_message;
-using UICommon;
 using Random = UnityEngine.Random;
 
 public class UIEquipUpgrade : UIBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UnityEngineExtends;
 using proto.new_message;
 using System.Collections.Generic;
 

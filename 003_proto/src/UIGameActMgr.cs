@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Logic.Operation;
 using LitJson;
 
 #region ActLanMgr

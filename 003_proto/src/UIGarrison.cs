@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using C2S;
 using System.Linq;
 using System;
 using proto.new_message;
@@ -349,8 +348,8 @@ public class UIGarrison: UIBase
 
         // The speed and time are computed as league_army_go, while RealZoneArmyGo sends
         // zone_army_go.
-        var speedGain = March_Time_Compute.Get_March_Speed_Gain(0, proto.new_message.march_Type.league_army_go);
-        var currMarchtime = March_Time_Compute.Get_March_Speed_Time(speedGain, 0, arms, proto.new_message.march_Type.league_army_go, DataMgr.CurCastleInfo.Pos, DataMgr.Instance.CSPointInfo.GridPos);
+        var speedGain = March_Time_Compute.Get_March_Speed_Gain(0, march_Type.league_army_go);
+        var currMarchtime = March_Time_Compute.Get_March_Speed_Time(speedGain, 0, arms, march_Type.league_army_go, DataMgr.CurCastleInfo.Pos, DataMgr.Instance.CSPointInfo.GridPos);
         _marchTimer.text = UIUsefulTool.FormatTimeStr((int)(currMarchtime));
         // The displayed time is truncated to whole seconds, and the request uses that same value.
         this.March_Time = (int)currMarchtime;
@@ -389,7 +388,7 @@ public class UIGarrison: UIBase
         _hasSend = true;
         var message = new proto.new_message.c2s_zone_army_info_request();
         message.zone_id = GetArgData<uint>();
-        var data = proto.new_message.Serialize.GetProtocolBuffer(message);
+        var data = Serialize.GetProtocolBuffer(message);
 
         UIMgr.Instance.OpenReqBlock();
 
@@ -401,7 +400,7 @@ public class UIGarrison: UIBase
 	void RespZoneInfo(byte[] msg)
     {
         UIMgr.Instance.CloseReqBlock();
-        var resp = proto.new_message.Serialize.Gamelogic_Deserialize<proto.new_message.s2c_zone_army_info_response>(msg);
+        var resp = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_zone_army_info_response>(msg);
         if (resp.error_code == 0)
         {
             // Replies for another zone are dropped, so a slow reply cannot draw over a newer one.

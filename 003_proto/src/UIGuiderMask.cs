@@ -1,4 +1,3 @@
-using XiaWorld;
 using System;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using DG.Tweening;
 
-using Data;
 using proto.new_message;
 
 /// <summary>

@@ -1,13 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using fogs.proto.msg;
-using Proto;
-using Package;
-using proto.item;
-using DataCenter;
-using proto.common;
 using proto.new_message;
-using OwnerBuildingData;
 
 /// <summary>
 /// 英雄列表界面

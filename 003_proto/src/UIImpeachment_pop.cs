@@ -79,7 +79,7 @@ public class UIImpeachment_pop : UIBase
 
     private void RespAccUse(byte[] msg)
     {
-        proto.new_message.s2c_eague_impeach_response resp = proto.new_message.Serialize.Gamelogic_Deserialize<proto.new_message.s2c_eague_impeach_response>(msg);
+        proto.new_message.s2c_eague_impeach_response resp = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_eague_impeach_response>(msg);
         if (resp.error_code == (int)proto.new_message.ErrorCode.SUCCESS)
         {
             UIMgr.Instance.AddMainUINotify( I18N.T("alliance_administration_15"), false );

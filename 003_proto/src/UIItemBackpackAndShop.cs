@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Client.Utils;
 using DG.Tweening;
-using GameData;
 using UnityEngine;
 
 public class UIItemBackpackAndShop : UIBase

@@ -1,17 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Game.UI;
 using DG.Tweening;
-using EventMgrLib;
-using EventLib;
-using UnityEngine.Profiling;
-using uiCommon;
-using Data;
-using SimpleJSON;
-using Logic;
-using MarchLib;
-using Newbie;
 
 public class UIKingdom : UIBase
 {

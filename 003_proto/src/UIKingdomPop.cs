@@ -1,9 +1,4 @@
-using Logic;
-using Logic.NBaseCamp;
-using proto.api;
-using proto.common;
 using proto.new_message;
-using SuperScrollView;
 using UnityEngine;
 
 /// <summary>
@@ -53,8 +48,8 @@ public class UIKingdomPop : UIBase
                 SetCreatCityPopInfo();
                 // The extend UI camera is switched off while naming the city, and only the cancel
                 // path switches it back on.
-                Director.Instance.SetCameraOn(Logic.CameraType.ExtendUiCamera, false, false);
-                Director.Instance.ResetCam(Logic.CameraType.ExtendUiCamera);
+                Director.Instance.SetCameraOn(CameraType.ExtendUiCamera, false, false);
+                Director.Instance.ResetCam(CameraType.ExtendUiCamera);
                 _cityCreatPop.SetActive(true);    
                 break;
         }
@@ -303,7 +298,7 @@ public class UIKingdomPop : UIBase
     }
     private void BtnEventCreatCancel()
     {
-        Director.Instance.SetCameraOn(Logic.CameraType.ExtendUiCamera, true, true);
+        Director.Instance.SetCameraOn(CameraType.ExtendUiCamera, true, true);
         Close();
     }
 }

@@ -1,7 +1,4 @@
 using UnityEngine;
-using proto.api;
-using proto.common;
-using Logic;
 
 public class UIKingdomSearchPop : UIBase
 {

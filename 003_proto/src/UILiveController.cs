@@ -147,7 +147,7 @@ public class UILiveController
         // Task 1011 always asks for a camp, using the task id in the level field.
         if (TaskGuideMgr.Instance.CurTaskId == 1011)
         {
-            request.type = (int)PointType.type_camp;
+            request.type = (int)PointType.type_none;
             request.level = TaskGuideMgr.Instance.CurTaskId;
         }
 

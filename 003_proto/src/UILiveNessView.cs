@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using game.main;
 using UnityEngine;
 
 public class UILiveNessView : UIBase

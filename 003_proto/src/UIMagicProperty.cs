@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DYUnityLibraryCore;
 
 /// <summary>
 /// Panel for one city's magic tower: level, magic stock, refill rate and countdown, plus owned card

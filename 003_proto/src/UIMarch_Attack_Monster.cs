@@ -1,10 +1,7 @@
 using UnityEngine;
-using Zalvevex_IIR;
-using Data;
 using System;
 using System.Collections.Generic;
 using proto.new_message;
-using C2S;
 
 /// <summary>
 /// Window for a map target; the point type in CSPointInfo picks the boss panel or the barbarian

@@ -806,7 +806,7 @@ public class UIMgr : MonoBehaviour {
    /// A delay of about zero (Mathf.Approximately) clears at once. Anything else is scheduled by
    /// method name with Invoke.
    /// </summary>
-   public void ClearUIPanel(float delayTime) {
+   public void ClearUIPanel(float delayTime = 0f) {
       if (!Mathf.Approximately(delayTime, 0f)) {
          Invoke("ClearPanel", delayTime);
       } else {

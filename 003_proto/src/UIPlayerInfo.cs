@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Manager;
-using proto.common;
 using proto.new_message;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -612,7 +610,7 @@ public class UIPlayerInfo : UIBase
             switch (citys[i].State)
             {
 
-                case proto.common.CastleState.Normal:
+                case CastleState.Normal:
                     label.text = string.Empty;
                     if (_isSelfData)
                     {
@@ -624,7 +622,7 @@ public class UIPlayerInfo : UIBase
                         this.getElement<UIButton>(c, "spr_City").onClick.Add(evtDele);
                     }
                     break;
-                case proto.common.CastleState.Dead:
+                case CastleState.Dead:
                     UiExtend.SetText(label, new UiLabelText(I18N.T("player_info_23"), Color.red)); //已死亡
                     this.getElement<UIButton>(c, "spr_City").isEnabled = false;
                     if (_isSelfData)
@@ -639,7 +637,7 @@ public class UIPlayerInfo : UIBase
                         }));
                     }
                     break;
-                case proto.common.CastleState.Move:
+                case CastleState.Move:
                     UiExtend.SetText(label, new UiLabelText(I18N.T("player_info_24"), Color.red)); //已迁走
                     this.getElement<UIButton>(c, "spr_City").isEnabled = false;
                     break;

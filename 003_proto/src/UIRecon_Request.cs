@@ -1,7 +1,4 @@
-using Logic;
-using proto.cmd;
 using UnityEngine;
-using MessagePacker;
 
 public class UIRecon_Request : UIBase
 {

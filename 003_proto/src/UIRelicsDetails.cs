@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using Log = Log.Log;
 
 /// <summary>
 /// 圣遗物详情

@@ -3,7 +3,6 @@ using DG.Tweening;
 using proto.new_message;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using Log = Log.Log;
 
 public class UIRelicsRumor : UIBase
 {

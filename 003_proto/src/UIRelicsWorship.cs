@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using System.Collections.Generic;
-using Log = Log.Log;
 /// <summary>
 /// 圣遗物祭祀界面
 /// </summary>

@@ -1,4 +1,3 @@
-using proto.common;
 using proto.new_message;
 using System;
 using System.Collections.Generic;

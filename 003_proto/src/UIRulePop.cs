@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum RulePopType
-{
-    AllianceDonate,
-    AllianceWeekRank,
-}
-
 /// <summary>
 /// Rules popup whose title and text lines are chosen by the RulePopType passed as open argument.
 /// </summary>

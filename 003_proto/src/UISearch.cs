@@ -2,14 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using proto.config;
 using DG.Tweening;
 using proto.new_message;
-using Logic;
-using message;
-using proto.common;
-using Logic.Message;
-using proto.newserver;
 using ProtoBuf;
 
 #region UISearch

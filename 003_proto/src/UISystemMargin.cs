@@ -207,7 +207,7 @@ public class MarginMgr : MonoBehaviour
 
         ChatSytemData.ChatMessageDetails newChat = new ChatSytemData.ChatMessageDetails();
         newChat.role_name = I18N.T("world_boss_20");
-        newChat.chatType = proto.new_message.ChatMessageType.Kingdom;
+        newChat.chatType = ChatMessageType.Kingdom;
         newChat.timeStamp = (long)DateTimeUtil.ServerTime;
         newChat.chatInfo = content;
         newChat.headIcon = -1;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using proto.common;
 using proto.new_message;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System.Collections.Generic; //链表
-using TaskData;
-using ConfigData;
 using UnityEngine;
 using DG.Tweening;
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using TaskData;
-using ConfigData;
 using UnityEngine;
 using System;
 /// <summary>

@@ -1,13 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using proto.data;
 using proto.new_message;
 using System.Collections.Generic;
 using DG.Tweening;
-using UnityEngine.EventSystems;
-using CEvent = CoreFramework.CoreEvent;
-using table;
-using ZhCn.Magic.Core;
 
 public class UITechnology : UIBase 
 {

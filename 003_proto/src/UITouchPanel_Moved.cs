@@ -1,10 +1,4 @@
-using Assets.Scripts.Controller;
-using Assets.Scripts.Model;
 using UnityEngine;
-using C2S;
-using C2S.proxy;
-using Framework.Data;
-using Log;
 
 /// <summary>
 /// Map-placement panel for moving the player's castle or placing an alliance castle; the mode comes

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using C2S;
-using Log;
 
 /// <summary>
 /// 资源运输

@@ -10,7 +10,7 @@ public static class UIUsefulTool
     /// </summary>
     /// <param name="num">数字</param>
     /// <returns>格式化后的字符串</returns>
-    public static string NumberFormat(long num)
+    public static string NumberFormat(this long num)
     {
         if (num <= 0)
             return "0";
@@ -93,7 +93,7 @@ public static class UIUsefulTool
     /// </summary>
     /// <param name="num">数字</param>
     /// <returns>格式化后的字符串</returns>
-    public static string NumberFormat(int num)
+    public static string NumberFormat(this int num)
     {
         if (num <= 0)
             return "0";
@@ -205,7 +205,7 @@ public static class UIUsefulTool
     /// </summary>
     /// <param name="child">Child.</param>
     /// <param name="root">Root.</param>
-    public static void SetGridChild(Transform child, Transform root, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, bool visible = true)
     {
         if (root == null)
         {
@@ -225,7 +225,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild(Transform child, Transform root, float scale, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, float scale, bool visible)
     {
         if (child != null)
         {
@@ -248,7 +248,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild(Transform child, Transform root, float scale, Vector3 localPos, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, float scale, Vector3 localPos, bool visible)
     {
         if (child != null)
         {
@@ -261,7 +261,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild(Transform child, Transform root, float scale, Vector3 localPos, Quaternion localRot, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, float scale, Vector3 localPos, Quaternion localRot, bool visible)
     {
         if (child != null)
         {
@@ -329,7 +329,7 @@ public static class UIUsefulTool
     /// <param name="K">Key</param>
     /// <param name="pos">Position</param>
     /// <returns>字符串</returns>
-    public static string FormatKXYPos(int K, Vctor2 pos)
+    public static string FormatKXYPos(this int K, Vctor2 pos)
     {
         return string.Format("K:{0} X:{1} Y:{2}", K, pos.x, pos.y);
     }
@@ -822,7 +822,7 @@ public static class UIUsefulTool
     /// </summary>
     /// <param name="clamp"></param>
     /// <param name="value"></param>
-    public static void DisposeLabelClamp(UILabel clamp, string value)
+    public static void DisposeLabelClamp(this UILabel clamp, string value)
     {
         if(string.IsNullOrEmpty(value) && string.IsNullOrEmpty(clamp.text))
         {
@@ -845,7 +845,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void DisposeLabelClamp(UILabel clamp)
+    public static void DisposeLabelClamp(this UILabel clamp)
     {
         clamp.UpdateNGUIText();
         string mateContent;
@@ -896,7 +896,7 @@ public static class UIUsefulTool
     /// </summary>
     /// <param name="_Parent">图片所在物体</param>
     /// <param name="_id">卡片ID</param>
-    public static void Set_Magic_Buff_Icon(Transform item, int id)
+    public static void Set_Magic_Buff_Icon(this Transform item, int id)
     {
         string effectId = FGetTableValue.Get_Buff_Effect_Str(id, "atlas").Trim();
         if (string.IsNullOrEmpty(effectId))

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Data;
 using DG.Tweening;
-using NewEvent;
-using NGUI.Scripts.UIpanel;
 using proto;
 using proto.new_message;
 using UnityEngine;
-using S2C;
-using C2S;
 
 /// <summary>
 /// 行军准备出发

@@ -1,4 +1,3 @@
-using Story;
 using UnityEngine;
 
 public class UiShowReward : UIBase

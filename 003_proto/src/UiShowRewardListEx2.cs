@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
-using Debug = Log.Debug;
-using Logger = Log.Logger;
+using Logger = Log;
 using Object = System.Object;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using System;
-using fogs.proto.msg;
 using LitJson;
 using proto.new_message;
 using UnityEngine;
-using Debug = Log.Debug;
-using Logger = Log.Logger;
+using Logger = Log;
 using Object = System.Object;
 
 

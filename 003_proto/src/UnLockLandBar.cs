@@ -9,7 +9,7 @@ public class UnLockLandBar : BaseTimeBar
     /// Land-unlock bar; LandID 0 means no land is being unlocked, and State decides between
     /// countdown, waiting for collection, and done.
     /// </summary>
-    public UnLockLandBar(CityLandInfo linfo, int cityid, int seconds, int passSeconds)
+    public UnLockLandBar(CityLandInfo linfo, int cityid, int seconds = 0, int passSeconds = 0)
         : base(cityid, seconds, passSeconds)
     {
         LandInfo = linfo;

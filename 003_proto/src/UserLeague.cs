@@ -1,8 +1,6 @@
-using GameStructForServer;
 using LitJson;
 using proto.new_message;
 using System;
-using UIInterface;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZyGames;
 
 public class UserLeagueContext
 {

@@ -1,4 +1,3 @@
-using GameStructForServer;
 using LitJson;
 using proto.new_message;
 using System;

@@ -81,7 +81,7 @@ public static class Utils
     /// Quality is a string key "1".."6"; any other value yields an empty name, which
     /// CreateItemCount then rejects via the "ItemBack_" prefix check.
     /// </summary>
-    public static string GetQ(string quality)
+    public static string GetQ(this string quality)
     {
         if (quality == "1")
         {
@@ -145,7 +145,7 @@ public static class Utils
     /// Does nothing unless the data has a "left_corner" entry; without "value" only the corner and
     /// owned-count badge are drawn.
     /// </summary>
-    public static void CreateItemCount(Component p, Dictionary<string, string> data, string quality, int cnt)
+    public static void CreateItemCount(this Component p, Dictionary<string, string> data, string quality, int cnt)
     {
         if (data.ContainsKey("left_corner"))
         {
@@ -222,13 +222,13 @@ public static class Utils
     }	//CreateCorner
 
     #region data
-    public static void CreateItemCount(Component p, Dictionary<string, string> data, string quality, bool showHaveCnt = false, int id =0)
+    public static void CreateItemCount(this Component p, Dictionary<string, string> data, string quality, bool showHaveCnt = false, int id =0)
     {
         // With showHaveCnt false the owned count is 0, which suppresses the owned-count badge.
         CreateItemCount(p, data, quality, !showHaveCnt ? 0 : ItemMgr.Instance.GetHaveCountByItemID_Bag(id));	//id may -1, -1 卡片集合的情况
     }
 
-    public static void CreateItemCount(Component p, Dictionary<string, string> data, bool showHaveCnt = false, int id =0)
+    public static void CreateItemCount(this Component p, Dictionary<string, string> data, bool showHaveCnt = false, int id =0)
     {
 
         if (data.ContainsKey("rare"))
@@ -252,7 +252,7 @@ public static class Utils
         CreateItemCount(p, data, data["rare"], _count);
     }
 
-    public static void CreateItemCount(Component p, string cnt, string quality, int cnt2, string left_corner)
+    public static void CreateItemCount(this Component p, string cnt, string quality, int cnt2, string left_corner)
     {
         // Deferred by 0.1 s so the item widget has its final size; returning false from the
         // callback appears to run it once.
@@ -553,7 +553,7 @@ public static class Utils
 
     #region 商城
 
-    public static void ReqGetGiftList(NetCall call)
+    public static void ReqGetGiftList(NetCall call = null)
     {
         c2s_get_gift_list_request c = new c2s_get_gift_list_request
             {
@@ -563,7 +563,7 @@ public static class Utils
         NetMgr.Instance.SendMessageToGameSvr(4401, b, call);
     }
 
-    public static void ReqBuyGoldEx(int giftid, NetCall call)
+    public static void ReqBuyGoldEx(int giftid, NetCall call = null)
     {
         // Without a valid SDK the purchase goes straight to the game server; otherwise it goes
         // through the SDK pay flow.

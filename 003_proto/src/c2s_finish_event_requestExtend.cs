@@ -1,6 +1,5 @@
 using LitJson;
 using ProtoBuf;
-using proto.common;
 using proto.new_message;
 
 public static class c2s_finish_event_requestExtend

@@ -97,7 +97,7 @@ public class mProgressBar : UiMono
         
     }
 
-    public void TimeBarMove(float length, float time)
+    public void TimeBarMove(float length, float time = 0f)
     {
         if (length > 0)
         {

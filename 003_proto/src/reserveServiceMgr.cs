@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Language;
 using proto.new_message;
 using UnityEngine;
 

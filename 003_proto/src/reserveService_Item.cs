@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto.new_message;
-using Game.Data;
 //属性：征召条目（kuang)
 public class reserveService_Item : MonoBehaviour
 {

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using proto.hero;
 using proto.new_message;
-using proto.common;
-using DataMgrs;
 
 /// <summary>
 /// Owns one march's route line and army model. Dispose destroys both and removes the march from the

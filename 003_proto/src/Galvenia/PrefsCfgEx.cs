@@ -40,7 +40,7 @@ namespace Galvenia
             }
         }
 
-        public string ServerIp;
+        public string ServerIp { get { return LoginServerIp; } }
 
         #endregion
 

@@ -97,7 +97,7 @@ public static class FGetTableValue {
     /// </summary>
     /// <param name="_id"></param>
     /// <returns></returns>
-    public static string Get_Barbarian_camp_Name(string _id)
+    public static string Get_Barbarian_camp_Name(this string _id)
     {
         // The string-id overload passes true as the last argument. The level comes back as text
         // and is formatted in unchanged.
@@ -126,7 +126,7 @@ public static class FGetTableValue {
     /// <param name="_id">头像ID</param>
     /// <param name="_key">头像类型 : b icon 方框 2 icon_2 圆形</param>
     /// <returns></returns>
-    public static string Get_Player_Avatar_Info(int _id, string _key)
+    public static string Get_Player_Avatar_Info(this int _id, string _key)
     {
         // Ids of zero or below fall back to avatar 1.
         if (_id <= 0)
@@ -149,7 +149,7 @@ public static class FGetTableValue {
     }
 
     //设置用户 头像 组
-    public static void SetPlayerHeadIconGroup(Transform parent, string _key, int _id, int _vipLv)
+    public static void SetPlayerHeadIconGroup(this Transform parent, string _key, int _id, int _vipLv)
     {
         parent.GetComponent<UISprite>().spriteName = Get_Player_Avatar_Info(_id, _key);
         // parent must have a "player_box" child. Its frame sprite comes from the vip table row for
@@ -196,7 +196,7 @@ public static class FGetTableValue {
 
 
     //魔法卡添加本身需要的列表中没有的信息。
-    public static void Add_Table_info(MagicCard _info)
+    public static void Add_Table_info(this MagicCard _info)
     {
         // magic_exp rows are keyed by id * 1000 + level, so card 12 at level 5 reads row 12005.
         // Levels of 1000 or more would collide with the next id.
@@ -444,7 +444,7 @@ public static class FGetTableValue {
      /// <param name="_id"></param>
      /// <param name="_key"></param>
      /// <returns></returns>
-     public static string Get_Relic_Type_Icon_string(int _id, string _key) {
+     public static string Get_Relic_Type_Icon_string(this int _id, string _key) {
          return ConfigMgr.Instance.getValue(_id, _key, "relic_type");
      }
 
@@ -453,7 +453,7 @@ public static class FGetTableValue {
      /// </summary>
      /// <param name="_id"></param>
      /// <returns></returns>
-     public static string Get_Relic_Level_Bg_string(int _id) {
+     public static string Get_Relic_Level_Bg_string(this int _id) {
          // No table lookup: id 2 gives "relic_type_color_2".
          return  string.Format( "relic_type_color_{0}",_id);
      }

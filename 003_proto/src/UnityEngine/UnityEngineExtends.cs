@@ -14,7 +14,7 @@ namespace UnityEngine
         /// 克隆对象，对象必须为Prefab
         /// </summary>
         /// <param name="original">事先加载好的资源</param>
-        public static Transform InstantiateObj(Transform original)
+        public static Transform InstantiateObj(this Transform original)
         {
             // The "as" cast yields null rather than throwing if the clone is not a Transform, so
             // callers must check the result.
@@ -27,7 +27,7 @@ namespace UnityEngine
         /// <param name="original">事先加载好的资源</param>
         /// <param name="position">实例化该对象在世界空间的位置和旋转</param>
         /// <param name="rotation">实例化对象的旋转</param>
-        public static Transform InstantiateObj(Transform original, Vector3 position, Quaternion rotation)
+        public static Transform InstantiateObj(this Transform original, Vector3 position, Quaternion rotation)
         {
             return GameObject.Instantiate(original, position, rotation) as Transform;
         }
@@ -36,7 +36,7 @@ namespace UnityEngine
         /// 安全销毁一个组件，如果组件为空则不会报错
         /// </summary>
         /// <param name="component"></param>
-        public static bool DestroyComponent(Component component)
+        public static bool DestroyComponent(this Component component)
         {
             bool bRet = false;
 
@@ -54,7 +54,7 @@ namespace UnityEngine
         /// 安全销毁一个对象，如果对象为空则不会报错
         /// </summary>
         /// <param name="trans"></param>
-        public static bool DestroyObj(Transform trans)
+        public static bool DestroyObj(this Transform trans)
         {
             bool bRet = false;
 
@@ -101,7 +101,7 @@ namespace UnityEngine
             return bRet;
         }
 
-        public static bool DestroyImmediateObj(Transform trans)
+        public static bool DestroyImmediateObj(this Transform trans)
         {
             bool bRet = false;
             if (trans == null)
@@ -118,7 +118,7 @@ namespace UnityEngine
         /// <param name="parent">父对象</param>
         /// <param name="original">事先加载好的资源</param>
         /// <returns>生成完的对象</returns>
-        public static Transform AddChild(Transform parent, Transform original)
+        public static Transform AddChild(this Transform parent, Transform original)
         {
             if (parent == null)
             {
@@ -474,7 +474,7 @@ namespace UnityEngine
         /// Recurses into the whole tree, unlike SetGameObjectLayer, which only reaches direct
         /// children.
         /// </summary>
-        public static void SetLayer(GameObject go, int layer)
+        public static void SetLayer(this GameObject go, int layer)
         {
             go.layer = layer;
             for (int i = 0, size = go.transform.childCount; i < size; i++)
@@ -618,7 +618,7 @@ namespace UnityEngine
         /// </summary>
         /// <param name="trans"></param>
         /// <param name="renderQueue"></param>
-        public static void SetMaterialRenderQueue_Sort(Transform trans, int renderQueue)
+        public static void SetMaterialRenderQueue_Sort(this Transform trans, int renderQueue)
         {
             Renderer[] renders = trans.GetComponentsInChildren<Renderer>(true);
             if (renders != null)
@@ -711,7 +711,7 @@ namespace UnityEngine
         /// <param name="s">字符表</param>
         /// <param name="l">最大长度</param>
         /// <param name="endStr">底</param>
-        public static string GetStr(string s, int l, string endStr)
+        public static string GetStr(this string s, int l, string endStr = "...")
         {
             // Lengths are counted in bytes of the system default encoding, so wide characters use
             // more of the budget than ASCII ones.
@@ -741,7 +741,7 @@ namespace UnityEngine
             return tmp + endStr;
         }
 
-        public static string GetStrEx(string s, int l, string endStr)
+        public static string GetStrEx(this string s, int l, string endStr = "...")
         {
             if (System.Text.Encoding.Default.GetByteCount(s) < l)
             {
@@ -791,7 +791,7 @@ namespace UnityEngine
         /// 转换时间格式
         /// </summary>
         /// <param name="time">秒</param>
-        public static void Convert_time(int time, UILabel lbl)
+        public static void Convert_time(this int time, UILabel lbl)
         {
             // time
             int h = time / 3600;
@@ -821,7 +821,7 @@ namespace UnityEngine
         /// 50
         /// </summary>
         /// <param name="time">秒</param>
-        public static void Convert_time_color(int time, UILabel lbl, Color color)
+        public static void Convert_time_color(this int time, UILabel lbl, Color color)
         {
             // time
             int h = time / 3600;
@@ -844,7 +844,7 @@ namespace UnityEngine
             }
             lbl.color = color;
         }
-        public static string Convert_time(int time)
+        public static string Convert_time(this int time)
         {
             // time
             int h = time / 3600;
@@ -906,7 +906,7 @@ namespace UnityEngine
             }
             return false;
         }
-        public static string Format_Num(int num, int max, string endStr)
+        public static string Format_Num(this int num, int max, string endStr = "...")
         {
             if (num <= max)
                 return num.ToString();
@@ -920,7 +920,7 @@ namespace UnityEngine
         /// </summary>
         /// <param name="k">王国ID.</param>
         /// <param name="pos">坐标点.</param>
-        public static void Click_Btn_GotoTar(int k, Vctor2 pos, bool isNeedClick = true)
+        public static void Click_Btn_GotoTar(this int k, Vctor2 pos, bool isNeedClick = true)
         {
             Log.W("Click_Btn_GotoTar ");
             // Packs the kingdom ID and target x and y into one event payload for the scene change.

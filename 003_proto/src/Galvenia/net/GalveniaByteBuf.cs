@@ -61,15 +61,15 @@ namespace galvenia.net
         {
             if (_circle)
             {
-                // Input is truncated to the free space. With equal positions the whole buffer
-                // counts as free, so a full write makes ContentLength 0.
-                if (WritePos >= ReadPos && WritePos + len > _buf.Length + ReadPos)
+                // Input is truncated to the free space, one byte short of the whole buffer, so
+                // equal positions always mean empty.
+                if (WritePos >= ReadPos && WritePos + len > _buf.Length + ReadPos - 1)
                 {
-                    len = _buf.Length - WritePos + ReadPos;
+                    len = _buf.Length - WritePos + ReadPos - 1;
                 }
-                else if (WritePos < ReadPos && WritePos + len > ReadPos)
+                else if (WritePos < ReadPos && WritePos + len > ReadPos - 1)
                 {
-                    len = ReadPos - WritePos;
+                    len = ReadPos - WritePos - 1;
                 }
 
                 int tailSpace = _buf.Length - WritePos;
@@ -101,7 +101,7 @@ namespace galvenia.net
             {
                 if (WritePos >= ReadPos && WritePos + len > _buf.Length)
                 {
-                    len = _buf.Length - WritePos + ReadPos;
+                    len = _buf.Length - WritePos;
                 }
                 for (int i = 0; i < len; i++)
                 {
@@ -128,9 +128,8 @@ namespace galvenia.net
             int index = 0;
             for (; count > 0; count--)
             {
-                // order false fills the result from the end; index count starts at the array
-                // length.
-                int target = order ? index++ : count;
+                // order false fills the result from the end.
+                int target = order ? index++ : count - 1;
                 // At the end of the array, ring mode wraps to 0 when WritePos > 0. Otherwise a 0
                 // byte is returned and ReadPos does not move.
                 if (ReadPos >= _buf.Length)

@@ -225,10 +225,9 @@ namespace galvenia.net
                         Log.DTag("net", "socket失去连接");
                         break;
                     }
-                    // A new BeginReceive is issued about every millisecond, without waiting for
-                    // the previous one. Overlapping receives share _buf.
-                    _native.BeginReceive(_buf, 0, _buf.Length, SocketFlags.None, RecvCallback, _native);
-                    Thread.Sleep(1);
+                    // One receive at a time: RecvCallback ends it (waiting for the bytes) and
+                    // processes them before the next receive is issued into _buf.
+                    RecvCallback(_native.BeginReceive(_buf, 0, _buf.Length, SocketFlags.None, null, _native));
                 }
                 catch (Exception ex)
                 {
@@ -255,8 +254,8 @@ namespace galvenia.net
                 int len = socket.EndReceive(ar, out errorCode);
                 if (len == 0)
                 {
-                    // A zero-length read returns without releasing the socket.
-                    return;
+                    // A zero-length read means the peer closed the connection.
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 }
                 Log.DTag("net", "成功收取{0}个字节", len);
                 if (_process != null)

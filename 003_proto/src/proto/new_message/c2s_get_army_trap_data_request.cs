@@ -1,17 +1,20 @@
 namespace proto.new_message
 {
 	//序列通道：Request_GetArmyTrapData
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_army_trap_data_request")]
 	public class c2s_get_army_trap_data_request
 	{
 		/// <summary>
 		/// 城市id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"city_id")]
 		public long city_id { get; set; }
 
 		/// <summary>
 		/// 操作：刷新，还是领取
 		/// default: OT_REFRESH_TRAP_DATA
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(2, Name=@"oper_type")]
 		public internal_operate_type oper_type { get; set; }
 	}
 

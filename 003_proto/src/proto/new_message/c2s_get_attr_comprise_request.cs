@@ -4,16 +4,19 @@ namespace proto.new_message
 {
 	//获取属性分量
 	//序列通道：Request_GetAttrComprise
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_attr_comprise_request")]
 	public class c2s_get_attr_comprise_request
 	{
 		/// <summary>
 		/// 城堡id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"city_id")]
 		public long city_id { get; set; }
 
 		/// <summary>
 		/// 属性名：{BATTLE_EXP, MAX_CITY_AND_TROOP, MAIN_PRODUCTION, MAX_ARMY_NUM}
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(2, Name=@"attr_name")]
 		public List<string> attr_name { get; set; }
 	}
 

@@ -2,6 +2,7 @@ namespace proto.new_message
 {
 	//拉取黑名单,拉取有缘联盟
 	//序列通道：Request_GetSanWangBlockList
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_block_player_and_league_request")]
 	public class c2s_get_block_player_and_league_request
 	{
 	}

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取三望头联帮围领取离开倒计时
 	//序列通道：Request_GetCardStarTime
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_card_stars_time_request")]
 	public class c2s_get_card_stars_time_request
 	{
 		/// <summary>
 		/// 是否反转
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reserve")]
 		public Int32 reserve { get; set; }
 	}
 

@@ -2,23 +2,8 @@ using System;
 
 namespace proto.new_message
 {
-	//三望头联帮围圈子切换
-	//序列通道：Request_GetChangeZoneCircle
-	public class c2s_get_change_zone_circle_request
-	{
-		/// <summary>
-		/// Zone
-		/// </summary>
-		public Int64 zone_id { get; set; }
-
-		/// <summary>
-		/// 圈子堆叠类型
-		/// </summary>
-		public Int64 circle_id { get; set; }
-	}
-
 	/// <summary>
-	/// Both ids are Int64 and are written unchanged. A null request leaves the JsonData empty.
+	/// Both ids are written unchanged. A null request leaves the JsonData empty.
 	/// </summary>
 	public static class c2s_get_change_zone_circle_requestExtend
 	{

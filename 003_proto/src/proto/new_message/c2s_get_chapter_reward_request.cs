@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //拉取关卡任务奖励
+  //序列通道：Request_GetChapterReward
   /// <summary>
   /// Chapter reward claim; task_id is optional and defaults to 0.
   /// </summary>
@@ -7,6 +9,9 @@ namespace proto.new_message
   public class c2s_get_chapter_reward_request : global::ProtoBuf.IExtensible
   {
     private int _opt_type;
+    /// <summary>
+    /// 任务奖励类型
+    /// </summary>
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"opt_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int opt_type
     {
@@ -18,6 +23,9 @@ namespace proto.new_message
     /// the same to the server.
     /// </summary>
     private uint _task_id = default(uint);
+    /// <summary>
+    /// 任务序号id
+    /// </summary>
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"task_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(uint))]
     public uint task_id

@@ -6,26 +6,31 @@ namespace proto.new_message
 	//获取城堡区域所有建筑属性影响
 	//序列通道：Request_GetCityBuildAttribute
 	//注意 ：拉取到达一定得等级城堡时，此协议无返回，等级 ：城堡繁荣度达到黄金
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_city_build_attribute_request")]
 	public class c2s_get_city_build_attribute_request
 	{
 		/// <summary>
 		/// 城堡id 非CoordId
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"city_id")]
 		public Int64 city_id { get; set; }
 
 		/// <summary>
 		/// 此建筑Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(2, Name=@"build_id")]
 		public Int64 build_id { get; set; }
 
 		/// <summary>
 		/// 单建筑属性影响列表
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(3, Name=@"attr_single")]
 		public List<Int32> attr_single { get; set; }
 
 		/// <summary>
 		/// 所有建筑属性影响列表
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(4, Name=@"attr_total")]
 		public List<Int32> attr_total { get; set; }
 	}
 

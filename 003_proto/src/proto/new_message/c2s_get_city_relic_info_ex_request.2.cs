@@ -2,16 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//拉取主城膜拜所有的统计信息(点击查看统计时)
-	//序列通道：Request_GetRelicWorshipExInfo
-	public class c2s_get_city_relic_info_ex_request
-	{
-		/// <summary>
-		/// Sent under the key "city_id".
-		/// </summary>
-		public Int64 city_id { get; set; }
-	}
-
 	/// <summary>
 	/// Writes city_id alone. A null request yields the JSON of an empty JsonData.
 	/// </summary>

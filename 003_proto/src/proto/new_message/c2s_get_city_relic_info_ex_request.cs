@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+    //拉取主城膜拜所有的统计信息(点击查看统计时)
+    //序列通道：Request_GetRelicWorshipExInfo
     /// <summary>
     /// Request for the relic info of one city. Its single required field means even city 0 is
     /// serialized.

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取膜拜信息
 	//序列通道：Request_GetCityRelicInfo
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_city_relic_info_request")]
 	public class c2s_get_city_relic_info_request
 	{
 		/// <summary>
 		/// 圣城城堡id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"city_id")]
 		public Int64 city_id { get; set; }
 	}
 

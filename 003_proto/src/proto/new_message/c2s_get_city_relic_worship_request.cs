@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//膜拜详情请求
 	//序列通道：Request_GetCityRelicWorship
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_city_relic_worship_request")]
 	public class c2s_get_city_relic_worship_request
 	{
 		/// <summary>
 		/// 城堡Id(圣地城堡Id)
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"city_id")]
 		public Int64 city_id { get; set; }
 	}
 

@@ -5,11 +5,13 @@ namespace proto.new_message
 	//拉取配置建筑
 	//序列通道：Request_GetConfig
 	//注意 建筑配置类型 : 1:核心区 3:土地配置  8:车间  9:Npc城堡 20:州
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_config_request")]
 	public class c2s_get_config_request
 	{
 		/// <summary>
 		/// 配置建筑类型
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"type")]
 		public Int32 type { get; set; }
 	}
 

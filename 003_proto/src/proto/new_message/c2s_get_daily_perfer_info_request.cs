@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //获取每日福利
+  //序列通道：Request_GetDailyPerferInfo
   /// <summary>
   /// Empty request for the daily offer list.
   /// </summary>

@@ -1,11 +1,5 @@
 namespace proto.new_message
 {
-	//拉取发现探险信息
-	//序列通道：Request_GetFoundInfo
-	public class c2s_get_found_info_request
-	{
-	}
-
 	/// <summary>
 	/// The message has no fields, so the body is always the JSON of an empty JsonData.
 	/// </summary>

@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //拉取发现探险信息
+  //序列通道：Request_GetFoundInfo
   /// <summary>
   /// Empty request for level-up reward status.
   /// </summary>

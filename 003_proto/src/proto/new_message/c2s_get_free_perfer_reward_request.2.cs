@@ -1,11 +1,5 @@
 namespace proto.new_message
 {
-	//免费领取每日福利
-	//序列通道：Request_GetFreePerferReward
-	public class c2s_get_free_perfer_reward_request
-	{
-	}
-
 	/// <summary>
 	/// The message has no fields, so the body never depends on obj.
 	/// </summary>

@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //免费领取每日福利
+  //序列通道：Request_GetFreePerferReward
   /// <summary>
   /// Empty request; the free daily offer reward is claimed with no parameters.
   /// </summary>

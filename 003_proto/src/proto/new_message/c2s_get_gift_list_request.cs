@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取玩家的赠礼列表
 	//序列通道：Request_GetGiftList
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_gift_list_request")]
 	public class c2s_get_gift_list_request
 	{
 		/// <summary>
 		/// 玩家的用户Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"user_id")]
 		public Int64 user_id { get; set; }
 	}
 

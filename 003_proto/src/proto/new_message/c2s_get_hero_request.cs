@@ -5,11 +5,13 @@ namespace proto.new_message
 	//拉取武将列表请求
 	//序列通道：Requset_GetHero
 	//注意 如果是反转，这会把所有的武将技能书和等级反转
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_hero_request")]
 	public class c2s_get_hero_request
 	{
 		/// <summary>
 		/// 是否反转
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reverce")]
 		public Int32 reverce { get; set; }
 	}
 

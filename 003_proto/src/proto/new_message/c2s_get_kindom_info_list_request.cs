@@ -1,11 +1,5 @@
 namespace proto.new_message
 {
-	//拉取王国列表信息
-	//序列通道：Requset_GetKindomInfoList
-	public class c2s_get_kindom_info_list_request
-	{
-	}
-
 	/// <summary>
 	/// The message has no fields, so the body is always the JSON of an empty JsonData.
 	/// </summary>

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取仇敌列表
 	//序列通道：Request_GetFightEnemyList
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_league_enemy_list_request")]
 	public class c2s_get_league_enemy_list_request
 	{
 		/// <summary>
 		/// 是否倒序
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reverse")]
 		public Int32 reverse { get; set; }
 	}
 

@@ -2,16 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//获取轮盘抽奖历史记录
-	//序列通道：Request_GetLottoryHistory
-	public class c2s_get_lottory_history_request
-	{
-		/// <summary>
-		/// 轮盘Id
-		/// </summary>
-		public Int32 reserver { get; set; }
-	}
-
 	/// <summary>
 	/// The key is "reserver", matching the property name, even though the summary calls this value
 	/// an id.

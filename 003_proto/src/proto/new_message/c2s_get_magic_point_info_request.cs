@@ -2,16 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//拉取魔力点信息
-	//序列通道：Request_GetMagicPoint
-	public class c2s_get_magic_point_info_request
-	{
-		/// <summary>
-		/// 区域id
-		/// </summary>
-		public Int64 area_id { get; set; }
-	}
-
 	/// <summary>
 	/// The key is "area_id", not "zone_id" as in the buy request.
 	/// </summary>

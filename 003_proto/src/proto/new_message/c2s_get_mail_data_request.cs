@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取一封具体信息
 	//序列通道：Request_GetMailContentE
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_mail_data_request")]
 	public class c2s_get_mail_data_request
 	{
 		/// <summary>
 		/// 邮件guid
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"guid")]
 		public String guid { get; set; }
 	}
 

@@ -2,6 +2,7 @@ namespace proto.new_message
 {
 	//请求拉取跑马灯信息
 	//序列通道：Request_GetMailPlacard
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_mail_placard_request")]
 	public class c2s_get_mail_placard_request
 	{
 	}

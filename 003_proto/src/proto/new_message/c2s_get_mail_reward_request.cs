@@ -10,11 +10,13 @@ namespace proto.new_message
 	// 20000913 联盟红包接收奖励
 	// 20000502 城堡招募奖励
 	// 20000503 城堡征兵奖励
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_mail_reward_request")]
 	public class c2s_get_mail_reward_request
 	{
 		/// <summary>
 		/// 邮件guid
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"guid")]
 		public String guid { get; set; }
 	}
 

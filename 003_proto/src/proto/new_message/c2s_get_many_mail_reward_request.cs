@@ -5,11 +5,13 @@ namespace proto.new_message
 {
 	//一键领取邮件奖励
 	//序列通道：Request_GetManyMailReward
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_many_mail_reward_request")]
 	public class c2s_get_many_mail_reward_request
 	{
 		/// <summary>
 		/// 邮件guid
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"guid")]
 		public List<String> guid { get; set; }
 	}
 

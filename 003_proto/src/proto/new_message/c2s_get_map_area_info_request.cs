@@ -1,11 +1,5 @@
 namespace proto.new_message
 {
-	//拉取州人口
-	//序列通道：Request_GetMayAreaInfo
-	public class c2s_get_map_area_info_request
-	{
-	}
-
 	/// <summary>
 	/// The message has no fields, so the body is always the JSON of an empty JsonData.
 	/// </summary>

@@ -1,11 +1,5 @@
 namespace proto.new_message
 {
-	//拉取月卡信息
-	//序列通道：Request_GetMonthCardInfo
-	public class c2s_get_month_card_info_request
-	{
-	}
-
 	/// <summary>
 	/// The message has no fields, so the body is always the JSON of an empty JsonData.
 	/// </summary>

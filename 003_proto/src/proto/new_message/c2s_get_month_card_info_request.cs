@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //拉取月卡信息
+  //序列通道：Request_GetMonthCardInfo
   /// <summary>
   /// Empty request for the monthly card list.
   /// </summary>

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取未读信件
 	//序列通道：Request_GetNewMailCount
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_new_mail_count_request")]
 	public class c2s_get_new_mail_count_request
 	{
 		/// <summary>
 		/// 是否反转
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reverse")]
 		public Int32 reverse { get; set; }
 	}
 

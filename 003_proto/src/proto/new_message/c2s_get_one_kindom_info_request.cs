@@ -2,16 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//拉取单个王国信息
-	//序列通道：Request_GetOneKindomInfo
-	public class c2s_get_one_kindom_info_request
-	{
-		/// <summary>
-		/// 王国信息
-		/// </summary>
-		public Int64 kingdom_id { get; set; }
-	}
-
 	/// <summary>
 	/// The key is spelled "kingdom_id" here, while the class name uses "kindom".
 	/// </summary>

@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+    //膜拜奖励领取
+    //序列通道：Request_GetCityRelicReward
     /// <summary>
     /// Request to claim a relic worship reward for one city. Both fields are required, so
     /// protobuf-net always writes them, zero values included, and a reader expecting them fails if
@@ -9,6 +11,9 @@ namespace proto.new_message
     public class c2s_get_relic_worship_reward_request : global::ProtoBuf.IExtensible
     {
         private uint _city_id;
+        /// <summary>
+        /// 圣地城堡Id
+        /// </summary>
         [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public uint city_id
         {
@@ -17,6 +22,9 @@ namespace proto.new_message
         }
 
         private int _reward_type;
+        /// <summary>
+        /// 领取的奖励类型
+        /// </summary>
         [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"reward_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public int reward_type
         {

@@ -1,11 +1,5 @@
 namespace proto.new_message
 {
-	//拉取触发型活动列表
-	//序列通道：Request_GetTriggerList
-	public class c2s_get_trigger_list_request
-	{
-	}
-
 	/// <summary>
 	/// The message has no fields, so the body is always the JSON of an empty JsonData.
 	/// </summary>

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//过去过邮件类型
 	//序列通道：Request_GetTypeMail
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_get_type_mail_request")]
 	public class c2s_get_type_mail_request
 	{
 		/// <summary>
 		/// 保留使用
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reverse")]
 		public Int32 reverse { get; set; }
 	}
 

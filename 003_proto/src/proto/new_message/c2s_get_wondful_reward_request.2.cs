@@ -2,16 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//领取奇遇奖励
-	//序列通道：Request_GetWondfulReward
-	public class c2s_get_wondful_reward_request
-	{
-		/// <summary>
-		/// 兑换奖励请求
-		/// </summary>
-		public Int64 wondful_id { get; set; }
-	}
-
 	/// <summary>
 	/// Writes wondful_id alone. A null request yields the JSON of an empty JsonData.
 	/// </summary>

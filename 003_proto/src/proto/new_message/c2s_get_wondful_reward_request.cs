@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //领取奇遇奖励
+  //序列通道：Request_GetWondfulReward
   /// <summary>
   /// Claims one special event reward by wondful_id.
   /// </summary>
@@ -7,6 +9,9 @@ namespace proto.new_message
   public class c2s_get_wondful_reward_request : global::ProtoBuf.IExtensible
   {
     private uint _wondful_id;
+    /// <summary>
+    /// 兑换奖励请求
+    /// </summary>
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"wondful_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint wondful_id
     {

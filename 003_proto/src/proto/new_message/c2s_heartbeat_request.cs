@@ -5,16 +5,19 @@ namespace proto.new_message
 	//心跳协议请求
 	//序列通道：Request_Heartbeat
 	//注意 RANGE[145~165]由服务器定制
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_heartbeat_request")]
 	public class c2s_heartbeat_request
 	{
 		/// <summary>
 		/// 客户端本地
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"local_time")]
 		public UInt64 local_time { get; set; }
 
 		/// <summary>
 		/// 保留
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(2, Name=@"extend")]
 		public Int32 extend { get; set; }
 	}
 

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//拉取武将职业信息请求
 	//序列通道：Request_PlHeroJobInfo
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_hero_job_info_request")]
 	public class c2s_hero_job_info_request
 	{
 		/// <summary>
 		/// 玩家Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"user_id")]
 		public Int64 user_id { get; set; }
 	}
 

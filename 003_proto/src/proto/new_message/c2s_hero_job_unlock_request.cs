@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//武将职业解锁
 	//序列通道：Request_PlHeroJobUnlock
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_hero_job_unlock_request")]
 	public class c2s_hero_job_unlock_request
 	{
 		/// <summary>
 		/// 职业id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"jobid")]
 		public Int64 jobid { get; set; }
 	}
 

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//完成订单领奖
 	//序列通道：Request_IndentFinish
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_indent_finish_request")]
 	public class c2s_indent_finish_request
 	{
 		/// <summary>
 		/// 订单Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"indent_id")]
 		public Int64 indent_id { get; set; }
 	}
 

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//请求商品订单
 	//序列通道：Request_indent_list
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_indent_list_request")]
 	public class c2s_indent_list_request
 	{
 		/// <summary>
 		/// 城堡Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"city_id")]
 		public Int64 city_id { get; set; }
 	}
 

@@ -2,6 +2,7 @@ namespace proto.new_message
 {
 	//拉取联盟待邀请玩家列表
 	//序列通道：Request_InvitePlayerList
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_invite_player_list_request")]
 	public class c2s_invite_player_list_request
 	{
 	}

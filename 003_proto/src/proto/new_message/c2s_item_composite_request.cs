@@ -2,25 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//物品兑换（合成）
-	//序列通道：Request_ItemComposite
-	public class c2s_item_composite_request
-	{
-		//需要合成的物品类型  0-物品合成 1-直接数量 2-直接加奖励 3-兑换
-		public Int32 item_type { get; set; }
-
-		//需要合成的物品ID
-		public Int64 item_id { get; set; }
-
-		//需要合成的物品数量
-		public Int64 item_num { get; set; }
-
-		/// <summary>
-		/// Sent under the key "reserve" along with the other fields.
-		/// </summary>
-		public Int32 reserve { get; set; }
-	}
-
 	/// <summary>
 	/// Writes item_type, item_id, item_num and reserve, all unchecked.
 	/// </summary>

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//联盟踢出成员
 	//序列通道：Request_KickOutLeague
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_kick_out_League_request")]
 	public class c2s_kick_out_League_request
 	{
 		/// <summary>
 		/// 被踢出玩家的角色Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"role_id")]
 		public UInt64 role_id { get; set; }
 	}
 

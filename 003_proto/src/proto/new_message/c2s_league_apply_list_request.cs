@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//请求联盟申请列表
 	//序列通道：Request_LeagueList
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_league_apply_list_request")]
 	public class c2s_league_apply_list_request
 	{
 		/// <summary>
 		/// 联盟Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"league_id")]
 		public Int64 league_id { get; set; }
 	}
 

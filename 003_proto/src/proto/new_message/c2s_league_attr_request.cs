@@ -5,16 +5,19 @@ namespace proto.new_message
 {
 	//请求联盟属性(拉取联盟属性)
 	//序列通道：Request_LeagueAttr
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_league_attr_request")]
 	public class c2s_league_attr_request
 	{
 		/// <summary>
 		/// 联盟Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"league_id")]
 		public Int64 league_id { get; set; }
 
 		/// <summary>
 		/// 联盟属性;
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(2, Name=@"attr")]
 		public List<Int32> attr { get; set; }
 	}
 

@@ -2,23 +2,8 @@ using System;
 
 namespace proto.new_message
 {
-	//被邀请后操作
-	//序列通道：Request_beInvitedOpt
-	public class c2s_league_be_invited_opt_request
-	{
-		/// <summary>
-		/// 操作请求的联盟Id
-		/// </summary>
-		public Int64 league_id { get; set; }
-
-		/// <summary>
-		/// 操作类型 1 同意 2 拒绝
-		/// </summary>
-		public Int64 opt { get; set; }
-	}
-
 	/// <summary>
-	/// opt is Int64, and only 1 and 2 are documented.
+	/// For opt, only 1 and 2 are documented.
 	/// </summary>
 	public static class c2s_league_be_invited_opt_requestExtend
 	{

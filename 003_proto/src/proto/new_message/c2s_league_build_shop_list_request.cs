@@ -11,11 +11,13 @@ namespace proto.new_message
 	// 布告栏建筑返回	16005
 	// 藏宝屋建筑返回 16007
 	// 时代神碑建筑返回 16008
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_league_build_shop_list_request")]
 	public class c2s_league_build_shop_list_request
 	{
 		/// <summary>
 		/// 保留
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reverse")]
 		public Int32 reverse { get; set; }
 	}
 

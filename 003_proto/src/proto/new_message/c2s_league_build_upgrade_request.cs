@@ -5,11 +5,13 @@ namespace proto.new_message
 	//联盟建筑升级
 	//序列通道：Request_LeagueBuildUpgrade
 	//注意 说明： 这里发送是玩法类型11-联盟建筑的配置Id 
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_league_build_upgrade_request")]
 	public class c2s_league_build_upgrade_request
 	{
 		/// <summary>
 		/// 联盟建筑
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"type")]
 		public Int64 type { get; set; }
 	}
 

@@ -4,11 +4,13 @@ namespace proto.new_message
 {
 	//联盟城堡重建
 	//序列通道：Request_LeagueCastleRebuild
+	[global::ProtoBuf.ProtoContract(Name=@"c2s_league_castle_rebuild_request")]
 	public class c2s_league_castle_rebuild_request
 	{
 		/// <summary>
 		/// 城堡Id
 		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, Name=@"reverse")]
 		public Int32 reverse { get; set; }
 	}
 

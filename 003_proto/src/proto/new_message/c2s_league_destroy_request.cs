@@ -2,21 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//联盟解散
-	//序列通道：Request_LeagueDestroy
-	public class c2s_league_destroy_request
-	{
-		/// <summary>
-		/// 联盟Id
-		/// </summary>
-		public Int64 league_id { get; set; }
-
-		/// <summary>
-		/// 用户Id
-		/// </summary>
-		public UInt64 user_id { get; set; }
-	}
-
 	/// <summary>
 	/// Writes league_id, then user_id. A null request yields the JSON of an empty JsonData.
 	/// </summary>

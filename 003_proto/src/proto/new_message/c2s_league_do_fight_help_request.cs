@@ -2,16 +2,6 @@ using System;
 
 namespace proto.new_message
 {
-	//领取联盟增援
-	//序列通道：Request_LeagueDoFightHelp
-	public class c2s_league_do_fight_help_request
-	{
-		/// <summary>
-		/// help_id is a string id, not a number.
-		/// </summary>
-		public String help_id { get; set; }
-	}
-
 	/// <summary>
 	/// Writes help_id alone. A null request yields the JSON of an empty JsonData.
 	/// </summary>

@@ -380,3 +380,229 @@ namespace proto.new_message {
     { return null; }
   }
 }
+
+namespace proto.new_message
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Indent_Award")]
+	public class Indent_Award : global::ProtoBuf.IExtensible
+	{
+		public Indent_Award() {}
+
+		private uint _silver;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"silver", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint silver
+		{
+			get { return _silver; }
+			set { _silver = value; }
+		}
+		private uint _leagueFund;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"leagueFund", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint leagueFund
+		{
+			get { return _leagueFund; }
+			set { _leagueFund = value; }
+		}
+		private uint _manuscript;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"manuscript", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint manuscript
+		{
+			get { return _manuscript; }
+			set { _manuscript = value; }
+		}
+		private uint _itemID;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"itemID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint itemID
+		{
+			get { return _itemID; }
+			set { _itemID = value; }
+		}
+		private uint _itemCount;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"itemCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint itemCount
+		{
+			get { return _itemCount; }
+			set { _itemCount = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_buy_gift_request")]
+	public class c2s_buy_gift_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_buy_gift_request() {}
+
+		private uint _payid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"payid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint payid
+		{
+			get { return _payid; }
+			set { _payid = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_buy_gift_response_notify")]
+	public class s2c_buy_gift_response_notify : global::ProtoBuf.IExtensible
+	{
+		public s2c_buy_gift_response_notify() {}
+
+		private uint _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private uint _payid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"payid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint payid
+		{
+			get { return _payid; }
+			set { _payid = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_gift_list_response_notify")]
+	public class s2c_get_gift_list_response_notify : global::ProtoBuf.IExtensible
+	{
+		public s2c_get_gift_list_response_notify() {}
+
+		private int _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private readonly global::System.Collections.Generic.List<uint> _giftIDlist = new global::System.Collections.Generic.List<uint>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"giftIDlist", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::System.Collections.Generic.List<uint> giftIDlist
+		{
+			get { return _giftIDlist; }
+		}
+		private uint _leftTime;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"leftTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint leftTime
+		{
+			get { return _leftTime; }
+			set { _leftTime = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_indent_finish_response")]
+	public class s2c_indent_finish_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_indent_finish_response() {}
+
+		private int _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private Indent_Award _award_info = null;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"award_info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue(null)]
+		public Indent_Award award_info
+		{
+			get { return _award_info; }
+			set { _award_info = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_indent_list_response")]
+	public class s2c_indent_list_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_indent_list_response() {}
+
+		private readonly global::System.Collections.Generic.List<ArtwareInfo> _artware_list = new global::System.Collections.Generic.List<ArtwareInfo>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"artware_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<ArtwareInfo> artware_list
+		{
+			get { return _artware_list; }
+		}
+		private uint _indent_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"indent_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint indent_id
+		{
+			get { return _indent_id; }
+			set { _indent_id = value; }
+		}
+		private uint _itemID;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"itemID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint itemID
+		{
+			get { return _itemID; }
+			set { _itemID = value; }
+		}
+		private uint _flushCD;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"flushCD", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint flushCD
+		{
+			get { return _flushCD; }
+			set { _flushCD = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::ProtoBuf.ProtoContract(Name=@"FunctionType", EnumPassthru = true)]
+	public enum FunctionType
+	{
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_pay_for_present_request")]
+	public class c2s_pay_for_present_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_pay_for_present_request() {}
+
+		private int _typ;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"typ", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int typ
+		{
+			get { return _typ; }
+			set { _typ = value; }
+		}
+		private int _product_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"product_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int product_id
+		{
+			get { return _product_id; }
+			set { _product_id = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_pay_for_present_response")]
+	public class s2c_pay_for_present_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_pay_for_present_response() {}
+
+		private int _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private int _typ;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"typ", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int typ
+		{
+			get { return _typ; }
+			set { _typ = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+}

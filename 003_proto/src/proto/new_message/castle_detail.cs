@@ -448,3 +448,159 @@ namespace proto.new_message
 			{ return null; }
 	}
 }
+
+namespace proto.new_message
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_actualNeed_timegold_response")]
+	public class s2c_get_actualNeed_timegold_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_get_actualNeed_timegold_response() {}
+
+		private int _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private int _op_type;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"op_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int op_type
+		{
+			get { return _op_type; }
+			set { _op_type = value; }
+		}
+		private uint _city_id;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint city_id
+		{
+			get { return _city_id; }
+			set { _city_id = value; }
+		}
+		private int _op_id;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"op_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int op_id
+		{
+			get { return _op_id; }
+			set { _op_id = value; }
+		}
+		private int _param2;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"param2", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int param2
+		{
+			get { return _param2; }
+			set { _param2 = value; }
+		}
+		private int _actual_time;
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"actual_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int actual_time
+		{
+			get { return _actual_time; }
+			set { _actual_time = value; }
+		}
+		private int _actual_gold;
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"actual_gold", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int actual_gold
+		{
+			get { return _actual_gold; }
+			set { _actual_gold = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_internal_operate_time_change_notify")]
+	public class s2c_internal_operate_time_change_notify : global::ProtoBuf.IExtensible
+	{
+		public s2c_internal_operate_time_change_notify() {}
+
+		private int _building_operate_type;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"building_operate_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int building_operate_type
+		{
+			get { return _building_operate_type; }
+			set { _building_operate_type = value; }
+		}
+		private uint _city_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint city_id
+		{
+			get { return _city_id; }
+			set { _city_id = value; }
+		}
+		private int _pos_index;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"pos_index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int pos_index
+		{
+			get { return _pos_index; }
+			set { _pos_index = value; }
+		}
+		private int _building_config_id;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"building_config_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int building_config_id
+		{
+			get { return _building_config_id; }
+			set { _building_config_id = value; }
+		}
+		private int _left_time;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"left_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int left_time
+		{
+			get { return _left_time; }
+			set { _left_time = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_internal_operate_time_change_notify_ex")]
+	public class s2c_internal_operate_time_change_notify_ex : global::ProtoBuf.IExtensible
+	{
+		public s2c_internal_operate_time_change_notify_ex() {}
+
+		private int _building_operate_type;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"building_operate_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int building_operate_type
+		{
+			get { return _building_operate_type; }
+			set { _building_operate_type = value; }
+		}
+		private uint _city_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint city_id
+		{
+			get { return _city_id; }
+			set { _city_id = value; }
+		}
+		private int _pos_index;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"pos_index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int pos_index
+		{
+			get { return _pos_index; }
+			set { _pos_index = value; }
+		}
+		private int _building_config_id;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"building_config_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int building_config_id
+		{
+			get { return _building_config_id; }
+			set { _building_config_id = value; }
+		}
+		private int _left_time;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"left_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int left_time
+		{
+			get { return _left_time; }
+			set { _left_time = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::ProtoBuf.ProtoContract(Name=@"INTERNAL_STATE", EnumPassthru = true)]
+	public enum INTERNAL_STATE
+	{
+		[global::ProtoBuf.ProtoEnum(Name=@"INTERNAL_STATE_DOING", Value=0)]
+		INTERNAL_STATE_DOING = 0,
+	}
+}

@@ -801,4 +801,458 @@ namespace proto.new_message
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return null; }
   }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"MailOp")]
+  public enum MailOp {
+    [global::ProtoBuf.ProtoEnum(Name=@"read_mail", Value=1)]
+    read_mail = 1,
+    [global::ProtoBuf.ProtoEnum(Name=@"del_mail", Value=2)]
+    del_mail = 2,
+    [global::ProtoBuf.ProtoEnum(Name=@"del_save", Value=3)]
+    del_save = 3,
+    [global::ProtoBuf.ProtoEnum(Name=@"save_mail", Value=4)]
+    save_mail = 4,
+    [global::ProtoBuf.ProtoEnum(Name=@"unsave_mail", Value=5)]
+    unsave_mail = 5,
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MailDataEx")]
+  public class MailDataEx : global::ProtoBuf.IExtensible {
+    public MailDataEx() {}
+    
+    private string _guid = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"guid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string guid { get { return _guid; } set { _guid = value; } }
+    private int _stamp;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"stamp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int stamp { get { return _stamp; } set { _stamp = value; } }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type { get { return _type; } set { _type = value; } }
+    private int _state;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int state { get { return _state; } set { _state = value; } }
+    private string _title = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"title", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string title { get { return _title; } set { _title = value; } }
+    private string _digest = "";
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"digest", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string digest { get { return _digest; } set { _digest = value; } }
+    private int _subType;
+    [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"subType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int subType { get { return _subType; } set { _subType = value; } }
+    private int _get;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"get", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int get { get { return _get; } set { _get = value; } }
+    private int _size;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"size", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int size { get { return _size; } set { _size = value; } }
+    private string _reverse = "";
+    [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"reverse", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reverse { get { return _reverse; } set { _reverse = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MailData")]
+  public class MailData : global::ProtoBuf.IExtensible {
+    public MailData() {}
+    
+    private string _guid = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"guid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string guid { get { return _guid; } set { _guid = value; } }
+    private int _stamp;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"stamp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int stamp { get { return _stamp; } set { _stamp = value; } }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type { get { return _type; } set { _type = value; } }
+    private int _state;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int state { get { return _state; } set { _state = value; } }
+    private string _reciever = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"reciever", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reciever { get { return _reciever; } set { _reciever = value; } }
+    private string _title = "";
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"title", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string title { get { return _title; } set { _title = value; } }
+    private string _content = "";
+    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string content { get { return _content; } set { _content = value; } }
+    private string _reverse = "";
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"reverse", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reverse { get { return _reverse; } set { _reverse = value; } }
+    private int _subType;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"subType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int subType { get { return _subType; } set { _subType = value; } }
+    private string _reward = "";
+    [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reward { get { return _reward; } set { _reward = value; } }
+    private int _get;
+    [global::ProtoBuf.ProtoMember(11, IsRequired = true, Name=@"get", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int get { get { return _get; } set { _get = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_send_email_response")]
+  public class s2c_send_email_response : global::ProtoBuf.IExtensible {
+    public s2c_send_email_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_op_mail_response")]
+  public class s2c_op_mail_response : global::ProtoBuf.IExtensible {
+    public s2c_op_mail_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    private int _op;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"op", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int op { get { return _op; } set { _op = value; } }
+    private readonly global::System.Collections.Generic.List<string> _mail = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> mail { get { return _mail; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_new_mail_notify")]
+  public class s2c_new_mail_notify : global::ProtoBuf.IExtensible {
+    public s2c_new_mail_notify() {}
+    
+    private int _type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type { get { return _type; } set { _type = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_type_mail_response")]
+  public class s2c_get_type_mail_response : global::ProtoBuf.IExtensible {
+    public s2c_get_type_mail_response() {}
+    
+    private readonly global::System.Collections.Generic.List<TypeMailInfo> _mail = new global::System.Collections.Generic.List<TypeMailInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<TypeMailInfo> mail { get { return _mail; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_one_mail_response")]
+  public class s2c_get_one_mail_response : global::ProtoBuf.IExtensible {
+    public s2c_get_one_mail_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    private MailData _mail = null;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public MailData mail { get { return _mail; } set { _mail = value; } }
+    private string _content = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string content { get { return _content; } set { _content = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_new_mail_count_response")]
+  public class s2c_get_new_mail_count_response : global::ProtoBuf.IExtensible {
+    public s2c_get_new_mail_count_response() {}
+    
+    private int _count;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int count { get { return _count; } set { _count = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_many_mail_reward_response")]
+  public class s2c_get_many_mail_reward_response : global::ProtoBuf.IExtensible {
+    public s2c_get_many_mail_reward_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    private readonly global::System.Collections.Generic.List<string> _guid = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"guid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> guid { get { return _guid; } }
+    private string _reward = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reward { get { return _reward; } set { _reward = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_mail_reward_response")]
+  public class s2c_get_mail_reward_response : global::ProtoBuf.IExtensible {
+    public s2c_get_mail_reward_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    private string _guid = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"guid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string guid { get { return _guid; } set { _guid = value; } }
+    private string _reward = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reward { get { return _reward; } set { _reward = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_mail_response")]
+  public class s2c_get_mail_response : global::ProtoBuf.IExtensible {
+    public s2c_get_mail_response() {}
+    
+    private int _type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type { get { return _type; } set { _type = value; } }
+    private int _page;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"page", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int page { get { return _page; } set { _page = value; } }
+    private int _total;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"total", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int total { get { return _total; } set { _total = value; } }
+    private int _total_page;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"total_page", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int total_page { get { return _total_page; } set { _total_page = value; } }
+    private readonly global::System.Collections.Generic.List<MailData> _mail = new global::System.Collections.Generic.List<MailData>();
+    [global::ProtoBuf.ProtoMember(5, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<MailData> mail { get { return _mail; } }
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_mail_placard_response")]
+  public class s2c_get_mail_placard_response : global::ProtoBuf.IExtensible {
+    public s2c_get_mail_placard_response() {}
+    
+    private readonly global::System.Collections.Generic.List<Placard> _placard = new global::System.Collections.Generic.List<Placard>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"placard", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Placard> placard { get { return _placard; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_mail_ex_response")]
+  public class s2c_get_mail_ex_response : global::ProtoBuf.IExtensible {
+    public s2c_get_mail_ex_response() {}
+    
+    private int _type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type { get { return _type; } set { _type = value; } }
+    private int _page;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"page", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int page { get { return _page; } set { _page = value; } }
+    private int _total;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"total", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int total { get { return _total; } set { _total = value; } }
+    private int _total_page;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"total_page", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int total_page { get { return _total_page; } set { _total_page = value; } }
+    private readonly global::System.Collections.Generic.List<MailDataEx> _mail = new global::System.Collections.Generic.List<MailDataEx>();
+    [global::ProtoBuf.ProtoMember(5, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<MailDataEx> mail { get { return _mail; } }
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_mail_data_response")]
+  public class s2c_get_mail_data_response : global::ProtoBuf.IExtensible {
+    public s2c_get_mail_data_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    private MailData _mail = null;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public MailData mail { get { return _mail; } set { _mail = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_mail_data_ex_response")]
+  public class s2c_get_mail_data_ex_response : global::ProtoBuf.IExtensible {
+    public s2c_get_mail_data_ex_response() {}
+    
+    private int _error_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int error_id { get { return _error_id; } set { _error_id = value; } }
+    private string _guid = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"guid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string guid { get { return _guid; } set { _guid = value; } }
+    private string _content = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string content { get { return _content; } set { _content = value; } }
+    private string _reward = "";
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reward { get { return _reward; } set { _reward = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_send_email_request")]
+  public class c2s_send_email_request : global::ProtoBuf.IExtensible {
+    public c2s_send_email_request() {}
+    
+    private ulong _sender_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"sender_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public ulong sender_id { get { return _sender_id; } set { _sender_id = value; } }
+    private ulong _recieve_id;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"recieve_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public ulong recieve_id { get { return _recieve_id; } set { _recieve_id = value; } }
+    private string _receiver_name = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"receiver_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string receiver_name { get { return _receiver_name; } set { _receiver_name = value; } }
+    private string _titel = "";
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"titel", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string titel { get { return _titel; } set { _titel = value; } }
+    private string _content = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string content { get { return _content; } set { _content = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_op_mail_request")]
+  public class c2s_op_mail_request : global::ProtoBuf.IExtensible {
+    public c2s_op_mail_request() {}
+    
+    private int _op;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"op", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int op { get { return _op; } set { _op = value; } }
+    private readonly global::System.Collections.Generic.List<string> _mail = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> mail { get { return _mail; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TypeMailInfo")]
+  public class TypeMailInfo : global::ProtoBuf.IExtensible {
+    public TypeMailInfo() {}
+    
+    private int _type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type { get { return _type; } set { _type = value; } }
+    private int _total;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"total", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int total { get { return _total; } set { _total = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"SubMailTypeTransport")]
+  public enum SubMailTypeTransport {
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"SubMailTypeSys")]
+  public enum SubMailTypeSys {
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"SubMailTypeMon")]
+  public enum SubMailTypeMon {
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"SubMailTypeFight")]
+  public enum SubMailTypeFight {
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"SubMailTypeCol")]
+  public enum SubMailTypeCol {
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"SubMailTypeAct")]
+  public enum SubMailTypeAct {
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Placard")]
+  public class Placard : global::ProtoBuf.IExtensible {
+    public Placard() {}
+    
+    private int _type_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type_id { get { return _type_id; } set { _type_id = value; } }
+    private string _title = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"title", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string title { get { return _title; } set { _title = value; } }
+    private readonly global::System.Collections.Generic.List<string> _content = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> content { get { return _content; } }
+    private byte[] _image = null;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"image", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public byte[] image { get { return _image; } set { _image = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"MailType")]
+  public enum MailType {
+  }
+  
+  [global::ProtoBuf.ProtoContract(Name=@"MailState")]
+  public enum MailState {
+  }
+  
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_fight_report_ntf")]
+  public class s2c_fight_report_ntf : global::ProtoBuf.IExtensible {
+    public s2c_fight_report_ntf() {}
+    
+    private ulong _email_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"email_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public ulong email_id { get { return _email_id; } set { _email_id = value; } }
+    private int _time_stamp;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"time_stamp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int time_stamp { get { return _time_stamp; } set { _time_stamp = value; } }
+    private int _email_state;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"email_state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int email_state { get { return _email_state; } set { _email_state = value; } }
+    private string _email_Title = "";
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"email_Title", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string email_Title { get { return _email_Title; } set { _email_Title = value; } }
+    private string _fight_report = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"fight_report", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string fight_report { get { return _fight_report; } set { _fight_report = value; } }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
 }

@@ -983,3 +983,13 @@ namespace proto.new_message {
 
 #pragma warning restore 1591, 0612, 3021
 #endregion
+
+namespace proto.new_message
+{
+	[global::ProtoBuf.ProtoContract(Name=@"ERROR_CODE", EnumPassthru = true)]
+	public enum ERROR_CODE
+	{
+		[global::ProtoBuf.ProtoEnum(Name=@"ERR_CODE_SUCCESS", Value=0)]
+		ERR_CODE_SUCCESS = 0,
+	}
+}

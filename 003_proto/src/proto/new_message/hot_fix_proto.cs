@@ -68,6 +68,8 @@ namespace proto.new_message
       { return null; }
   }
 
+  //拉取触发型活动列表
+  //序列通道：Request_GetTriggerList
   /// <summary>
   /// Has no fields, so it serializes to zero bytes; only the message type tells the server what is
   /// being asked.

@@ -320,6 +320,8 @@ namespace proto.new_message
 
 namespace proto.new_message
 {
+	//物品兑换（合成）
+	//序列通道：Request_ItemComposite
 	/// <summary>
 	/// Combine request. item_type is a required string with no initializer, so it stays null until
 	/// set, and it must be set before sending.
@@ -345,6 +347,9 @@ namespace proto.new_message
 			return null;
 		}
 
+		/// <summary>
+		/// 需要合成的物品类型  0-物品合成 1-直接数量 2-直接加奖励 3-兑换
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name="item_type", DataFormat = global::ProtoBuf.DataFormat.Default)]
 		public string item_type
 		{
@@ -352,6 +357,9 @@ namespace proto.new_message
 			set { _item_type = value; }
 		}
 		
+		/// <summary>
+		/// 需要合成的物品ID
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name="item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		public uint item_id
 		{
@@ -359,6 +367,9 @@ namespace proto.new_message
 			set { _item_id = value; }
 		}
 		
+		/// <summary>
+		/// 需要合成的物品数量
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name="item_num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		public uint item_num
 		{
@@ -448,6 +459,8 @@ namespace proto.new_message
 
 namespace proto.new_message
 {
+	//物品拆解（分解）
+	//序列通道：Request_ItemDecompose
 	/// <summary>
 	/// Decompose request with the same layout and tags as c2s_item_composite_request. Only the
 	/// message name tells the two apart.
@@ -469,6 +482,9 @@ namespace proto.new_message
 			return null;
 		}
 
+		/// <summary>
+		/// 需要分解的物品类型 0-物品合成 1-直接数量 2-直接加奖励 3-兑换
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name="item_type", DataFormat = global::ProtoBuf.DataFormat.Default)]
 		public string item_type
 		{
@@ -476,6 +492,9 @@ namespace proto.new_message
 			set { _item_type = value; }
 		}
 		
+		/// <summary>
+		/// 需要合成的物品ID
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name="item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		public uint item_id
 		{
@@ -483,6 +502,9 @@ namespace proto.new_message
 			set { _item_id = value; }
 		}
 		
+		/// <summary>
+		/// 需要合成的物品数量
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name="item_num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		public uint item_num
 		{
@@ -490,6 +512,9 @@ namespace proto.new_message
 			set { _item_num = value; }
 		}
 
+		/// <summary>
+		/// 保留字段
+		/// </summary>
 		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name="reserve", DataFormat = global::ProtoBuf.DataFormat.Default)]
 		[global::System.ComponentModel.DefaultValue("")]
 		public string reserve
@@ -951,4 +976,967 @@ namespace proto.new_message
             set { _reserve = value; }
         }
     }
+}
+
+namespace proto.new_message
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArtwareInfo")]
+	public class ArtwareInfo : global::ProtoBuf.IExtensible
+	{
+		public ArtwareInfo() {}
+
+		private uint _table_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"table_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint table_id
+		{
+			get { return _table_id; }
+			set { _table_id = value; }
+		}
+		private uint _state;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint state
+		{
+			get { return _state; }
+			set { _state = value; }
+		}
+		private uint _quality;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"quality", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint quality
+		{
+			get { return _quality; }
+			set { _quality = value; }
+		}
+		private ulong _total_time;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"total_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public ulong total_time
+		{
+			get { return _total_time; }
+			set { _total_time = value; }
+		}
+		private ulong _left_time;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"left_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public ulong left_time
+		{
+			get { return _left_time; }
+			set { _left_time = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArtwareSellInfo")]
+	public class ArtwareSellInfo : global::ProtoBuf.IExtensible
+	{
+		public ArtwareSellInfo() {}
+
+		private uint _table_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"table_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint table_id
+		{
+			get { return _table_id; }
+			set { _table_id = value; }
+		}
+		private uint _quality;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"quality", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint quality
+		{
+			get { return _quality; }
+			set { _quality = value; }
+		}
+		private uint _isLeague;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"isLeague", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint isLeague
+		{
+			get { return _isLeague; }
+			set { _isLeague = value; }
+		}
+		private string _seller_name = string.Empty;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"seller_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string seller_name
+		{
+			get { return _seller_name; }
+			set { _seller_name = value; }
+		}
+		private uint _posK;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"posK", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint posK
+		{
+			get { return _posK; }
+			set { _posK = value; }
+		}
+		private uint _posX;
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"posX", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint posX
+		{
+			get { return _posX; }
+			set { _posX = value; }
+		}
+		private uint _posY;
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"posY", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint posY
+		{
+			get { return _posY; }
+			set { _posY = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AttrGroup")]
+	public class AttrGroup : global::ProtoBuf.IExtensible
+	{
+		public AttrGroup() {}
+
+		private uint _groupID;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"groupID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint groupID
+		{
+			get { return _groupID; }
+			set { _groupID = value; }
+		}
+		private uint _rValue;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"rValue", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint rValue
+		{
+			get { return _rValue; }
+			set { _rValue = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::ProtoBuf.ProtoContract(Name=@"EquipPos", EnumPassthru = true)]
+	public enum EquipPos
+	{
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_Weapon", Value=1)]
+		EquipPos_Weapon = 1,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_header", Value=2)]
+		EquipPos_header = 2,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_plastron", Value=3)]
+		EquipPos_plastron = 3,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_hand", Value=4)]
+		EquipPos_hand = 4,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_leg", Value=5)]
+		EquipPos_leg = 5,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_foot", Value=6)]
+		EquipPos_foot = 6,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_finger", Value=7)]
+		EquipPos_finger = 7,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_finger2", Value=8)]
+		EquipPos_finger2 = 8,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"quipPos_accessory", Value=9)]
+		quipPos_accessory = 9,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"EquipPos_accessory2", Value=10)]
+		EquipPos_accessory2 = 10,
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipProperty")]
+	public class EquipProperty : global::ProtoBuf.IExtensible
+	{
+		public EquipProperty() {}
+
+		private string _propertytype = string.Empty;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"propertytype", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string propertytype
+		{
+			get { return _propertytype; }
+			set { _propertytype = value; }
+		}
+		private int _value;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"value", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int value
+		{
+			get { return _value; }
+			set { _value = value; }
+		}
+		private int _growthrate;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"growthrate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int growthrate
+		{
+			get { return _growthrate; }
+			set { _growthrate = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentInfo")]
+	public class EquipmentInfo : global::ProtoBuf.IExtensible
+	{
+		public EquipmentInfo() {}
+
+		private uint _ins_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ins_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint ins_id
+		{
+			get { return _ins_id; }
+			set { _ins_id = value; }
+		}
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _hero_id;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"hero_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint hero_id
+		{
+			get { return _hero_id; }
+			set { _hero_id = value; }
+		}
+		private uint _pos;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		private uint _quality;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"quality", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint quality
+		{
+			get { return _quality; }
+			set { _quality = value; }
+		}
+		private readonly global::System.Collections.Generic.List<AttrGroup> _group_data = new global::System.Collections.Generic.List<AttrGroup>();
+		[global::ProtoBuf.ProtoMember(6, Name=@"group_data", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<AttrGroup> group_data
+		{
+			get { return _group_data; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipProperty> _main_property = new global::System.Collections.Generic.List<EquipProperty>();
+		[global::ProtoBuf.ProtoMember(7, Name=@"main_property", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipProperty> main_property
+		{
+			get { return _main_property; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipProperty> _sub_property = new global::System.Collections.Generic.List<EquipProperty>();
+		[global::ProtoBuf.ProtoMember(8, Name=@"sub_property", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipProperty> sub_property
+		{
+			get { return _sub_property; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipProperty> _refine_property = new global::System.Collections.Generic.List<EquipProperty>();
+		[global::ProtoBuf.ProtoMember(9, Name=@"refine_property", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipProperty> refine_property
+		{
+			get { return _refine_property; }
+		}
+		private string _extend = string.Empty;
+		[global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"extend", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string extend
+		{
+			get { return _extend; }
+			set { _extend = value; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipProperty> _gem_property = new global::System.Collections.Generic.List<EquipProperty>();
+		[global::ProtoBuf.ProtoMember(11, Name=@"gem_property", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipProperty> gem_property
+		{
+			get { return _gem_property; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ItemCount")]
+	public class ItemCount : global::ProtoBuf.IExtensible
+	{
+		public ItemCount() {}
+
+		private int _total;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"total", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int total
+		{
+			get { return _total; }
+			set { _total = value; }
+		}
+		private int _left;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"left", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int left
+		{
+			get { return _left; }
+			set { _left = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ItemInfo")]
+	public class ItemInfo : global::ProtoBuf.IExtensible
+	{
+		public ItemInfo() {}
+
+		private uint _Item_Id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Item_Id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint Item_Id
+		{
+			get { return _Item_Id; }
+			set { _Item_Id = value; }
+		}
+		private uint _Item_count;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Item_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint Item_count
+		{
+			get { return _Item_count; }
+			set { _Item_count = value; }
+		}
+		private int _property;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"property", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int property
+		{
+			get { return _property; }
+			set { _property = value; }
+		}
+		private string _extend = string.Empty;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"extend", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string extend
+		{
+			get { return _extend; }
+			set { _extend = value; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipProperty> _main_property = new global::System.Collections.Generic.List<EquipProperty>();
+		[global::ProtoBuf.ProtoMember(5, Name=@"main_property", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipProperty> main_property
+		{
+			get { return _main_property; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipProperty> _sub_property = new global::System.Collections.Generic.List<EquipProperty>();
+		[global::ProtoBuf.ProtoMember(6, Name=@"sub_property", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipProperty> sub_property
+		{
+			get { return _sub_property; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ItemList")]
+	public class ItemList : global::ProtoBuf.IExtensible
+	{
+		public ItemList() {}
+
+		private readonly global::System.Collections.Generic.List<ItemInfo> _item_list = new global::System.Collections.Generic.List<ItemInfo>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"item_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<ItemInfo> item_list
+		{
+			get { return _item_list; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Reward_Item_Data")]
+	public class Reward_Item_Data : global::ProtoBuf.IExtensible
+	{
+		public Reward_Item_Data() {}
+
+		private string _item_type = string.Empty;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"item_type", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string item_type
+		{
+			get { return _item_type; }
+			set { _item_type = value; }
+		}
+		private int _item_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private int _item_num;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"item_num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int item_num
+		{
+			get { return _item_num; }
+			set { _item_num = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Reward_List")]
+	public class Reward_List : global::ProtoBuf.IExtensible
+	{
+		public Reward_List() {}
+
+		private readonly global::System.Collections.Generic.List<reward_info> _reward_list = new global::System.Collections.Generic.List<reward_info>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"reward_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<reward_info> reward_list
+		{
+			get { return _reward_list; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_artware_list_request")]
+	public class c2s_artware_list_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_artware_list_request() {}
+
+		private uint _table_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"table_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint table_id
+		{
+			get { return _table_id; }
+			set { _table_id = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_buyitem_request")]
+	public class c2s_buyitem_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_buyitem_request() {}
+
+		private uint _order_number;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"order_number", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint order_number
+		{
+			get { return _order_number; }
+			set { _order_number = value; }
+		}
+		private uint _costs_type;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"costs_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs_type
+		{
+			get { return _costs_type; }
+			set { _costs_type = value; }
+		}
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _item_count;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"item_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_count
+		{
+			get { return _item_count; }
+			set { _item_count = value; }
+		}
+		private string _extend = string.Empty;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"extend", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string extend
+		{
+			get { return _extend; }
+			set { _extend = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_buyitem_use_request")]
+	public class c2s_buyitem_use_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_buyitem_use_request() {}
+
+		private uint _order_number;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"order_number", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint order_number
+		{
+			get { return _order_number; }
+			set { _order_number = value; }
+		}
+		private uint _costs_type;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"costs_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs_type
+		{
+			get { return _costs_type; }
+			set { _costs_type = value; }
+		}
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _usenum;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"usenum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint usenum
+		{
+			get { return _usenum; }
+			set { _usenum = value; }
+		}
+		private string _param = string.Empty;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"param", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string param
+		{
+			get { return _param; }
+			set { _param = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_put_on_equip_request")]
+	public class c2s_put_on_equip_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_put_on_equip_request() {}
+
+		private uint _heroid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"heroid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint heroid
+		{
+			get { return _heroid; }
+			set { _heroid = value; }
+		}
+		private uint _equipid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"equipid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint equipid
+		{
+			get { return _equipid; }
+			set { _equipid = value; }
+		}
+		private uint _pos;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_take_off_equip_request")]
+	public class c2s_take_off_equip_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_take_off_equip_request() {}
+
+		private uint _heroid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"heroid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint heroid
+		{
+			get { return _heroid; }
+			set { _heroid = value; }
+		}
+		private uint _pos;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_useitem_request")]
+	public class c2s_useitem_request : global::ProtoBuf.IExtensible
+	{
+		public c2s_useitem_request() {}
+
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _usenum;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"usenum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint usenum
+		{
+			get { return _usenum; }
+			set { _usenum = value; }
+		}
+		private string _param = string.Empty;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"param", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string param
+		{
+			get { return _param; }
+			set { _param = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"reward_info")]
+	public class reward_info : global::ProtoBuf.IExtensible
+	{
+		public reward_info() {}
+
+		private int _reward_type;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"reward_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int reward_type
+		{
+			get { return _reward_type; }
+			set { _reward_type = value; }
+		}
+		private int _reward_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"reward_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int reward_id
+		{
+			get { return _reward_id; }
+			set { _reward_id = value; }
+		}
+		private int _reward_value;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"reward_value", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int reward_value
+		{
+			get { return _reward_value; }
+			set { _reward_value = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_artware_list_response")]
+	public class s2c_artware_list_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_artware_list_response() {}
+
+		private readonly global::System.Collections.Generic.List<ArtwareSellInfo> _sell_list = new global::System.Collections.Generic.List<ArtwareSellInfo>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"sell_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<ArtwareSellInfo> sell_list
+		{
+			get { return _sell_list; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_buyitem_response")]
+	public class s2c_buyitem_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_buyitem_response() {}
+
+		private uint _error_code;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint error_code
+		{
+			get { return _error_code; }
+			set { _error_code = value; }
+		}
+		private uint _order_number;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"order_number", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint order_number
+		{
+			get { return _order_number; }
+			set { _order_number = value; }
+		}
+		private uint _costs_type;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"costs_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs_type
+		{
+			get { return _costs_type; }
+			set { _costs_type = value; }
+		}
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _item_count;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"item_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_count
+		{
+			get { return _item_count; }
+			set { _item_count = value; }
+		}
+		private uint _costs;
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"costs", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs
+		{
+			get { return _costs; }
+			set { _costs = value; }
+		}
+		private uint _costs_quantity;
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"costs_quantity", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs_quantity
+		{
+			get { return _costs_quantity; }
+			set { _costs_quantity = value; }
+		}
+		private string _extend = string.Empty;
+		[global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"extend", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string extend
+		{
+			get { return _extend; }
+			set { _extend = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_buyitem_use_response")]
+	public class s2c_buyitem_use_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_buyitem_use_response() {}
+
+		private uint _error_code;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint error_code
+		{
+			get { return _error_code; }
+			set { _error_code = value; }
+		}
+		private uint _order_number;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"order_number", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint order_number
+		{
+			get { return _order_number; }
+			set { _order_number = value; }
+		}
+		private uint _costs_type;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"costs_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs_type
+		{
+			get { return _costs_type; }
+			set { _costs_type = value; }
+		}
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _item_count;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"item_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_count
+		{
+			get { return _item_count; }
+			set { _item_count = value; }
+		}
+		private uint _costs;
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"costs", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs
+		{
+			get { return _costs; }
+			set { _costs = value; }
+		}
+		private uint _costs_quantity;
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"costs_quantity", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint costs_quantity
+		{
+			get { return _costs_quantity; }
+			set { _costs_quantity = value; }
+		}
+		private string _param = string.Empty;
+		[global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"param", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string param
+		{
+			get { return _param; }
+			set { _param = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_get_hero_equip_response")]
+	public class s2c_get_hero_equip_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_get_hero_equip_response() {}
+
+		private int _heroid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"heroid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int heroid
+		{
+			get { return _heroid; }
+			set { _heroid = value; }
+		}
+		private readonly global::System.Collections.Generic.List<EquipData> _equiplist = new global::System.Collections.Generic.List<EquipData>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"equiplist", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<EquipData> equiplist
+		{
+			get { return _equiplist; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_getplayeritem_response")]
+	public class s2c_getplayeritem_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_getplayeritem_response() {}
+
+		private uint _error_code;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint error_code
+		{
+			get { return _error_code; }
+			set { _error_code = value; }
+		}
+		private uint _type;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint type
+		{
+			get { return _type; }
+			set { _type = value; }
+		}
+		private readonly global::System.Collections.Generic.List<ItemInfo> _ItemGroup = new global::System.Collections.Generic.List<ItemInfo>();
+		[global::ProtoBuf.ProtoMember(3, Name=@"ItemGroup", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<ItemInfo> ItemGroup
+		{
+			get { return _ItemGroup; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_put_on_equip_response")]
+	public class s2c_put_on_equip_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_put_on_equip_response() {}
+
+		private int _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private int _heroid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"heroid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int heroid
+		{
+			get { return _heroid; }
+			set { _heroid = value; }
+		}
+		private int _equipid;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"equipid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int equipid
+		{
+			get { return _equipid; }
+			set { _equipid = value; }
+		}
+		private int _pos;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_take_off_equip_response")]
+	public class s2c_take_off_equip_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_take_off_equip_response() {}
+
+		private int _error_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int error_id
+		{
+			get { return _error_id; }
+			set { _error_id = value; }
+		}
+		private int _heroid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"heroid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int heroid
+		{
+			get { return _heroid; }
+			set { _heroid = value; }
+		}
+		private int _pos;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_useitem_response")]
+	public class s2c_useitem_response : global::ProtoBuf.IExtensible
+	{
+		public s2c_useitem_response() {}
+
+		private uint _error_code;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint error_code
+		{
+			get { return _error_code; }
+			set { _error_code = value; }
+		}
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private uint _usenum;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"usenum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint usenum
+		{
+			get { return _usenum; }
+			set { _usenum = value; }
+		}
+		private uint _leftnum;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"leftnum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint leftnum
+		{
+			get { return _leftnum; }
+			set { _leftnum = value; }
+		}
+		private string _param = string.Empty;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"param", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string param
+		{
+			get { return _param; }
+			set { _param = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"shop_item")]
+	public class shop_item : global::ProtoBuf.IExtensible
+	{
+		public shop_item() {}
+
+		private uint _item_id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"item_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint item_id
+		{
+			get { return _item_id; }
+			set { _item_id = value; }
+		}
+		private int _item_count;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"item_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int item_count
+		{
+			get { return _item_count; }
+			set { _item_count = value; }
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return null; }
+	}
 }

@@ -561,6 +561,8 @@ namespace proto.new_message
         #endregion
     }
 
+    //请求创建联盟
+    //序列通道：Request_LeagueCreate
     /// <summary>
     /// Client request to create an alliance. Fields 1 to 5 are always written, and fields 6 and 7
     /// only when they are non-default.
@@ -571,6 +573,9 @@ namespace proto.new_message
         public c2s_league_create_request() { }
 
         private string _creat_league_name;
+        /// <summary>
+        /// 联盟Name
+        /// </summary>
         [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"creat_league_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
         public string creat_league_name
         {
@@ -579,6 +584,9 @@ namespace proto.new_message
         }
 
         private string _creat_league_tag;
+        /// <summary>
+        /// 联盟Tag
+        /// </summary>
         [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"creat_league_tag", DataFormat = global::ProtoBuf.DataFormat.Default)]
         public string creat_league_tag
         {
@@ -587,6 +595,9 @@ namespace proto.new_message
         }
 
         private int _creat_league_iconid;
+        /// <summary>
+        /// 联盟IconId
+        /// </summary>
         [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"creat_league_iconid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public int creat_league_iconid
         {
@@ -595,6 +606,9 @@ namespace proto.new_message
         }
 
         private int _creat_league_language;
+        /// <summary>
+        /// 联盟主语言
+        /// </summary>
         [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name = @"creat_league_language", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public int creat_league_language
         {
@@ -603,6 +617,9 @@ namespace proto.new_message
         }
 
         private ulong _creat_leader_userid;
+        /// <summary>
+        /// 联盟统帅的User Id
+        /// </summary>
         [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name = @"creat_leader_userid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public ulong creat_leader_userid
         {
@@ -613,6 +630,7 @@ namespace proto.new_message
         private int _creat_league_flag;
         /// <summary>
         /// Optional with default 0, so a flag of 0 is never sent. The receiver sees 0 either way.
+        /// 联盟Flag标志
         /// </summary>
         [global::System.ComponentModel.DefaultValue(default(int))]
         [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name = @"creat_league_flag", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
@@ -626,6 +644,9 @@ namespace proto.new_message
         /// Same empty-string default as the other reserve fields: not written while empty.
         /// </summary>
         private string _reserve = string.Empty;
+        /// <summary>
+        /// 保留
+        /// </summary>
         [global::System.ComponentModel.DefaultValue("")]
         [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name = @"reserve", DataFormat = global::ProtoBuf.DataFormat.Default)]
         public string reserve
@@ -675,6 +696,8 @@ namespace proto.new_message
         #endregion
     }
 
+    //联盟解散
+    //序列通道：Request_LeagueDestroy
     /// <summary>
     /// Client request to disband an alliance, identified by alliance and user.
     /// </summary>
@@ -684,6 +707,9 @@ namespace proto.new_message
         public c2s_league_destroy_request() { }
 
         private uint _league_id;
+        /// <summary>
+        /// 联盟Id
+        /// </summary>
         [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"league_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public uint league_id
         {
@@ -692,6 +718,9 @@ namespace proto.new_message
         }
 
         private ulong _user_id;
+        /// <summary>
+        /// 用户Id
+        /// </summary>
         [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public ulong user_id
         {
@@ -855,6 +884,8 @@ namespace proto.new_message
         #endregion
     }
 
+    //申请加入联盟
+    //序列通道：Request_LeagueApplyAdd
     /// <summary>
     /// Client request to join or apply to an alliance.
     /// </summary>
@@ -864,6 +895,9 @@ namespace proto.new_message
         public c2s_league_apply_add_request() { }
 
         private uint _apply_league_id;
+        /// <summary>
+        /// 申请的联盟Id
+        /// </summary>
         [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"apply_league_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public uint apply_league_id
         {
@@ -872,6 +906,9 @@ namespace proto.new_message
         }
 
         private ulong _apply_user_id;
+        /// <summary>
+        /// 操作玩家的UserId
+        /// </summary>
         [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"apply_user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public ulong apply_user_id
         {

@@ -1,5 +1,7 @@
 namespace proto.new_message
 {
+  //拉取培训队列
+  //序列通道：Request_GetTrainArmy
   /// <summary>
   /// Request that names a city and a title id. Both members are required, so both are written on
   /// every send, even when zero. Tag numbers 1 and 2, not the property names, identify the fields
@@ -20,6 +22,7 @@ namespace proto.new_message
     /// Tag 1 is the wire identity of this field. The property can be renamed freely, but changing
     /// the number breaks decoding against the other side. TwosComplement on a uint gives a plain
     /// varint: 1 costs one byte and 300 costs two (0xAC 0x02).
+    /// 城堡id
     /// </summary>
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint city_id
@@ -31,6 +34,7 @@ namespace proto.new_message
     /// <summary>
     /// For a signed int, TwosComplement means a negative value is sign-extended to 64 bits on the
     /// wire. A value of -1 therefore costs ten bytes rather than one.
+    /// 英雄类型1-4
     /// </summary>
     [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"title_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int title_id

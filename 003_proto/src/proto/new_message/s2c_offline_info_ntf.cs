@@ -223,6 +223,8 @@ namespace proto.new_message {
     { return null; }
   }
 
+  //领取星辰磨坊资源
+  //序列通道：Request_GetMillReward
   /// <summary>
   /// Claims a mill reward for one city. type is an int whose meaning is defined elsewhere.
   /// </summary>
@@ -231,6 +233,9 @@ namespace proto.new_message {
   {
 
     private uint _city_id;
+    /// <summary>
+    /// 城堡id
+    /// </summary>
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint city_id
     {
@@ -239,6 +244,9 @@ namespace proto.new_message {
     }
 
     private int _type;
+    /// <summary>
+    /// 1:全部领取 2:收取沙金 3:收取龙鳞
+    /// </summary>
     [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int type
     {
@@ -314,6 +322,8 @@ namespace proto.new_message {
     { return null; }
   }
 
+  //拉取星辰磨坊占有信息
+  //序列通道：Request_GetMillInfo
   /// <summary>
   /// Asks for the mill timers of the city given by city_id.
   /// </summary>
@@ -322,6 +332,9 @@ namespace proto.new_message {
   {
 
     private uint _city_id;
+    /// <summary>
+    /// 城堡id
+    /// </summary>
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint city_id
     {

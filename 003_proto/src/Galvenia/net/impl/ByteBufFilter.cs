@@ -16,6 +16,7 @@ namespace galvenia.net.impl
         private ushort _nFlags;
         private ushort _moduleId;
         private ushort _bodyLength;
+        private bool _hasHeader;
 
         public ByteBufFilter(INetFilter filter = null)
         {
@@ -47,18 +48,19 @@ namespace galvenia.net.impl
             _totalSize = 0;
             _nFlags = 0;
             _moduleId = 0;
+            _hasHeader = false;
         }
 
         /// <summary>
-        /// Header and body are parsed across calls. A nonzero _bodyLength means a header is waiting
-        /// for its body. A body length of 0 is treated as no pending header.
+        /// Header and body are parsed across calls. _hasHeader means a header is waiting for its body
+        /// (which may be empty).
         /// </summary>
         private void ProcessByteBuf(GalveniaByteBuf byteBuf)
         {
             Log.DTag("net", "收到内容长度为{0}的字节buff", byteBuf.ContentLength);
-            if (_bodyLength > 0)
+            if (_hasHeader)
             {
-                if (byteBuf.ContentLength >= _bodyLength)
+                if (byteBuf.ContentLength > _bodyLength)
                 {
                     Log.DTag("net", "解析包体信息");
                     ParseBody(byteBuf);
@@ -107,6 +109,7 @@ namespace galvenia.net.impl
             _nFlags = byteBuf.ReadShort();
             _moduleId = byteBuf.ReadShort();
             _bodyLength = byteBuf.ReadShort();
+            _hasHeader = true;
         }
     }
 }

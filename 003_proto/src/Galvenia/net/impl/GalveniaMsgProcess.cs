@@ -10,9 +10,9 @@ namespace galvenia.net.impl
         public GalveniaMsgProcess(INetFilter filter = null)
         {
             _filter = filter;
-            // 1024-byte ring buffer shared by all received chunks. Writes beyond the free space
-            // are truncated by GalveniaByteBuf.
-            _byteBuf = new GalveniaByteBuf(1024, true);
+            // Ring buffer shared by all received chunks, with room for the largest packet
+            // (10 + 65535 + 1 bytes) still waiting plus a received chunk, so no write is truncated.
+            _byteBuf = new GalveniaByteBuf(1 << 17, true);
         }
 
         public void SetFilter(INetFilter filter)

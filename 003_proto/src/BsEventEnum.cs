@@ -1,0 +1,14 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 4500 to 4599,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public enum BsEventEnum
+{
+    DeleteMarhcInManagerUi = 4500,
+    OnGetMarchTimeOutResp = ECoreEventType.EID_OnGetTimeOutResp,
+    OnMarchBarUpdate = 4501,
+    ReloadList = 4502,
+    RmvamyBar = 4503,
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 6500 to 6599,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class ClientEventType
+{
+    public const int CreatePlayerCheckName = ECoreEventType.EID_CheckCreatCityName;
+    public const int UpdatePlayerIcon = 6500;
+}

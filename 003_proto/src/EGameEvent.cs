@@ -1,0 +1,38 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 2800 to 2899,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class EGameEvent
+{
+    public const int CALL_ADDSPEED = 2800;
+    public const int CALL_TRAIN_OR_TRAP = 2801;
+    public const int EGET_FINANCE_UPDATE = 2802;
+    public const int EGET_LBUTTON_CHANGESTATE = 2803;
+    public const int EGET_LBUTTON_CHANGSELECTURE = 2804;
+    public const int EGET_MAIL_GET_REWARD_SUCCESS = ECoreEventType.EID_Email_Get_Reward_Success;
+    public const int EGET_MAIL_UPDATE_GET_REWARD_STATE = 2805;
+    public const int EGET_MAIL_UPDATE_NUM = ECoreEventType.EID_UpdateEmailItem;
+    public const int Event_Action_Alliance_Create_Pos = 2806;
+    public const int Event_Button_Click_Num = 2807;
+    public const int Event_SceneMgr_ResetScene = 2808;
+    public const int EVENT_TRAIN_BAR_FINISH = ECoreEventType.EID_TrainBarFinish;
+    public const int EVENT_TRAIN_BAR_REFRESH = 2809;
+    public const int Event_User_Alliance_City_Update = ECoreEventType.EID_Update_Allince_City_Info;
+    public const int Event_User_Alliance_Flag_Update = 2810;
+    public const int GameEvent_Change_Ob = 2811;
+    public const int GameEvent_Change_Relic = 2812;
+    public const int GameEvent_Update_Ranking_List = 2813;
+}
+
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 7000 to 7099,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public enum EgameEvent
+{
+    EVENT_GAME_ACT_STATUS_UPDATE = ECoreEventType.EID_OnUpdateGameActStatus,
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 3100 to 3199,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class EIFuncionEventID
+{
+    public const int SetHeroJob = ECoreEventType.EID_Set_Hero_Job;
+    public const int UnlockJob = ECoreEventType.EID_Unlock_Job;
+    public const int UpDataJobAttri = 3100;
+}

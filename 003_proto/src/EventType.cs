@@ -1,0 +1,34 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 2600 to 2699,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class EventType
+{
+    public const int AddFace = 2600;
+    public const int Alliance_Send_Single_Help = 2601;
+    public const int ChangeMap_Event = ECoreEventType.EID_ChangMap_Event;
+    public const int ChangeMap_Link = ECoreEventType.EID_ChangeMap_Link;
+    public const int CityLoadDone = ECoreEventType.EID_CityLoadDone;
+    public const int CloseMask = 2602;
+    public const int CreateArmy = 2603;
+    public const int JieSuanBattle = 2604;
+    public const int MysticalResponse = 2605;
+    public const int OnActivityListChanged = ECoreEventType.EID_ActivityListChanged;
+    public const int OnCloseWeb = ECoreEventType.EID_OnCloseWeb;
+    public const int OnUpChatInformation = ECoreEventType.EID_Chat_Data;
+    public const int OnUpdateGameActStatus = ECoreEventType.EID_OnUpdateGameActStatus;
+    public const int Refresh_MainMenu = 2606;
+    public const int Refresh_RedPot = 2607;
+    public const int SetAlert = ECoreEventType.EID_SetAlert;
+    public const int SetAlert2 = ECoreEventType.EID_SetAlert2;
+    public const int SetBottomPartInfo = 2608;
+    public const int TimeBarFinish = 2609;
+    public const int TimeBarReset = 2610;
+    public const int UnlockLandEnd = ECoreEventType.EID_UnlockLandFinished;
+    public const int UpCityTech = 2611;
+    public const int UpdateCastleFace = 2612;
+    public const int UpdateTroopNum = 2613;
+    public const int UserLevelChanged = ECoreEventType.EID_UserLevelChanged;
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 5200 to 5299,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class EventTypeEnum
+{
+    public const int AllianceInvitorRevoke = 5200;
+    public const int AllianceInvitSendd = 5201;
+    public const int AutoBruit = 5202;
+    public const int DestroyAllianceInvitorItem = 5203;
+}

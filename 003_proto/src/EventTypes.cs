@@ -1,0 +1,14 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 5100 to 5199,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public enum EventTypes
+{
+    AddTimer = 5100,
+    ChangeEquipState = 5101,
+    EquipChange = ECoreEventType.EID_EquipUpdate,
+    EquipUpdate = 5102,
+    RefreshForgeDataMgr = 5103,
+}

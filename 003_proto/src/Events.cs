@@ -1,0 +1,30 @@
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 3500 to 3599,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class Events
+{
+    public const int ACT_CONTENT_TOGGLE = 3500;
+    public const int ACT_DETAIL_INFO_RESP = ECoreEventType.EID_OnGetActDetailInfo;
+    public const int ACT_DETAIL_REWARD_RESP = ECoreEventType.EID_OnGetActReward;
+    public const int ACT_FAV_DATA_RESP = 3501;
+    public const int ACT_FAV_REWARD_RESP = 3502;
+    public const int ACT_MONTH_CARD_REWARD_RESP = 3503;
+    public const int ACTIVITY_LIST_RESP = ECoreEventType.EID_ActivityListChanged;
+    public const int ATTR_INFO_UPDATED = 3504;
+    public const int DevelopUpgrade = 3505;
+    public const int RefreshProgressBar = 3506;
+    public const int SHOW_FUND_UI = 3507;
+    public const int UpdateTechInfo = 3508;
+    public enum EventId
+    {
+        ButtonNewCount = 3509,
+        ItemCard = 3510,
+        ItemUseSuccess = 3511,
+        NotifyAnyItemInfoChanged = ECoreEventType.EID_ItemInfoUpdate,
+        OpenBox = 3513,
+        ShopRefresh = 3514,
+    }
+}

@@ -1,0 +1,309 @@
+// Stands in for the game servers' logic: pairs each request with its response as message_id pairs
+// them, copies same-named fields from the request, fills the player's state from the data file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using ProtoBuf;
+using ProtoBuf.Meta;
+using proto.new_message;
+
+namespace GameServer
+{
+    /// <summary>What the server knows of one client: the account it logged in with.</summary>
+    public class Session
+    {
+        public string Name = string.Empty;
+        public uint UserId;
+    }
+
+    public class Answers
+    {
+        public struct Reply
+        {
+            public int Id;
+            public byte[] Body;
+        }
+
+        private static readonly Regex RoleName = new Regex(@"^(.*)_(request|response|respone|reponse|respons|req|resp)(_?ex|_notify|_ntf)?$", RegexOptions.IgnoreCase);
+
+        // Purchases are answered unpaid: their result fields carry a failure.
+        private static readonly string[] Billing = { "buy_gift", "indent_finish" };
+
+        private readonly Dictionary<int, Type> _types = new Dictionary<int, Type>();
+        private readonly Dictionary<int, int> _pairs = new Dictionary<int, int>();
+        private readonly Dictionary<int, string> _names = new Dictionary<int, string>();
+        private readonly JObject _state;
+
+        public int Port;
+        public Action<string> Output = Console.WriteLine;
+
+        public Answers(string statePath)
+        {
+            _state = JObject.Parse(File.ReadAllText(statePath));
+            BuildTables();
+        }
+
+        /// <summary>Splits "MSG_ID_Login_RequestEx" or "c2s_login_requestEx" into stem, role and tail.</summary>
+        private static bool Split(string name, out string stem, out string role, out string tail)
+        {
+            int id = name.IndexOf("ID_", StringComparison.Ordinal);
+            if (id >= 0 && id <= 4)
+            {
+                name = name.Substring(id + 3);
+            }
+            if (name.StartsWith("c2s_", StringComparison.OrdinalIgnoreCase) || name.StartsWith("s2c_", StringComparison.OrdinalIgnoreCase))
+            {
+                name = name.Substring(4);
+            }
+            Match m = RoleName.Match(name);
+            stem = (m.Success ? m.Groups[1].Value : name).ToLowerInvariant();
+            role = m.Success ? (m.Groups[2].Value.ToLowerInvariant().StartsWith("req") ? "request" : "response") : "notify";
+            tail = m.Success ? m.Groups[3].Value.ToLowerInvariant().Replace("_", string.Empty) : string.Empty;
+            return m.Success;
+        }
+
+        private void BuildTables()
+        {
+            // Message classes by stem/role/tail.
+            Dictionary<string, Type> byKey = new Dictionary<string, Type>();
+            foreach (Type t in typeof(message_id).Assembly.GetTypes())
+            {
+                if (!t.IsClass || t.GetCustomAttribute<ProtoContractAttribute>() == null)
+                {
+                    continue;
+                }
+                string stem, role, tail;
+                Split(t.Name, out stem, out role, out tail);
+                string key = stem + "|" + role + "|" + tail;
+                if (!byKey.ContainsKey(key) || t.Namespace == "proto.new_message")
+                {
+                    byKey[key] = t;
+                }
+            }
+            // Ids by name; requests paired with the response of the same stem, else with id + 1.
+            Dictionary<int, string[]> parts = new Dictionary<int, string[]>();
+            foreach (FieldInfo f in typeof(message_id).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                int id = (int)f.GetValue(null);
+                string stem, role, tail;
+                Split(f.Name, out stem, out role, out tail);
+                parts[id] = new[] { stem, role, tail };
+                _names[id] = f.Name;
+                Type t;
+                if (byKey.TryGetValue(stem + "|" + role + "|" + tail, out t))
+                {
+                    _types[id] = t;
+                }
+            }
+            foreach (KeyValuePair<int, string[]> req in parts)
+            {
+                if (req.Value[1] != "request")
+                {
+                    continue;
+                }
+                int best = -1;
+                foreach (KeyValuePair<int, string[]> resp in parts)
+                {
+                    if (resp.Value[1] == "response" && resp.Value[0] == req.Value[0] && (best < 0 || resp.Value[2] == req.Value[2]))
+                    {
+                        best = resp.Key;
+                    }
+                }
+                string[] next;
+                if (best < 0 && parts.TryGetValue(req.Key + 1, out next) && next[1] == "response")
+                {
+                    best = req.Key + 1;
+                }
+                if (best >= 0)
+                {
+                    _pairs[req.Key] = best;
+                }
+            }
+        }
+
+        private string NameOf(int id)
+        {
+            string n;
+            return _names.TryGetValue(id, out n) ? n : id.ToString();
+        }
+
+        public List<Reply> Answer(int id, byte[] body, Session session)
+        {
+            List<Reply> replies = new List<Reply>();
+            Type reqType;
+            object req = null;
+            if (_types.TryGetValue(id, out reqType))
+            {
+                // The client's body ends with one spare byte after the message.
+                using (MemoryStream ms = new MemoryStream(body, 0, Math.Max(0, body.Length - 1)))
+                {
+                    req = RuntimeTypeModel.Default.Deserialize(ms, null, reqType);
+                }
+            }
+            int respId;
+            if (!_pairs.TryGetValue(id, out respId))
+            {
+                Output(string.Format("<- {0} ({1}): no response is paired with it", NameOf(id), id));
+                return replies;
+            }
+            Remember(req, session);
+            Type respType;
+            byte[] respBody = new byte[0];
+            if (_types.TryGetValue(respId, out respType))
+            {
+                object resp = Activator.CreateInstance(respType);
+                FillRequired(resp, 0);
+                CopySameNamed(req, resp);
+                Apply(respType.Name, resp, session);
+                foreach (string bill in Billing)
+                {
+                    if (respType.Name.IndexOf(bill, StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        SetResult(resp, 1);
+                    }
+                }
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    RuntimeTypeModel.Default.Serialize(ms, resp);
+                    respBody = ms.ToArray();
+                }
+            }
+            Output(string.Format("<- {0} ({1})  -> {2} ({3}), {4} bytes", NameOf(id), id, NameOf(respId), respId, respBody.Length));
+            replies.Add(new Reply { Id = respId, Body = respBody });
+            return replies;
+        }
+
+        /// <summary>The login requests name the account; the role is made from it.</summary>
+        private static void Remember(object req, Session session)
+        {
+            if (req == null)
+            {
+                return;
+            }
+            PropertyInfo name = req.GetType().GetProperty("name");
+            if (req.GetType().Name.IndexOf("login", StringComparison.OrdinalIgnoreCase) >= 0 && name != null && name.PropertyType == typeof(string))
+            {
+                string account = (string)name.GetValue(req);
+                if (!string.IsNullOrEmpty(account))
+                {
+                    session.Name = account;
+                    // A stable id for the account: the same name logs in as the same role.
+                    uint hash = 2166136261;
+                    foreach (char c in account)
+                    {
+                        hash = (hash ^ c) * 16777619;
+                    }
+                    session.UserId = 10000 + hash % 90000;
+                }
+            }
+        }
+
+        private static IEnumerable<PropertyInfo> Members(Type t)
+        {
+            foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (p.GetCustomAttribute<ProtoMemberAttribute>() != null)
+                {
+                    yield return p;
+                }
+            }
+        }
+
+        /// <summary>Required message fields get an empty message, required strings an empty string.</summary>
+        private static void FillRequired(object msg, int depth)
+        {
+            foreach (PropertyInfo p in Members(msg.GetType()))
+            {
+                if (!p.GetCustomAttribute<ProtoMemberAttribute>().IsRequired || !p.CanWrite || p.GetValue(msg) != null)
+                {
+                    continue;
+                }
+                if (p.PropertyType == typeof(string))
+                {
+                    p.SetValue(msg, string.Empty);
+                }
+                else if (depth < 6 && p.PropertyType.IsClass && p.PropertyType.GetCustomAttribute<ProtoContractAttribute>() != null)
+                {
+                    object inner = Activator.CreateInstance(p.PropertyType);
+                    FillRequired(inner, depth + 1);
+                    p.SetValue(msg, inner);
+                }
+            }
+        }
+
+        private static void CopySameNamed(object from, object to)
+        {
+            if (from == null)
+            {
+                return;
+            }
+            foreach (PropertyInfo src in Members(from.GetType()))
+            {
+                PropertyInfo dst = to.GetType().GetProperty(src.Name);
+                if (dst == null || dst.GetCustomAttribute<ProtoMemberAttribute>() == null)
+                {
+                    continue;
+                }
+                object value = src.GetValue(from);
+                if (value == null)
+                {
+                    continue;
+                }
+                if (dst.CanWrite && dst.PropertyType.IsAssignableFrom(src.PropertyType))
+                {
+                    dst.SetValue(to, value);
+                }
+                else if (dst.CanWrite && dst.PropertyType.IsPrimitive && src.PropertyType.IsPrimitive)
+                {
+                    dst.SetValue(to, Convert.ChangeType(value, dst.PropertyType));
+                }
+                else if (value is IList && dst.PropertyType == src.PropertyType && dst.GetValue(to) is IList)
+                {
+                    IList list = (IList)dst.GetValue(to);
+                    foreach (object item in (IList)value)
+                    {
+                        list.Add(item);
+                    }
+                }
+            }
+        }
+
+        private static void SetResult(object msg, int value)
+        {
+            foreach (PropertyInfo p in Members(msg.GetType()))
+            {
+                string n = p.Name.ToLowerInvariant();
+                if (p.CanWrite && p.PropertyType.IsPrimitive && (n.StartsWith("error") || n == "result" || n == "ret"))
+                {
+                    p.SetValue(msg, Convert.ChangeType(value, p.PropertyType));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The data file's entry for this response (by message name) is laid over it, with {name},
+        /// {user_id}, {port}, {now} and {session} standing for this login's values.
+        /// </summary>
+        private void Apply(string typeName, object resp, Session session)
+        {
+            JObject responses = _state["responses"] as JObject;
+            JToken template = responses != null ? responses[typeName] : null;
+            if (template == null)
+            {
+                return;
+            }
+            string json = template.ToString(Formatting.None)
+                .Replace("{name}", session.Name)
+                .Replace("{user_id}", session.UserId.ToString())
+                .Replace("{port}", Port.ToString())
+                .Replace("{now}", ((ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds()).ToString())
+                .Replace("{session}", session.UserId.ToString("x8") + session.Name.Length);
+            JsonConvert.PopulateObject(json, resp);
+        }
+    }
+}

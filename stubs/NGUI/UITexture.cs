@@ -1,0 +1,47 @@
+// Stands in for NGUI's UITexture: a widget that keeps its texture and material (nothing is drawn).
+using UnityEngine;
+
+public class UITexture : UIWidget
+{
+	[SerializeField] Texture mTexture;
+	[SerializeField] Material mMat;
+
+	public override Texture mainTexture
+	{
+		get { return mTexture != null ? mTexture : (mMat != null ? mMat.mainTexture : null); }
+		set
+		{
+			if (mTexture != value)
+			{
+				mTexture = value;
+				MarkAsChanged();
+			}
+		}
+	}
+
+	public override Material material
+	{
+		get { return mMat; }
+		set
+		{
+			if (mMat != value)
+			{
+				mMat = value;
+				MarkAsChanged();
+			}
+		}
+	}
+
+	public override void MakePixelPerfect ()
+	{
+		base.MakePixelPerfect();
+		Texture tex = mainTexture;
+		if (tex == null) return;
+		int w = tex.width;
+		int h = tex.height;
+		if ((w & 1) == 1) ++w;
+		if ((h & 1) == 1) ++h;
+		width = w;
+		height = h;
+	}
+}

@@ -1,0 +1,235 @@
+// Stands in for the Unity player: the engine's part of starting the game. It writes the settings
+// (the server address and the account from the command line), builds the objects the first scene
+// holds, adds GameMgr, runs frames and takes typed commands in place of touches.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1 || args[0].IndexOf(':') < 0)
+            {
+                Console.WriteLine("usage: Player HOST:PORT [ACCOUNT [persistent folder]]");
+                return 1;
+            }
+            string root = Host.FindCheckout(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
+            string account = args.Length > 1 ? args[1] : "player1";
+            string persistent = args.Length > 2 ? args[2] : Path.Combine(Path.GetTempPath(), "galvenia-player");
+            Host host = new Host();
+            host.Start(args[0], account, Path.Combine(root, "Assets"), persistent);
+
+            // Commands are read on their own thread; frames keep running while none is waiting.
+            Queue<string> commands = new Queue<string>();
+            Thread reader = new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    lock (commands) commands.Enqueue(line);
+                }
+                lock (commands) commands.Enqueue("quit");
+            });
+            reader.IsBackground = true;
+            reader.Start();
+            while (!EngineLoop.QuitRequested)
+            {
+                string cmd = null;
+                lock (commands)
+                {
+                    if (commands.Count > 0) cmd = commands.Dequeue();
+                }
+                if (cmd == null)
+                {
+                    host.Frame();
+                }
+                else if (!host.Command(cmd))
+                {
+                    break;
+                }
+            }
+            Console.WriteLine("player: quit");
+            // The game's receive threads are not background threads; the process ends here.
+            Environment.Exit(0);
+            return 0;
+        }
+    }
+
+    public class Host
+    {
+        /// <summary>Real time slept after each frame, so that network replies can arrive.</summary>
+        public int FrameSleepMs = 5;
+
+        public Action<string> Output = Console.WriteLine;
+
+        public GameMgr Game { get; private set; }
+
+        /// <summary>The checkout root: the folder above that holds Galvenia.sln.</summary>
+        public static string FindCheckout(string from)
+        {
+            for (DirectoryInfo d = new DirectoryInfo(from); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "Galvenia.sln")))
+                {
+                    return d.FullName;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Settings, the first scene and GameMgr, as the player starts the game.</summary>
+        public void Start(string address, string account, string dataPath, string persistentPath)
+        {
+            Directory.CreateDirectory(persistentPath);
+            EngineLoop.SetPaths(dataPath, persistentPath);
+            int colon = address.LastIndexOf(':');
+            string ip = address.Substring(0, colon);
+            int port = int.Parse(address.Substring(colon + 1));
+
+            // The game's own settings class writes the login server and account into PlayerPrefs
+            // (creating it first applies the settings version, as the game does on a new install).
+            Galvenia.PrefsCfgEx cfg = new Galvenia.PrefsCfgEx();
+            cfg.ReadPrefs();
+            cfg.LoginServerIp = ip;
+            cfg.LoginPort = port;
+            cfg.LoginUserName = account;
+            PlayerPrefs.Save();
+            Output(string.Format("player: data {0}, persistent {1}, login server {2}:{3}, account {4}", dataPath, persistentPath, ip, port, account));
+
+            BuildScene();
+            GameObject gameMgr = new GameObject("GameMgr");
+            Game = gameMgr.AddComponent<GameMgr>();
+            Output("player: GameMgr added");
+        }
+
+        /// <summary>
+        /// The first scene: the UI camera with the UI root and its containers, the world cameras.
+        /// The scene's art is not here, so its parts are blank placeholders (missing children and
+        /// components are made when looked up).
+        /// </summary>
+        private void BuildScene()
+        {
+            GameObject uiCamera = Blank("MainUICamera", null);
+            uiCamera.AddComponent<Camera>();
+            uiCamera.AddComponent<UICamera>();
+            Blank("MostFrontUICamera", uiCamera).AddComponent<Camera>();
+            GameObject uiRoot = Blank("UIRoot", uiCamera);
+            uiRoot.AddComponent<UIRoot>();
+            Blank("FrontRoot", uiRoot);
+            Blank("Root", uiRoot);
+            Blank("OpeningView", uiRoot);
+            Blank("ExtendCamera", uiRoot).AddComponent<Camera>();
+            Blank("ExtendCamera2", uiRoot).AddComponent<Camera>();
+            foreach (string cam in new[] { "Main Camera", "KingdomCamera", "AllianceCamera", "ThumbnailCamera", "WorldMapCamera" })
+            {
+                Blank(cam, null).AddComponent<Camera>();
+            }
+        }
+
+        private static GameObject Blank(string name, GameObject parent)
+        {
+            GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("FirstScene/" + name));
+            go.name = name;
+            if (parent != null)
+            {
+                go.transform.SetParent(parent.transform, false);
+            }
+            return go;
+        }
+
+        public void Frame()
+        {
+            EngineLoop.RunFrame();
+            Thread.Sleep(FrameSleepMs);
+        }
+
+        public void Frames(int n)
+        {
+            for (int i = 0; i < n && !EngineLoop.QuitRequested; i++)
+            {
+                Frame();
+            }
+        }
+
+        public static GameObject FindPath(string path)
+        {
+            return GameObject.Find(path);
+        }
+
+        /// <summary>Runs one typed command; false on quit.</summary>
+        public bool Command(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0)
+            {
+                return true;
+            }
+            Output("> " + line);
+            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string verb = parts[0];
+            if (verb == "quit")
+            {
+                return false;
+            }
+            if (verb == "frames")
+            {
+                int n;
+                Frames(parts.Length > 1 && int.TryParse(parts[1], out n) ? n : 1);
+                Output("player: now frame " + Time.frameCount);
+                return true;
+            }
+            if (parts.Length < 2)
+            {
+                Output("player: commands are click PATH, type PATH TEXT, show PATH, frames N, quit");
+                return true;
+            }
+            string path = parts[1];
+            GameObject go = FindPath(path);
+            if (go == null)
+            {
+                Output("player: no active object at " + path);
+                return true;
+            }
+            switch (verb)
+            {
+                case "click":
+                    UICamera.Notify(go, "OnPress", true);
+                    UICamera.Notify(go, "OnPress", false);
+                    UICamera.Notify(go, "OnClick", null);
+                    Output("player: clicked " + path);
+                    break;
+                case "type":
+                    UIInput input = go.GetComponent<UIInput>();
+                    if (input == null)
+                    {
+                        Output("player: no UIInput at " + path);
+                        break;
+                    }
+                    input.value = parts.Length > 2 ? parts[2] : string.Empty;
+                    input.Submit();
+                    Output("player: typed into " + path);
+                    break;
+                case "show":
+                    foreach (UILabel label in go.GetComponentsInChildren<UILabel>(true))
+                    {
+                        Output(string.Format("{0}: {1}", PathOf(label.transform), label.text));
+                    }
+                    break;
+                default:
+                    Output("player: unknown command " + verb);
+                    break;
+            }
+            return true;
+        }
+
+        private static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+    }
+}
