@@ -135,10 +135,10 @@ public class AllianceTechnologyItemInfo : IComparable<AllianceTechnologyItemInfo
             // With no max_level the rest of the fields are left unchanged.
             return;
         }
-        this.recommend = int.Parse(FGetTableValue.Get_Union_Research_string(this.id, "recommend"));
+        this.recommend = int.Parse(UnityEngine.FGetTableValue.Get_Union_Research_string(this.id, "recommend"));
         if (this.tech_status != 3)
         {
-            this.pointneeds = long.Parse(FGetTableValue.Get_Union_Research_string(this.id, "pointneeds"));
+            this.pointneeds = long.Parse(UnityEngine.FGetTableValue.Get_Union_Research_string(this.id, "pointneeds"));
             // recommend dominates the ordering and _type breaks ties. Example: recommend 2 with
             // type 7 gives 207. Completed items add 100000.
             this.recommend_type = this.recommend * 100 + this._type;
@@ -147,15 +147,15 @@ public class AllianceTechnologyItemInfo : IComparable<AllianceTechnologyItemInfo
         {
             this.recommend_type = 100000 + this.recommend * 100 + this._type;
         }
-        this._name = I18N.T(FGetTableValue.Get_Union_Research_string(this.id, "key_name"));
-        this.icon_Name = FGetTableValue.Get_Union_Research_string(this.id, "icon");
+        this._name = I18N.T(UnityEngine.FGetTableValue.Get_Union_Research_string(this.id, "key_name"));
+        this.icon_Name = UnityEngine.FGetTableValue.Get_Union_Research_string(this.id, "icon");
 
         // A reward_item of 0 means no silver reward, so P_Reward_Need_Silver keeps its old value.
         if(this.reward_item == 0)
         {
             return;
         }
-        string silver = FGetTableValue.Get_Union_Research_Goal_string(this.reward_item, "silver");
+        string silver = UnityEngine.FGetTableValue.Get_Union_Research_Goal_string(this.reward_item, "silver");
         if(!string.IsNullOrEmpty(silver))
         {
             long donatebase = long.Parse(ConfigMgr.Instance.getValue(DataMgr.Instance.AlliaCasDataMgr.m_My_League_Castle.Build_Dic[6],

@@ -313,7 +313,7 @@ public class History_WarInfo {
 
 		// Age of the war end in whole seconds. The display caps at 30 days and uses hours when
 		// under a day; e.g. 90000 s is 1500 min, 25 h, 1 day, so it shows "1" plus the day suffix.
-		int timeSpan = (int)(DateTimeUtil.ServerTime - end_time);
+		int timeSpan = (int)((long)DateTimeUtil.ServerTime - end_time);
 		int timeMint = (int)timeSpan / 60;
 		int timeHour = timeMint / 60;
 		int timeDay = timeHour / 24;

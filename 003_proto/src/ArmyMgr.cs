@@ -202,7 +202,7 @@ public class ArmyMgr : MonoBehaviour
                 }
                 else
                 {
-                    KindomSceneMgr.Instance.Delete_RoadArmy(marchid);
+                    KindomSceneMgr.Instance.Delete_RoadArmy(marchid, isGotoTarget);
                 }
             }
             else

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Log = Log;
 
 /// <summary>
 /// Patrolling army. Clicks step through the group's tip texts, and once they run out a click claims

@@ -8,6 +8,16 @@ using System.Collections.Generic;
 /// </summary>
 public static class ChapterMoudle
 {
+    /// <summary>
+    /// opt_type of a reward claim: 1 a chapter task's reward, 2 the chapter's own reward (as
+    /// ProcessRewardResp reads it back).
+    /// </summary>
+    public enum GetRewardType
+    {
+        Task = 1,
+        Chapter = 2,
+    }
+
     public static bool HasInit = false;
     public static int CurrentChapter = 1;
     public static int MaxChapter { get; private set; }

@@ -11,11 +11,11 @@ public class CityBuildInfo
 {
     public int BuildID = 0;
     public int LandID = 0;
-    public BuildingType BuildType = BuildingType.Cbd;
+    public BuildingType BuildType = BuildingType.btype_none;
     public int BuildLv = 0;
     private string _lockLv;
     public bool IsOutside = false;
-    public buildState State = buildState.off;
+    public buildState State = buildState.normal;
     /// <summary>
     /// 模型GameObject
     /// </summary>
@@ -109,7 +109,7 @@ public class CityBuildInfo
                 Debug.I("build", "end UpdateLockLv BuildType {0} locklv {1}", BuildType, value);
                 _lockLv = value;
                 Vector3 offset = UIMgr.Instance.GetOffset(BuildType);
-                if (UIMgr.Instance.GetTag(UIMgr.UI_TAG.LockTagItem, true))
+                if (UIMgr.Instance.GetTag("LockTagItem", true))
                 {
                     UIMgr.Instance.SetBuildLockTag(this, offset);
                 }

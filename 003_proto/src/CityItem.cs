@@ -249,7 +249,7 @@ public class CityItem
 			this._event.SetButtonClickEvent(this._cItemPos.GetComponent<UIButton>(), BtnEventGotoMap);
 			// Only the normal and Dead states wire the action buttons; in any other state those
 			// buttons keep whatever handlers they already had.
-			if (castle.State == CastleState.normal)
+			if (castle.State == CastleState.Normal)
 			{
 				this._event.SetButtonClickEvent(this._btnCheck, BtnEventCheckCity);
 				this._event.SetButtonEnable(this._btnCheck, I18N.T("btn_world_13"), "Label");

@@ -30,7 +30,7 @@ public class CityLandInfo
 					UIMgr.Instance.RemoveLandLockTag( LandID );
 				} else {
 					var offset = UIMgr.Instance.GetLandLockOffset( this );
-					if( UIMgr.Instance.GetTag(UIMgr.UI_TAG.LockTagItem, true) ) {
+					if( UIMgr.Instance.GetTag("LockTagItem", true) ) {
 						UIMgr.Instance.SetLandLockTag( this, offset );
 					}
 				}

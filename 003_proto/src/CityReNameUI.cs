@@ -117,7 +117,7 @@ public class CityReNameUI : MonoBehaviour {
       Hashtable hashtable = new Hashtable();
       hashtable.Add("id", cityID);
       hashtable.Add("name", reName_str);
-      Param = JsonMapper.Serialize(hashtable);
+      Param = JsonMapper.ToJson(hashtable);
       ItemMgr.Instance.UseItem_Request(12002, 1, Param);
       // Use stays disabled until the type 102 notify arrives, blocking a double send.
       UseButton.isEnabled = false;
@@ -146,7 +146,7 @@ public class CityReNameUI : MonoBehaviour {
       Hashtable hashtable = new Hashtable();
       hashtable.Add("id", cityID);
       hashtable.Add("name", reName_str);
-      Param = JsonMapper.Serialize(hashtable);
+      Param = JsonMapper.ToJson(hashtable);
       ItemMgr.Instance.buyitem_use_Request(1, 12002, 1, Param);
     }
     else

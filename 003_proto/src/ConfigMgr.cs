@@ -9,6 +9,9 @@ using UnityEngine;
 /// </summary>
 public class ConfigMgr
 {
+	public const string TASK_EMPIRE = "task_empire";
+	public const string CHAPTER_CONDITION = "chapter_condition";
+
 	/// <summary>
 	/// Created on first use and not locked, so it expects to be called from the Unity main thread.
 	/// </summary>

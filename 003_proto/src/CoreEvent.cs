@@ -59,3 +59,45 @@ public class CoreDialogEvent<T>:CoreEvent<T>
         get { return m_iPageId; }
     }
 }
+
+/// <summary>
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 8200 to 8299,
+/// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
+/// holder's member is the same event under that one's number (same payload type), so a listener
+/// written with one name hears a dispatch written with the other.
+/// </summary>
+public sealed class CoreEvent
+{
+    public const int AutoHideBarList = 8200;
+    public const int BarShow = ECoreEventType.EID_UpdateProgressBar;
+    public const int CASTLE_BEATTACKED_ADD = 8201;
+    public const int CASTLE_INFO_CITYLEVELUP = 8202;
+    public const int CASTLE_UPDATE_LANDLIST = 8203;
+    public const int ChatChange = 8204;
+    public const int DestroyBar = 8205;
+    public const int eLeagueTechList = 8206;
+    public const int EquipItemChanged = ECoreEventType.EID_EquipItemChanged;
+    public const int ForgeEquipUpdate = ECoreEventType.EID_EquipUpdate;
+    public const int HERO_REFRESH = 8207;
+    public const int HotUpdateLoading = 8208;
+    public const int HotUpdateState = 8209;
+    public const int LEAGUE_SET_MAIN_BTN_NUM_STATE = 8210;
+    public const int LEAGUE_UPDATE_FLAG = ECoreEventType.EID_AllianceMain_Event_Update_Flag;
+    public const int LoadComplete = 8211;
+    public const int MainUI_SubBtnNum = 8212;
+    public const int Meterial_Correct = 8213;
+    public const int REINFORCEMENT_LEAGUE = ECoreEventType.EID_Get_Player_Castle_Info;
+    public const int ResolveEquip = 8214;
+    public const int RESOURCE_TRADE_LEAGUE = ECoreEventType.EID_Get_AllianceMember_ResPop;
+    public const int ShootWorldShowOrHide = 8215;
+    public const int TimeBarDone = ECoreEventType.EID_OnBarFinished;
+    public const int TOP_POPU_CHANGE = 8216;
+    public const int UIAlliance_DeleteInviteItem = ECoreEventType.EID_DeleteInvitorItem;
+    public const int UIAlliance_DeleteMember = ECoreEventType.EID_Delete_Member_Update;
+    public const int UIAlliance_HelpPanel = 8217;
+    public const int UIAlliance_SendInvitation = ECoreEventType.EID_SendIniteSuc;
+    public const int UIAlliance_ShowApplyPanel = 8218;
+    public const int UIAlliance_ShowLeagueInfo = 8219;
+    public const int UIAlliance_ShowLeagueMemberPanel = ECoreEventType.EID_Set_Member_Panel;
+    public const int UIMainChatSysVisible = 8220;
+}

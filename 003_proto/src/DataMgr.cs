@@ -1137,7 +1137,7 @@ public class DataMgr
         }
     }
 
-    public void whetherOpenSpacePage(int infoCount, string showInfoKey, bool isBlack, float y_value)
+    public void whetherOpenSpacePage(int infoCount, string showInfoKey, bool isBlack = false, float y_value = 0f)
     {
         // Only an empty list opens or updates the empty-page view.
         if (infoCount == 0)

@@ -23,6 +23,11 @@ public class DateTimeUtil
     public static float ServerTimeTick = 0f;
 
     /// <summary>
+    /// DateTime ticks in one second; the frame deltas GameMgr hands to IUpdate are in ticks.
+    /// </summary>
+    public const long ONE_SECOND_TICKS = TimeSpan.TicksPerSecond;
+
+    /// <summary>
     /// 将C#中的Tick时间转成标准时间格式 Javascript
     /// </summary>
     /// <param name="timeStamp">服务器返回Tick</param>

@@ -332,7 +332,7 @@ public class Director
     /// <param name="type">Type.</param>
     /// <param name="isCamOn">If set to <c>true</c> is camera on.</param>
     /// <param name="isUiOn">If set to <c>true</c> is user interface on.</param>
-    public void SetCameraOn(CameraType type, bool isCamOn, bool isUiOn)
+    public void SetCameraOn(CameraType type, bool isCamOn, bool isUiOn = true)
     {
         // The camera and its UI event handling are switched separately, so a camera can render
         // while ignoring input.

@@ -318,7 +318,7 @@ public class Email_System_LNotify_info : EmailDetailInfo
             case SubMailType_League.league_Donate_reel:
 				string donateType = string.Empty;
 				string donateStr = "mail_35";
-				donateType = I18N.T (FGetTableValue.Get_item_bag_Str (int.Parse(jd["donate_type"].ToString()), "key_name"));
+				donateType = I18N.T (UnityEngine.FGetTableValue.Get_item_bag_Str (int.Parse(jd["donate_type"].ToString()), "key_name"));
 
 				// Contribution is wrapped in a colour tag and grouped by N0, for example 12345
 				// becomes [003d11]12,345[-] under an invariant-style culture; amounts are parsed
@@ -340,7 +340,7 @@ public class Email_System_LNotify_info : EmailDetailInfo
 				{
 					string donateType_soldier = I18N.T ("mail_39");
 					string donateStr_soldier = "mail_37";
-					donateType_soldier = I18N.T (FGetTableValue.Get_item_bag_Str (int.Parse(jd["donate_type"].ToString()), "key_name"));
+					donateType_soldier = I18N.T (UnityEngine.FGetTableValue.Get_item_bag_Str (int.Parse(jd["donate_type"].ToString()), "key_name"));
 
 					string coutribution_soldier =  string.Format("[{0}]{1:N0}[-]", "003d11", ulong.Parse(jd["contribution"].ToString()));
 					_dis_content = string.Format (I18N.T (donateStr_soldier), ulong.Parse (jd ["donate_num"].ToString ()), donateType_soldier, coutribution_soldier);
@@ -564,7 +564,7 @@ public class Email_Attack_Monster_info : EmailDetailInfo
 
         Monster_id = int.Parse(jd["monster_id"].ToString());
 
-        Total_Blood = int.Parse(FGetTableValue.Get_Boss_Content(Monster_id, "life"));
+        Total_Blood = int.Parse(UnityEngine.FGetTableValue.Get_Boss_Content(Monster_id, "life"));
         Left_Blood = int.Parse(jd["monster_left_hp"].ToString());
         hero_Attack_Boold = int.Parse(jd["monster_lost_hp"].ToString());
 

@@ -25,9 +25,9 @@ public abstract class Email_Base : UIBase
         // The buttons are found in fillContent, so they are only wired if that has already run;
         // otherwise the checks skip them.
         if (BtnLeft)
-            UIEventListener.Get(BtnLeft).onClick = (go) => UIEmail_ReadEnter.Get_mail_Data_Ex_request(null, -1);
+            UIEventListener.Get(BtnLeft).onClick = () => UIEmail_ReadEnter.Get_mail_Data_Ex_request(null, -1);
         if (BtnRight)
-            UIEventListener.Get(BtnRight).onClick = (go) => UIEmail_ReadEnter.Get_mail_Data_Ex_request(null, 1);
+            UIEventListener.Get(BtnRight).onClick = () => UIEmail_ReadEnter.Get_mail_Data_Ex_request(null, 1);
     }
 
     protected override void fillContent()
@@ -118,7 +118,7 @@ public abstract class Email_Base : UIBase
     /// <summary>
     /// 材料的处理
     /// </summary>
-    protected void Init_Material_Item(Transform item, Materialitem info, string nameColor, string countColor, string addBeforeCount)
+    protected void Init_Material_Item(Transform item, Materialitem info, string nameColor, string countColor, string addBeforeCount = "+")
     {
         Transform sprName = item.FindChild(info.sprite_name);
         sprName.SetActive(true);

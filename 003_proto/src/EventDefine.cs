@@ -13,13 +13,13 @@ public sealed class EventDefine
     public const int MagicArrayUp = 2903;
     public const int MagicGoodsUp = ECoreEventType.EID_Up_Magic_Point_Goods;
     public const int ON_RECEIVE_ORDER_PRIZE = ECoreEventType.EID_Alliance_ACC_Order_Open_Pop;
-    public const int OnCipherState = 2904;
+    public const int OnCipherState = ECoreEventType.EID_Get_Daily_Task_Cipher;
     public const int OpenUserTaskWindow = ECoreEventType.EID_OnUiClosed;
-    public const int PackStatusChange = 2905;
-    public const int RefreshEverydayTask = 2906;
-    public const int RemoveGetNewItem = 2907;
+    public const int PackStatusChange = 2904;
+    public const int RefreshEverydayTask = ECoreEventType.EID_Update_Type_Daily_Task;
+    public const int RemoveGetNewItem = 2905;
     public const int Show_Reward_Items = ECoreEventType.EID_Show_Reward_Items;
     public const int ShowBagUseResponse = ECoreEventType.EID_ShowItemUseResponse;
-    public const int ShowUiSpeedUp = 2908;
-    public const int UpdateFulfullTime = 2909;
+    public const int ShowUiSpeedUp = 2906;
+    public const int UpdateFulfullTime = ECoreEventType.EID_Update_Task_Fulfill_Time;
 }

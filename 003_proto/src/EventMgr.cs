@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Lazily created singleton that maps integer event types to combined typed delegates.
 /// </summary>
-public class EventMgr
+public partial class EventMgr
 {
     
 

@@ -6,8 +6,8 @@
 /// </summary>
 public sealed class EventTypeEnum
 {
-    public const int AllianceInvitorRevoke = 5200;
-    public const int AllianceInvitSendd = 5201;
-    public const int AutoBruit = 5202;
-    public const int DestroyAllianceInvitorItem = 5203;
+    public const int AllianceInvitorRevoke = ECoreEventType.EID_RevokeInite;
+    public const int AllianceInvitSendd = ECoreEventType.EID_SendIniteSuc;
+    public const int AutoBruit = 5200;
+    public const int DestroyAllianceInvitorItem = ECoreEventType.EID_DeleteInvitorItem;
 }

@@ -17,6 +17,7 @@ public sealed class Events
     public const int DevelopUpgrade = 3505;
     public const int RefreshProgressBar = 3506;
     public const int SHOW_FUND_UI = 3507;
+    public const int UpdatePlayerInfo = ECoreEventType.EID_UpdateRes;
     public const int UpdateTechInfo = 3508;
     public enum EventId
     {

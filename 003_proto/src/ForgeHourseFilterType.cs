@@ -6,4 +6,5 @@ public enum ForgeHourseFilterType
     Equip,
     Material,
     Gem,
+    None,
 };

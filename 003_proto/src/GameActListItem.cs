@@ -27,7 +27,7 @@ public class GameActListItem:UiComponent
     {
         // Must pair with the listener added in Init, or a disposed row keeps handling reward
         // responses.
-        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_get_wondful_reward_response>((int)proto.new_message.GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
+        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_get_wondful_reward_response>((int)GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class GameActListItem:UiComponent
         Trans = child;
         // Registered per row; OnGetActReward filters by Id because every row receives every reward
         // response.
-        EventMgr.Instance.AddEventListener<proto.new_message.s2c_get_wondful_reward_response>((int)proto.new_message.GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
+        EventMgr.Instance.AddEventListener<proto.new_message.s2c_get_wondful_reward_response>((int)GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
         UILabel lblTitle = GetElement<UILabel>(child,"Title");
         if (lblTitle)
         {

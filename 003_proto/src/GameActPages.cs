@@ -212,7 +212,7 @@ public class FavourableGameActPage : BaseGameActPage
             Log.ETag("act", "Can not found the Btn_Close");
             return;
         }
-        UIEventListener.Get(btnClose).onClick = go =>
+        UIEventListener.Get(btnClose).onClick = () =>
         {
             pop.gameObject.SetActive(false);
         };

@@ -179,6 +179,8 @@ public enum MassOperationType : uint
 {
     UserItem = 1u,
     DissolveMass = 2u,
+    March = UserItem,       // item 43211 spent to send the mass off now (UIUserBattleMassItem attack mode)
+    Cancel = DissolveMass,  // the mass is dissolved: its screen closes and it leaves the list
 }
 
 public enum Mass_Type
@@ -389,6 +391,7 @@ public enum RefineConditionStatus
 /// </summary>
 public enum Res_Type
 {
+    None = 0,
     food = 1,
     wood = 2,
     stone = 3,

@@ -26,7 +26,8 @@ public sealed class GameEvent
     public const int RSP_HERO_JOBED = 2710;
     public const int RSP_JOB_UNLOCK = 2711;
     public const int RSP_NO_ACTIVITES = 2712;
-    public const int UI_ReWard = 2713;
+    public const int S2C_GET_WONDFUL_REWARD_RESPONSE = ECoreEventType.EID_OnGetActReward;
+    public const int UI_ReWard = ECoreEventType.EID_Common_Reward_Items;
     public const int Update_DailyTask = ECoreEventType.EID_Update_Daily_Task;
-    public const int ViewJoinRecordNotice = 2714;
+    public const int ViewJoinRecordNotice = 2713;
 }

@@ -127,10 +127,10 @@ public class GrowthFundDetailInfoList : CsInsList<Dictionary<string, string>>
                 itemList.Add(new RewardListItem()
                     {
                         ItemCount = _gold,
-                        ItemId = (int)KnapsackGoods.KnapsackGoods_Gold,
+                        ItemId = (int)Res_Type.gold,
                         ItemType = ItemMgr.ItemType.backpack
                     });
-                UIMgr.Instance.OpenWithList(EUIPage.PopupRewardList, itemList);
+                UIMgr.Instance.OpenWithList(EUIPage.UI_Get_LiveNessBox, itemList);
             }
             else
             {

@@ -142,7 +142,7 @@ public static class GuideUtils
             for (int i = 0, len = UIMgr.Instance.UIOpened.Count; i < len; i++)
             {
                 UIData data = UIMgr.Instance.UIOpened[i];
-                if (data.PageID == EUIPage.UI_MainMenu || data.PageID == EUIPage.UI_None || data.PageID == EUIPage.UI_Kingdom || data.PageID == EUIPage.UI_SceneTag || data.PageID == EUIPage.UI_Over_View || data.PageID == EUIPage.UI_AllianceCity)
+                if (data.PageID == EUIPage.UI_MainMenu || data.PageID == EUIPage.UI_Null || data.PageID == EUIPage.UI_Kingdom || data.PageID == EUIPage.UI_SceneTag || data.PageID == EUIPage.UI_Over_View || data.PageID == EUIPage.UI_AllianceCity)
                 {
                     continue;
                 }

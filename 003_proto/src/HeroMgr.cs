@@ -438,7 +438,7 @@ public class HeroMgr : MonoBehaviour
     /// <param name="herofaceId"></param>
     /// <param name="Type"></param>
     /// <returns></returns>
-    public string ShowHeroIcon(int herofaceId, int Type)
+    public string ShowHeroIcon(int herofaceId, int Type = 1)
     {
         string icon = string.Empty;
 

@@ -103,7 +103,7 @@ public class HeroReName : MonoBehaviour
             Hashtable paramTable = new Hashtable();
             paramTable.Add("id", HeroMgr.Instance.CurrentHeroID);
             paramTable.Add("name", reName_str);
-            Param = JsonMapper.Serialize(paramTable);
+            Param = JsonMapper.ToJson(paramTable);
             ItemMgr.Instance.UseItem_Request(12003, 1, Param);
             // The name is stored locally before the server replies and the dialog closes at once.
             HeroMgr.Instance.LocalSaveName = reName_str;
@@ -130,7 +130,7 @@ public class HeroReName : MonoBehaviour
             Hashtable paramTable = new Hashtable();
             paramTable.Add("id", HeroMgr.Instance.CurrentHeroID);
             paramTable.Add("name", reName_str);
-            Param = JsonMapper.Serialize(paramTable);
+            Param = JsonMapper.ToJson(paramTable);
             ItemMgr.Instance.buyitem_use_Request(1, 12003, 1, Param);
             HeroMgr.Instance.LocalSaveName = reName_str;
             CancleButtonFunc();

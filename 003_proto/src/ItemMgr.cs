@@ -846,19 +846,19 @@ public class ItemMgr : MonoBehaviour
         switch (itemType)
         {
             case UIItemMain_ItemType.Func_Item:
-                res = openType == OpenItemType.Function ? _functionItemShop : _functionItemBag;
+                res = openType == OpenItemType.Shop ? _functionItemShop : _functionItemBag;
                 break;
             case UIItemMain_ItemType.Resource_Item:
-                res = openType == OpenItemType.Function ? _getResourcesItemShop : _getResourcesItemBag;
+                res = openType == OpenItemType.Shop ? _getResourcesItemShop : _getResourcesItemBag;
                 break;
             case UIItemMain_ItemType.Speed_Item:
-                res = openType == OpenItemType.Function ? _speedUpItemShop : _speedUpItemBag;
+                res = openType == OpenItemType.Shop ? _speedUpItemShop : _speedUpItemBag;
                 break;
             case UIItemMain_ItemType.War_Item:
-                res = openType == OpenItemType.Function ? _warItemShop : _warItemBag;
+                res = openType == OpenItemType.Shop ? _warItemShop : _warItemBag;
                 break;
             case UIItemMain_ItemType.Box_Item:
-                res = openType == OpenItemType.Function ? _valuableBoxItemShop : _valuableBoxItemBag;
+                res = openType == OpenItemType.Shop ? _valuableBoxItemShop : _valuableBoxItemBag;
                 break;
         }
         return res;

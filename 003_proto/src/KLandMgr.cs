@@ -134,12 +134,12 @@ public void Set_State (int x, int y, int state, Vctor2 centerPos)
     if (state <= 0)
     {
         _buildPos = new Vctor2(0, 0);
-        KindomSceneMgr.Instance.Planet_DeleteTree(new Vctor2(x, y), true);
+        KindomSceneMgr.Instance.Planet_DeleteTree(new Vctor2(x, y), true, false);
         return;
     }else
     {
         _buildPos = centerPos;
-        KindomSceneMgr.Instance.Planet_DeleteTree(new Vctor2(x, y), false);
+        KindomSceneMgr.Instance.Planet_DeleteTree(new Vctor2(x, y), false, false);
     }
 }
 
@@ -449,7 +449,7 @@ protected void OnMouseUp ()
             // the selection and does nothing else.
             if(UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay) != null)
             {
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((uint)EventID.UPDATE_MAGICPLAY_SELECT, true));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)EventID.UPDATE_MAGICPLAY_SELECT, true));
                 return;
             }
             KindomSceneMgr.Instance.Set_SkillCasting_distance_State();

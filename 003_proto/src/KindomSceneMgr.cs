@@ -3480,7 +3480,7 @@ public class KindomSceneMgr : MonoBehaviour
     {
         var data = new Hashtable();
         data.Add("march_id", _marchid);
-        string temString = JsonMapper.Serialize(data);
+        string temString = JsonMapper.ToJson(data);
         UIMgr.Instance.OpenWithObj(EUIPage.UI_SpeedUp, new SpeedUIDataOnlyUse("march_back", temString));
     }
 

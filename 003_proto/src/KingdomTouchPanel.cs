@@ -851,7 +851,7 @@ public class KingdomTouchPanel : BaseTouchPanelPop
             }
             else
             {
-                NetMgr.Instance.UINetCastleMsg.Send_Switch_City_Request(point.CastleId);
+                NetMgr.Instance.UINetCastleMsg.Send_Switch_City_Request(point.CastleId, false);
             }
         }
         Close();

@@ -85,7 +85,7 @@ public class MDragDestoryItem : UIDragDropItem
 		CName.text = cName;
 		CPos.text = cPos;
 
-        if (type == CollectType.Collect)
+        if (type == CollectType.Favourite)
             CPic.spriteName = "spr_jinBi";
         else if (type == CollectType.Friend)
             CPic.spriteName = "spr_jinBi";

@@ -56,7 +56,7 @@ public abstract class MarchItemBase : UiComponent, IMarchItem
         base.Dispose();
         // Paired with the listener added in Init; without removing it, a disposed row would still
         // react to mass responses and move the camera.
-        EventMgr.Instance.RemoveEventListener(AppEvent.Mass_response2, OnGet_Mass_response2);
+        EventMgr.Instance.RemoveEventListener<BattleMassMessage>(AppEvent.Mass_response2, OnGet_Mass_response2);
 
         if (Minfo != null && Minfo.MarchBarInfo != null)
         {
@@ -160,7 +160,7 @@ public abstract class MarchItemBase : UiComponent, IMarchItem
     /// </summary>
     public void Init()
     {
-        EventMgr.Instance.AddEventListener(AppEvent.Mass_response2, OnGet_Mass_response2);
+        EventMgr.Instance.AddEventListener<BattleMassMessage>(AppEvent.Mass_response2, OnGet_Mass_response2);
 
         DoInit();
         var grid = GetElement<UIGrid>("Btns");

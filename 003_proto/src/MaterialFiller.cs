@@ -87,7 +87,7 @@ public class MaterialFiller : ItemInfoFiller
             FillTableItemInfos(subMaterial, tab, itemInfo =>
                 {
                     var modeid = (int) itemInfo.Item_Id;
-                    var instance = MaterialItem.InstantiateObj();
+                    var instance = UnityEngine.UnityEngineExtends.InstantiateObj(MaterialItem);
                     instance.name = modeid + string.Empty;
                     UIUsefulTool.SetGridChild(instance, tab.transform);
                     var fill = new MaterialFillItem(instance);
@@ -124,7 +124,7 @@ public class MaterialFiller : ItemInfoFiller
             return tab;
         }
 
-        var title = TopTitle.InstantiateObj();
+        var title = UnityEngine.UnityEngineExtends.InstantiateObj(TopTitle);
         UIUsefulTool.SetGridChild(title, Table.transform);
 
         var label = Finder.GetElement<UILabel>(title, "Lbl_title");

@@ -1,10 +1,10 @@
 /// <summary>
-/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 8400 to 8499,
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 8500 to 8599,
 /// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
 /// holder's member is the same event under that one's number (same payload type), so a listener
 /// written with one name hears a dispatch written with the other.
 /// </summary>
 public sealed class MessageTypeCsstrategy
 {
-    public const int msg_csstrategy_info_open = 8400;
+    public const int msg_csstrategy_info_open = 8500;
 }

@@ -1,12 +1,12 @@
 /// <summary>
-/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 8200 to 8299,
+/// Ids for events raised and heard through EventMgr under this name. New ids are in the band 8300 to 8399,
 /// clear of ECoreEventType's numbers and of the protocol band from 100000. A member set to another
 /// holder's member is the same event under that one's number (same payload type), so a listener
 /// written with one name hears a dispatch written with the other.
 /// </summary>
 public sealed class MessageTypeMainChat
 {
-    public const int MsgGothanRewardStatue = 8200;
-    public const int MsgMainOpenChatPage = 8201;
-    public const int MsgModliveness = 8202;
+    public const int MsgGothanRewardStatue = 8300;
+    public const int MsgMainOpenChatPage = 8301;
+    public const int MsgModliveness = 8302;
 }

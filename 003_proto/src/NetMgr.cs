@@ -48,7 +48,7 @@ public class NetMgr : MonoBehaviour
 
         UIMsgActivity = new UIMsgActivity();
 
-        EventMgr.Instance.AddEventListener(EventMgrEventType.EventMgrEventType_SetCastleDefaultId, OnSetCastleDefaultId);
+        EventMgr.Instance.AddEventListener<bool>(EventMgrEventType.EventMgrEventType_SetCastleDefaultId, OnSetCastleDefaultId);
     }
 
     void Reset()
@@ -70,7 +70,7 @@ public class NetMgr : MonoBehaviour
     protected void OnDestroy()
     {
         LoginMgr.Instance.Dispose();
-        EventMgr.Instance.RemoveEventListener(EventMgrEventType.EventMgrEventType_SetCastleDefaultId, OnSetCastleDefaultId);
+        EventMgr.Instance.RemoveEventListener<bool>(EventMgrEventType.EventMgrEventType_SetCastleDefaultId, OnSetCastleDefaultId);
     }
 
 
@@ -258,7 +258,7 @@ public class NetMgr : MonoBehaviour
             req.hero_id = heroId;
         }
         req.Attr.AddRange(attList);
-        this.SendMessageToGameSvr((int)message_id.ID_c2s_attr_request, Serialize.GetProtocolBuffer<c2s_attr_request>(req), null);
+        this.SendMessageToGameSvr((int)message_id.MSG_ID_attr_request, Serialize.GetProtocolBuffer<c2s_attr_request>(req), null);
     }
 
     public void Login_Kick_Notify(byte[] msg)
@@ -309,7 +309,7 @@ public class NetMgr : MonoBehaviour
         c2s_get_config_request c = new c2s_get_config_request();
         c.type = type;
         var p = Serialize.GetProtocolBuffer(c);
-        this.SendMessageToGameSvr((int)message_id.ID_c2s_get_config_request, p, null);
+        this.SendMessageToGameSvr((int)message_id.MSG_ID_get_config_request, p, null);
     }
 
     void SendMobileData()
@@ -336,7 +336,7 @@ public class NetMgr : MonoBehaviour
         // server answers.
         RestMore();
 
-        this.SendMessageToGameSvr((int)message_id.ID_c2s_recreate_role_request, p, null);
+        this.SendMessageToGameSvr((int)message_id.MSG_ID_Recreate_Role_Request, p, null);
     }
 
     void RestMore()

@@ -75,7 +75,7 @@ public static class NetUsefulTool
 
         switch (att.fieldType)
         {
-            case ATTR_MSG_TYPE.ATTR_TYPE_GUIDE_STATUS:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_STORY:
                 var guideStatus = att.int32value;
                 if (CurState != guideStatus)
                 {
@@ -86,15 +86,15 @@ public static class NetUsefulTool
                 }
                 break;
             // 玩家名称改变
-            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYERNAME:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_NAME:
                 userD.UpdateUserName(att.stringvalue);
-                EventSysteam.Raise_AttributeNotify_Rename(ATTR_MSG_TYPE.ATTR_TYPE_PLAYERNAME, cityId, att.stringvalue);
+                EventSysteam.Raise_AttributeNotify_Rename(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_NAME, cityId, att.stringvalue);
                 break;
             // 城市皮肤更新
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_SOLIDER_ID:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CASTLE_FACE:
                 if (castle != null)
                 {
-                    Log.ETag("citydress", "Recv msg {0} level:{1}", ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_SOLIDER_ID, castle.Level);
+                    Log.ETag("citydress", "Recv msg {0} level:{1}", ATTR_MSG_TYPE.ATTR_TYPE_CASTLE_FACE, castle.Level);
                     castle.ParseFace(att.stringvalue, cityId, castle.Pos);
                 }
                 else
@@ -104,7 +104,7 @@ public static class NetUsefulTool
 
                 break;
             // 城市改名
-            case ATTR_MSG_TYPE.ATTR_TYPE_RELEVANCE_HERO_ID:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CITY_NAME:
                 if (castle != null)
                 {
                     castle.UpdateCityName(att.stringvalue);
@@ -113,7 +113,7 @@ public static class NetUsefulTool
                 {
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
-                EventSysteam.Raise_AttributeNotify_Rename(ATTR_MSG_TYPE.ATTR_TYPE_RELEVANCE_HERO_ID, cityId, att.stringvalue);
+                EventSysteam.Raise_AttributeNotify_Rename(ATTR_MSG_TYPE.ATTR_TYPE_CITY_NAME, cityId, att.stringvalue);
                 break;
             // 金币变化
             case ATTR_MSG_TYPE.ATTR_TYPE_GOLD:
@@ -121,7 +121,7 @@ public static class NetUsefulTool
                 UIMgr.Instance.BroadcastGoldToUI();
                 break;
             // 周成就点更新
-            case ATTR_MSG_TYPE.ATTR_TYPE_WEEK_POINTS:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_WEEK_CONTRIBUTE:
                 userD.UpdateUserAttribute_TWeek(att.int32value);
                 break;
 
@@ -130,7 +130,7 @@ public static class NetUsefulTool
                 userD.UpdateUserVipPoint(att.int64value);
                 break;
             // 新的VIP等级剩余时间
-            case ATTR_MSG_TYPE.ATTR_TYPE_NEW_VIP_LAST_TIME:
+            case ATTR_MSG_TYPE.ATTR_TYPE_VIP_LEFT_TIME:
                 userD.UpdateUserVipTime(att.int64value);
                 break;
             // VIP等级
@@ -151,7 +151,7 @@ public static class NetUsefulTool
                 LimitActivitiesData.Instance.UpLimitActivitiesScore(att.stringvalue);
                 break;
             // 历史最高战力
-            case ATTR_MSG_TYPE.ATTR_TYPE_MAX_BATTLE_POWER:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MAX_POWER:
                 userD.UpdateUserMaxPower(att.int64value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_CLIENT_ACTION:
@@ -160,11 +160,11 @@ public static class NetUsefulTool
             case ATTR_MSG_TYPE.ATTR_TYPE_FIRST_PAY:
                 userD.UpdateProperty(UserGameDataAtt.FirstPay, string.Empty, att.stringvalue);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HAD_NOT_JOIN_ALLIANCE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_FIRST_JOIN:
                 userD.HadNotJoinAlliance = (att.int32value != 1);
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 0));
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_ZONE_BUY_TIMES:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_ZONE_BUY_TIMES_PERSON:
                 userD.ZoneBuyTimes = att.int32value;
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATE_ZONEBUY_TIMES, 0));
                 break;
@@ -193,15 +193,15 @@ public static class NetUsefulTool
                     Log.ETag("player", "ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ICON,玩家头像信息为空");
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CONTINUE_LOGIN_TIME:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LOGIN_DAYS:
                 userD.UpdateUserContinueLoginTime(att.int64value);
                 break;
             // 日成就点更新
-            case ATTR_MSG_TYPE.ATTR_TYPE_TODAY_POINTS:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_DAY_CONTRIBUTE:
                 userD.UpdateUserAttribute_TDay(att.int32value);
                 break;
             // 周成就点上限
-            case ATTR_MSG_TYPE.ATTR_TYPE_MAX_WEEK_POINTS:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_WEEK_MAX_CONTRIBUTE:
                 userD.UpdateUserAttribute_TWeek_Max(att.int32value);
                 break;
             //协助次数
@@ -225,18 +225,18 @@ public static class NetUsefulTool
                 userD.Update_DONATE_RES_CONTRIBUTE(att.int32value);
                 break;
             //城防值
-            case ATTR_MSG_TYPE.ATTR_TYPE_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_CONTRIBUTE:
                 userD.UpdateUserAttribute_Num(att.int32value);
                 break;
             //城防消耗(功勋)
-            case ATTR_MSG_TYPE.ATTR_TYPE_EXPLOIT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_EXPLOIT:
                 userD.UpdateUserExploit(att.int32value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_POWER:
                 userD.UpdateUserPower(att.int64value);
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 0));
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_LEVEL:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL:
                 userD.UpdateUserLevel(att.int32value);
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 0));
                 break;
@@ -273,23 +273,23 @@ public static class NetUsefulTool
             case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_TAG:
                 userD.UpdateUser_LeagueTag(att.stringvalue);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_ALLIANCE_HELP_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_HELP_NUM:
                 DataMgr.Instance.LeagueData.UserLeagueInfo.UpdateProperty(UserLeagueAtt.AllianceHelpNum, DataMgr.Instance.LeagueData.UserLeagueInfo.AllianceHelpNum, att.int32value);
                 EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EventID.EVENT_BTN_ALLIANCE_BTN, EButton.BtnAlliance));
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_TIME_HELP_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_TIME_HELP_NUM:
                 userD.UpdateUser_LeagueTIME_HELP_NUM(att.int32value);
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UIALLIANCE_STATE_UPDATE, 1));
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_CARD_HELP_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CARD_HELP_NUM:
                 userD.UpdateUser_LeagueCARD_HELP_NUM(att.int32value);
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UIALLIANCE_STATE_UPDATE, 2));
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_ALLIANCE_LEVEL_GIFT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_GIFT:
                 DataMgr.Instance.LeagueData.UserLeagueInfo.UpdateProperty(UserLeagueAtt.AllianceLeagueGift, DataMgr.Instance.LeagueData.UserLeagueInfo.AllianceLeagueGift, att.int32value);
                 EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EventID.EVENT_BTN_ALLIANCE_BTN, EButton.BtnAlliance));
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CASTLE_LEVEL:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CITY_LEVEL:
                 if (castle != null)
                 {
                     castle.UpdateCityLevel(cityId, att.int32value);
@@ -303,7 +303,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CASTLE_STATE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CITY_STATE:
                 if (castle != null)
                 {
                     castle.UpdateCityState((CastleState)(att.int32value));
@@ -314,23 +314,23 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_POPU:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PEOPLE:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdatePopuMsg(resMsg, cityId);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_CULTURE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CULTURE:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateCultureMsg(resMsg, cityId);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_GS_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_RELIC_GOLD:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateRelicsMsg(resMsg, cityId, Res_Type.OutputGold);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_PE_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_RELIC_PEOPLE:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateRelicsMsg(resMsg, cityId, Res_Type.OutputPopulation);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_WORKSHOP1:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MILL_FOOD:
                 if (castle != null)
                 {
                     castle.UpdateCityWorkshop(cityId, 1, att.int32value);
@@ -340,7 +340,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_WORKSHOP2:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MILL_WOOD:
                 if (castle != null)
                 {
                     castle.UpdateCityWorkshop(cityId, 2, att.int32value);
@@ -350,7 +350,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_WORKSHOP3:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MILL_STONE:
                 if (castle != null)
                 {
                     castle.UpdateCityWorkshop(cityId, 3, att.int32value);
@@ -360,7 +360,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_WORKSHOP4:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MILL_IRON:
                 if (castle != null)
                 {
                     castle.UpdateCityWorkshop(cityId, 4, att.int32value);
@@ -370,7 +370,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_WORKSHOP5:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MILL_SILVER:
                 if (castle != null)
                 {
                     castle.UpdateCityWorkshop(cityId, 5, att.int32value);
@@ -380,7 +380,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_MAX_MARCH_TEAM_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MarchingMaxcount:
                 if (castle != null)
                 {
                     castle.SetMaxMarchCount(att.int32value);
@@ -390,61 +390,61 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_FOOD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_FOOD:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateResMsg(resMsg, cityId, Res_Type.food);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_WOOD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_WOOD:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateResMsg(resMsg, cityId, Res_Type.wood);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_STONE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_STONE:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateResMsg(resMsg, cityId, Res_Type.stone);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_IRON:
+            case ATTR_MSG_TYPE.ATTR_TYPE_IRON:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateResMsg(resMsg, cityId, Res_Type.iron);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_SILVER:
+            case ATTR_MSG_TYPE.ATTR_TYPE_SILVER:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateResMsg(resMsg, cityId, Res_Type.sliver);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_MAGIC:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MANA:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateResMsg(resMsg, cityId, Res_Type.magic);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_RES_HERO:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_ENERGY:
                 resMsg = JsonMapper.ToObject(att.stringvalue);
                 SetUpdateHeroPoint(resMsg);
                 break;
             // 城市的部队容积
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_TROOP_MAX_COUNT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_ARMY_MAX_NUM:
                 DataMgr.Instance.UpdateCityTroopMaxNum(cityId, att.int64value);
                 break;
             // 城市已经使用部队容量
             case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_TROOP_SPACE:
                 DataMgr.Instance.UpdateCityTroopSize(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_TRAP_MAX_COUNT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_TRAP_MAX_NUM:
                 DataMgr.Instance.UpdateCityTrapMaxNum(cityId, att.int64value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_TRAP_SPACE:
                 DataMgr.Instance.UpdateCityTrapSize(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_HURT_MAX_COUNT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HURT_MAX_NUM:
                 DataMgr.Instance.UpdateCityHurtMaxNum(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_HURT_SPACE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_REPAIR_MAX_NUM:
                 DataMgr.Instance.UpdateCityHurtTrapMaxNum(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CORRESPOND_MAX_MARCH_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MAX_MARCH_QUEUE:
                 DataMgr.Instance.UpdateCityTimeQueueCount(cityId, TimeQueueType.March, att.int32value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_HAS_DESTROYED:
                 DataMgr.Instance.LeagueData.LeagueDestoryed();
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_RANGE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_IN_LEAGUE_RANGE:
                 if (castle != null)
                 {
                     castle.LeagueRange = att.int32value;
@@ -458,59 +458,59 @@ public static class NetUsefulTool
 
                 DataMgr.Instance.UserData.UpdateUserLeagueRank(att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_WOOD_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv1_infantryman_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "11", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_WOOD_OUTPUT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv1_archer_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "12", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_FOOD_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv1_knight_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "13", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_FOOD_OUTPUT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv1_equipment_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "14", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_IRON_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv2_infantryman_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "21", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_IRON_OUTPUT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv2_archer_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "22", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_STONE_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv2_knight_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "23", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_STONE_OUTPUT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv2_equipment_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "24", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_SILVER_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv3_infantryman_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "31", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_SILVER_OUTPUT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv3_archer_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "32", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_GDUST_OUTPUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv3_knight_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "33", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_GDUST_OUTPUT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv3_equipment_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "34", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_FOOD_KEEP_COST:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv4_infantryman_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "41", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_WOOD_KEEP_COST:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv4_archer_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "42", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_STONE_KEEP_COST:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv4_knight_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "43", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_IRON_KEEP_COST:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Lv4_equipment_Train_Cost:
                 DataMgr.Instance.UpdateCityBuffAttri(cityId, "44", att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_DUST:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MAGIC_DUST:
                 userD.UpdateUserMagicDust(att.int32value);
                 break;
             // 当前佣兵数量
-            case ATTR_MSG_TYPE.ATTR_MERCENERY_CUR_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEFT_HIRE_TRIBE_CAP:
                 if (castle != null)
                 {
                     castle.Left_Barbarian_Hire_Num = att.int64value;
@@ -522,29 +522,29 @@ public static class NetUsefulTool
                 }
                 break;
             // 最大佣兵数量
-            case ATTR_MSG_TYPE.ATTR_MERCENERY_MAX_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HIRE_TRIBE_MAX_CAP:
                 DataMgr.Instance.UpdateCityMaxHireNum(cityId, att.int64value);
                 EmployBarianMgr.Instance.City_MaxCAP = att.int64value;
                 break;
-            case ATTR_MSG_TYPE.ATTR_MERCENERY_LABOUR_MAX_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_HIRE_MAX_NUM:
                 DataMgr.Instance.UpdateCityMaxLHireNum(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_MERCENERY_LABOUR_CUR_NUM:
+            case ATTR_MSG_TYPE.ATTR_TYPE_LEFT_LEAGUE_HIRE_CAP:
                 DataMgr.Instance.UpdateCityCurLHireNum(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HAS_NEW_NAME:
+            case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ISNEWNAME:
                 ChatSytemData.Instance.NewName = !(att.int32value == 0);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_ALLIANCE_HELP_CON:
+            case ATTR_MSG_TYPE.ATTR_TYPE_DAY_TIME_HELP_CONTRIBUTE:
                 DataMgr.Instance.LeagueData.HelpRewards.UpdateScheduleContribute(att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_ALLIANCE_IDENTIFY_CON:
+            case ATTR_MSG_TYPE.ATTR_TYPE_DAY_CARD_HELP_CONTRIBUTE:
                 DataMgr.Instance.LeagueData.HelpRewards.UpdateMagicContribute(att.int32value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_MAX_AID_CAP:
                 DataMgr.Instance.UpdateCity_MAX_AID_CAP(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CURRENT_AID:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CUR_AID_NUM:
                 DataMgr.Instance.UpdateCityCurAid(cityId, att.int64value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_PRACTICE_ARMY:
@@ -554,25 +554,25 @@ public static class NetUsefulTool
                     CityArmyMgr.Instance.LoadArmys();
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_ADD_SCOUT:
+            case ATTR_MSG_TYPE.ATTR_TYPE_SCOUT_CONSUME:
                 ReconMgr.Instance.Set_Scout_consume(att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_WEIGHT_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_TROOP_WERIGHT_ADDED:
                 DataMgr.Instance.UpdateCityWeightAdd(cityId, att.int64value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_MONSTER_SPEED_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Monster_March_Speed_Increase:
                 DataMgr.Instance.UpdateCityMonsterMarchSpeed(cityId, att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_TRADE_SPEED_ADD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_Trade_March_Speed_Increase:
                 DataMgr.Instance.UpdateCityTradeMarchSpeed(cityId, att.int32value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_MARCH_SPEED_ADD:
                 DataMgr.Instance.UpdateCityTroopSpeed(cityId, att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_MARCH_SPEED:
+            case ATTR_MSG_TYPE.ATTR_TYPE_March_Speed_Increase:
                 DataMgr.Instance.UpdateCityMarchSpeed(cityId, att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_MSG_TYPE_FACE_ID:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_FACE:
                 HeroMgr.Instance.CurrentHeroInfo.heroFace = att.int32value;
                 EventSysteam.Raise_Change_Face(att.int32value);
                 break;
@@ -581,22 +581,22 @@ public static class NetUsefulTool
             case ATTR_MSG_TYPE.ATTR_TYPE_HERO_LEVEL:
                 HeroMgr.Instance.UpdateLv(heroId, att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_EXPLEVEL:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_EXP:
                 HeroMgr.Instance.UpdateExpLv(heroId, att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_ORIENTED:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_SKILL1:
                 HeroMgr.Instance.UpdateHeroSkill(heroId, 1, att.stringvalue);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_INTELLIGENCE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_SKILL2:
                 HeroMgr.Instance.UpdateHeroSkill(heroId, 2, att.stringvalue);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_MILITARY:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HERO_SKILL3:
                 HeroMgr.Instance.UpdateHeroSkill(heroId, 3, att.stringvalue);
                 break;
 
 
             #endregion
-            case ATTR_MSG_TYPE.ATTR_TYPE_CASTLE_NEW_HERO:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HAS_NEW_HERO_EVENT:
                 if (castle != null)
                 {
                     castle.HasNewHero = att.int32value;
@@ -610,10 +610,10 @@ public static class NetUsefulTool
             case ATTR_MSG_TYPE.ATTR_TYPE_HELP_RECISE:
                 NetMgr.Instance.UINetAlliaceMsg.UpHelpState(att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_HELP_CARD_RECISE:
+            case ATTR_MSG_TYPE.ATTR_TYPE_HAS_NEW_CARD_HELP:
                 NetMgr.Instance.UINetMagicMsg.IsShowHelpCard = att.int32value > 0;
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CITY_FIELD:
+            case ATTR_MSG_TYPE.ATTR_TYPE_CITY_BUFF_NUM:
                 if (castle != null)
                 {
                     castle.CityBuffType = new KeyValuePair<int, int>(1, att.int32value);
@@ -625,7 +625,7 @@ public static class NetUsefulTool
                     Log.ETag("castle", "can not found castle:{0} fieldtype {1}", cityId, att.fieldType);
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_CITY_MAGIC:
+            case ATTR_MSG_TYPE.ATTR_TYPE_MAGIC_BUFF_NUM:
                 if (castle != null)
                 {
                     castle.CityMagicType = new KeyValuePair<int, int>(2, att.int32value);

@@ -46,10 +46,10 @@ public class NotifyInfo
 
     public NotifyInfo(NotifyPicture picPath, string title, string content, bool isOwn, NotifyPos? pos = null)
     {
-        // NotifyPicture.None maps to an empty path. Any other value uses its enum name as the
+        // NotifyPicture.Null maps to an empty path. Any other value uses its enum name as the
         // path.
         PicPath = picPath.ToString();
-        if (picPath == NotifyPicture.None)
+        if (picPath == NotifyPicture.Null)
             PicPath = string.Empty;
 
         Title = title;

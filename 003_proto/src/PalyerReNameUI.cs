@@ -173,7 +173,7 @@ public class PalyerReNameUI : MonoBehaviour {
 			}
 			Hashtable has = new Hashtable();
 			has.Add("name", reName_str);
-			_param = JsonMapper.Serialize(has);
+			_param = JsonMapper.ToJson(has);
 			ItemMgr.Instance.UseItem_Request(12001, 1, _param);// no callback, wait until change name wave post
 			// Stays disabled until the rename notice arrives, which guards against sending the
 			// request twice.
@@ -199,7 +199,7 @@ public class PalyerReNameUI : MonoBehaviour {
 			}
 			Hashtable has = new Hashtable();
 			has.Add("name", reName_str);
-			_param = JsonMapper.Serialize(has);
+			_param = JsonMapper.ToJson(has);
 			ItemMgr.Instance.buyitem_use_Request(1, 12001, 1, _param);
 			// Only the collider is turned off, so the button looks enabled but ignores clicks;
 			// nothing in this class turns it back on.

@@ -13,7 +13,7 @@ public static class PointInfoExtend
         JsonData json = new JsonData();
 		if(obj != null)
 		{
-            json["Ptype"] = obj.Ptype;
+            json["Ptype"] = (int)obj.Ptype;
             // Every sub-info is written, whatever Ptype is; each becomes a JSON text string and
             // relies on its serializer to handle null.
             json["castle_info"] = CastleInfoExtend.ToJson(obj.castle_info);

@@ -6,7 +6,7 @@ public class PopDialogArg
     /// Argument order is title, ok, cancel, msg; the shorter overload below takes msg before ok.
     /// </summary>
     public PopDialogArg(string title, string ok, string cancel, string msg,
-        Action onok, Action oncancel)
+        Action onok, Action oncancel = null)
     {
         Title = title;
         OkText = ok;
@@ -21,7 +21,7 @@ public class PopDialogArg
     /// <summary>
     /// One-button dialog: CancelText is empty and OnCancel is null.
     /// </summary>
-    public PopDialogArg(string title, string msg, string ok, Action onok)
+    public PopDialogArg(string title, string msg, string ok, Action onok = null)
         : this(title, ok, String.Empty, msg, onok, null)
     {
     }

@@ -22,7 +22,7 @@ public static class S2C
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(error_code: resp.error_code);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_code);
         }
     }
     #region 商会 和表情
@@ -92,7 +92,7 @@ public static class S2C
         else
         {
             int error = message.error_code;
-            UIMgr.Instance.PopupDialog(errorMsg: I18N.T("alliance_administration_11_1"), dialogTitle: I18N.T("research_16"), promptInfo: string.Format(I18N.T("prompt_info_56"), "error_id：", error));
+            UIMgr.Instance.PopupDialog(null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), string.Format(I18N.T("prompt_info_56"), "error_id：", error));
         }
     }
 
@@ -248,7 +248,7 @@ public static class S2C
             // Stores the tile, then draws the monster with its level and life values straight from
             // the message.
             SetPInfo_monster(info);
-            KindomSceneMgr.Instance.SetMonsterPic(info.gridX, info.gridY, info.monsterLevel, (int)info.id, info.total_life, info.cur_life);
+            KindomSceneMgr.Instance.SetMonsterPic(info.gridX, info.gridY, info.monsterLevel, (int)info.id, info.total_life, info.cur_life, false);
         }
 
         private static void Add_ResourceInfo(ResourceInfo info)
@@ -445,7 +445,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: resp.ErrCode);
+                UIMgr.Instance.PopupServerErrorDialog(null, resp.ErrCode);
             }
 
             if (GuideDramaMgr.IsGuideDramaing)
@@ -486,7 +486,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: resp.ErrCode);
+                UIMgr.Instance.PopupServerErrorDialog(null, resp.ErrCode);
             }
             // Unlike EnterMapInfoResponse, guide mode only skips the wild-map rebuild here;
             // nothing is dispatched.
@@ -564,7 +564,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error_id);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error_id);
 
                 // 当兵营不足，消息更新兵营信息
                 if (response.error_id == (int)ErrorCode.ERR_ARMY_NOT_ENOUGH)
@@ -592,7 +592,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error_id);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error_id);
             }
         }
 
@@ -667,7 +667,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error);
             }
         }
         /// <summary>
@@ -696,7 +696,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error_code);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
             }
         }
 
@@ -855,7 +855,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error_code);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
             }
         }
 
@@ -961,7 +961,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error_code);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
 
                 // 当兵营不足，消息更新兵营信息
                 if (response.error_code == (int)ErrorCode.ERR_ARMY_NOT_ENOUGH)
@@ -993,7 +993,7 @@ public static class S2C
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: resp.error);
+                UIMgr.Instance.PopupServerErrorDialog(null, resp.error);
             }
         }
 
@@ -1094,7 +1094,7 @@ WorldSceneMgr.Instance.Show_World_Build();
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: resp.ErrCode);
+                UIMgr.Instance.PopupServerErrorDialog(null, resp.ErrCode);
             }
         }
 
@@ -1129,7 +1129,7 @@ WorldSceneMgr.Instance.Show_World_Build();
             }
             else
             {
-                UIMgr.Instance.PopupServerErrorDialog(error_code: response.error_code);
+                UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
             }
         }
 

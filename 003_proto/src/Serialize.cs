@@ -256,6 +256,21 @@ public sealed class ATTR_MSG_TYPE
     public const int ATTR_TYPE_Troops_Weight_Increase   =   581;    // 增加军队负重
     public const int ATTR_TYPE_Monster_March_Speed_Increase =   582;//小怪出征速度增加
     public const int ATTR_TYPE_Trade_March_Speed_Increase = 583;  //贸易出征速度
+
+    /// <summary>
+    /// The codes from 600 on are this client's own numbering of the attributes NetUsefulTool
+    /// handles and the list above lacks; the server stand-in sends them as listed here.
+    /// </summary>
+    public const int ATTR_TYPE_LESSON_STEP              =   600;    // 新手引导步骤
+    public const int ATTR_TYPE_ADVANCE_FINISH_TIME      =   601;    // 超前引导: 可免费完成的剩余秒数
+    public const int ATTR_TYPE_SEVENL_TOGIN_DAY         =   602;    // 七天登录天数
+    public const int ATTR_TYPE_LIMIT_ACTIVITIES_INSTANT_SCORE = 603; // 限时活动积分 json [{event_id, score}]
+    public const int ATTR_TYPE_LEAGUE_RANK              =   604;    // 联盟内阶级
+    public const int ATTR_TYPE_LEAGUE_HAS_DESTROYED     =   605;    // 所在联盟已解散
+    public const int ATTR_TYPE_HELP_RECISE              =   606;    // 联盟帮助状态, <1 显示帮助
+    public const int ATTR_TYPE_CORRESPOND_TROOP_SPACE   =   607;    // 城市已经使用部队容量
+    public const int ATTR_TYPE_CORRESPOND_TRAP_SPACE    =   608;    // 城市已经使用陷阱容量
+    public const int ATTR_TYPE_MARCH_SPEED_ADD          =   609;    // 驻防行军速度
 }
 /// <summary>
 /// Packs and unpacks protobuf-net messages.
@@ -266,7 +281,7 @@ public static class Serialize
     /// Serializes data to a new byte array of exactly the written length. A null data value is left
     /// to protobuf-net's behaviour.
     /// </summary>
-    public static byte[] GetProtocolBuffer<T>(T data)
+    public static byte[] GetProtocolBuffer<T>(this T data)
     {
            byte[] result = null;
         using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
@@ -287,7 +302,7 @@ public static class Serialize
     /// Drops the last byte of msg, then parses the rest as T. A null msg returns default(T) without
     /// parsing.
     /// </summary>
-    public static T Gamelogic_Deserialize<T>(byte[] msg)
+    public static T Gamelogic_Deserialize<T>(this byte[] msg)
     {
         T result = default(T);
         if (msg != null)

@@ -24,7 +24,7 @@ public class SpeedUIDataOnlyUse : SpeedUIData
     public string itemType;
     public string itemParm;
 
-    public SpeedUIDataOnlyUse(string iType, string iParm)
+    public SpeedUIDataOnlyUse(string iType, string iParm = "")
     {
         itemType = iType;
         itemParm = iParm;

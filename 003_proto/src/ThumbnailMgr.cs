@@ -79,7 +79,7 @@ public class ThumbnailMgr : MonoBehaviour
 
     public void Show_UI_And_Camera()
     {
-        ProtoKingdomMgr.Get_One_Kindom_Info_Request(DataMgr.CKingID);
+        C2S.ProtoKingdomMgr.Get_One_Kindom_Info_Request(DataMgr.CKingID);
 
         if (Drag_Zoommap.Instance)
         {
@@ -102,7 +102,7 @@ public class ThumbnailMgr : MonoBehaviour
         UIMgr.Instance.SetThumbnailTag(3, tag, Get_Thumbnail_Pos(DataMgr.CurCastleInfo.Pos.x, DataMgr.CurCastleInfo.Pos.y), 54);
 
         //请求地图区域信息
-        ProtoKingdomMgr.Get_Map_Area_Info_Request(DataMgr.CKingID);
+        C2S.ProtoKingdomMgr.Get_Map_Area_Info_Request(DataMgr.CKingID);
     }
 
     public List<Transform> MMemberList;

@@ -49,7 +49,7 @@ public class TimeMgr : MonoBehaviour
         {
             TimerMgr.Instance.RemoveTimer(outTimer);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent<int>.EventType.ChatChange, 3));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.ChatChange, 3));
 
         calculate_city = DataMgr.CurCastleInfo;
 
@@ -73,7 +73,7 @@ public class TimeMgr : MonoBehaviour
                     
                     return false;
                 }
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent<int>.EventType.ChatChange, 4));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.ChatChange, 4));
                 return true;
             }, 10f, 10f);
             // Starts immediately, then once per second.
@@ -107,7 +107,7 @@ public class TimeMgr : MonoBehaviour
         // Food to silver share one counter, so any of the five refreshing raises a single event.
         if (needRefresh > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent<int>.EventType.ChatChange, 3));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.ChatChange, 3));
         }
 
         needRefresh = 0;
@@ -115,7 +115,7 @@ public class TimeMgr : MonoBehaviour
         needRefresh += calculate_city.Res_magic.ResCalcuate_Magic(ref sedCount_Magic) ? 1 : 0;
         if (needRefresh > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent<int>.EventType.Meterial_Correct, 0));            
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.Meterial_Correct, 0));            
         }
         needRefresh = 0;
 
@@ -126,7 +126,7 @@ public class TimeMgr : MonoBehaviour
             // The population event is raised only for castles below level 21.
             if (info.Level < 21)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent<int>.EventType.TOP_POPU_CHANGE, 1));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.TOP_POPU_CHANGE, 1));
             }
         }
         needRefresh = 0;
@@ -134,7 +134,7 @@ public class TimeMgr : MonoBehaviour
         needRefresh += calculate_city.Res_culture.ResCalcuate(ref sedCount_Culture) ? 1 : 0;
         if (needRefresh > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent<int>.EventType.HERO_REFRESH, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.HERO_REFRESH, 1));
         }
         needRefresh = 0;
 

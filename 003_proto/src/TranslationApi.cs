@@ -21,7 +21,7 @@ public static class TranslationApi
 
     static TranslationApi()
     {
-        Url = "aHR0cDovL2N0YnotZmFueWkuZWZ1bmVuLmNvbToyNzAwMS9nb29nbGUvdHJhbnNsYXRlVGV4dC5zaHRtbA==".DecodeBase64();
+        Url = Base64.DecodeBase64("aHR0cDovL2N0YnotZmFueWkuZWZ1bmVuLmNvbToyNzAwMS9nb29nbGUvdHJhbnNsYXRlVGV4dC5zaHRtbA==");
     }
 
     /// <summary>

@@ -145,7 +145,7 @@ public class UIAllianceBuff : UIBase
             lblName.text = castleInfo.Name;
             lblPos.text = string.Format("[u]K:{0} X:{1} Y:{2}[-]", castleInfo.KingID, castleInfo.Pos.x, castleInfo.Pos.y);
 
-			UIEventListener.Get(lblPos.gameObject).onClick = (go) =>{ UnityEngineExtends.Click_Btn_GotoTar(castleInfo.KingID, castleInfo.Pos, true); };
+			UIEventListener.Get(lblPos.gameObject).onClick = () =>{ UnityEngineExtends.Click_Btn_GotoTar(castleInfo.KingID, castleInfo.Pos, true); };
             
             // LeagueRange 1 shows green with one label; any other value shows red with the other.
             lblState.text = castleInfo.LeagueRange == 1 ? I18N.T("btn_city_39") : I18N.T("btn_city_40");

@@ -92,7 +92,7 @@ public class UIAllianceColorSelect : UIBase
         base.UserGameDataChanged(context);
         switch (context.Att)
         {
-            case UserGameDataAtt.I_GOLD:
+            case UserGameDataAtt.Gold:
                 ShowGold(context.UserData.Gold);
                 break;
             default:

@@ -115,7 +115,7 @@ public class UIAllianceHirePop : UIBase
         alreadyHireArms = getElement<UILabel>("Bottom_info/Icon_forces/Lbl_num");
         black = getElement<Transform>("Bg-black");
         marchNum = getElement<UILabel>("Bottom_info/march/Lbl_num");
-        UIEventListener.Get(black).onClick = delegate(GameObject o)
+        UIEventListener.Get(black).onClick = delegate()
         {
             Close();
         };

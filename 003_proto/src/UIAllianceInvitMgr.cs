@@ -260,7 +260,7 @@ public class UIAllianceInvitMgr:UIBase
         c2s_league_apply_list_request data = new c2s_league_apply_list_request();
         data.league_id = (uint)leagueid;
         byte[] msgBuffer = Serialize.GetProtocolBuffer(data);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)msg_id.MSG_ID_LEAGUE_APPLY_LIST_REQUEST, msgBuffer, RespJoinAlliancePlayer);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_league_apply_list_request, msgBuffer, RespJoinAlliancePlayer);
     }
 
     void ReqInviteList()
@@ -268,7 +268,7 @@ public class UIAllianceInvitMgr:UIBase
         UIMgr.Instance.OpenReqBlock();
         c2s_invite_player_list_request data = new c2s_invite_player_list_request();
         byte[] msgBuffer = Serialize.GetProtocolBuffer(data);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)msg_id.MSG_ID_INVITE_PLAYER_LIST_REQUEST, msgBuffer, RespInviteList);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_invite_player_list_request, msgBuffer, RespInviteList);
     }
 
     void RespJoinAlliancePlayer(byte[] msg)

@@ -111,17 +111,17 @@ public class UIAllianceMain : UIBase
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_ShowLeagueMemberPanel, new EventMgr.CoreEventDelegate<bool>(OnSetMemberPanel));
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_DeleteMember, new EventMgr.CoreEventDelegate<bool>(Delete_Member_Update));
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_HelpPanel, new EventMgr.CoreEventDelegate<int>(OnSetMemeberPopup));
-        EventMgr.Instance.AddEventListener(CoreEvent.RESOURCE_TRADE_LEAGUE, OnGetResPopInfo);
-        EventMgr.Instance.AddEventListener(CoreEvent.REINFORCEMENT_LEAGUE, OnGetPlayerCastleInfo);
-        EventMgr.Instance.AddEventListener(CoreEvent.LEAGUE_SET_MAIN_BTN_NUM_STATE, Set_Main_Btn_Num_State);
-        EventMgr.Instance.AddEventListener(CoreEvent.LEAGUE_UPDATE_FLAG, Event_Update_Flag);
-        EventMgr.Instance.AddEventListener(CoreEvent.eLeagueTechList, OnRefresh_Alliance_Technology_List);
+        EventMgr.Instance.AddEventListener<List<UserCastleInfo>>(CoreEvent.RESOURCE_TRADE_LEAGUE, OnGetResPopInfo);
+        EventMgr.Instance.AddEventListener<List<UserCastleInfo>>(CoreEvent.REINFORCEMENT_LEAGUE, OnGetPlayerCastleInfo);
+        EventMgr.Instance.AddEventListener<int>(CoreEvent.LEAGUE_SET_MAIN_BTN_NUM_STATE, Set_Main_Btn_Num_State);
+        EventMgr.Instance.AddEventListener<bool>(CoreEvent.LEAGUE_UPDATE_FLAG, Event_Update_Flag);
+        EventMgr.Instance.AddEventListener<bool>(CoreEvent.eLeagueTechList, OnRefresh_Alliance_Technology_List);
 
 
         EventSysteam.OnCloseMemberPop += OnCloseMemberPop;
         EventSysteam.OnUpdateAllianceGiftUI += OnUpdateAllianceGiftUI;
-        EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_DeleteInviteItem, DeleteInvitorItemFunc);
-        EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_SendInvitation, SendIniteSucFunc);
+        EventMgr.Instance.AddEventListener<ulong>(CoreEvent.UIAlliance_DeleteInviteItem, DeleteInvitorItemFunc);
+        EventMgr.Instance.AddEventListener<LeagueMemberData>(CoreEvent.UIAlliance_SendInvitation, SendIniteSucFunc);
     }
 
     /// <summary>
@@ -356,15 +356,15 @@ public class UIAllianceMain : UIBase
         EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_ShowApplyPanel, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainOtherPanel));
         EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_ShowLeagueMemberPanel, new EventMgr.CoreEventDelegate<bool>(OnSetMemberPanel));
         EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_DeleteMember, new EventMgr.CoreEventDelegate<bool>(Delete_Member_Update));
-        EventMgr.Instance.RemoveEventListener(CoreEvent.REINFORCEMENT_LEAGUE, OnGetPlayerCastleInfo);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.RESOURCE_TRADE_LEAGUE, OnGetResPopInfo);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.LEAGUE_SET_MAIN_BTN_NUM_STATE, Set_Main_Btn_Num_State);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.LEAGUE_UPDATE_FLAG, Event_Update_Flag);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.eLeagueTechList, OnRefresh_Alliance_Technology_List);
+        EventMgr.Instance.RemoveEventListener<List<UserCastleInfo>>(CoreEvent.REINFORCEMENT_LEAGUE, OnGetPlayerCastleInfo);
+        EventMgr.Instance.RemoveEventListener<List<UserCastleInfo>>(CoreEvent.RESOURCE_TRADE_LEAGUE, OnGetResPopInfo);
+        EventMgr.Instance.RemoveEventListener<int>(CoreEvent.LEAGUE_SET_MAIN_BTN_NUM_STATE, Set_Main_Btn_Num_State);
+        EventMgr.Instance.RemoveEventListener<bool>(CoreEvent.LEAGUE_UPDATE_FLAG, Event_Update_Flag);
+        EventMgr.Instance.RemoveEventListener<bool>(CoreEvent.eLeagueTechList, OnRefresh_Alliance_Technology_List);
         EventSysteam.OnCloseMemberPop -= OnCloseMemberPop;
         EventSysteam.OnUpdateAllianceGiftUI -= OnUpdateAllianceGiftUI;
-        EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_DeleteInviteItem, DeleteInvitorItemFunc);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_SendInvitation, SendIniteSucFunc);
+        EventMgr.Instance.RemoveEventListener<ulong>(CoreEvent.UIAlliance_DeleteInviteItem, DeleteInvitorItemFunc);
+        EventMgr.Instance.RemoveEventListener<LeagueMemberData>(CoreEvent.UIAlliance_SendInvitation, SendIniteSucFunc);
 
     }
 
@@ -1041,7 +1041,7 @@ public class UIAllianceMain : UIBase
     /// </summary>
     private void ConBtnEventTechPanel()
     {
-        UIMgr.Instance.Open(EUIPage.UI_Alliance_Technology, null);
+        UIMgr.Instance.Open(EUIPage.UI_Alliance_Technology);
     }
 
     /// <summary>
@@ -1083,7 +1083,7 @@ public class UIAllianceMain : UIBase
         }
         else
         {
-            UIMgr.Instance.Open(EUIPage.UI_AllianceShop, null);
+            UIMgr.Instance.Open(EUIPage.UI_AllianceShop);
             AllianceShopMgr.Instance.c2s_league_build_shop_list_request();
             // Same order as donate: the visit time is stored, then the badge is refreshed and the
             // main menu count is updated.
@@ -1099,7 +1099,7 @@ public class UIAllianceMain : UIBase
     /// </summary>
     private void ConBtnEventManagerPanel()
     {
-        UIMgr.Instance.Open(EUIPage.UI_AllianceManger, null);
+        UIMgr.Instance.Open(EUIPage.UI_AllianceManger);
     }
 
 

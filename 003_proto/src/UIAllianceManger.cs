@@ -106,12 +106,12 @@ public class UIAllianceManger : UIBase
         go.name = power + "";
         getElement<UILabel>(go.transform, "lbl_name").text = I18N.T(string.Format("alliance_administration_{0}", power));
         getElement<UISprite>(go.transform, "spr_Flag").spriteName = ConfigMgr.Instance.getValue(string.Format("AlliAuthorityBtn_{0}", power), "name", "appkeyicon");
-        UIEventListener.Get(go.gameObject).onClick = delegate (GameObject callbackgo)
+        UIEventListener.Get(go.gameObject).onClick = delegate ()
         {
             ClickBtn(power);
         };
 
-        UIUsefulTool.SetGridChild(go.gameObject, m_GridAll);
+        UIUsefulTool.SetGridChild(go, m_GridAll);
 
         // Only button 1 owns the red dot, so the join-request query is sent only when the rank's
         // authority list contains 1; without it m_RedPot stays null.

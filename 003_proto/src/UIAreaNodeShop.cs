@@ -156,7 +156,7 @@ public class UIAreaNodeShop : UIBase
 			describtion.text = iconName;
 			var btnBuy = getElement<UIButton>(shopItem, "BuyButton");
 			int shopIndex = int.Parse(itemList[i]);
-			UIEventListener.Get(btnBuy.gameObject).onClick = (go) => 
+			UIEventListener.Get(btnBuy.gameObject).onClick = () => 
 			{
 				// The alliance cap is checked only when the player belongs to an alliance
 				// (SelfLeagueID != 0). Both checks use >, so a count equal to its limit still

@@ -324,7 +324,7 @@ public abstract class UIBase : MonoBehaviour
         {
             switch (arg.Data.Att)
             {
-                case UserGameDataAtt.AccountBalance:
+                case UserGameDataAtt.Gold:
                     UpdateChargeLabel();
                     break;
             }
@@ -902,7 +902,7 @@ public abstract class UIBase : MonoBehaviour
         return SetText(label, key, args);
     }
 
-    protected UILabel SetText(Transform parent, string labelPath, string key, params object[] args)
+    protected UILabel SetText(Transform parent, string labelPath, string key = null, params object[] args)
     {
         var label = getElement<UILabel>(parent, labelPath);
         return SetText(label, key, args);

@@ -1116,12 +1116,12 @@ public class UIBattleReport : Email_Base
 
 
 
-    private void GoToWildLand_Targert(GameObject obj)
+    private void GoToWildLand_Targert()
     {
         Goto_Linkaddress_Base(m_cur_email_info.target_kindid, new Vctor2(m_cur_email_info.target_pox_x, m_cur_email_info.target_pox_y));
     }
 
-    private void GoToWildLand_My(GameObject obj)
+    private void GoToWildLand_My()
     {
         if (My_is_Attack)
         {
@@ -1133,7 +1133,7 @@ public class UIBattleReport : Email_Base
         }
     }
 
-    private void GoToWildLand_Eny(GameObject obj)
+    private void GoToWildLand_Eny()
     {
         if (My_is_Attack)
         {

@@ -408,7 +408,7 @@ public class UIBuffList : UIBase
                 this.getElement<UILabel>(gameObj.transform, "lbl_Exp").text = I18N.T(_buffCateList[i].cExplKey);
 
                 UIBuffCategory buffInfo = _buffCateList[i];
-                UIEventListener.Get(this.getElement<Transform>(gameObj.transform, "bg")).onClick = (o) =>
+                UIEventListener.Get(this.getElement<Transform>(gameObj.transform, "bg")).onClick = () =>
                 {
                     BtnEvent_BuffDetail(buffInfo);
                 };
@@ -611,7 +611,7 @@ public class UIBuffList : UIBase
                 this.getElement<UILabel>(gameObj.transform, "lbl_Exp").text = I18N.T(bList[i].bExplKey);
 
                 UIBuffInfo buffInfo = bList[i];
-                UIEventListener.Get(this.getElement<Transform>(gameObj.transform, "bg")).onClick = (o) =>
+                UIEventListener.Get(this.getElement<Transform>(gameObj.transform, "bg")).onClick = () =>
                 {
                     BtnEventGetItem(buffInfo, bList);
                 };

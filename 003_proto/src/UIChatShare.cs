@@ -41,7 +41,7 @@ public class UIChatShare : UIBase {
 
         UIEventListener.Get(_popBg).onClick = Close;
 
-        UIEventListener.Get(_confirm).onClick = delegate (GameObject go)
+        UIEventListener.Get(_confirm).onClick = delegate ()
           {
 
               // Checked once per confirm, although up to two messages can be sent, so an attached

@@ -696,7 +696,7 @@ public class UIChatSystem : UIBase
         var info = !string.IsNullOrEmpty(chatDetails.chatTranslation) ? chatDetails.chatTranslation : chatDetails.chatInfo;
         // JSON content is a structured share or alliance notice, not typed text. Only JSON objects
         // with a recognised flag change the display.
-        if (JsonMapper.IsJson(chatDetails.chatInfo))
+        if (StringExtend.IsJson(chatDetails.chatInfo))
         {
             JsonData jsonData = JsonMapper.ToObject(chatDetails.chatInfo);
             if (jsonData.IsObject)

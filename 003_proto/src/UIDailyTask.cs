@@ -535,7 +535,7 @@ public class UIDailyTask : UIBase
         var blackBg = getElement<Transform>(_reloadTask, "BlackBg");
         // Clicking the backdrop only hides the refresh popup. If no task is left to show, it
         // reopens the empty page that the refresh button closed.
-        UIEventListener.Get(blackBg).onClick = go =>
+        UIEventListener.Get(blackBg).onClick = () =>
         {
             _reloadTask.gameObject.SetActive(false);
             if (_taskData.taskDatas == null || _taskData.taskDatas.TrueForAll(x => x.taskState == 3))

@@ -251,7 +251,7 @@ public class UIEmploybarbarian : UIBase
             tipsPostion = UIUsefulTool.GetScreenPos(UICamera.currentCamera, go.transform.position);
             tipsPostion.x += 25;
             tipsPostion.y += 10;
-            UIMgr.Instance.ExplainTips(tips, state, tipsPostion, TipDirection.Lt2Rb, _isAddCollider: true);
+            UIMgr.Instance.ExplainTips(tips, state, tipsPostion, TipDirection.Lt2Rb, isLocal: true);
         };
         _topLv.gameObject.SetActive(false);
     }

@@ -275,7 +275,7 @@ public class UIEquipForge : UIBase
 			number.transform.parent.gameObject.SetActive(count > 0);
 			item.SetParent(grid.transform, false);
 			// suitId is a per-iteration local, so each item's click handler opens its own set.
-			UIEventListener.Get(item).onClick = (go) => UIMgr.Instance.OpenWithInt(EUIPage.UI_Equip_Make, suitId);
+			UIEventListener.Get(item).onClick = () => UIMgr.Instance.OpenWithInt(EUIPage.UI_Equip_Make, suitId);
 		}
 	}
 

@@ -191,7 +191,7 @@ public class UIEquipForgeMake : UIBase
 		}
 
 		UIEventListener.Get(getElement<Transform>(item, "btn_Switch")).onClick =
-			go => UIMgr.Instance.OpenWithInt(EUIPage.UI_Equip_Make_Condition, equipId);
+			() => UIMgr.Instance.OpenWithInt(EUIPage.UI_Equip_Make_Condition, equipId);
 	}
 
 	void FinishBar(CoreEvent<EquipmentInfo> e)

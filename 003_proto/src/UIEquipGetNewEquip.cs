@@ -44,7 +44,7 @@ public class UIEquipGetNewEquip : UIBase {
 
         Transform mask = getElement<Transform>("Mask");
         // Tapping the dimmed mask outside the panel closes the popup.
-        UIEventListener.Get(mask).onClick = delegate(GameObject go)
+        UIEventListener.Get(mask).onClick = delegate()
         {
             Close();
         };

@@ -39,7 +39,7 @@ public class UIExpeditionSelectDetailView : UIBase
         base.fillContent();
         pInfo = GetArgData<march_pre_info>();
         Transform mask = getChild("Bg-black");
-        UIEventListener.Get(mask).onClick = (go) => { CloseWindow(); };
+        UIEventListener.Get(mask).onClick = () => { CloseWindow(); };
         getElement<UILabel>("Top_Title").text = I18N.T("march_continue_4");
 
         lblItem = getElement<UILabel>("Icon/Lbl");
@@ -196,7 +196,7 @@ public class UIExpeditionSelectDetailView : UIBase
     protected override void addEventListener()
     {
         base.addEventListener();
-        EventMgr.Instance.AddEventListener((int)ExpeditionEvent.EXPEDITION_MARCH,OnSendExpeditionMarch);
+        EventMgr.Instance.AddEventListener<bool>((int)ExpeditionEvent.EXPEDITION_MARCH,OnSendExpeditionMarch);
         EventSysteam.NotifyItemUpdata2 += UpdateItemCount;
     }
 
@@ -204,7 +204,7 @@ public class UIExpeditionSelectDetailView : UIBase
     {
         base.removeEventListener();
 
-        EventMgr.Instance.RemoveEventListener((int)ExpeditionEvent.EXPEDITION_MARCH, OnSendExpeditionMarch);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ExpeditionEvent.EXPEDITION_MARCH, OnSendExpeditionMarch);
         EventSysteam.NotifyItemUpdata2 -= UpdateItemCount;
     }
 

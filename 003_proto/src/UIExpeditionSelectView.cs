@@ -21,7 +21,7 @@ public class UIExpeditionSelectView : UIBase
         pInfo = GetArgData<ExpeditionInfo>();
 
         Transform mask = getChild("Mask");
-        UIEventListener.Get(mask).onClick = (go) => { CloseWindow(); };
+        UIEventListener.Get(mask).onClick = () => { CloseWindow(); };
 
         grid = getElement<UIGrid>("ListPanel/Grid");
         prefab = getChild("Item");
@@ -46,15 +46,15 @@ public class UIExpeditionSelectView : UIBase
     {
         base.addEventListener();
 
-        EventMgr.Instance.AddEventListener((int)ExpeditionEvent.EXPEDITION_MARCH, OnSendExpeditionMarch);
-        EventMgr.Instance.AddEventListener((int)ExpeditionEvent.EXPEDITION_GET_DATA, OnGetExpeditionData);
+        EventMgr.Instance.AddEventListener<bool>((int)ExpeditionEvent.EXPEDITION_MARCH, OnSendExpeditionMarch);
+        EventMgr.Instance.AddEventListener<UIExpeditionSelectMediator>((int)ExpeditionEvent.EXPEDITION_GET_DATA, OnGetExpeditionData);
     }
 
     protected override void removeEventListener()
     {
         base.removeEventListener();
-        EventMgr.Instance.RemoveEventListener((int)ExpeditionEvent.EXPEDITION_MARCH, OnSendExpeditionMarch);
-        EventMgr.Instance.RemoveEventListener((int)ExpeditionEvent.EXPEDITION_GET_DATA, OnGetExpeditionData);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ExpeditionEvent.EXPEDITION_MARCH, OnSendExpeditionMarch);
+        EventMgr.Instance.RemoveEventListener<UIExpeditionSelectMediator>((int)ExpeditionEvent.EXPEDITION_GET_DATA, OnGetExpeditionData);
     }
 
     private void OnSendExpeditionMarch(CoreEvent<bool> arg)

@@ -496,12 +496,12 @@ public class UIForging_EnchantingUI : UIBase
 
 
         // The cost grid is reused to list the new attributes, with a smaller row height.
-        _needGrid.RemoveChildAll();
+        _needGrid.transform.RemoveAllGridChild();
         _needGrid.cellHeight = 30f;
         FillGrid(info, _needGrid);
         _needGrid.Reposition();
 
-        _otherGrid.RemoveChildAll();
+        _otherGrid.transform.RemoveAllGridChild();
 
         Transform item1 = _updradeItem.InstantiateObj();
         if (item1 != null)

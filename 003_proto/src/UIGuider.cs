@@ -89,7 +89,7 @@ public class UIGuider : BaseGuider
     /// </summary>
     /// <param name="Str"></param>
     /// <returns></returns>
-    protected string[] SplitStr(string Str, char m_char)
+    protected string[] SplitStr(string Str, char m_char = '|')
     {
         string[] resultStr = Str.Split(m_char);
         return resultStr;
@@ -169,7 +169,7 @@ public class UIGuider : BaseGuider
         // the whole guide stops.
         if (GuideMgr.Instance.Temp_CurrentUIwidget == null)
         {
-            string sid = ConfigMgr.Instance.getValue(ack, "skip_id", TableMgr.TableNameDefine.player_guide);
+            string sid = ConfigMgr.Instance.getValue(ack, "skip_id", "player_guide");
             if (string.IsNullOrEmpty(sid) || sid == "0")
             {
                 // 没有定义跳转，导致找不到节点
@@ -188,7 +188,7 @@ public class UIGuider : BaseGuider
 
         // 接下来对查找到的节点进行处理
         string strClickType =
-            ConfigMgr.Instance.getValue(ack, "click_type", TableMgr.TableNameDefine.player_guide);
+            ConfigMgr.Instance.getValue(ack, "click_type", "player_guide");
 
         if (string.IsNullOrEmpty(strClickType))
         {
@@ -427,7 +427,7 @@ public class UIGuider : BaseGuider
     protected virtual void SetArrowDirect()
     {
         // arrow_direction must exist for this guide and be numeric.
-        int dircetion = int.Parse(ConfigMgr.Instance.getTable(TableMgr.TableNameDefine.player_guide)[ack.ToString()]["arrow_direction"]);
+        int dircetion = int.Parse(ConfigMgr.Instance.getTable("player_guide")[ack.ToString()]["arrow_direction"]);
         Transform Sprite = GuideMgr.Instance.HighBoxCopy.transform.FindChild("Sprite");
         UISprite sprite = Sprite.GetComponent<UISprite>();
         if (sprite)
@@ -550,7 +550,7 @@ public class UIGuider : BaseGuider
         }
 
         // 设置文本
-        string strTips = ConfigMgr.Instance.getValue(ack, "tips", TableMgr.TableNameDefine.player_guide);
+        string strTips = ConfigMgr.Instance.getValue(ack, "tips", "player_guide");
         if (!string.IsNullOrEmpty(strTips))
         {
             // The tips format is "type:key" or "type:key|x|y", where ':' and '|' are both
@@ -729,7 +729,7 @@ public class UIGuider : BaseGuider
         Log.I("guide", "OpenGuide 引导类型为：UI控件：{0}", ack);
        
 
-        var dic_temp = ConfigMgr.Instance.getLine(ack, TableMgr.TableNameDefine.player_guide);
+        var dic_temp = ConfigMgr.Instance.getLine(ack, "player_guide");
         if (dic_temp == null)
         {
             Log.ETag("cfg", "cant found the data id {0}", ack);
@@ -776,7 +776,7 @@ public class UIGuider : BaseGuider
             GuideMgr.Instance.GuideCityMask.SetActive(false);
             // click_type 7 never had its collider enlarged by LargerCollider, so it is not shrunk
             // here either.
-            int tp = int.Parse(ConfigMgr.Instance.getTable(TableMgr.TableNameDefine.player_guide)[ack.ToString()]["click_type"]);
+            int tp = int.Parse(ConfigMgr.Instance.getTable("player_guide")[ack.ToString()]["click_type"]);
             if (tp != 7)
             {
                 GuideMgr.Instance.SmallerCollider(GuideMgr.Instance.CurrentUIwidget);
@@ -846,7 +846,7 @@ public class UIGuider : BaseGuider
         {
             if (GuideMgr.Instance.IsGuideing)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventTypeEnum.AutoBruit.ToIntValue(), false));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventTypeEnum.AutoBruit, false));
 
                 if (GuideMgr.Instance.CurrentGuideID == 640)
                 {

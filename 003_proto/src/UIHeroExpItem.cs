@@ -154,7 +154,7 @@ public class UIHeroExpItem : UIBase
         string jsonTable = string.Empty;
         table = new Hashtable();
         table.Add("id", HeroMgr.Instance.CurrentHeroID);
-        jsonTable = LitJson.JsonMapper.Serialize(table);
+        jsonTable = LitJson.JsonMapper.ToJson(table);
         ItemMgr.Instance.GetItemObjList("res_8", ItemParent, jsonTable, string.Empty);
 
 

@@ -341,7 +341,7 @@ public class HeroSkillChangeSureUI : MonoBehaviour
         ht.Add("skill_pos", HeroMgr.Instance.CurSend_SkillPos);
         ht.Add("skill_id", HeroMgr.Instance.changeSelectSkillID);
 
-        itemarg = JsonMapper.Serialize(ht);
+        itemarg = JsonMapper.ToJson(ht);
         // Item 14201, count 1, is used. The JSON argument carries hero_id, skill_pos and skill_id
         // so the swap can be applied.
         ItemMgr.Instance.UseItem_Request(14201, 1, itemarg);
@@ -361,7 +361,7 @@ public class HeroSkillChangeSureUI : MonoBehaviour
         ht.Add("skill_pos", HeroMgr.Instance.CurSend_SkillPos);
         ht.Add("skill_id", HeroMgr.Instance.changeSelectSkillID);
 
-        itemarg = JsonMapper.Serialize(ht);
+        itemarg = JsonMapper.ToJson(ht);
         // Same payload as SureButtonFunc, but sent through the buy-and-use request, for when none
         // of item 14201 is owned.
         ItemMgr.Instance.buyitem_use_Request(1, 14201, 1, itemarg);

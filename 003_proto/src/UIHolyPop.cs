@@ -89,7 +89,7 @@ public class UIHolyPop : UIBase
         // NGUI [u] markup underlines the coordinates so they read as a link; the click handler on
         // the label below makes them act as one.
         lbl.text = string.Format("[u]K:{0} X:{1} Y:{2}[/u]",mapData.TargetK,mapData.Target.x,mapData.Target.y);
-        UIEventListener.Get(lbl.gameObject).onClick = (o) => UnityEngineExtends.Click_Btn_GotoTar(mapData.TargetK,mapData.Target);
+        UIEventListener.Get(lbl.gameObject).onClick = () => UnityEngineExtends.Click_Btn_GotoTar(mapData.TargetK,mapData.Target);
 
         UILabel lblTime = getElement<UILabel>("bg/Lbl_Decay/Lbl_time");
         // An empty Deadline falls back to a localized text instead of leaving the time label

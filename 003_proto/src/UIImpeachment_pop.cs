@@ -49,7 +49,7 @@ public class UIImpeachment_pop : UIBase
         btnCancel = getElement<UIButton>("Btn_all/Btn_Cancel");
         btnOk = getElement<UIButton>("Btn_all/Btn_Ok");
         SetButtonClickEvent(btnCancel, ClickCancel);
-        UIEventListener.Get(getChild("mask")).onClick = (de) =>
+        UIEventListener.Get(getChild("mask")).onClick = () =>
         {
             ClickCancel();
         };

@@ -275,7 +275,7 @@ public class UIItemBackpackAndShop : UIBase
         PlayerPrefs.SetInt("newGetItem", ItemMgr.Instance.NewGetItem.Count);
 
         DataMgr.Instance.CloseSpacePage();
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventDefine.BottomShowOrHidden, (int) EButton.BtnBackPack));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventDefine.BottomShowOrHidden, (int) EButton.BtnBag));
     }
 
     public override void ClickReturnBack()
@@ -287,7 +287,7 @@ public class UIItemBackpackAndShop : UIBase
         }
 
         DataMgr.Instance.CloseSpacePage();
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventDefine.BottomShowOrHidden, (int)EButton.BtnBackPack));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventDefine.BottomShowOrHidden, (int)EButton.BtnBag));
     }
 
 
@@ -713,7 +713,7 @@ public class UIItemBackpackAndShop : UIBase
                 tipsPostion.y += 35;
 
                 UIMgr.Instance.ExplainTips(_tips, state, tipsPostion, TipDirection.Bottom2Top,
-                    stretchEffect: true);
+                    isLocal: true);
             };
 
             UIEventListener.Get(itemIcon.gameObject).onDrag = delegate(Transform go, Vector2 ve)
@@ -725,7 +725,7 @@ public class UIItemBackpackAndShop : UIBase
                     if (_tips != string.Empty)
                     {
                         UIMgr.Instance.ExplainTips(_tips, false, Vector2.zero, TipDirection.Bottom2Top,
-                            stretchEffect: true, overHide: true);
+                            isLocal: true, isColse: true);
                     }
                 }
             };

@@ -901,7 +901,7 @@ public class UIKingdom : UIBase
         ResetCollectPanel();
         m_CollectPanel.SetActive(true);
 
-        C2S.ProtoKingdomMgr.SendGetMapCollectInfo();
+        C2S.ProtoKingdomMgr.SendGetMapCollectInfo(true);
 
         UIMgr.Instance.Offset(EUIPage.UI_MainMenu, true);
     }
@@ -1196,7 +1196,7 @@ public class UIKingdom : UIBase
             {
                 ++ChangedCityIndex;
             }
-        } while (list[ChangedCityIndex].State != UserCastleInfo.Powerfulstate.NORMAL);
+        } while (list[ChangedCityIndex].State != CastleState.Normal);
         _castle = list[ChangedCityIndex];
         // The listener is added for each change and removed on the first GotoPosCompleted. _castle
         // then holds the castle the map was moved to, so its point can be clicked.
@@ -1264,7 +1264,7 @@ public class UIKingdom : UIBase
             // No request is sent when the computed id is the castle already current.
             if (guid != DataMgr.CCastleGuid)
             {
-                NetMgr.Instance.UINetCastleMsg.Send_Switch_City_Request(guid);
+                NetMgr.Instance.UINetCastleMsg.Send_Switch_City_Request(guid, false);
             }
         }
     }

@@ -259,7 +259,7 @@ public class UILimitActivites : UIBase
                 // The stage number is taken when the box is built, so each box opens its own title
                 // and award list.
                 var userItemTitle = string.Format(I18N.T("time_limited_event_10"), i + 1);
-                UIEventListener.Get(this.getElement<Transform>(trans, "box")).onClick = delegate (GameObject obj)
+                UIEventListener.Get(this.getElement<Transform>(trans, "box")).onClick = delegate ()
                 {
                     SevenDayData.Instance.UserItemTitle = userItemTitle;
                     UIMgr.Instance.OpenWithList<ItemMgr.ItemStrByItemUse>(EUIPage.UI_Use_Item_Response, award);

@@ -543,7 +543,7 @@ public class UILiveNessView : UIBase
         {
             var desc_lbl_btn = this.getElement<UILabel>(btnSee.transform, "Label");
             desc_lbl_btn.text = I18N.T("march_management_6");
-            UIEventListener.Get(btnSee).onClick = go2 => { NaviteTo(conditionInfo); };
+            UIEventListener.Get(btnSee).onClick = () => { NaviteTo(conditionInfo); };
         }
     }
 

@@ -35,7 +35,7 @@ public class UIMagicBuff : UIBase
         List<MagicCard> cards = new List<MagicCard>(DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards.Values);
         for (int i = 0; i < cards.Count; i++)
         {
-            UnityEngine.Transform group = item.InstantiateObj();
+            UnityEngine.Transform group = UnityEngine.UnityEngineExtends.InstantiateObj(item);
             group.SetGridChild(grid.transform);
             SetInfo(group, cards[i]);
         }

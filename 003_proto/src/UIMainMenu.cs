@@ -3444,7 +3444,7 @@ public class UIMainMenu : UIBase
         string oldMsg = !string.IsNullOrEmpty(details.chatTranslation) ? details.chatTranslation : details.chatInfo;
         // Only JSON chat text is treated as a system message. Any recognised flag type replaces
         // the text with the message plus blue underlined custom content and sets addColor.
-        if (LitJson.JsonMapper.IsJson(chatinfo))
+        if (StringExtend.IsJson(chatinfo))
         {
             var json = LitJson.JsonMapper.ToObject(chatinfo);
             if (json.IsObject)

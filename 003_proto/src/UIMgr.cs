@@ -2976,8 +2976,8 @@ public class UIMgr : MonoBehaviour {
    /// <param name="isLocal">是否localposition显示</param>
    /// <param name="offset">偏移值</param>
    /// <param name="isColse">关闭</param>
-   public void ExplainTips(string tips, bool state, Vector2 position, TipDirection direction, bool isLocal,
-      Vector2 offset, bool isColse = false) {
+   public void ExplainTips(string tips, bool state, Vector2 position, TipDirection direction, bool isLocal = false,
+      Vector2 offset = default(Vector2), bool isColse = false) {
       if (tips == string.Empty) {
          Debug.Log("jdoe 气泡弹出内容为空 return");
          Log.W("jdoe 气泡弹出内容为空 return");

@@ -322,7 +322,7 @@ public class UIMoveCastel : UIBase
             ht.Add("x", KindomSceneMgr.Instance.m_CameraDrag.lx);
             ht.Add("y", KindomSceneMgr.Instance.m_CameraDrag.ly);
             ht.Add("id", m_curcastel_id);
-            string value = JsonMapper.Serialize(ht);
+            string value = JsonMapper.ToJson(ht);
             ItemMgr.Instance.UseItem_Request(m_prop_id, 1, value);
         }
         else
@@ -356,7 +356,7 @@ public class UIMoveCastel : UIBase
             ht.Add("x", KindomSceneMgr.Instance.m_CameraDrag.lx);
             ht.Add("y", KindomSceneMgr.Instance.m_CameraDrag.ly);
             ht.Add("id", m_curcastel_id);
-            string value = JsonMapper.Serialize(ht);
+            string value = JsonMapper.ToJson(ht);
             // Same check and payload as RespConditionUse, but the item is bought with gold and
             // used in a single request.
             ItemMgr.Instance.buyitem_use_Request(1, m_prop_id, 1, value);

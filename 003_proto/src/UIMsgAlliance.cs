@@ -309,7 +309,7 @@ public class UIMsgAlliance {
         if (url.error_id == (int)ErrorCode.NoneError)
         {
             UserLeague leagueInfo = NetUsefulTool.SetLeagueMsgInfo(url.league_base);
-            leagueInfo.declare_war = (Declare_War_State)url.league_base.protocol_state;
+            leagueInfo.declare_war = url.league_base.protocol_state;
             bool selfLeague = leagueInfo.LeagueID == DataMgr.Instance.LeagueData.SelfLeagueID ? true : false;
             //保存个人联盟数据
             if (selfLeague)

@@ -579,7 +579,7 @@ public class UIMsgCastle
                         DataMgr.Instance.AddCityTimeQueue(bar, true);
                         break;
                     case TimeQueueType.Daily_Task_Speed_Up:
-                        OperationTaskData tempT;
+                        OperationTaskData tempT = new OperationTaskData();
                         tempT.taskType = TaskType.DailyTask;
                         tempT.taskId = barInfo.config_id;
                         tempT.leftTime = barInfo.left_time;
@@ -588,7 +588,7 @@ public class UIMsgCastle
                         bar = null;
                         break;
                     case TimeQueueType.League_Task_Speed_Up:
-                        OperationTaskData tempT1;
+                        OperationTaskData tempT1 = new OperationTaskData();
                         tempT1.taskType = TaskType.AllianceTask;
                         tempT1.taskId = barInfo.config_id;
                         tempT1.leftTime = barInfo.left_time;
@@ -597,7 +597,7 @@ public class UIMsgCastle
                         bar = null;
                         break;
                     case TimeQueueType.Vip_Task_Speed_Up:
-                        OperationTaskData tempT2;
+                        OperationTaskData tempT2 = new OperationTaskData();
                         tempT2.taskType = TaskType.VipTask;
                         tempT2.taskId = barInfo.config_id;
                         tempT2.leftTime = barInfo.left_time;

@@ -38,7 +38,7 @@ public class UIMsgMagic
         c2s_self_magic_tower_info_request cbt = new c2s_self_magic_tower_info_request();
         cbt.castle_id = (uint)_CastId;
         bytes = Serialize.GetProtocolBuffer<c2s_self_magic_tower_info_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.SELF_MAGIC_TOWER_INFO_REQUEST, bytes);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.SELF_MAGIC_TOWER_INFO_REQUEST, bytes);
     }
     public void Self_magic_tower_info_requestEx(int castId)
     {
@@ -46,7 +46,7 @@ public class UIMsgMagic
         c2s_self_magic_tower_info_request cbt = new c2s_self_magic_tower_info_request();
         cbt.castle_id = (uint)castId;
         bytes = Serialize.GetProtocolBuffer<c2s_self_magic_tower_info_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.SELF_MAGIC_TOWER_INFO_REQUEST, bytes);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.SELF_MAGIC_TOWER_INFO_REQUEST, bytes);
     }
     /// <summary>
     /// need_popUp holds the value from the last Self_magic_tower_info_request call.
@@ -136,7 +136,7 @@ public class UIMsgMagic
         cbt.targert_x = vec.x;
         cbt.targert_y = vec.y;
         bytes = Serialize.GetProtocolBuffer<c2s_castle_magic_detail_info_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.CASTLE_MAGIC_DETAIL_INFO_REQUEST, bytes, Get_castle_Magicinfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.CASTLE_MAGIC_DETAIL_INFO_REQUEST, bytes, Get_castle_Magicinfo_Response);
     }
     private Castle_Magic_info magic_kp_info;
     void Get_castle_Magicinfo_Response(byte[] msg) 
@@ -238,7 +238,7 @@ public class UIMsgMagic
         cbt.castle_id = (uint)DataMgr.CCastleGuid;
         cbt.skill_id = (uint)skillid;
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_magic_skill_unlock_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.MAGIC_SKILL_UNLOCK_REQUEST, bytes, Magic_Skill_Unlock_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.MAGIC_SKILL_UNLOCK_REQUEST, bytes, Magic_Skill_Unlock_Response);
     }
     private void Magic_Skill_Unlock_Response(byte[] msg) {
         s2c_magic_skill_unlock_response cbt = Serialize.Gamelogic_Deserialize<s2c_magic_skill_unlock_response>(msg);
@@ -273,7 +273,7 @@ public class UIMsgMagic
         cbt.castle_id = (uint)DataMgr.CCastleGuid;
         cbt.skill_id = (uint)skillid;
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_magic_skill_upgrade_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.MAGIC_SKILL_UPGRADE_REQUEST, bytes, Magic_Skill_Upgrade_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.MAGIC_SKILL_UPGRADE_REQUEST, bytes, Magic_Skill_Upgrade_Response);
     }
     private void Magic_Skill_Upgrade_Response(byte[] msg) {
         s2c_magic_skill_upgrade_response cbt = Serialize.Gamelogic_Deserialize<s2c_magic_skill_upgrade_response>(msg);
@@ -330,7 +330,7 @@ public class UIMsgMagic
             cbt.skill_list.Add((uint)skillid[i]);
         }
         bytes = Serialize.GetProtocolBuffer<c2s_magic_tower_skill_prepare_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.MAGIC_TOWER_SKILL_PREPARE_REQUSET, bytes, Magic_Skill_prepare_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.MAGIC_TOWER_SKILL_PREPARE_REQUSET, bytes, Magic_Skill_prepare_Response);
     }
     private void Magic_Skill_prepare_Response(byte[] msg) {
         s2c_magic_tower_skill_prepare_response cbt = Serialize.Gamelogic_Deserialize<s2c_magic_tower_skill_prepare_response>(msg);
@@ -384,7 +384,7 @@ public class UIMsgMagic
         c2s_magic_level_upgarde_request cbt = new c2s_magic_level_upgarde_request();
         cbt.castle_id = (uint)DataMgr.CCastleGuid;
         bytes = Serialize.GetProtocolBuffer<c2s_magic_level_upgarde_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.MAGIC_LEVEL_UP_REQUEST, bytes, Send_Magic_Level_Up_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.MAGIC_LEVEL_UP_REQUEST, bytes, Send_Magic_Level_Up_Response);
     }
     private void Send_Magic_Level_Up_Response(byte[] msg) 
     {
@@ -421,10 +421,10 @@ public class UIMsgMagic
         System.Collections.Hashtable tempParam = new Hashtable();
         tempParam.Add("x", x);
         tempParam.Add("y", y);
-        string time = LitJson.JsonMapper.Serialize(tempParam);
+        string time = LitJson.JsonMapper.ToJson(tempParam);
         cbt.param = time;
         bytes = Serialize.GetProtocolBuffer<c2s_magic_tower_skill_release_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.MAGIC_TOWER_SKILL_RELEASE_REQUEST, bytes, Skill_release_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.MAGIC_TOWER_SKILL_RELEASE_REQUEST, bytes, Skill_release_Response);
     }
     private void Skill_release_Response(byte[] msg)
     {
@@ -472,7 +472,7 @@ public class UIMsgMagic
         byte[] bytes = null;
         c2s_get_card_stars_time_request cbt = new c2s_get_card_stars_time_request();
         bytes = Serialize.GetProtocolBuffer<c2s_get_card_stars_time_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.CARD_STARS_REQUEST, bytes, Send_Card_stars_Time_ResPonse);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.CARD_STARS_REQUEST, bytes, Send_Card_stars_Time_ResPonse);
     }
     private void Send_Card_stars_Time_ResPonse(byte[] msg)
     {
@@ -507,7 +507,7 @@ public class UIMsgMagic
         cbt.config_id = id;
         cbt.operate_type = 20;
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_league_help_apply_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.LEATUE_HELP_APPLY_REQUEST, bytes, Send_Card_Help_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.LEATUE_HELP_APPLY_REQUEST, bytes, Send_Card_Help_Response);
     }
     private void Send_Card_Help_Response(byte[] msg) 
     {
@@ -530,7 +530,7 @@ public class UIMsgMagic
         cbt.card_id = (uint)_id;
         cbt.castle_id = (uint)DataMgr.CCastleGuid;
         bytes = Serialize.GetProtocolBuffer<c2s_delete_card_from_ready_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.DELETE_CARD_FORM_READY_REQUEST, bytes, Send_Delete_Card_From_Ready_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.DELETE_CARD_FORM_READY_REQUEST, bytes, Send_Delete_Card_From_Ready_Response);
     }
     private void Send_Delete_Card_From_Ready_Response(byte[] msg) 
     {
@@ -569,7 +569,7 @@ public class UIMsgMagic
         byte[] bytes = null;
         c2s_get_card_help_info_request cbt = new c2s_get_card_help_info_request();
         bytes = Serialize.GetProtocolBuffer<c2s_get_card_help_info_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.GET_CARD_HELP_INFO_REQUEST, bytes, Get_Card_Help_Info_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.GET_CARD_HELP_INFO_REQUEST, bytes, Get_Card_Help_Info_Response);
     }
     public void Get_Card_Help_Info_Response(byte[] msg)
     {
@@ -614,7 +614,7 @@ public class UIMsgMagic
         // Target castle is the player's own castle.
         cbt.tar_castle_id = (uint)DataMgr.CCastleGuid;
         bytes = Serialize.GetProtocolBuffer<c2s_if_card_can_used_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.CHECK_CARD_USED_REQUEST, bytes, If_Card_Can_Used_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.CHECK_CARD_USED_REQUEST, bytes, If_Card_Can_Used_Response);
     }
     private void If_Card_Can_Used_Response(byte[] msg) 
     {
@@ -651,7 +651,7 @@ public class UIMsgMagic
         cbt.card_list.Add(cri);
         cbt.card_list.Add(cri1);
         bytes = Serialize.GetProtocolBuffer<c2s_Check_Card_Release_Request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.CHECK_CARDS_USED_REQUEST, bytes, If_Cards_Can_Used_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.CHECK_CARDS_USED_REQUEST, bytes, If_Cards_Can_Used_Response);
     }
     private void If_Cards_Can_Used_Response(byte[] msg)
     {
@@ -716,7 +716,7 @@ public class UIMsgMagic
         c2s_Get_Magic_Box_Info_Request cbt = new c2s_Get_Magic_Box_Info_Request();
         cbt.type = _Type;
         bytes = Serialize.GetProtocolBuffer<c2s_Get_Magic_Box_Info_Request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.GET_MAGIC_BOZ_INFO_REQUEST, bytes);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.GET_MAGIC_BOZ_INFO_REQUEST, bytes);
     }
     public void Get_Magic_Box_Info_Response(byte[] msg)
     {
@@ -862,7 +862,7 @@ public class UIMsgMagic
         cbt.type = type;
         cbt.box_Id = (uint)id;
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_Open_Magic_Box_Request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.OPEN_MAGIC_BOX_REQUEST, bytes, Open_Magic_Box_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.OPEN_MAGIC_BOX_REQUEST, bytes, Open_Magic_Box_Response);
     }
     private void Open_Magic_Box_Response(byte[] msg)
     {
@@ -895,7 +895,7 @@ public class UIMsgMagic
         cbt.usenum = 1;
         cbt.param = "{}";
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_buyitem_use_request>(cbt);
-        NetMgr.Instance.SendMessageToGameSvr((uint)MsgNode.SHOP_BUYITEM_USE_REQUEST, bytes, Buy_Box_use_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)MsgNode.SHOP_BUYITEM_USE_REQUEST, bytes, Buy_Box_use_Response);
         // Incremented after the send, so each purchase request carries a distinct number.
         m_order_number++;
     }

@@ -349,7 +349,7 @@ public class UIPlayerHeadPop : UIBase
 			// The server receives the chosen picture id as JSON, {"icon_id": id}, alongside the
 			// item id and count from the picture's config line.
 			hashtable.Add("icon_id", this._mItemId);
-			json = JsonMapper.Serialize(hashtable);
+			json = JsonMapper.ToJson(hashtable);
 			ItemMgr.Instance.UseItem_Request(this._mPropId, this._mPropNum, json);
 		}
 		this.Close();
@@ -363,7 +363,7 @@ public class UIPlayerHeadPop : UIBase
 			string json = string.Empty;
 			Hashtable hashtable = new Hashtable();
 			hashtable.Add("icon_id", this._mItemId);
-			json = JsonMapper.Serialize(hashtable);
+			json = JsonMapper.ToJson(hashtable);
 			ItemMgr.Instance.buyitem_use_Request(1, this._mPropId, this._mPropNum, json);
 		}
 		this.Close();

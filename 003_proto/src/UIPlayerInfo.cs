@@ -520,7 +520,7 @@ public class UIPlayerInfo : UIBase
 
     private void BtnEvent_SendEmail()
     {
-        Email_User_info userInfo = new Email_User_info(_curSelUserData.UserId, _curSelUserData.UserName);
+        Email_User_info userInfo = new Email_User_info(_curSelUserData.UserId, _curSelUserData.UserName, string.Empty, 2);
         UIMgr.Instance.OpenWithObj(EUIPage.UI_Email_Write, userInfo);
     }
     private void SetRegimePart()

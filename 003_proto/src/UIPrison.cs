@@ -161,7 +161,7 @@ public class UIPrison : UIBase
 	    // left_time never goes below zero here. With TotalTime 0 the slider value divides by zero.
 	    TimerMgr.Instance.AddTimer(() =>
 	                               {
-									   lbl.text = I18N.T( "prison_7" ) + ":" + info.left_time.FormatTimeStr();
+									   lbl.text = I18N.T( "prison_7" ) + ":" + UIUsefulTool.FormatTimeStr(info.left_time);
 									   slider.value = info.left_time * 1f / UIPrisonMsg.TotalTime;
                                        if (info.left_time <= 0) return false;
 									   --info.left_time;

@@ -574,7 +574,7 @@ public class UIPrivateChatSystem : UIBase
                     : chatDetails.chatInfo;
         // JSON bodies are parsed as share or event flags and rendered as colored text plus an
         // underlined link.
-        if (JsonMapper.IsJson(chatDetails.chatInfo))
+        if (StringExtend.IsJson(chatDetails.chatInfo))
         {
             var jsonData = JsonMapper.ToObject(chatDetails.chatInfo);
             if (jsonData.IsObject)

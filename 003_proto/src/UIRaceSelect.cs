@@ -107,7 +107,7 @@ public class UIRaceSelect : UIBase
         GuideMgr.Instance.HideExtendCamera = _orgHideExtendCamera;
         // Stops any running unlock countdown before the camera is reset and the labels go away.
         StopAllCoroutines();
-        Director.Instance.SetCameraOn(CameraType.ExtendUiCamera, false, useTween: false);
+        Director.Instance.SetCameraOn(CameraType.ExtendUiCamera, false, isUiOn: false);
         Director.Instance.ResetCam(CameraType.ExtendUiCamera);
         base.Dispose();
     }
@@ -297,7 +297,7 @@ public class UIRaceSelect : UIBase
     private void BtnEventClose()
     {
         var curCastleInfo = GetCastle();
-        if (curCastleInfo.Race != RaceType.RaceNone)
+        if (curCastleInfo.Race != RaceType.none)
         {
             UIMgr.Instance.Close(EUIPage.UI_RaceSelect);
         }
@@ -554,7 +554,7 @@ public class UIRaceSelect : UIBase
         if (_isSeletRace == 1)
         {
             getElement<UILabel>("Title/lbl_Title").text =  I18N.T("race_info_6");
-            if (curCastleInfo.Race == RaceType.RaceNone)
+            if (curCastleInfo.Race == RaceType.none)
             {
                 SetButtonClickEvent(_rMainBtnSelect, SendRaceSelConfirm);
             }
@@ -621,7 +621,7 @@ public class UIRaceSelect : UIBase
     private void BtnEventSelectRace()
     {
         InitSelectRace();
-        Director.Instance.SetCameraOn(CameraType.ExtendUiCamera, false, useTween:false);
+        Director.Instance.SetCameraOn(CameraType.ExtendUiCamera, false, isUiOn: false);
         Director.Instance.ResetCam(CameraType.ExtendUiCamera);
         _confPanel.SetActive(true);
     }

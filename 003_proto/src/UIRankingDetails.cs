@@ -140,7 +140,7 @@ public class UIRankingDetails : UIBase
         var lbl1 = this.getElement<UILabel>("Top/Title/Lbl_power");
         string title = string.Empty;
         // Several order types reuse rank_3 as the title and leave the power column label as it is.
-        if (_rankingDatas.rankingType == RankType.Sever)
+        if (_rankingDatas.rankingType == RankType.None)
         {
             switch (RankingDataMgr.Instance.SelectOrederType)
             {
@@ -210,7 +210,7 @@ public class UIRankingDetails : UIBase
         var flagsEffect = this.getElement<Transform>(league, "Effect");
         var TmpIcon = this.getElement<Transform>(itemModle.transform, "Icon_pecture");
 
-        if (_rankingDatas.rankingType == RankType.Sever)
+        if (_rankingDatas.rankingType == RankType.None)
         {
             switch (RankingDataMgr.Instance.SelectOrederType)
             {
@@ -298,7 +298,7 @@ public class UIRankingDetails : UIBase
         _myNum.gameObject.SetActive(_rankingDatas.myRanking > 0);
         // The switch runs only for rankings that are not the server type, yet it reads
         // SelectOrederType. The world boss check below then overrides the label with rank_13.
-        if (_rankingDatas.rankingType != RankType.Sever)
+        if (_rankingDatas.rankingType != RankType.None)
         {
             switch (RankingDataMgr.Instance.SelectOrederType)
             {

@@ -39,7 +39,7 @@ public class UIRelicsRumor : UIBase
         private string GetAttribute(int id)
         { 
             //基础属性
-            var attribute = UserRelicPosInfo.GetCommonAttribute(id);
+            var attribute = UserRelicPosInfo.GetCommonAttribute(id, 1f);
 
             var stringBuilder = new System.Text.StringBuilder();
             var count = attribute.Count; 

@@ -235,8 +235,8 @@ public class UIReserveService : UIBase
         //TabGroup(底层切换按钮组)　bottom
         SetToggleValueChangeEvent(_bottomActiveService, Bottom_ToggleChange);
         SetToggleValueChangeEvent(_bottomReserveService, Bottom_ToggleChange);
-        UIEventListener.Get(_tipShowCollider2).onClick = (ob) => { TipShowColliderFunc(_tipShowCollider2); };
-        UIEventListener.Get(_tipShowCollider3).onClick = (ob) => { TipShowColliderFunc(_tipShowCollider3); };
+        UIEventListener.Get(_tipShowCollider2).onClick = () => { TipShowColliderFunc(_tipShowCollider2); };
+        UIEventListener.Get(_tipShowCollider3).onClick = () => { TipShowColliderFunc(_tipShowCollider3); };
         // A Vctor2 argument carries the start tabs: x is the city index and y is 0 for active
         // units or 1 for reserve units. Out-of-range values fall back to 0.
         if (IsArgType(typeof(Vctor2)))

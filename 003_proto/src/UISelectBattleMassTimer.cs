@@ -69,7 +69,7 @@ public class UISelectBattleMassTimer : UIBase
         selectDes = getElement<UILabel>("POP_bg/Lbl_info");
         selectDes.text = I18N.T("mass_2");
         gridList = getElement<Transform>("POP_bg/Btn_Grid");
-        UIEventListener.Get(black.gameObject).onClick = (go) =>
+        UIEventListener.Get(black.gameObject).onClick = () =>
         {
             Close();
         };

@@ -115,7 +115,7 @@ public class UISevenDay : UIBase
 
         //total reward
         var total = this.getElement<Transform>(_btnGrid, "7/tips");
-        UIEventListener.Get(total).onClick = (obj) =>
+        UIEventListener.Get(total).onClick = () =>
          {
              SevenDayData.Instance.UserItemTitle = I18N.T("sevenday_target_11");
              UIMgr.Instance.OpenWithList<ItemMgr.ItemStrByItemUse>(

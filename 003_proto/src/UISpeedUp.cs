@@ -666,7 +666,7 @@ public class UISpeedUp : UIBase
 			{"num", int.Parse(_input.value)}
 		};
 
-		_param = JsonMapper.Serialize(table);
+		_param = JsonMapper.ToJson(table);
 
 		(_slider).value = int.Parse(_input.value)/(_hasCount*1f);
 	}
@@ -946,7 +946,7 @@ public class UISpeedUp : UIBase
 		}
 		// Without a payload no list is built, so types not covered by the switch show an empty
 		// grid.
-		var paramText = param == null ? string.Empty : JsonMapper.Serialize(param);
+		var paramText = param == null ? string.Empty : JsonMapper.ToJson(param);
 		if (!string.IsNullOrEmpty(paramText))
 		{
 			if (!string.IsNullOrEmpty(useMethod))

@@ -54,7 +54,7 @@ public class UISpell_record : UIBase {
 
         grid = getElement<UIGrid>("Drag_panel/Panel/grid");
         content=grid.GetComponent<UIWrapContent>();
-        UIEventListener.Get(this.btnReturn).onClick = CloseWindow;
+        UIEventListener.Get(this.btnReturn).onClick = () => CloseWindow(null);
         
         ReqMagicRecord();
     }

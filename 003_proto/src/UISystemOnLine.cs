@@ -116,7 +116,7 @@ public class UISystemOnLine : UIBase
         UIEventListener.Get(_bg.gameObject).onClick = CloseAndGetReward;
     }
 
-    private void CloseAndGetReward(GameObject obj)
+    private void CloseAndGetReward()
     {
         if (_readyToGetReward)
         {
@@ -139,7 +139,7 @@ public class UISystemOnLine : UIBase
         UIEventListener.Get(_bg.gameObject).onClick = CloseWindow;
     }
 
-    private void CloseWindow(GameObject go)
+    private void CloseWindow()
     {
         if (!_readyToGetReward)
         {

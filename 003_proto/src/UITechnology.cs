@@ -108,7 +108,7 @@ public class UITechnology : UIBase
         EventMgr.Instance.AddEventListener<int>((int)Events.DevelopUpgrade, OnSetAllItemView);
         EventMgr.Instance.AddEventListener<CityTechInfo>((int)Events.UpdateTechInfo, OnUpdateTechInfo);
         EventMgr.Instance.AddEventListener<int>((int)Events.RefreshProgressBar, OnRefreshProgressBar);
-        EventMgr.Instance.AddEventListener<proto.new_message.s2c_buyitem_use_response>((int)proto.data.Events.UpdatePlayerInfo, UpdateRes);
+        EventMgr.Instance.AddEventListener<proto.new_message.s2c_buyitem_use_response>((int)Events.UpdatePlayerInfo, UpdateRes);
 	}
 
     protected override void removeEventListener()
@@ -116,7 +116,7 @@ public class UITechnology : UIBase
         EventMgr.Instance.RemoveEventListener<int>((int)Events.DevelopUpgrade, OnSetAllItemView);
         EventMgr.Instance.RemoveEventListener<CityTechInfo>((int)Events.UpdateTechInfo, OnUpdateTechInfo);
         EventMgr.Instance.RemoveEventListener<int>((int)Events.RefreshProgressBar, OnRefreshProgressBar);
-        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_buyitem_use_response>((int)proto.data.Events.UpdatePlayerInfo, UpdateRes);
+        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_buyitem_use_response>((int)Events.UpdatePlayerInfo, UpdateRes);
 	}
 
 	protected override void fillContent()

@@ -36,7 +36,7 @@ public class UIThumbnail : UIBase
     protected override void afterFillContent()
     {
         //首次进入
-        GuideConstants.Start("1901", GuideConstants.GUIDE_INTERFACE.INTERFACE_191);
+        GuideConstants.Start("1901", 91901);
     }
     
     protected override void handleLanguage()
@@ -250,7 +250,7 @@ public class UIThumbnail : UIBase
 
         // Projects through the zoom-map camera to screen space, then back through the current NGUI
         // camera. z is zeroed so the labels stay on the UI plane.
-        Vector3 screenPoint = Drag_Zoommap.Instance.camera.WorldToScreenPoint(point);
+        Vector3 screenPoint = Drag_Zoommap.Instance.m_camera.WorldToScreenPoint(point);
         Vector3 worldPoint = UICamera.currentCamera.ScreenToWorldPoint(screenPoint);
         worldPoint.z = 0;
         return worldPoint;

@@ -826,7 +826,7 @@ public class UITraining : UIBase
         _resGrid.cellWidth = ResGridMaxWidth / resCount;
         _resGrid.repositionNow = true;
         StartCoroutine(GridVisible());
-        canNum = DataMgr.Instance.GetCanTrainNum(IsTroopMenu ? BuildingType.B_BARRACK : BuildingType.B_TRAP, _selArmyId);
+        canNum = DataMgr.Instance.GetCanTrainNum(IsTroopMenu ? BuildingType.btype_barracks : BuildingType.btype_armory, _selArmyId);
         _finallyResult = 0;
         var maxtrap = 0L;
         if (resCondition && canNum != 0)
@@ -1048,7 +1048,7 @@ public class UITraining : UIBase
         // A one-shot listener: MsgTrainNet removes itself and closes the page when the reply
         // arrives. removeEventListener also drops it if the page closes first.
         EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
-        NetMgr.Instance.UINetCastleMsg.Send_TrainOrTrap_Request(DataMgr.CCastleGuid, _selArmyId, num, DataMgr.Instance.CSGridInfo.CityLandID);
+        NetMgr.Instance.UINetCastleMsg.Send_TrainOrTrap_Request(DataMgr.CCastleGuid, _selArmyId, num, DataMgr.Instance.CSGridInfo.CityLandID, 0);
 
         if (armygather.Instance == null) return;
         // These checks assign the current castle one of up to three model parents: the first,

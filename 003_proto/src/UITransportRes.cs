@@ -315,7 +315,7 @@ public class UITransportRes : UIBase
         // way.
         if (info.Rlist != null && info.Rlist.Count > 0)
         {
-            ProtoKingdomMgr.Send_march_Request(info, _mTime);
+            C2S.ProtoKingdomMgr.Send_march_Request(info, _mTime);
         }
 
         Close();

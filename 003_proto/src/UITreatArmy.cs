@@ -142,7 +142,7 @@ public class UITreatArmy : UIBase
 			_resNum[i] = curCastleInfo.GetResNum(_resString[i]);
 		}
 		UpdateResNum();
-		TimeQueueType queueType = ((_treatType == TreatType.Trap) ? TimeQueueType.TrapTreat : TimeQueueType.HurtTreat);
+		TimeQueueType queueType = ((_treatType == TreatType.Trap) ? TimeQueueType.Recover_Trap : TimeQueueType.Recover_Troop);
 		// Only a bar for this castle and this queue type counts; when one is running the list
 		// shifts down to make room for the progress row.
 		BaseBar baseBar = DataMgr.Instance.AllBars.Find((BaseBar b) => b.CGuID == DataMgr.CCastleGuid && b.Type == queueType);
@@ -306,11 +306,11 @@ public class UITreatArmy : UIBase
 			{
 				if (_treatType == TreatType.Trap)
 				{
-					DataMgr.Instance.whetherOpenSpacePage(0, "city_info_21", prompt: true, -80f);
+					DataMgr.Instance.whetherOpenSpacePage(0, "city_info_21", isBlack: true, -80f);
 				}
 				else
 				{
-					DataMgr.Instance.whetherOpenSpacePage(0, "city_info_20", prompt: true, -80f);
+					DataMgr.Instance.whetherOpenSpacePage(0, "city_info_20", isBlack: true, -80f);
 				}
 			}
 			// Selects every row at the limit set by FilterTreatArmy.

@@ -131,7 +131,7 @@ public class UIUseItemReName : UIBase
 
         switch (context.Att)
         {
-            case UserGameDataAtt.UserGold:
+            case UserGameDataAtt.Gold:
                 UpdateLabelBuy();
                 break;
         }
@@ -195,7 +195,7 @@ public class UIUseItemReName : UIBase
 
                 Hashtable hashTable = new Hashtable();
                 hashTable.Add("name", _reNameStr);
-                _param = JsonMapper.Serialize(hashTable);
+                _param = JsonMapper.ToJson(hashTable);
                 ItemMgr.Instance.UseItem_Request(12001, 1, _param);
                 // The button stays disabled until the rename notification re-enables it; a failed
                 // request leaves it disabled.
@@ -261,7 +261,7 @@ public class UIUseItemReName : UIBase
 
                 Hashtable hashTable = new Hashtable();
                 hashTable.Add("name", _reNameStr);
-                _param = JsonMapper.Serialize(hashTable);
+                _param = JsonMapper.ToJson(hashTable);
                 ItemMgr.Instance.buyitem_use_Request(1, 12001, 1, _param);
                 // This button is not re-enabled by the rename notification, which closes the panel
                 // anyway.

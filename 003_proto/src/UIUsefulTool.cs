@@ -157,7 +157,7 @@ public static class UIUsefulTool
     /// <param name="cam"></param>相机
     /// <param name="rpos"></param>相对3维位置
     /// <returns></returns>
-    public static Vector3 GetScreenPos(Camera cam, Vector3 rpos)
+    public static Vector3 GetScreenPos(this Camera cam, Vector3 rpos)
     {
         Vector3 spos = cam.WorldToScreenPoint(rpos);
         spos.z = 0;
@@ -225,7 +225,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild(this Transform child, Transform root, float scale, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, float scale, bool visible = true)
     {
         if (child != null)
         {
@@ -237,7 +237,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild_noPosition(Transform child, Transform root, float scale, bool visible)
+    public static void SetGridChild_noPosition(this Transform child, Transform root, float scale = 1f, bool visible = true)
     {
         if (child != null)
         {
@@ -248,7 +248,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild(this Transform child, Transform root, float scale, Vector3 localPos, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, float scale, Vector3 localPos, bool visible = true)
     {
         if (child != null)
         {
@@ -261,7 +261,7 @@ public static class UIUsefulTool
         }
     }
 
-    public static void SetGridChild(this Transform child, Transform root, float scale, Vector3 localPos, Quaternion localRot, bool visible)
+    public static void SetGridChild(this Transform child, Transform root, float scale, Vector3 localPos, Quaternion localRot, bool visible = true)
     {
         if (child != null)
         {

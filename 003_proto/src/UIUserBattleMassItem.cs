@@ -66,7 +66,7 @@ public class UIUserBattleMassItem : UIBase {
     {
         // Each mode fills a different background panel. The other mode's fields stay unassigned,
         // so handlers from one mode must not touch them.
-        if (BattleMassDataMgr.Instance.MassItemType == BattleMassMessageType.CreatBattleMass)
+        if (BattleMassDataMgr.Instance.MassItemType == MassItemType.AddMarchSpeed)
         {
             OnInit();
         }

@@ -8,7 +8,7 @@ using UnityEngine;
 public class UIWordPop : UIBase
 {
     private readonly string UIAssetName = "word_introducePOP";
-    private WordPopInfo wordPopType = null;
+    private WordPopInfo wordPopType;
 
     public UIWordPop()
     {

@@ -131,7 +131,7 @@ public class UImarchList : UIBase
                 // at the end of the loop. Capturing itoggle itself would make every background
                 // click act on the last toggle.
                 UIToggle BtnFolds = itoggle;
-                UIEventListener.Get(getElement<Transform>(itemT, "bg")).onClick = (go) =>
+                UIEventListener.Get(getElement<Transform>(itemT, "bg")).onClick = () =>
                 {
                     // Clicking the row background flips the fold toggle, which runs BtnFoldEvent
                     // through the value-change event.

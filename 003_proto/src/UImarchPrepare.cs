@@ -1607,7 +1607,7 @@ public class UImarchPrepare :UIBase
             case march_Type.attack_go://发起攻击
             case march_Type.attack_league_go: //王国地图向盟友发起攻击
             case march_Type.zone_attack_go://NPC王国要塞冲锋 描述界面中的发动攻击
-                ProtoKingdomMgr.Send_march_Request(info, March_Time);
+                C2S.ProtoKingdomMgr.Send_march_Request(info, March_Time);
                 break;
             case march_Type.march_massing_go://加入集结
                 BattleMassDataMgr.Instance.Send_Battle_Mass_March_request(info, allcount);
@@ -1626,11 +1626,11 @@ public class UImarchPrepare :UIBase
                 }
                 else
                 {
-                    ProtoKingdomMgr.Send_march_Request(info, March_Time);
+                    C2S.ProtoKingdomMgr.Send_march_Request(info, March_Time);
                 }
                 break;
             default:
-                ProtoKingdomMgr.Send_march_Request(info, March_Time);
+                C2S.ProtoKingdomMgr.Send_march_Request(info, March_Time);
                 break;
         }
     }

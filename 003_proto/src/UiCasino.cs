@@ -119,7 +119,7 @@ public class UiCasino : UIBase
         _btnTen = getElement<UIButton>("Btn_all/Btn_ten");
         _addJetton = getElement<UIButton>("Top/Icon_Add");
         _coinIcon = getElement<UISprite>("Top/Icon");
-        UIEventListener.Get(_addJetton.gameObject).onClick = delegate (GameObject o)
+        UIEventListener.Get(_addJetton.gameObject).onClick = delegate ()
         {
             ItemPos pos = new ItemPos();
             pos.ItemId = CoinId;

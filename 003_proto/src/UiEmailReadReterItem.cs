@@ -129,7 +129,7 @@ public class UiEmailReadReterItem : UiComponent
             Log.ETag("mail", "isRead已经销毁");
         }
         // Refreshes the mail button's news badge after the counts change.
-        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((uint)CoreEventType.SHOW_NEWS, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)CoreEventType.SHOW_NEWS, EButton.BtnMail));
     }
 
     public void SetHasGetGift()

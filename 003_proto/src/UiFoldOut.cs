@@ -289,7 +289,7 @@ public class UiFoldOut : UiComponent
     /// from and to are stored, and Close passes them back swapped. The width itself comes from
     /// Width and _isReadyOver.
     /// </summary>
-    public void Start(float from, float to)
+    public void Start(float from, float to = 0f)
     {
         if (Trans == null)
             return;

@@ -111,14 +111,14 @@ public class UiInlayGem : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener(AppEvent.Adorn_Gem_response, NotifyUpdateGemResult);
-        EventMgr.Instance.AddEventListener(AppEvent.UiInlayGem_ItemClicked, OnGemFillItemClicked);
+        EventMgr.Instance.AddEventListener<EquipmentInfo>(AppEvent.Adorn_Gem_response, NotifyUpdateGemResult);
+        EventMgr.Instance.AddEventListener<GemFillItem>(AppEvent.UiInlayGem_ItemClicked, OnGemFillItemClicked);
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener(AppEvent.Adorn_Gem_response, NotifyUpdateGemResult);
-        EventMgr.Instance.RemoveEventListener(AppEvent.UiInlayGem_ItemClicked, OnGemFillItemClicked);
+        EventMgr.Instance.RemoveEventListener<EquipmentInfo>(AppEvent.Adorn_Gem_response, NotifyUpdateGemResult);
+        EventMgr.Instance.RemoveEventListener<GemFillItem>(AppEvent.UiInlayGem_ItemClicked, OnGemFillItemClicked);
     }
 
     private void OnNoGem()

@@ -7,7 +7,7 @@ public static class UiOpener
     /// <summary>
     /// Key is techType, value is techId.
     /// </summary>
-    public static  void OpenTechnology(int techType, int techId = 0)
+    public static  void OpenTechnology(int techType = 0, int techId = 0)
     {
         UIMgr.Instance.OpenWithObj(EUIPage.UI_Technology, new KeyValuePair<int, int>(techType, techId));
     }

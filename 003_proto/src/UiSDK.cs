@@ -84,7 +84,7 @@ public class UiSDK : UIBase
     private void ClickShowFloatWindow()
     {
         var player = DataMgr.Instance.UserData;
-        MelraNex.Instance.ShowFloatWindow(GalveniaSDK.SdkUser.Instance.UserId, DataMgr.CKingID, player.UserId, player.Level, player.UserName);
+        MelraNex.Instance.ShowFloatWindow(GalveniaSDK.SdkUser.Instance.UserId, DataMgr.CKingID, player.UserId, player.Level, player.UserName, string.Empty);
     }
 
     private void ClickDestroyFloatWindow()

@@ -94,7 +94,7 @@ public class UiShowRewardListEx : UiShowReward
 				// RewardType is checked before ItemType. The ItemType branches below are used only
 				// when RewardType matches none of the known kinds, and anything left over is
 				// logged and skipped.
-				if (reward.RewardType == ItemMgr.RewardType.Resouce)
+				if (reward.RewardType == ItemMgr.RewardType.Res)
 				{
 					// The shared template is filled and then cloned. The template's state carries
 					// over to the next reward, which is why InitRes hides bg0 and InitItem turns

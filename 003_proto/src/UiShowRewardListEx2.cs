@@ -132,7 +132,7 @@ public class UiShowRewardListEx2 : UiShowReward
             {
                 var reward = datas[i];
                 Transform tgo = null;
-                if (reward.RewardType == ItemMgr.RewardType.Resource)
+                if (reward.RewardType == ItemMgr.RewardType.Res)
                 {
                     // The single template is filled first and then cloned, so each clone keeps the
                     // values set for this reward; the template ends up showing the last reward's

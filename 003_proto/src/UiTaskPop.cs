@@ -114,7 +114,7 @@ public class UiTaskPop : UIBase
         hetoLalbel.gameObject.SetActive((data.heroId <= 0));
         hetoLalbel.text = I18N.T("task_daily_12");
         heroInfoGo.gameObject.SetActive((data.heroId > 0));
-        UIEventListener.Get(_heroParent).onClick = delegate(GameObject go)
+        UIEventListener.Get(_heroParent).onClick = delegate()
         {
             // Hero choice is locked once the task is running or finished.
             if (data.taskState == TaskData.TASK_STATE_END ||
@@ -315,8 +315,8 @@ public class UiTaskPop : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((uint)MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
-        EventMgr.Instance.AddEventListener<TaskTypeDate>((uint)MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
+        EventMgr.Instance.AddEventListener<int>((int)MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
+        EventMgr.Instance.AddEventListener<TaskTypeDate>((int)MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
         // Plain events must be removed in removeEventListener, or a closed popup would keep
         // receiving hero picks.
         EventSysteam.HeroChangeCommon_HeroSelect += SelectHeroWorkTask;
@@ -325,8 +325,8 @@ public class UiTaskPop : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((uint)MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
-        EventMgr.Instance.RemoveEventListener<TaskTypeDate>((uint)MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
+        EventMgr.Instance.RemoveEventListener<int>((int)MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
+        EventMgr.Instance.RemoveEventListener<TaskTypeDate>((int)MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
         EventSysteam.HeroChangeCommon_HeroSelect -= SelectHeroWorkTask;
         EventSysteam.CancelSelectHeroMsg -= HideHeroInfo;
     }

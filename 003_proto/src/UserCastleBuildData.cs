@@ -184,7 +184,7 @@ public class UserCastleBuildData
 
         foreach (var land in CityLands.Values)
         {
-            if (land.Build != null && land.Build.State == buildState.good && land.Build.IsOutside == bulid.IsOutside)
+            if (land.Build != null && land.Build.State == buildState.normal && land.Build.IsOutside == bulid.IsOutside)
             {
                 // Throws if the land's type cell is not an integer; lands with type 0 are left
                 // out.
@@ -304,7 +304,7 @@ public class UserCastleBuildData
         CityBuildInfo bInfo = GetHighestLvBuild(bType);
         if (bInfo != null)
         {
-            if (bInfo.State == buildState.good)
+            if (bInfo.State == buildState.normal)
             {
                 lv = bInfo.BuildLv;
             }

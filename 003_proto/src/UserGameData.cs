@@ -623,7 +623,7 @@ public class UserGameData
                     // ticks.
                     VipTime -= 1;
                     return true;
-                }, countTime: 0, onceTime: 1, interval: 0);
+                }, 0, 1, 0);
             }
             else
             {

@@ -439,7 +439,7 @@ public class UserLeague : UiMonoClazz
         var alliaceLogo = GetElement<Transform>(tr, "LeagueFlag/FlagItem/logo");
         // Captures league rather than this.LeagueID, so the click opens whichever alliance the row
         // was built with.
-        UIEventListener.Get(alliaceLogo).onClick = delegate(GameObject go)
+        UIEventListener.Get(alliaceLogo).onClick = delegate()
         {
             UIMgr.Instance.OpenWithInt(EUIPage.UI_AllianceMain, league.LeagueID);
         };
@@ -527,7 +527,7 @@ public class UserLeague : UiMonoClazz
         else
         {
             // 1、错误
-            UIMgr.Instance.PopupServerErrorDialog(errorId: resp.error_id);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_id);
         }
     }
 }

@@ -30,18 +30,19 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	/// <summary>The first enabled, active event camera.</summary>
+	/// <summary>The enabled, active event camera of the highest camera depth (the first of equals).</summary>
 	static public UICamera eventHandler
 	{
 		get
 		{
+			UICamera best = null;
 			for (int i = 0; i < list.Count; ++i)
 			{
 				UICamera cam = list[i];
 				if (cam == null || !cam.enabled || !NGUITools.GetActive(cam.gameObject)) continue;
-				return cam;
+				if (best == null || cam.cachedCamera.depth > best.cachedCamera.depth) best = cam;
 			}
-			return null;
+			return best;
 		}
 	}
 
@@ -70,11 +71,7 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	void Awake ()
-	{
-		list.Add(this);
-		list.Sort(delegate (UICamera a, UICamera b) { return b.cachedCamera.depth.CompareTo(a.cachedCamera.depth); });
-	}
+	void Awake () { list.Add(this); }
 
 	void OnDestroy () { list.Remove(this); }
 

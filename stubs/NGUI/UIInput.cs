@@ -79,6 +79,7 @@ public class UIInput : MonoBehaviour
 
 	protected void Init ()
 	{
+		if (label == null) label = GetComponentInChildren<UILabel>(true);
 		if (mDoInit && label != null)
 		{
 			mDoInit = false;

@@ -47,7 +47,6 @@ public class UILabel : UIWidget
 			mText = value ?? "";
 			mProcessedText = null;
 			if (mOverflow == Overflow.ResizeFreely || mOverflow == Overflow.ResizeHeight) ProcessText();
-			MarkAsChanged();
 		}
 	}
 

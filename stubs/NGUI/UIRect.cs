@@ -42,7 +42,6 @@ public abstract class UIRect : MonoBehaviour
 	public AnchorPoint topAnchor = new AnchorPoint(1f);
 	public AnchorUpdate updateAnchors = AnchorUpdate.OnUpdate;
 
-	[NonSerialized] public float finalAlpha = 1f;
 	protected int mAnchorUpdates;
 
 	public abstract float alpha { get; set; }
@@ -67,11 +66,6 @@ public abstract class UIRect : MonoBehaviour
 		topAnchor.target = t;
 		bottomAnchor.target = t;
 		ResetAnchors();
-	}
-
-	public void SetAnchor (GameObject go)
-	{
-		SetAnchor(go != null ? go.transform : null);
 	}
 
 	public void SetAnchor (GameObject go, int left, int bottom, int right, int top)

@@ -117,7 +117,7 @@ public class UIScrollView : MonoBehaviour
 	}
 
 	/// <summary>Moves the view to a 0..1 position across the content on each axis.</summary>
-	public virtual void SetDragAmount (float x, float y, bool updateScrollbars)
+	public virtual void SetDragAmount (float x, float y, bool updateScrollbars = false)
 	{
 		UIPanel p = panel;
 		DisableSpring();

@@ -14,12 +14,8 @@ public class UISprite : UIWidget
 		get { return mAtlas; }
 		set
 		{
-			if (mAtlas != value)
-			{
-				mAtlas = value;
-				mSprite = null;
-				MarkAsChanged();
-			}
+			mAtlas = value;
+			mSprite = null;
 		}
 	}
 
@@ -28,12 +24,8 @@ public class UISprite : UIWidget
 		get { return mSpriteName; }
 		set
 		{
-			if (mSpriteName != value)
-			{
-				mSpriteName = value;
-				mSprite = null;
-				MarkAsChanged();
-			}
+			mSpriteName = value;
+			mSprite = null;
 		}
 	}
 
@@ -42,12 +34,7 @@ public class UISprite : UIWidget
 		get { return mFillAmount; }
 		set
 		{
-			float val = Mathf.Clamp01(value);
-			if (mFillAmount != val)
-			{
-				mFillAmount = val;
-				MarkAsChanged();
-			}
+			mFillAmount = Mathf.Clamp01(value);
 		}
 	}
 

@@ -9,27 +9,13 @@ public class UITexture : UIWidget
 	public override Texture mainTexture
 	{
 		get { return mTexture != null ? mTexture : (mMat != null ? mMat.mainTexture : null); }
-		set
-		{
-			if (mTexture != value)
-			{
-				mTexture = value;
-				MarkAsChanged();
-			}
-		}
+		set { mTexture = value; }
 	}
 
 	public override Material material
 	{
 		get { return mMat; }
-		set
-		{
-			if (mMat != value)
-			{
-				mMat = value;
-				MarkAsChanged();
-			}
-		}
+		set { mMat = value; }
 	}
 
 	public override void MakePixelPerfect ()

@@ -39,27 +39,13 @@ public class UIWidget : UIRect
 	public Color color
 	{
 		get { return mColor; }
-		set
-		{
-			if (mColor != value)
-			{
-				mColor = value;
-				MarkAsChanged();
-			}
-		}
+		set { mColor = value; }
 	}
 
 	public override float alpha
 	{
 		get { return mColor.a; }
-		set
-		{
-			if (mColor.a != value)
-			{
-				mColor.a = value;
-				MarkAsChanged();
-			}
-		}
+		set { mColor.a = value; }
 	}
 
 	public Pivot pivot
@@ -136,7 +122,6 @@ public class UIWidget : UIRect
 			mWidth = w;
 			mHeight = h;
 			if (autoResizeBoxCollider) ResizeCollider();
-			MarkAsChanged();
 		}
 	}
 
@@ -149,8 +134,6 @@ public class UIWidget : UIRect
 		box.size = new Vector3(c[2].x - c[0].x, c[2].y - c[0].y, box.size.z);
 	}
 
-	public virtual void MarkAsChanged () { finalAlpha = mColor.a; }
-
 	public virtual void MakePixelPerfect ()
 	{
 		Vector3 pos = transform.localPosition;
@@ -161,7 +144,6 @@ public class UIWidget : UIRect
 
 	protected virtual void OnEnable ()
 	{
-		finalAlpha = mColor.a;
 		mPanel = null;
 	}
 

@@ -1,5 +1,6 @@
 // Part of the Unity engine's stand-in: assets (TextAsset, textures, materials, audio clips), Resources, AssetBundle, WWW.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
@@ -307,10 +308,11 @@ namespace UnityEngine
         volatile bool m_Done;
         string m_LocalPath;
 
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        public WWW(string url) : this(url, null, (IDictionary)null) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, (IDictionary)form.headers) { }
+        public WWW(string url, byte[] postData) : this(url, postData, (IDictionary)null) { }
+        [Obsolete] public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, (IDictionary)headers) { }
+        WWW(string url, byte[] postData, IDictionary headers)
         {
             m_Url = url;
             Uri uri;
@@ -323,12 +325,11 @@ namespace UnityEngine
                     return;
                 }
                 var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri);
-                if (postData != null)
-                {
-                    req.Content = new ByteArrayContent(postData);
-                    if (headers != null)
-                        foreach (var h in headers) req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                }
+                if (postData != null) req.Content = new ByteArrayContent(postData);
+                if (headers != null)
+                    foreach (DictionaryEntry h in headers)
+                        if (req.Content == null || !req.Content.Headers.TryAddWithoutValidation(h.Key.ToString(), h.Value.ToString()))
+                            req.Headers.TryAddWithoutValidation(h.Key.ToString(), h.Value.ToString());
                 s_Http.SendAsync(req).ContinueWith(t =>
                 {
                     try

@@ -149,7 +149,7 @@ public static class FGetTableValue {
     }
 
     //设置用户 头像 组
-    public static void SetPlayerHeadIconGroup(this Transform parent, string _key, int _id, int _vipLv)
+    public static void SetPlayerHeadIconGroup(this Transform parent, string _key, int _id, int _vipLv = 0)
     {
         parent.GetComponent<UISprite>().spriteName = Get_Player_Avatar_Info(_id, _key);
         // parent must have a "player_box" child. Its frame sprite comes from the vip table row for

@@ -74,7 +74,7 @@ namespace UnityEngine
         /// </summary>
         /// <param name="component"></param>
         /// <returns></returns>
-        public static bool DestroyImmediateComponent(Component component)
+        public static bool DestroyImmediateComponent(this Component component)
         {
             bool bRet = false;
 
@@ -936,7 +936,7 @@ namespace UnityEngine
             {
                 Log.W("Click_Btn_GotoTar GotoTargetPosition");
                 UIMgr.Instance.ClearUIPanel();
-                KindomSceneMgr.Instance.GotoTargetPosition(k, pos);
+                KindomSceneMgr.Instance.GotoTargetPosition(k, pos, false);
                 // Re-activates main menu parts 3, 4 and 5 after the panels are cleared.
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventId.EID_ActiveMainMenu, 3));
                 EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventId.EID_ActiveMainMenu, 4));

@@ -12,7 +12,7 @@ namespace proto.new_message
 		/// 配置建筑类型
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, Name=@"type")]
-		public Int32 type { get; set; }
+		public String type { get; set; }
 	}
 
 	/// <summary>

@@ -18,7 +18,7 @@ namespace proto.new_message
 		/// 保留
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(2, Name=@"extend")]
-		public Int32 extend { get; set; }
+		public String extend { get; set; }
 	}
 
 	/// <summary>

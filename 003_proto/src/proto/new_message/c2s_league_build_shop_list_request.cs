@@ -18,7 +18,7 @@ namespace proto.new_message
 		/// 保留
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, Name=@"reverse")]
-		public Int32 reverse { get; set; }
+		public string reverse { get; set; }
 	}
 
 	/// <summary>

@@ -597,6 +597,9 @@ namespace proto.new_message
 			{ return null; }
 	}
 
+	/// <summary>
+	/// State of a city research; 0 is the research still running (ReseState 0 on the client).
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"INTERNAL_STATE", EnumPassthru = true)]
 	public enum INTERNAL_STATE
 	{

@@ -986,6 +986,9 @@ namespace proto.new_message {
 
 namespace proto.new_message
 {
+	/// <summary>
+	/// Error code of the story save reply; 0 is success, as in error_id.
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"ERROR_CODE", EnumPassthru = true)]
 	public enum ERROR_CODE
 	{

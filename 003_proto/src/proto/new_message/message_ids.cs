@@ -5,6 +5,9 @@ using ProtoBuf;
 
 namespace proto.new_message
 {
+	/// <summary>
+	/// Message ids some activity requests are sent under; each value is the same number as in message_id.
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"MSG", EnumPassthru = true)]
 	public enum MSG
 	{
@@ -33,6 +36,9 @@ namespace proto.new_message
 		MSG_C2S_GET_WONDFUL_REQUEST = 4777,
 	}
 
+	/// <summary>
+	/// Message ids the system and seven-day requests are sent under; each value is the same number as in message_id.
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"ID", EnumPassthru = true)]
 	public enum ID
 	{
@@ -55,6 +61,9 @@ namespace proto.new_message
 		id_c2s_seven_days_goal_get_request = 4713,
 	}
 
+	/// <summary>
+	/// Message id the material make request is sent under; the value is the same number as in message_id.
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"CODE", EnumPassthru = true)]
 	public enum CODE
 	{

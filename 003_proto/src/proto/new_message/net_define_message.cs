@@ -1249,9 +1249,9 @@ namespace proto.new_message {
   public class c2s_Op_CollectType_Request : global::ProtoBuf.IExtensible {
     public c2s_Op_CollectType_Request() {}
     
-    private int _op;
+    private uint _op;
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"op", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int op { get { return _op; } set { _op = value; } }
+    public uint op { get { return _op; } set { _op = value; } }
     private C_Info _info = null;
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue(null)]

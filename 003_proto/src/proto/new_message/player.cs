@@ -144,17 +144,20 @@ namespace proto.new_message
 	{
 	}
 
+	/// <summary>
+	/// What a name check is for; the callers send 1 for a league name, 2 for a league tag, 3 for a city name.
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"Repetition_Name_Type", EnumPassthru = true)]
 	public enum Repetition_Name_Type
 	{
-		[global::ProtoBuf.ProtoEnum(Name=@"Repetition_Name_City_Name", Value=1)]
-		Repetition_Name_City_Name = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"Repetition_Name_League_Name", Value=1)]
+		Repetition_Name_League_Name = 1,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"Repetition_Name_League_Name", Value=2)]
-		Repetition_Name_League_Name = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"Repetition_Name_League_Tag", Value=2)]
+		Repetition_Name_League_Tag = 2,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"Repetition_Name_League_Tag", Value=3)]
-		Repetition_Name_League_Tag = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"Repetition_Name_City_Name", Value=3)]
+		Repetition_Name_City_Name = 3,
 	}
 
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SearchPlayerInfo")]

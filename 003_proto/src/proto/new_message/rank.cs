@@ -106,50 +106,53 @@ namespace proto.new_message
 			{ return null; }
 	}
 
+	/// <summary>
+	/// Ranking kind; the client casts its Oreder_Type to this type, so the shared members carry the same numbers.
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"OrederType", EnumPassthru = true)]
 	public enum OrederType
 	{
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_player_power", Value=1)]
-		oreder_type_player_power = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_power", Value=101)]
+		oreder_type_league_power = 101,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_castle_level", Value=2)]
-		oreder_type_castle_level = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_level", Value=102)]
+		oreder_type_league_level = 102,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_hero_level", Value=3)]
-		oreder_type_hero_level = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_kill_enemy", Value=103)]
+		oreder_type_league_kill_enemy = 103,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_kill_enemy", Value=4)]
-		oreder_type_kill_enemy = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_global_league_end", Value=104)]
+		oreder_type_global_league_end = 104,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_kill_monster", Value=5)]
-		oreder_type_kill_monster = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_money", Value=105)]
+		oreder_type_league_money = 105,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_fight_win", Value=6)]
-		oreder_type_fight_win = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_player_power", Value=150)]
+		oreder_type_player_power = 150,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_fight_value_add", Value=7)]
-		oreder_type_fight_value_add = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_castle_level", Value=151)]
+		oreder_type_castle_level = 151,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_destroy_castle", Value=8)]
-		oreder_type_destroy_castle = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_hero_level", Value=152)]
+		oreder_type_hero_level = 152,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_destroy_tribe", Value=9)]
-		oreder_type_destroy_tribe = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_kill_enemy", Value=153)]
+		oreder_type_kill_enemy = 153,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_power", Value=10)]
-		oreder_type_league_power = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_kill_monster", Value=154)]
+		oreder_type_kill_monster = 154,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_level", Value=11)]
-		oreder_type_league_level = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_destroy_tribe", Value=155)]
+		oreder_type_destroy_tribe = 155,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_money", Value=12)]
-		oreder_type_league_money = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_destroy_castle", Value=156)]
+		oreder_type_destroy_castle = 156,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_league_kill_enemy", Value=13)]
-		oreder_type_league_kill_enemy = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_fight_win", Value=157)]
+		oreder_type_fight_win = 157,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_global_league_end", Value=14)]
-		oreder_type_global_league_end = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"oreder_type_fight_value_add", Value=158)]
+		oreder_type_fight_value_add = 158,
 	}
 
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PlayerFightInfo")]

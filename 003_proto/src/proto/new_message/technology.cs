@@ -65,23 +65,26 @@ namespace proto.new_message
 			{ return null; }
 	}
 
+	/// <summary>
+	/// Policy branch; the number is the "type" column of the policies config (1 freedom, 2 reason, 3 honour).
+	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"SystemType", EnumPassthru = true)]
 	public enum SystemType
 	{
-		[global::ProtoBuf.ProtoEnum(Name=@"system_type_interior", Value=1)]
-		system_type_interior = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"system_type_freedom", Value=1)]
+		system_type_freedom = 1,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"system_type_military", Value=2)]
-		system_type_military = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"system_type_reason", Value=2)]
+		system_type_reason = 2,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"system_type_reason", Value=3)]
-		system_type_reason = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"system_type_honour", Value=3)]
+		system_type_honour = 3,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"system_type_honour", Value=4)]
-		system_type_honour = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"system_type_interior", Value=4)]
+		system_type_interior = 4,
 
-		[global::ProtoBuf.ProtoEnum(Name=@"system_type_freedom", Value=5)]
-		system_type_freedom = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"system_type_military", Value=5)]
+		system_type_military = 5,
 	}
 
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_all_technologyinfo_request")]
