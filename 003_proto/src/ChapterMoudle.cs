@@ -83,7 +83,7 @@ public static class ChapterMoudle
         byte[] strea = null;
         c2s_chapter_info_request request = new c2s_chapter_info_request();
         strea = Serialize.GetProtocolBuffer<c2s_chapter_info_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)NEW_MSG.C2S_CHAPTER_INFO_REQUEST, strea, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_chapter_info_request, strea, null);
     }
 
 
@@ -98,7 +98,7 @@ public static class ChapterMoudle
         request.opt_type = opType;
         request.task_id = (uint)taskid;
         strea = Serialize.GetProtocolBuffer<c2s_get_chapter_reward_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)NEW_MSG.C2S_GET_CHAPTER_REWARD_REQUEST, strea, GetRewardResp);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_chapter_reward_request, strea, GetRewardResp);
     }
 
     public static void GetRewardResp(byte[] bytes)

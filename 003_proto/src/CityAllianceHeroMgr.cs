@@ -177,7 +177,7 @@ public class CityAllianceHeroMgr
             city_id = (uint)cityid,
         };
         var msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)InnerMessageType.MSG_INNER_CS_REQ_GET_ALLY_EVENT_INFO, msg);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_ally_event_info_request, msg);
     }
 
     private void ProcessRewardResp(s2c_ally_event_reward_response resp)
@@ -249,6 +249,6 @@ public class CityAllianceHeroMgr
         };
         var msg = Serialize.GetProtocolBuffer(request);
 
-        NetMgr.Instance.SendMessageToGameSvr((ushort)InnerMessageType.MSG_INNER_CS_REQ_ASK_ALLY_EVENT_REWARD, msg);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_ally_event_reward_request, msg);
     }
 }

@@ -111,7 +111,7 @@ public class CityArmyMgr
         // response comes back.
         UIMgr.Instance.OpenReqBlock();
         NetMgr.Instance.SendMessageToGameSvr(
-            (ushort) gameproto.GAME_CMD_CODE.C2S_PRACTICE_ARMY_REWARD_REQUEST,
+            (ushort) message_id.MSG_ID_practice_army_reward_request,
             Serialize.GetProtocolBuffer(req),null);
     }
 

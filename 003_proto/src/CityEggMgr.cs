@@ -186,7 +186,7 @@ public class CityEggMgr
     {
         var req = new c2s_map_eggs_info_request {city_id = (uint) cityid};
         var msg = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((ushort) gameproto.GAME_CMD_CODE.C2S_MAP_EGGS_INFO_REQUEST, msg, null);
+        NetMgr.Instance.SendMessageToGameSvr((ushort) message_id.MSG_ID_map_eggs_info_request, msg, null);
         
     }
 
@@ -226,6 +226,6 @@ public class CityEggMgr
     {
         var req = new c2s_map_eggs_reward_request {city_id = (uint) cityid, eggs_id = (uint) eggid};
         var msg = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((ushort) gameproto.GAME_CMD_CODE.C2S_MAP_EGGS_REWARD_REQUEST, msg, null);
+        NetMgr.Instance.SendMessageToGameSvr((ushort) message_id.MSG_ID_map_eggs_reward_request, msg, null);
     }
 }

@@ -78,7 +78,7 @@ public class CityResObj
             }
             // The tip is hidden until more than WorkshopRefreshTime has passed since the last
             // workshop update on the server clock.
-            if (res == null || res.Data == null || res.Data.WorkshopUpdateTime <= 0 || (DateTimeUtil.ServerTime - res.Data.WorkshopUpdateTime) <= DataMgr.Instance.UserData.WorkshopRefreshTime)
+            if (res == null || res.Data == null || res.Data.WorkshopUpdateTime <= 0 || ((int)DateTimeUtil.ServerTime - res.Data.WorkshopUpdateTime) <= DataMgr.Instance.UserData.WorkshopRefreshTime)
             {
                 HideTip();
             }

@@ -49,7 +49,7 @@ public struct TaskData
     /// <summary>
     /// 剩余时间
     /// </summary>
-    public uint leftTime;
+    public int leftTime;
     /// <summary>
     /// 任务奖励
     /// </summary>
@@ -65,7 +65,7 @@ public struct TaskData
     /// <summary>
     /// 总时间
     /// </summary>
-    public uint totalTime;
+    public int totalTime;
     /// <summary>
     /// 英雄id
     /// </summary>
@@ -123,7 +123,7 @@ public class DailyTaskMgr
         byte[] send = Serialize.GetProtocolBuffer<c2s_daily_task_request>(request);
         upTaskLeft = false;
         // The reply handler opens the daily task page.
-        NetMgr.Instance.SendMessageToGameSvr((ushort) MessageId.Guset_Daily_Task_Request, send,
+        NetMgr.Instance.SendMessageToGameSvr((ushort) message_id.MSG_ID_daily_task_request, send,
             Daily_Task_Response);
     }
 
@@ -189,7 +189,7 @@ public class DailyTaskMgr
 
         byte[] send = Serialize.GetProtocolBuffer<c2s_dailytask_op_request>(request);
 
-        NetMgr.Instance.SendMessageToGameSvr((ushort) MessageId.Operation_Daily_Task_Request, send,
+        NetMgr.Instance.SendMessageToGameSvr((ushort) message_id.MSG_ID_dailytask_op_request, send,
             Operation_Daily_Task_Response);
     }
 
@@ -285,7 +285,7 @@ public class DailyTaskMgr
         byte[] send = Serialize.GetProtocolBuffer<c2s_dailytask_brief_request>(request);
 
         // No callback is passed here, so the reply is handled by Task_Brief_Response.
-        NetMgr.Instance.SendMessageToGameSvr((ushort) MessageId.Get_Task_Brief_Request, send, null);
+        NetMgr.Instance.SendMessageToGameSvr((ushort) message_id.MSG_ID_dailytask_brief_request, send, null);
     }
 
     public void Task_Brief_Response(byte[] msg)

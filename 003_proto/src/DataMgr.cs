@@ -1190,7 +1190,7 @@ public class DataMgr
         c2s_AdvanceFinish_request msg = new c2s_AdvanceFinish_request();
         msg.operate_type = (int)m_type;
         byte[] bytes = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr(MessageType.c2s_AdvanceFinish_request, bytes, s2c_AdvanceFinish_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_AdvanceFinish_request, bytes, s2c_AdvanceFinish_response);
     }
 
     private void s2c_AdvanceFinish_response(byte[] msg)
@@ -1275,7 +1275,7 @@ public class DataMgr
     {
         c2s_get_mail_placard_request msg = new c2s_get_mail_placard_request();
         byte[] bytes = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr(MessageType.c2s_get_mail_placard_request, bytes, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_mail_placard_request, bytes, null);
     }
     #region 工坊材料数量
 
@@ -1283,7 +1283,7 @@ public class DataMgr
     {
         var msg = new c2s_make_material_info_request();
         msg.city_id = (uint)cityId;
-        NetMgr.Instance.SendMessageToGameSvr(MessageType.c2s_make_material_info_request, Serialize.GetProtocolBuffer(msg), null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_make_material_info_request, Serialize.GetProtocolBuffer(msg), null);
     }
 
     public void RespWorkShopMaterialInfo(byte[] msg)

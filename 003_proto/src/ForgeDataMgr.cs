@@ -168,7 +168,7 @@ public class ForgeDataMgr
         var msg = new c2s_Operation_Equip_Request { equip_id = (uint)equipId, operation_type = (uint)operationType };
 
         byte[] pb = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)cmd.ForgeEquipmentReq, pb, CreateEquipResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Operation_Equip_Request, pb, CreateEquipResponse);
     }
     /// <summary>
     /// 装备精炼
@@ -184,7 +184,7 @@ public class ForgeDataMgr
         };
 
         byte[] pb = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)cmd.EnchantingEquipmentReq, pb, EquipRefineOrEnchantmenResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_equipment_enchantment_request, pb, EquipRefineOrEnchantmenResponse);
     }
     /// <summary>
     /// 精炼装备上次的属性  新增添加

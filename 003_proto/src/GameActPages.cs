@@ -403,7 +403,7 @@ public class MonthCardGameActPage : BaseGameActPage
 
         c2s_get_month_card_info_request msg = new c2s_get_month_card_info_request();
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr((int)Command.get_month_card_info_cmd,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_month_card_info_request,
             Serialize.GetProtocolBuffer(msg), RespMonthCardInfo);
     }
 

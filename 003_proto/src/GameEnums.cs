@@ -851,7 +851,8 @@ public enum lodingState
 }
 
 /// <summary>
-/// The values run contiguously from 0 to 46, so a new march type should take 47.
+/// The values run contiguously from 0 to 50, so a new march type should take 51. 47 to 50 are
+/// this client's own numbers for the kinds S2C/UIMsgCastle name that the list lacked.
 /// </summary>
 public enum march_Type
 {
@@ -902,4 +903,8 @@ public enum march_Type
     tribeAttackCastle_go = 44,
     tribeAttackCastle_back = 45,
     sys_help_res_go = 46,
+    league_pallcity = 47,
+    pallcity = 48,
+    clean_up = 49,
+    aid_recon = 50,
 }

@@ -175,7 +175,7 @@ public class GameMgr : MonoBehaviour
             }
         }
         BaseBar recoverPopulationBar;
-        if (castleInfo.Res_popu.CurrentNum < castleInfo.Res_popu.StoreNum && castleInfo.State == ECastleState.Normal)
+        if (castleInfo.Res_popu.CurrentNum < castleInfo.Res_popu.StoreNum && castleInfo.State == CastleState.Normal)
         {
             recoverPopulationBar =
                 new RecoverPopulationBar(

@@ -110,7 +110,7 @@ public class GrowthFundDetailInfoList : CsInsList<Dictionary<string, string>>
 
             var req = new c2s_get_found_reward_request();
             req.get_level = Level;
-            NetMgr.Instance.SendMessageToGameSvr((int)Command_Gamesvr_Info.Get_Found_Reward_Info_Id,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_found_reward_request,
                 req.GetProtocolBuffer(), RespGetFundReward);
         }
 

@@ -156,7 +156,7 @@ public class GrowthFundInfoList : CsInsList<int>
                 var req = new proto.new_message.c2s_buy_gift_request();
                 req.payid = uint.Parse(payId);
                 var msg = req.GetProtocolBuffer();
-                NetMgr.Instance.SendMessageToGameSvr((int)Command_Gamesvr_Info.Buy_Gift_Info_ID,
+                NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_buy_gift_request,
                     msg);
             }
         }

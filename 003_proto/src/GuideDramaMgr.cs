@@ -857,7 +857,7 @@ public class GuideDramaMgr : MonoBehaviour
 		Temp_CurrentUIwidget.SetParent(GuideMgr.Instance.GuideRoot);
         GuideMgr.Instance.GuideDramaHand.transform.SetParent(Temp_CurrentUIwidget.transform);
         GuideMgr.Instance.GuideDramaHand.transform.localPosition = Vector3.zero;
-		Temp_CurrentUIwidget.gameObject.SetLayer((int)ELayer.GuideDrama_UI);
+		Temp_CurrentUIwidget.gameObject.SetLayer((int)GuideMgr.GuideLayer.UIMostFront);
         GuideMgr.Instance.GuideRoot.gameObject.SetActive(true);
         GuideMgr.Instance.GuideBlock.SetActive(false);
         GuideMgr.Instance.GuideDramaHand.SetActive(true);
@@ -902,7 +902,7 @@ public class GuideDramaMgr : MonoBehaviour
             GuideMgr.Instance.GuideRoot.gameObject.SetActive(false);
             GuideMgr.Instance.GuideBlock.SetActive(true);
 			Temp_CurrentUIwidget.parent = widgetOldParent;
-            Temp_CurrentUIwidget.gameObject.SetLayer((int)ELayer.UI);
+            Temp_CurrentUIwidget.gameObject.SetLayer((int)GuideMgr.GuideLayer.UI);
             var tempCollider = Temp_CurrentUIwidget.GetComponent<BoxCollider>();
             if (tempCollider)
             {

@@ -1455,7 +1455,7 @@ public class GuideMgr : MonoBehaviour
             if (InForceGuild())
             {
                 UIMgr.Instance.ClearUIPanel();
-                if (DataMgr.CurCastleInfo.Level == DataMgr.Instance.SelectRaceLevel - 1 && DataMgr.CurCastleInfo.Race == Race.barbarian)
+                if (DataMgr.CurCastleInfo.Level == DataMgr.Instance.SelectRaceLevel - 1 && DataMgr.CurCastleInfo.Race == RaceType.none)
                 {
                     var populationBar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Population, 0);
                     if (populationBar.BarMode == TimeBarMode.Levelup)

@@ -7,7 +7,7 @@ public class HeroAvatarRotate : MonoBehaviour
 {
     /// <summary>
     /// Rotates the hero model on drag and opens its detail view on a tap; the animator is paused
-    /// while the hero is moving or forging.
+    /// while the hero is out on a march or gathering.
     /// </summary>
     Animator _ani;
     float _y;
@@ -48,7 +48,7 @@ public class HeroAvatarRotate : MonoBehaviour
         if (HeroMgr.Instance.CurrentHeroInfo != null)
         {
             var state = HeroMgr.Instance.CurrentHeroInfo.heroState;
-            _ani.enabled = !(state == (int) HeroState.Move || state == (int) HeroState.WING_FORGING);
+            _ani.enabled = !(state == (int) HeroMgr.HeroState.Warpath || state == (int) HeroMgr.HeroState.Gather);
         }
         else
         {

@@ -200,6 +200,20 @@ public class HeroMgr : MonoBehaviour
         return temp * 0.01f; //int 后面两位表示小数
     }
     //获取对应属性
+    /// <summary>
+    /// A hero's value of a property, in the group hero_attribute gives the property; 0 when the
+    /// property has no group there.
+    /// </summary>
+    public int HaveCurrentPre(int heroId, string propName)
+    {
+        string type = ConfigMgr.Instance.getValue(propName, "type", "hero_attribute", true);
+        if (string.IsNullOrEmpty(type))
+        {
+            return 0;
+        }
+        return HaveCurrentPre(heroId, propName, int.Parse(type));
+    }
+
     public int HaveCurrentPre(int heroId, string propName, int propType)
     {
         int temp = 0;
@@ -849,8 +863,8 @@ public class HeroMgr : MonoBehaviour
     {
         for (int i = 0; i < heroGroup.Count; i++)
         {
-            NetMgr.Instance.SendAttrRequest(DataMgr.CCastleGuid, DataMgr.Instance.UserData.UserId, heroGroup[i].heroID, (int)PropNamesDefine.skill_pos_1,
-                (int)PropNamesDefine.skill_pos_2, (int)PropNamesDefine.skill_pos_3);
+            NetMgr.Instance.SendAttrRequest(DataMgr.CCastleGuid, DataMgr.Instance.UserData.UserId, heroGroup[i].heroID, new int[] { (int)PropNamesDefine.skill_pos_1,
+                (int)PropNamesDefine.skill_pos_2, (int)PropNamesDefine.skill_pos_3 });
         }
     }
 

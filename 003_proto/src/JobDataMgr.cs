@@ -67,7 +67,7 @@ public class JobDataMgr
                 // Read, modify and write back by index so the update also holds if PlayerJobInfo
                 // is a value type.
                 PlayerJobInfo info = jobInfos[index];
-                info.state = (uint)JobState.JS_UNLOCK;
+                info.state = (int)JobState.JS_UNLOCK;
                 jobInfos[index] = info;
             }
 

@@ -165,7 +165,7 @@ public class KingdomTouchPanel : BaseTouchPanelPop
                     break;
                 case "race": // 种族
                     // The race button needs the current castle to have a race other than normal.
-                    if (DataMgr.CurCastleInfo.Race != Race.normal)
+                    if (DataMgr.CurCastleInfo.Race != RaceType.none)
                         AddBtn(icon, I18N.T(text), BtnItemOpenRace, Btnkey);
                     break;
                 case "view": // 详情

@@ -219,7 +219,7 @@ public class Castle_UI_Go : MapCastleBaseUI<MapCellData>, IMapUiSet
 		string nick = GetNick(DataMgr.Instance.GetConfig(RoleConfigType.CastleName), uicast);
 		Set_Castle_Name_Color(_name, nick, uicast.userID, uicast.league_id);
 
-		if (_info.race == race_type.RACE_NONE)
+		if (_info.race == RaceType.none)
         {
 			_sprRace.gameObject.SetActive(false);
         }

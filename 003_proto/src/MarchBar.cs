@@ -541,7 +541,7 @@ public class MarchBar : BaseTimeBar
         if (index > -1)
         {
             var heroinfo = HeroMgr.Instance.heroGroup[index];
-            if (heroinfo.heroState == (int)proto.common.hero_state_t.HERO_OUTSIDE|| heroinfo.heroState == (int)proto.common.hero_state_t.HERO_PRODUCING)
+            if (heroinfo.heroState == (int)HeroMgr.HeroState.Warpath|| heroinfo.heroState == (int)HeroMgr.HeroState.Gather)
             {
                 heroinfo.heroPos = (uint)bar.MarchBarInfo.marchID;
             }

@@ -354,7 +354,7 @@ public static int RUY = 800;
 		case march_Type.hero_go:
 		case march_Type.hero_back:
 			speedPer += userCastle.Monster_March_Speed_Increase;
-			speedPer += HeroMgr.Instance.HaveCurrentPre(heroId, SkillPropertyType.explore_speed, SkillPosType.Cave);
+			speedPer += HeroMgr.Instance.HaveCurrentPre(heroId, SkillPropertyType.explore_speed);
 			speedPer += userCastle.March_Speed_Increase;
 			break;
 		case march_Type.transport_res_go:
@@ -410,8 +410,8 @@ public static int RUY = 800;
 		Dictionary<string,string> dic = ConfigMgr.Instance.getLine(string.Format("vip_{0}",vipLv),"attribute_id", true);
 		// Names are split on ';' and values on '|', so both lists must hold the same number of
 		// entries, or value[i] goes out of range.
-		string[] key = dic[tbl_Attribute_vipColumn.efffect_name].Split(new char[]{';'});
-		string[] value = dic[tbl_Attribute_vipColumn.value].Split(new char[]{'|'});
+		string[] key = dic["efffect_name"].Split(new char[]{';'});
+		string[] value = dic["value"].Split(new char[]{'|'});
 		Dictionary<string,string> res = new Dictionary<string,string>();
 		for(int i =0,max = key.Length; i < max ; i ++)
 		{

@@ -718,7 +718,7 @@ public class MessagePacket
                     Log.ETag("assets", "order_type:{0},order_rank:{1}", protoObj.order_type, protoObj.order_rank);
                 }
                 break;
-            case (int)NetMsgId.s2c_invites_response:
+            case (int)message_id.MSG_ID_league_invite_list_response:
                 UIAllianceNew.Instance.RespInviteList(mp.buffer);
                 break;
             case (int)ProtoNewID.Protocol_S2C_New_Append_Info_Response:

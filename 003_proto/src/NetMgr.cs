@@ -320,7 +320,7 @@ public class NetMgr : MonoBehaviour
             // sent.
             proto.new_message.c2s_mobile_data_request c = GalveniaSDK.GetMobileRequest(LoginMgr.Instance.UserId);
             var p = Serialize.GetProtocolBuffer(c);
-            this.SendMessageToGameSvr((int)message_id.ID_c2s_mobile_data_request, p, null);
+            this.SendMessageToGameSvr((int)message_id.MSG_ID_Mobile_Data_Request, p, null);
         }
     }
 

@@ -554,10 +554,10 @@ public static class NetUsefulTool
                     CityArmyMgr.Instance.LoadArmys();
                 }
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_SCOUT_CONSUME:
+            case ATTR_MSG_TYPE.ATTR_TYPE_ADD_SCOUT:
                 ReconMgr.Instance.Set_Scout_consume(att.int32value);
                 break;
-            case ATTR_MSG_TYPE.ATTR_TYPE_TROOP_WERIGHT_ADDED:
+            case ATTR_MSG_TYPE.ATTR_TYPE_WEIGHT_ADD:
                 DataMgr.Instance.UpdateCityWeightAdd(cityId, att.int64value);
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_Monster_March_Speed_Increase:

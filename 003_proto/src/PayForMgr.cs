@@ -44,7 +44,7 @@ public class PayForMgr
             // Index 0 assumes replies arrive in the same order as requests, one reply for each
             // request.
             List<ItemMgr.ItemStrByItemUse> temp = payAwardList[0];
-            UIMgr.Instance.ShowAward(IconImageMgr.GetInstance().ItemToStr(temp));
+            UIMgr.Instance.ShowAward(temp);
             payAwardList.RemoveAt(0);
             PayDelegates.PayProxy((FunctionType)response.typ);
         }

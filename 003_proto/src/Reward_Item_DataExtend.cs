@@ -9,8 +9,7 @@ public static class Reward_Item_DataExtend
 public static string ToJson(this proto.new_message.Reward_Item_Data obj){
 JsonData jd = new JsonData ();
 if(obj != null){
-// The cast writes item_type as its numeric value rather than its name.
-jd["item_type"] = (int)obj.item_type;
+jd["item_type"] = obj.item_type;
 
 jd["item_id"] = obj.item_id;
 

@@ -294,7 +294,7 @@ public static class S2C
             // progress bar. Other marches are drawn on the map only.
             if (DataMgr.Instance.UserData.UserId == info.userID)
             {
-                if (info.Mtype == march_Type.league_pallcity || info.Mtype == march_Type.pallcity)
+                if ((march_Type)info.Mtype == march_Type.league_pallcity || (march_Type)info.Mtype == march_Type.pallcity)
                 {
                     // The cityid argument is replaced by the current castle id. A value of 0 or
                     // less skips the bar.
@@ -332,7 +332,7 @@ public static class S2C
                 return;
             }
             // CurCastleInfo
-            if (info.userID == DataMgr.Instance.UserData.UserId && info.castle_id == DataMgr.CCastleGuid)
+            if ((int)info.userID == DataMgr.Instance.UserData.UserId && info.castle_id == DataMgr.CCastleGuid)
             {
                 var castleInfo = DataMgr.CurCastleInfo;
                 if (castleInfo != null)

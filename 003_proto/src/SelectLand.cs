@@ -236,7 +236,7 @@ public class SelectLand : MonoBehaviour
             pos_index = landid,
             building_id = buildid,
         };
-        NetMgr.Instance.SendMessageToGameSvr((int)ENet_Msg.MSG_c2s_unlock_building_request, Serialize.GetProtocolBuffer(req), RespUnlockBuild);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_unlock_building_request, Serialize.GetProtocolBuffer(req), RespUnlockBuild);
     }
     private void RespUnlockBuild(byte[] msg)
     {

@@ -271,6 +271,8 @@ public sealed class ATTR_MSG_TYPE
     public const int ATTR_TYPE_CORRESPOND_TROOP_SPACE   =   607;    // 城市已经使用部队容量
     public const int ATTR_TYPE_CORRESPOND_TRAP_SPACE    =   608;    // 城市已经使用陷阱容量
     public const int ATTR_TYPE_MARCH_SPEED_ADD          =   609;    // 驻防行军速度
+    public const int ATTR_TYPE_ADD_SCOUT                =   610;    // 侦察花费减少
+    public const int ATTR_TYPE_WEIGHT_ADD               =   611;    // 负重最大值增加
 }
 /// <summary>
 /// Packs and unpacks protobuf-net messages.

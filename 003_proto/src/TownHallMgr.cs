@@ -738,7 +738,7 @@ public class TownHallMgr :MonoBehaviour {
         info.city_id = (uint)Castle.GUID;
         info.attr_name.AddRange(m_attr_name);
         pb = Serialize.GetProtocolBuffer<c2s_get_attr_comprise_request>(info);
-        NetMgr.Instance.SendMessageToGameSvr((int)Hurtany_CS.c2s_get_attr_comprise_request, pb, Get_attr_comprise_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_attr_comprise_request, pb, Get_attr_comprise_response);
     }
     public void Get_attr_comprise_response(byte[] msg)
     {
@@ -767,7 +767,7 @@ public class TownHallMgr :MonoBehaviour {
         // Castle must already be set, since this method does not load it.
         info.castle_id = (uint)Castle.GUID;
         pb = Serialize.GetProtocolBuffer<c2s_self_release_magic_Info_request>(info);
-        NetMgr.Instance.SendMessageToGameSvr((int)Hurtany_CS.c2s_self_release_magic_Info_request, pb, s2c_self_release_magic_info_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Self_Release_Magic_Info_Request, pb, s2c_self_release_magic_info_response);
     }
     public void s2c_self_release_magic_info_response(byte[] msg)
     {

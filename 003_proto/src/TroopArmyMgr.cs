@@ -106,6 +106,6 @@ public class TroopArmyMgr
 
         // No callback is registered, so the response must reach ProcessTroopArmy(byte[]) through
         // some other route.
-        NetMgr.Instance.SendMessageToGameSvr((int)ENet_Msg.MSG_c2s_get_train_army_request, Serialize.GetProtocolBuffer(req), null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_train_army_request, Serialize.GetProtocolBuffer(req), null);
     }
 }

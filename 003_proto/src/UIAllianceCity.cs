@@ -590,7 +590,7 @@ public class UIAllianceCity : UIBase
         // UserData is missing, since rank stays 0.
         if (rank < 5)
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, ESERVER_ERROR.eUSER_ALLIANCE_CASTLE_RANK_NOT_LASTER);
+            UIMgr.Instance.PopupServerErrorDialog(null, (int)proto.new_message.error_id.error_id_league_rank);
             return;
         }
 

@@ -312,7 +312,7 @@ public class UIAllianceMain : UIBase
         c2s_league_apply_list_request msg = new c2s_league_apply_list_request();
         msg.league_id = (uint)leagueid;
         byte[] arra = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)CommandId.LEAGUE_APPLY_LIST_REQUEST, arra, RespJoinAlliancePlayer);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_league_apply_list_request, arra, RespJoinAlliancePlayer);
     }
     //联盟新成员响应
     private void RespJoinAlliancePlayer(byte[] msg)

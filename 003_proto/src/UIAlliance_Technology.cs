@@ -397,7 +397,7 @@ public class UIAlliance_Technology : UIBase
         UIMgr.Instance.PopupDialog(
             delegate (int ret)
             {
-                if (ret == (int)MSG_BOX_RET.OK_RET)
+                if (ret == 1)
                 {
                     Refulsh_League_System_Tech_Request();
                 }
@@ -425,7 +425,7 @@ public class UIAlliance_Technology : UIBase
     {
         UIMgr.Instance.CloseReqBlock();
         proto.new_message.s2c_refulsh_league_system_tech_response rsp = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_refulsh_league_system_tech_response>(msg);
-        if (rsp.error_code == (int)proto.new_message.E_ERROR_CODE._ERR_SUCCEED)
+        if (rsp.error_code == (int)proto.new_message.error_id.error_id_noerror)
         {
             List<AllianceTechnologyItemInfo> Infos = new List<AllianceTechnologyItemInfo>();
             for (int i = 0; i < rsp.sys_tech.Count; i++)

@@ -169,7 +169,7 @@ public class UIAlliance_WarRecord : UIBase
         }
         // Whole units by truncation: 90000 seconds gives 1 day, 7200 seconds gives 2 hours. Ages
         // of 30 days or more show as 30 days, and under an hour shows 0 hours.
-        int diffSecond = (int)(DateTimeUtil.ServerTime - warRecord.war_time);
+        int diffSecond = (int)((long)DateTimeUtil.ServerTime - warRecord.war_time);
         int diffMinute = diffSecond / 60;
         int diffHours = diffMinute / 60;
         int diffDays = diffHours / 24;

@@ -734,7 +734,7 @@ public class UIBuffList : UIBase
         // The request block stays up until RespCondition closes it. That is its first step, so it
         // closes on error replies too.
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr((int)new_msg.MSG_CHECK_OPEN_PEACE_C2S, req.GetProtocolBuffer(), RespCondition);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_check_open_peace_request, req.GetProtocolBuffer(), RespCondition);
     }
 
     void RespCondition(byte[] msg)

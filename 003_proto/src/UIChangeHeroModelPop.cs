@@ -69,7 +69,7 @@ public class UIChangeHeroModelPop : UIBase
         // The server param is a JSON object, e.g. {"hero_id":5,"face_id":3}.
         msg.param = "{" + string.Format("\"hero_id\":{0},\"face_id\":{1}", HeroMgr.Instance.CurrentHeroID, curHero) + "}";
         var data = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)eMsgOperateCode.OpSysItem_RequestUseItemCode, data, UseItem_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_UseItem_Request, data, UseItem_Response);
     }
     void ClickBuy()
     {
@@ -80,7 +80,7 @@ public class UIChangeHeroModelPop : UIBase
         msg.usenum = 1;
         msg.param = "{" + string.Format("\"hero_id\":{0},\"face_id\":{1}", HeroMgr.Instance.CurrentHeroID, curHero) + "}";
         var data = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)eMsgOperateCode.OpSysItem_Request_BuyItemAndUse, data, BuyAndUseItem_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_buyItemUse_Request, data, BuyAndUseItem_Response);
     }
     /// <summary>
     /// On success the popup closes. On an error code it stays open and shows the server error
@@ -89,7 +89,7 @@ public class UIChangeHeroModelPop : UIBase
     void UseItem_Response(byte[] msg)
     {
         proto.new_message.s2c_useitem_response remsg = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_useitem_response>(msg);
-        if (remsg.error_code == ((uint)eMsgParam.MSG_SUCCESS))
+        if (remsg.error_code == ((uint)ErrorCode.NoneError))
         {
             Close();
         }
@@ -101,7 +101,7 @@ public class UIChangeHeroModelPop : UIBase
     void BuyAndUseItem_Response(byte[] msg)
     {
         proto.new_message.s2c_buyitem_use_response remsg = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_buyitem_use_response>(msg);
-        if (remsg.error_code == ((uint)eMsgParam.MSG_SUCCESS))
+        if (remsg.error_code == ((uint)ErrorCode.NoneError))
         {
             Close();
         }

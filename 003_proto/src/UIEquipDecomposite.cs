@@ -261,7 +261,7 @@ public class UIEquipDecomposite : UIBase
         // This screen always dismantles exactly one item, identified by its instance id.
         req.item_num = 1;
         var reqInfo = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG_ID.MSG_ITEM_decompose, reqInfo, EquipDecompositeResp);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_item_decompose_request, reqInfo, EquipDecompositeResp);
     }
 
     private void EquipDecompositeResp(byte[] msg)

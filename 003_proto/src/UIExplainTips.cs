@@ -73,7 +73,7 @@ public class UIExplainTips : UIBase
             tipRoot.position = argData.position;
         }
         // The offset is always applied in local space, after either kind of placement.
-        tipRoot.localPosition += argData.Offset;
+        tipRoot.localPosition += (Vector3)argData.Offset;
         tipRoot.gameObject.SetActive(true);
         labelComponent.text = argData.tips;
     }

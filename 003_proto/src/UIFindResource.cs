@@ -337,7 +337,7 @@ public class UIFindResource : UIBase
 			};
 
 		byte[] buffer = Serialize.GetProtocolBuffer(message);
-		NetMgr.Instance.SendMessageToGameSvr((int)proto.new_enum.Command.CMD_FIND_TARPOINT, buffer, nc);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Find_TarPoint_Request, buffer, nc);
 	}
 
 	private void GetTargertResponse(byte[] msg)

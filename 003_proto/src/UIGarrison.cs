@@ -392,7 +392,7 @@ public class UIGarrison: UIBase
 
         UIMgr.Instance.OpenReqBlock();
 
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoIndexDefine.ProtoC2S.C2S_ZONE_ARMY_INFO_REQUEST, data, RespZoneInfo);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_Get_Zone_Army_Request, data, RespZoneInfo);
     }
     /// <summary>
     /// 返回请求

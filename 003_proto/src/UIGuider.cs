@@ -54,7 +54,7 @@ public class UIGuider : BaseGuider
         GuideMgr.Instance.CurrentUIwidget.transform.collider.enabled = true;
         GuideMgr.Instance.CurrentUIwidgetParent = GuideMgr.Instance.CurrentUIwidget.transform.parent;
         GuideMgr.Instance.CurrentUIwidget.transform.parent = GuideMgr.Instance.GuideRoot;
-        GuideMgr.Instance.CurrentUIwidget.gameObject.SetLayer((int)UnityLayers.GUIDER);
+        GuideMgr.Instance.CurrentUIwidget.gameObject.SetLayer((int)GuideMgr.GuideLayer.UIMostFront);
         // set eventsystem to main UI
         GameMgr.Instance.SetUIEventSystem(EventCamera.MostFrontUICamera);
         AddCurrentUIEvent(GuideMgr.Instance.CurrentUIwidget);
@@ -276,7 +276,7 @@ public class UIGuider : BaseGuider
             }
             GuideMgr.Instance.CurrentUIwidgetParent = GuideMgr.Instance.CurrentUIwidget.transform.parent;
             GuideMgr.Instance.CurrentUIwidget.transform.parent = GuideMgr.Instance.GuideRoot;
-            GuideMgr.Instance.CurrentUIwidget.gameObject.SetLayer((int)UnityLayers.GUIDER);
+            GuideMgr.Instance.CurrentUIwidget.gameObject.SetLayer((int)GuideMgr.GuideLayer.UIMostFront);
 
             Log.DTag("guide", "UIwidgetTryGet 设置摄像机为:MostFrontUICamera");
             // set eventsystem to main UI
@@ -805,7 +805,7 @@ public class UIGuider : BaseGuider
             GuideMgr.Instance.CurrentUIwidget.parent = GuideMgr.Instance.CurrentUIwidgetParent;
             GuideMgr.Instance.CurrentUIwidget.position = temp_P;
             // Going back to the UI layer takes the control out of the guider camera's view.
-            GuideMgr.Instance.CurrentUIwidget.gameObject.SetLayer((int)UnityLayers.UI);
+            GuideMgr.Instance.CurrentUIwidget.gameObject.SetLayer((int)GuideMgr.GuideLayer.UI);
             UpdateCurrentUIwidgetShow();
             DestroyMainUiMask();
 

@@ -74,7 +74,7 @@ public class UIImpeachment_pop : UIBase
     {
         proto.new_message.c2s_league_impeach_request req = new proto.new_message.c2s_league_impeach_request();
         byte[] data = Serialize.GetProtocolBuffer<proto.new_message.c2s_league_impeach_request>(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoIndexDefine.ProtoC2S.C2S_LEAGUE_IMPEACH_REQUEST, data, new NetCall(RespAccUse));
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_impeach_request, data, new NetCall(RespAccUse));
     }
 
     private void RespAccUse(byte[] msg)

@@ -767,7 +767,7 @@ public class UIItemBackpackAndShop : UIBase
         proto.new_message.c2s_check_open_peace_request request = new proto.new_message.c2s_check_open_peace_request();
         request.city_id = (uint) DataMgr.CCastleGuid;
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr((int) EGamePackID.EGAME_C2S_CHECK_OPEN_PEACE_REQUEST,
+        NetMgr.Instance.SendMessageToGameSvr((int) proto.new_message.message_id.MSG_ID_check_open_peace_request,
             Serialize.GetProtocolBuffer(request), RespCondition);
     }
 

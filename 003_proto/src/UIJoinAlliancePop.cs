@@ -104,7 +104,7 @@ public class UIJoinAlliancePop : UIBase
             {
                 UIMgr.Instance.Close(EUIPage.UI_ChatSystem);
             }
-            EventMgr.Instance.DispatchEvent(MessageTypeMainChat.MsgMainOpenChatPage, (int)ChatPageEnum.UnionPage);
+            EventMgr.Instance.DispatchEvent(MessageTypeMainChat.MsgMainOpenChatPage, (int)ChatMessageType.Alliance);
         }
     }
 

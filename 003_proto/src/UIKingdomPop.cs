@@ -165,7 +165,7 @@ public class UIKingdomPop : UIBase
         c2s_prison_hero_info_request req = new c2s_prison_hero_info_request();
         req.castle_id = (uint)DataMgr.Instance.CSPointInfo.CastleId;
         byte[] msgName = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)CommandId.c2s_prison_hero_info_request, msgName, RespPrisonList);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_prison_hero_info_request, msgName, RespPrisonList);
     }
     private void RespPrisonList(byte[] msg)
     {

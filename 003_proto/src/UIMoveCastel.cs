@@ -140,9 +140,9 @@ public class UIMoveCastel : UIBase
                 {
                     m_city_list[i].GetComponent<UIToggle>().startsActive = true;
                 }
-                // Castles that are not in the OK state are shown greyed out and cannot be toggled,
+                // Castles that are not in the Normal state are shown greyed out and cannot be toggled,
                 // so they can never become the move target.
-                if (DataMgr.Instance.CastlesInfo[i].State != ECastleState.OK)
+                if (DataMgr.Instance.CastlesInfo[i].State != CastleState.Normal)
                 {
                     m_city_list[i].GetComponent<UIToggle>().enabled = false;
                     m_city_list[i].GetComponent<UIToggle>().activeSprite.gameObject.SetActive(false);

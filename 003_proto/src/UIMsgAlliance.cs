@@ -1048,8 +1048,8 @@ public class UIMsgAlliance {
                 switch(response.artware_list[i].state)
                 {
                     case 1:
-                        ware_info.left_time = (int)response.artware_list[i].left_time;
-                        ware_info.total_time = (int)response.artware_list[i].total_time;
+                        ware_info.left_time = (ulong)response.artware_list[i].left_time;
+                        ware_info.total_time = (ulong)response.artware_list[i].total_time;
                         break;
                     case 2:
                         ware_info.quality = (int)response.artware_list[i].quality;

@@ -1008,12 +1008,12 @@ public class UIMsgCastle
         s2c_internal_operate_timeout_notify nft = Serialize.Gamelogic_Deserialize<s2c_internal_operate_timeout_notify>(msg);
         Log.DTag("net", "s2c_internal_operate_timeout_notify type:{0},cityid:{1},config:{2},posIndex:{3}",
             nft.building_operate_type, nft.city_id, nft.building_config_id, nft.pos_index);
-        if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_destroy_building)
+        if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_delete_build)
         {
             CitySceneMgr.Instance.ClearCityBuild((int)nft.city_id, nft.pos_index, true);
         }
         int id = 0;
-        if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_create_building)
+        if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_build)
         {
             id = nft.building_config_id;
         }
@@ -2047,7 +2047,7 @@ public class UIMsgCastle
         {
             if (proto.left_time > 0)
             {
-                if (proto.building_operate_type == internal_operate_type.internal_operate_type_create_fire_army)
+                if ((int)proto.building_operate_type == (int)internal_operate_type.internal_operate_type_create_army)
                 {
                     var tempBar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop, 0);
                     if (tempBar != null)
@@ -2075,13 +2075,13 @@ public class UIMsgCastle
             // of that type.
             if (nft.left_time == 0)
             {
-                if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_destroy_building)
+                if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_delete_build)
                 {
                     CitySceneMgr.Instance.ClearCityBuild((int)nft.city_id, nft.pos_index, true);
                 }
                 int barId = DataMgr.Instance.CalulateBarId(nft);
                 int id = 0;
-                if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_create_building)
+                if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_build)
                 {
                     id = nft.building_config_id;
                 }

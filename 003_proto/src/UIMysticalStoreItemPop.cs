@@ -176,7 +176,7 @@ public class UIMysticalStoreItemPop : UIBase
             Btn_Buy.spriteName = "Btn_Green_2";
             // Resource purchases are checked against the current castle's stock of the resource
             // named by Price_icon.
-            int resnum = userCastleInfo.MysticalGetResNum(itemPos.Price_icon);
+            long resnum = userCastleInfo.MysticalGetResNum(itemPos.Price_icon);
             if (resnum >= itemPos.CurPrice)
             {
                 //可以购买

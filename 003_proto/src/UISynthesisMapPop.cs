@@ -438,7 +438,7 @@ public class UISynthesisMapPop : UIBase
         // The server receives the material count, e.g. 3 merges at 5 each sends 15.
         replace.item_num = (uint) (itemNum*_popData.Multiple);
         var msg = Serialize.GetProtocolBuffer(replace);
-        NetMgr.Instance.SendMessageToGameSvr(CS_COMMAND.CS_COMMAND_UPGRADE_MATERIAL, msg, RespSynthesis);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_item_composite_request, msg, RespSynthesis);
     }
 
     #region 摘下圣物
@@ -450,7 +450,7 @@ public class UISynthesisMapPop : UIBase
         req.city_id = (uint) DataMgr.CCastleGuid;
         req.equip_id = (uint) _popData.GetArg<int>("equipId");
 
-        NetMgr.Instance.SendMessageToGameSvr(CS_COMMAND.CS_COMMAND_REMOVE_GEM, Serialize.GetProtocolBuffer(req), RespOutlayGem);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_remove_gem_request, Serialize.GetProtocolBuffer(req), RespOutlayGem);
     }
 
     private void RespOutlayGem(byte[] msg)
@@ -484,7 +484,7 @@ public class UISynthesisMapPop : UIBase
         req.equip_id = (uint) _popData.GetArg<int>("equipId");
         req.gem_id = (uint) _itemId;
 
-        NetMgr.Instance.SendMessageToGameSvr(CS_COMMAND.CS_COMMAND_ADD_GEM, Serialize.GetProtocolBuffer(req), RespInlayGem);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_add_gem_request, Serialize.GetProtocolBuffer(req), RespInlayGem);
     }
 
     private void RespInlayGem(byte[] msg)

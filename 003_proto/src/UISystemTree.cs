@@ -429,7 +429,7 @@ public class UISystemTree : UIBase
                 // Any one school counts if it is above the level, or at the level and in the
                 // Unlock state.
                 if (cityBuildList[i].BuildLv > schoolLv
-                    || cityBuildList[i].BuildLv == schoolLv && Data.CityStates.Unlock.Equals(cityBuildList[i].State))
+                    || cityBuildList[i].BuildLv == schoolLv && buildState.normal.Equals(cityBuildList[i].State))
                 {
                     relust = string.Empty;
                     break;

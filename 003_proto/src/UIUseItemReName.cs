@@ -167,7 +167,7 @@ public class UIUseItemReName : UIBase
 	private void AttributeNotify_RenameFunc(int type, int cityId, string newName)
 	{ 
 		// Only rename notifications close the panel; other attribute types are ignored.
-		if (type == (int)AttributeNotifyType.Rename)
+		if (type == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_NAME)
 		{
             _useButton.isEnabled = true;
             CloseButtonFunc ();

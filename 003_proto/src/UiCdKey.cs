@@ -56,7 +56,7 @@ public class UiCdKey : UIBase
         
         byte[] msg = Serialize.GetProtocolBuffer(request);
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr(NetMethod.c2s_get_activation_code_request, msg, Resp);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_activation_code_request, msg, Resp);
     }
 
     void Resp (byte[] msg)

@@ -35,7 +35,7 @@ public class UiCityReport : UIBase
 
 		if (_scrollView != null)
 		{
-			var count = DataMgr.Instance.GetCastleCount(WorldMapType.FRIEND);
+			var count = DataMgr.Instance.GetCastleCount(0);
 			if (count > 1)
 			{
 				// The wheel factor is spread over the gaps between cities, e.g. 3 cities give 1/2;
@@ -69,7 +69,7 @@ public class UiCityReport : UIBase
 		if (_zhezhao)
 		{
 			// The scroll hint only appears when the player owns more than one city.
-			var isShow = DataMgr.Instance.GetCastleCount(WorldMapType.FRIEND) > 1;
+			var isShow = DataMgr.Instance.GetCastleCount(0) > 1;
 			if (_zhezhao.gameObject.activeSelf != isShow)
 			{
 				_zhezhao.gameObject.SetActive(isShow);

@@ -221,7 +221,7 @@ public class UiGrowthFund : UIBase
             // list.
             getList.Add(_fundId);
         }
-        _list2.Init(list, getList);
+        _list2.Init(list);
         EventMgr.Instance.DispatchEvent(new CoreEvent<List<int>>(821,getList));
         _status = 2;
     }

@@ -266,7 +266,7 @@ public class UIMystical_store : UIBase
 
             proto.new_message.c2s_flush_mshop_request req = new proto.new_message.c2s_flush_mshop_request();
             byte[] msg = Serialize.GetProtocolBuffer<proto.new_message.c2s_flush_mshop_request>(req);
-            NetMgr.Instance.SendMessageToGameSvr((int)Notices.FLUSHMSHOP, msg, MyScialshpoStore);
+            NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_flush_mshop_request, msg, MyScialshpoStore);
         }
 
 
@@ -324,7 +324,7 @@ public class UIMystical_store : UIBase
 
             proto.new_message.c2s_mshop_info_request req = new proto.new_message.c2s_mshop_info_request();
             byte[] msg = Serialize.GetProtocolBuffer<proto.new_message.c2s_mshop_info_request>(req);
-            NetMgr.Instance.SendMessageToGameSvr((int)Notices.SHOPPINGINFO, msg, UpNewShop);
+            NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_mshop_info_request, msg, UpNewShop);
         }
 
         void UpNewShop(byte[] msg)

@@ -278,7 +278,7 @@ public class reserveServiceMgr : MonoBehaviour
     void c2s_callup_response(byte[] msg)
     {
         s2c_callup_response resp = Serialize.Gamelogic_Deserialize<s2c_callup_response>(msg);
-        if (resp.error_id == (uint)flag_error.error_succeed)
+        if (resp.error_id == (uint)error_id.error_id_noerror)
         {
             Log.I("reserveServiceMgr", "请求征召返回，cityid:{0}",resp.city_id);
             this.total_time = resp.total_time;

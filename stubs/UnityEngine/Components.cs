@@ -189,6 +189,7 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
         public Vector3 velocity { get; set; }
+        public bool freezeRotation { get; set; }
     }
 
     public struct RaycastHit
@@ -355,6 +356,13 @@ namespace UnityEngine
     }
 
     public sealed class GUISkin : Object { }
+
+    // Immediate-mode GUI: nothing is drawn in this player and no control is ever clicked.
+    public static class GUILayout
+    {
+        public static void Label(string text) { }
+        public static bool Button(string text) { return false; }
+    }
 
     public static class Graphics
     {

@@ -308,6 +308,8 @@ namespace UnityEngine
         [Obsolete] public Renderer renderer { get { return m_GameObject.renderer; } }
         [Obsolete] public Collider collider { get { return m_GameObject.collider; } }
         [Obsolete] public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+        [Obsolete] public Camera camera { get { return GetComponent<Camera>(); } }
+        [Obsolete] public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }

@@ -12,7 +12,7 @@ namespace proto.new_message
 		/// 是否反转
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, Name=@"reverce")]
-		public Int32 reverce { get; set; }
+		public string reverce { get; set; }
 	}
 
 	/// <summary>

@@ -117,16 +117,16 @@ namespace proto.new_message
 			get { return _reward; }
 			set { _reward = value; }
 		}
-		private uint _totalTime;
+		private int _totalTime;
 		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"totalTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public uint totalTime
+		public int totalTime
 		{
 			get { return _totalTime; }
 			set { _totalTime = value; }
 		}
-		private uint _leftTime;
+		private int _leftTime;
 		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"leftTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public uint leftTime
+		public int leftTime
 		{
 			get { return _leftTime; }
 			set { _leftTime = value; }
@@ -520,9 +520,9 @@ namespace proto.new_message
 			get { return _error_id; }
 			set { _error_id = value; }
 		}
-		private uint _leftTime;
+		private int _leftTime;
 		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"leftTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public uint leftTime
+		public int leftTime
 		{
 			get { return _leftTime; }
 			set { _leftTime = value; }

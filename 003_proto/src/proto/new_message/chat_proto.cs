@@ -1153,9 +1153,9 @@ namespace proto.new_message
   public class c2s_op_mail_request : global::ProtoBuf.IExtensible {
     public c2s_op_mail_request() {}
     
-    private int _op;
+    private uint _op;
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"op", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int op { get { return _op; } set { _op = value; } }
+    public uint op { get { return _op; } set { _op = value; } }
     private readonly global::System.Collections.Generic.List<string> _mail = new global::System.Collections.Generic.List<string>();
     [global::ProtoBuf.ProtoMember(2, Name=@"mail", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<string> mail { get { return _mail; } }

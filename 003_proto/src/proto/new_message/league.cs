@@ -3457,6 +3457,88 @@ namespace proto.new_message
             => null;
     }
 
+    /// <summary>
+    /// Reply to c2s_invite_player_list_request: the players the league can invite
+    /// (UIAllianceInvitMgr fills its invite tab from player_list).
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_invite_player_list_response")]
+    public class s2c_invite_player_list_response : global::ProtoBuf.IExtensible
+    {
+        public s2c_invite_player_list_response() {}
+
+        private readonly global::System.Collections.Generic.List<PlayerInvitInfo> _player_list = new global::System.Collections.Generic.List<PlayerInvitInfo>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"player_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<PlayerInvitInfo> player_list { get { return _player_list; } }
+
+        global::ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => null;
+    }
+
+    /// <summary>
+    /// Withdraws the league's invitation to user_id.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_revoke_invite_request")]
+    public class c2s_revoke_invite_request : global::ProtoBuf.IExtensible
+    {
+        public c2s_revoke_invite_request() {}
+
+        private uint _user_id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public uint user_id { get { return _user_id; } set { _user_id = value; } }
+
+        global::ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => null;
+    }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_revoke_invite_response")]
+    public class s2c_revoke_invite_response : global::ProtoBuf.IExtensible
+    {
+        public s2c_revoke_invite_response() {}
+
+        private int _error_id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int error_id { get { return _error_id; } set { _error_id = value; } }
+        private uint _user_id;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public uint user_id { get { return _user_id; } set { _user_id = value; } }
+
+        global::ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => null;
+    }
+
+    /// <summary>
+    /// Asks whether the peace shield may be opened on city_id (sent before a peace item is used
+    /// or bought); error_id 0 in the reply lets it go ahead.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_check_open_peace_request")]
+    public class c2s_check_open_peace_request : global::ProtoBuf.IExtensible
+    {
+        public c2s_check_open_peace_request() {}
+
+        private uint _city_id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public uint city_id { get { return _city_id; } set { _city_id = value; } }
+
+        global::ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => null;
+    }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_check_open_peace_response")]
+    public class s2c_check_open_peace_response : global::ProtoBuf.IExtensible
+    {
+        public s2c_check_open_peace_response() {}
+
+        private int _error_id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"error_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int error_id { get { return _error_id; } set { _error_id = value; } }
+        private uint _city_id;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"city_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public uint city_id { get { return _city_id; } set { _city_id = value; } }
+
+        global::ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => null;
+    }
+
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_league_attr_response_ntf")]
     public class s2c_league_attr_response_ntf : global::ProtoBuf.IExtensible
     {

@@ -1018,9 +1018,9 @@ namespace proto.new_message {
     private uint _castle_id;
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"castle_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint castle_id { get { return _castle_id; } set { _castle_id = value; } }
-    private int _type;
+    private uint _type;
     [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int type { get { return _type; } set { _type = value; } }
+    public uint type { get { return _type; } set { _type = value; } }
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return null; }
   }

@@ -1821,6 +1821,16 @@ namespace proto.new_message
     [global::ProtoBuf.ProtoEnum(Name = @"MSG_ID_buy_gift_response_notify", Value = 4404)]
     MSG_ID_buy_gift_response_notify = 4404,
     
+    /// <summary>
+    /// 4405/4406 are this client's own numbers for the gift purchase PayForMgr sends
+    /// (c2s_pay_for_present_request / s2c_pay_for_present_response), next to the gift-shop pair.
+    /// </summary>
+    [global::ProtoBuf.ProtoEnum(Name = @"MSG_ID_pay_for_present_request", Value = 4405)]
+    MSG_ID_pay_for_present_request = 4405,
+    
+    [global::ProtoBuf.ProtoEnum(Name = @"MSG_ID_pay_for_present_response", Value = 4406)]
+    MSG_ID_pay_for_present_response = 4406,
+    
     [global::ProtoBuf.ProtoEnum(Name = @"MSG_ID_indent_list_request", Value = 4501)]
     MSG_ID_indent_list_request = 4501,
     

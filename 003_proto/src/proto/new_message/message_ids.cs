@@ -37,7 +37,7 @@ namespace proto.new_message
 	}
 
 	/// <summary>
-	/// Message ids the system and seven-day requests are sent under; each value is the same number as in message_id.
+	/// Message ids the system, seven-day and gift-purchase requests are sent under; each value is the same number as in message_id.
 	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"ID", EnumPassthru = true)]
 	public enum ID
@@ -59,6 +59,9 @@ namespace proto.new_message
 
 		[global::ProtoBuf.ProtoEnum(Name=@"id_c2s_seven_days_goal_get_request", Value=4713)]
 		id_c2s_seven_days_goal_get_request = 4713,
+
+		[global::ProtoBuf.ProtoEnum(Name=@"id_c2s_pay_for_present_request", Value=4405)]
+		id_c2s_pay_for_present_request = 4405,
 	}
 
 	/// <summary>

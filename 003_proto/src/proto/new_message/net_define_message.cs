@@ -587,6 +587,17 @@ namespace proto.new_message {
       { return null; }
   }
   
+  /// <summary>
+  /// Map tile state; no field of it is read (tiles_stateExtend writes none).
+  /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name="tiles_state")]
+  public class tiles_state : global::ProtoBuf.IExtensible {
+    public tiles_state() {}
+
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return null; }
+  }
+
   //拉取王国列表信息
   //序列通道：Requset_GetKindomInfoList
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name="c2s_get_kindom_info_list_request")]

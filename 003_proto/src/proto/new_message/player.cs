@@ -440,6 +440,17 @@ namespace proto.new_message
 			{ return null; }
 	}
 
+	/// <summary>
+	/// Attribute ids NetMgr.ReqHasGuide asks for at login (c2s_attr_request.Attr): the two guide
+	/// attributes, whose reply NetUsefulTool's attribute switch handles under these ATTR_MSG_TYPE
+	/// codes (the story-guide status that ends the loading, and the newbie-guide step).
+	/// </summary>
+	public enum character_attr
+	{
+		ATTR_POPULATION_GROWTH_RANGE = global::ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_STORY,
+		ATTR_WOOD_INC_SPEED = global::ATTR_MSG_TYPE.ATTR_TYPE_LESSON_STEP,
+	}
+
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"c2s_attr_request")]
 	public class c2s_attr_request : global::ProtoBuf.IExtensible
 	{
@@ -1371,9 +1382,9 @@ namespace proto.new_message
 			get { return _config; }
 			set { _config = value; }
 		}
-		private int _type;
-		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public int type
+		private string _type;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public string type
 		{
 			get { return _type; }
 			set { _type = value; }
@@ -1692,9 +1703,9 @@ namespace proto.new_message
 	{
 		public s2c_upload_log_cmdresp() {}
 
-		private int _result;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"result", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public int result
+		private string _result;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"result", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public string result
 		{
 			get { return _result; }
 			set { _result = value; }
