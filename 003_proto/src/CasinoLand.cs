@@ -182,7 +182,7 @@ public class CasinoLand : MonoBehaviour
                         UIMgr.Instance.OpenWithInt(EUIPage.UI_BuildingList, m_id);
                         // Plot 14 on an elf castle also shows the race info page on top of the
                         // building list.
-                        if (landId == 14 && DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Race == Race.ELF)  //精灵族的白巨塔
+                        if (landId == 14 && DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Race == RaceType.Elf)  //精灵族的白巨塔
                         {
                             DataMgr.Instance.whetherOpenSpacePage(0, "race_info_4", false, -150);
 

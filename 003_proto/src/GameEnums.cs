@@ -369,6 +369,9 @@ public enum RaceType
     Tukhante = 1,
     Naromia = 2,
     Cealti = 3,
+    // The elf race: land 14 of its castles shows the race page race_info_4, as race pages are
+    // race_info_ + the race's number (UIRaceSelect).
+    Elf = 4,
 }
 
 public enum RankType

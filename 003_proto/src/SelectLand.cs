@@ -278,8 +278,8 @@ public class SelectLand : MonoBehaviour
         cGridInfo.CityLandID = landId;
         UIMgr.Instance.OpenWithInt(EUIPage.UI_BuildingList, _mTaskBuildId);
 
-        // Land 14 shows an extra race page only when the current castle's Race is AddingWay.Self.
-        if (landId == HMLandId && DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Race == AddingWay.Self)
+        // Land 14 shows an extra race page only when the current castle's Race is the elf race.
+        if (landId == HMLandId && DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Race == RaceType.Elf)
         {
             DataMgr.Instance.whetherOpenSpacePage(0, "race_info_4", false, -150);
         }

@@ -201,7 +201,7 @@ public class SelectLand2 : MonoBehaviour
                 else
                 {
                     UIMgr.Instance.OpenWithInt(EUIPage.UI_BuildingList, m_id);
-                    if (landId == HMLandId && DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Race == AddingWay.Self)
+                    if (landId == HMLandId && DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Race == RaceType.Elf)
                     {
                         DataMgr.Instance.whetherOpenSpacePage(0, "race_info_4", false, -150);
                     }

@@ -23,18 +23,11 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
-        public TextureFormat format { get; private set; }
 
         // Takes the size of a PNG or JPEG image (its pixels are not kept: nothing is drawn).
         public bool LoadImage(byte[] data)
@@ -101,14 +94,10 @@ namespace UnityEngine
         public void SetColor(string n, Color c) { m_Props[n] = c; }
         public Color GetColor(string n) { object v; return m_Props.TryGetValue(n, out v) && v is Color ? (Color)v : Color.white; }
         public void SetFloat(string n, float f) { m_Props[n] = f; }
-        public float GetFloat(string n) { return Get<float>(n); }
         public void SetTexture(string n, Texture t) { m_Props[n] = t; }
         public Texture GetTexture(string n) { return Get<Texture>(n); }
-        public bool HasProperty(string n) { return m_Props.ContainsKey(n); }
         public void SetTextureOffset(string n, Vector2 offset) { m_Props[n + "_ST.offset"] = offset; }
-        public Vector2 GetTextureOffset(string n) { return Get<Vector2>(n + "_ST.offset"); }
         public void SetTextureScale(string n, Vector2 scale) { m_Props[n + "_ST.scale"] = scale; }
-        public Vector2 GetTextureScale(string n) { object v; return m_Props.TryGetValue(n + "_ST.scale", out v) ? (Vector2)v : Vector2.one; }
     }
 
     public sealed class AudioClip : Object
@@ -140,7 +129,6 @@ namespace UnityEngine
             return list.ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
-        public static void UnloadAsset(Object asset) { }
     }
 
     // Assets read from files: text files become TextAssets; anything else that is asked for but has no
@@ -217,13 +205,9 @@ namespace UnityEngine
             m_Folder = Directory.Exists(path) ? path : Path.Combine(Path.GetDirectoryName(path) ?? "", Path.GetFileNameWithoutExtension(path));
             name = Path.GetFileNameWithoutExtension(path);
         }
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) || Directory.Exists(path) ? new AssetBundle(path) : null; }
 
         public Object Load(string name) { return Load(name, typeof(Object)); }
         public Object Load(string name, Type type) { return AssetFiles.Load(m_Cache, m_Folder, name, type); }
-        public Object LoadAsset(string name) { return Load(name); }
-        public Object LoadAsset(string name, Type type) { return Load(name, type); }
-        public T LoadAsset<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
         public Object[] LoadAll() { return LoadAll(typeof(Object)); }
         public Object[] LoadAll(Type type)
         {
@@ -302,7 +286,6 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient s_Http = new HttpClient();
-        readonly string m_Url;
         byte[] m_Bytes;
         string m_Error;
         volatile bool m_Done;
@@ -314,7 +297,6 @@ namespace UnityEngine
         [Obsolete] public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, (IDictionary)headers) { }
         WWW(string url, byte[] postData, IDictionary headers)
         {
-            m_Url = url;
             Uri uri;
             if (url.StartsWith("http://") || url.StartsWith("https://"))
             {
@@ -361,13 +343,11 @@ namespace UnityEngine
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
-        public string url { get { return m_Url; } }
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : 0f; } }
         public string error { get { return m_Done ? m_Error : null; } }
         public byte[] bytes { get { return m_Done && m_Error == null ? m_Bytes : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public Texture2D texture { get { return new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(m_Url) }; } }
         public AssetBundle assetBundle { get { return m_Done && m_Error == null && m_LocalPath != null ? new AssetBundle(m_LocalPath) : null; } }
         public override bool keepWaiting { get { return !m_Done; } }
         public void Dispose() { }

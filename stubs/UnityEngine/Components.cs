@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     [Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -23,7 +22,6 @@ namespace UnityEngine
             }
         }
         public static Camera[] allCameras { get { return Live().ToArray(); } }
-        public static int allCamerasCount { get { return Live().Count; } }
         static List<Camera> Live()
         {
             s_Cameras.RemoveAll(c => c.m_Destroyed);
@@ -36,19 +34,13 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public RenderTexture targetTexture { get; set; }
         public DepthTextureMode depthTextureMode { get; set; }
 
         public Rect pixelRect
         {
             get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); }
         }
-        public float pixelWidth { get { return pixelRect.width; } }
-        public float pixelHeight { get { return pixelRect.height; } }
         public float aspect { get { Rect p = pixelRect; return p.height > 0 ? p.width / p.height : 1f; } }
 
         // Half extents of the view at distance z (camera space).
@@ -82,7 +74,6 @@ namespace UnityEngine
             return new Ray(transform.position, far - transform.position);
         }
         public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }
-        public void Render() { }
     }
 
     public class Renderer : Component
@@ -102,9 +93,6 @@ namespace UnityEngine
         public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
         public Material[] materials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
         public int sortingOrder { get; set; }
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
     public class MeshRenderer : Renderer { }
@@ -116,17 +104,14 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         readonly List<Vector3> m_Points = new List<Vector3>();
-        public int positionCount { get { return m_Points.Count; } set { while (m_Points.Count < value) m_Points.Add(Vector3.zero); if (m_Points.Count > value) m_Points.RemoveRange(value, m_Points.Count - value); } }
-        public void SetVertexCount(int count) { positionCount = count; }
-        public void SetPosition(int index, Vector3 p) { m_Points[index] = p; }
-        public Vector3 GetPosition(int index) { return m_Points[index]; }
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-        public float startWidth { get; set; }
-        public float endWidth { get; set; }
         public Color startColor { get; set; }
         public Color endColor { get; set; }
-        public bool useWorldSpace { get; set; } = true;
+        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        public void SetPosition(int index, Vector3 p)
+        {
+            while (m_Points.Count <= index) m_Points.Add(Vector3.zero);
+            m_Points[index] = p;
+        }
     }
 
     public class Mesh : Object
@@ -134,9 +119,7 @@ namespace UnityEngine
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
-        public void RecalculateBounds() { }
+        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; }
         // Appends the meshes' vertices (placed by each matrix) and triangles into this one.
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes)
         {
@@ -186,9 +169,6 @@ namespace UnityEngine
     }
     public class Rigidbody : Component
     {
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public Vector3 velocity { get; set; }
         public bool freezeRotation { get; set; }
     }
 
@@ -253,23 +233,18 @@ namespace UnityEngine
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
     public class AudioSource : Behaviour
     {
         bool m_Playing;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get { return m_Playing && clip != null; } }
         public void Play() { m_Playing = clip != null; }
         public void Stop() { m_Playing = false; }
         public void Pause() { m_Playing = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
 
     // ---- animation ----
@@ -281,15 +256,11 @@ namespace UnityEngine
         public void Play(string stateName) { playedState = stateName; }
         public void Play(string stateName, int layer) { playedState = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { playedState = stateName; }
-        public void CrossFade(string stateName, float transitionDuration) { playedState = stateName; }
-        public void SetBool(string n, bool v) { m_Params[n] = v; }
-        public bool GetBool(string n) { object v; return m_Params.TryGetValue(n, out v) && v is bool && (bool)v; }
         public void SetInteger(string n, int v) { m_Params[n] = v; }
         public int GetInteger(string n) { object v; return m_Params.TryGetValue(n, out v) && v is int ? (int)v : 0; }
         public void SetFloat(string n, float v) { m_Params[n] = v; }
         public float GetFloat(string n) { object v; return m_Params.TryGetValue(n, out v) && v is float ? (float)v : 0f; }
         public void SetTrigger(string n) { m_Params[n] = true; }
-        public void ResetTrigger(string n) { m_Params.Remove(n); }
         // Returns the parameters and played state to their defaults.
         public void Rebind() { m_Params.Clear(); playedState = null; }
         // No clips are evaluated in this player, so no clip is playing on any layer.
@@ -310,7 +281,6 @@ namespace UnityEngine
         public bool isPlaying { get { return m_Playing != null; } }
         public bool Play() { m_Playing = ""; return true; }
         public bool Play(string animation) { m_Playing = animation; return true; }
-        public bool IsPlaying(string name) { return m_Playing == name; }
         public void Stop() { m_Playing = null; }
         public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
     }
@@ -319,8 +289,6 @@ namespace UnityEngine
     {
         bool m_Playing, m_Paused;
         public bool isPlaying { get { return m_Playing && IsAlive(false); } }
-        public bool isPaused { get { return m_Paused; } }
-        public bool isStopped { get { return !m_Playing && !m_Paused; } }
         public void Play() { Play(true); }
         float m_PlayedAt;
         public void Play(bool withChildren) { m_Playing = true; m_Paused = false; m_PlayedAt = Time.time; if (withChildren) Each(p => p.Play(false)); }
@@ -345,10 +313,7 @@ namespace UnityEngine
     // ---- lighting, GUI, graphics ----
     public sealed class LightmapData
     {
-        public Texture2D lightmapColor { get; set; }
-        public Texture2D lightmapDir { get; set; }
-        [Obsolete] public Texture2D lightmapFar { get { return lightmapColor; } set { lightmapColor = value; } }
-        [Obsolete] public Texture2D lightmapNear { get { return lightmapDir; } set { lightmapDir = value; } }
+        [Obsolete] public Texture2D lightmapFar { get; set; }
     }
     public static class LightmapSettings
     {

@@ -282,7 +282,6 @@ namespace UnityEngine
             foreach (Transform t in RootTransforms.ToArray())
                 if (!t.m_GameObject.m_DontDestroy) DestroyNow(t.m_GameObject);
             Application.s_LoadedLevelName = name;
-            Time.s_LevelLoadTime = Time.s_Time;
             s_PendingLevelOp.m_Done = true;
             Broadcast("OnLevelWasLoaded", 0);
         }

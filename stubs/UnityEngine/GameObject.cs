@@ -40,7 +40,6 @@ namespace UnityEngine
         string m_Tag = "Untagged";
         public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
         public bool CompareTag(string t) { return m_Tag == t; }
-        public bool isStatic { get; set; }
         [Obsolete] public Renderer renderer { get { return GetComponent<Renderer>(); } }
         [Obsolete] public Collider collider { get { return GetComponent<Collider>(); } }
 
@@ -55,11 +54,6 @@ namespace UnityEngine
             if (m_ActiveSelf == value) return;
             m_ActiveSelf = value;
             RefreshLive();
-        }
-        [Obsolete] public void SetActiveRecursively(bool state)
-        {
-            foreach (Transform t in m_Transform.m_Children.ToArray()) t.m_GameObject.SetActiveRecursively(state);
-            SetActive(state);
         }
 
         bool Dying
@@ -234,14 +228,6 @@ namespace UnityEngine
             foreach (Transform t in m_Transform.m_Children.ToArray()) any |= t.m_GameObject.Broadcast(methodName, parameter);
             return any;
         }
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            for (Transform t = m_Transform; t != null; t = t.m_Parent) any |= t.m_GameObject.Deliver(methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
 
         // Calls the named method (0 or 1 parameter, any access) on each MonoBehaviour of an active object.
         internal bool Deliver(string methodName, object value)
@@ -276,18 +262,6 @@ namespace UnityEngine
                 if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in EngineLoop.AllSceneObjects(false)) if (go.m_Tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (GameObject go in EngineLoop.AllSceneObjects(false)) if (go.m_Tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
         }
     }
 
@@ -340,9 +314,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object parameter) { m_GameObject.BroadcastMessage(methodName, parameter); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { m_GameObject.BroadcastMessage(methodName, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_GameObject.BroadcastMessage(methodName, parameter, options); }
-        public void SendMessageUpwards(string methodName) { m_GameObject.SendMessageUpwards(methodName); }
-        public void SendMessageUpwards(string methodName, object value) { m_GameObject.SendMessageUpwards(methodName, value); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessageUpwards(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -359,7 +330,6 @@ namespace UnityEngine
                 if (b != null && !m_Destroyed && m_GameObject.m_Live) { if (value) b.Activate(); else b.Deactivate(false); }
             }
         }
-        public bool isActiveAndEnabled { get { return m_Enabled && !m_Destroyed && m_GameObject.activeInHierarchy; } }
     }
 
     // Reflection helpers for calling the game's methods by name, whatever their access.

@@ -32,10 +32,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-        public string componentMenu { get; private set; }
-        public int componentOrder { get; private set; }
+        public AddComponentMenu(string menuName) { }
     }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
@@ -48,8 +45,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-
         internal static void Write(LogType type, string message, string stackTrace)
         {
             if (type == LogType.Log || type == LogType.Warning) Console.WriteLine(message);
@@ -60,13 +55,10 @@ namespace UnityEngine
 
         public static void Log(object message) { Write(LogType.Log, Text(message), ""); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, Text(message), ""); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, Text(message), ""); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception)
         {
             if (exception == null) return;
@@ -78,7 +70,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static float s_Time, s_FixedTime, s_UnscaledTime, s_DeltaTime = EngineLoop.FrameStep, s_UnscaledDeltaTime = EngineLoop.FrameStep, s_LevelLoadTime;
+        internal static float s_Time, s_FixedTime, s_UnscaledTime, s_DeltaTime = EngineLoop.FrameStep, s_UnscaledDeltaTime = EngineLoop.FrameStep;
         static float s_TimeScale = 1f;
         static int s_FrameCount;
         static Stopwatch s_Clock = Stopwatch.StartNew();
@@ -87,10 +79,7 @@ namespace UnityEngine
         public static float deltaTime { get { return s_DeltaTime; } }
         public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
-        public static float fixedTime { get { return s_FixedTime; } }
         public static float fixedDeltaTime { get; set; }
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
         public static int frameCount { get { return s_FrameCount; } }
         public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
@@ -107,7 +96,7 @@ namespace UnityEngine
         }
         internal static void Reset()
         {
-            s_Time = s_FixedTime = s_UnscaledTime = s_LevelLoadTime = 0f;
+            s_Time = s_FixedTime = s_UnscaledTime = 0f;
             s_DeltaTime = s_UnscaledDeltaTime = EngineLoop.FrameStep;
             s_TimeScale = 1f; s_FrameCount = 0; fixedDeltaTime = 0.02f;
             s_Clock = Stopwatch.StartNew();
@@ -146,7 +135,6 @@ namespace UnityEngine
         }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
@@ -174,7 +162,6 @@ namespace UnityEngine
         [Obsolete] public static string loadedLevelName { get { return s_LoadedLevelName; } }
         [Obsolete] public static void LoadLevel(string name) { EngineLoop.LoadLevel(name); }
         [Obsolete] public static void LoadLevel(int index) { EngineLoop.LoadLevel(index.ToString()); }
-        [Obsolete] public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.LoadLevel(name); }
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
@@ -182,7 +169,6 @@ namespace UnityEngine
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
     }
 
     public static class Screen
@@ -192,10 +178,9 @@ namespace UnityEngine
         internal static void Reset() { s_Width = 1280; s_Height = 720; fullScreen = true; sleepTimeout = SleepTimeout.SystemSetting; }
         public static int width { get { return s_Width; } }
         public static int height { get { return s_Height; } }
-        public static float dpi { get { return 96f; } }
         public static bool fullScreen { get; set; }
         public static int sleepTimeout { get; set; }
-        public static Resolution currentResolution { get { return new Resolution { width = s_Width, height = s_Height, refreshRate = 60 }; } }
+        public static Resolution currentResolution { get { return new Resolution { width = s_Width, height = s_Height }; } }
         public static void SetResolution(int w, int h, bool full) { s_Width = w; s_Height = h; fullScreen = full; }
     }
 
@@ -204,9 +189,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
     public enum KeyCode { None = 0, Escape = 27 }
 
@@ -228,8 +211,6 @@ namespace UnityEngine
         public static int touchCount { get { return s_Touches.Count; } }
         public static Touch GetTouch(int index) { return s_Touches[index]; }
         public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
     }
 

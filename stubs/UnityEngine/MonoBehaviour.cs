@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         internal bool m_Awoken, m_Started, m_EnableCalled, m_StartQueued;
 
-        public bool useGUILayout { get; set; }
         public static void print(object message) { Debug.Log(message); }
 
         // The object became live (or the behaviour was added to / enabled on a live object).
@@ -56,7 +55,6 @@ namespace UnityEngine
             IEnumerator e = (IEnumerator)Reflect.Call(this, m, m.GetParameters().Length == 0 ? null : new[] { value });
             return e == null ? null : StartCoroutine(e, methodName);
         }
-        [Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         Coroutine StartCoroutine(IEnumerator routine, string methodName)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -211,7 +209,5 @@ namespace UnityEngine
         internal bool m_Done;
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; }
-        public int priority { get; set; }
     }
 }
