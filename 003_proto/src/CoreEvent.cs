@@ -79,7 +79,7 @@ public sealed class CoreEvent
     public const int EquipItemChanged = ECoreEventType.EID_EquipItemChanged;
     public const int ForgeEquipUpdate = ECoreEventType.EID_EquipUpdate;
     public const int HERO_REFRESH = 8207;
-    public const int HotUpdateLoading = 8208;
+    public const int HotUpdateLoading = ECoreEventType.EID_UpdateFileFinish;
     public const int HotUpdateState = 8209;
     public const int LEAGUE_SET_MAIN_BTN_NUM_STATE = 8210;
     public const int LEAGUE_UPDATE_FLAG = ECoreEventType.EID_AllianceMain_Event_Update_Flag;

@@ -15,7 +15,7 @@ public sealed class GameEvent
     public const int event_task_update = ECoreEventType.EID_Update_Page;
     public const int EVT_APK_INSTALL = 2700;
     public const int EVT_APK_NEW_ONE = 2701;
-    public const int EVT_APK_NO_UPDATE = 2702;
+    public const int EVT_APK_NO_UPDATE = ECoreEventType.EID_ProgramVersionCheck;
     public const int EVT_CmdReqUser = 2703;
     public const int EVT_Refresh_Army_Loss = 2704;
     public const int GAME_ACT_UPDATE = 2705;

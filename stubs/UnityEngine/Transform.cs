@@ -106,6 +106,8 @@ namespace UnityEngine
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index)
         {
+            // A placeholder (a prefab without data) makes blank children up to the index asked for.
+            while (index >= m_Children.Count && index >= 0 && m_GameObject.m_Placeholder) AddBlankChild("Child" + m_Children.Count);
             if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
             return m_Children[index];
         }
@@ -164,17 +166,22 @@ namespace UnityEngine
                 if (next == null)
                 {
                     if (!create) return null;
-                    GameObject go = new GameObject(seg, true);
-                    go.m_Placeholder = true;
-                    go.layer = t.m_GameObject.layer;
-                    go.transform.m_Parent = t;
-                    t.m_Children.Add(go.transform);
-                    go.RefreshLive();
-                    next = go.transform;
+                    next = t.AddBlankChild(seg);
                 }
                 t = next;
             }
             return t;
+        }
+
+        Transform AddBlankChild(string childName)
+        {
+            GameObject go = new GameObject(childName, true);
+            go.m_Placeholder = true;
+            go.layer = m_GameObject.layer;
+            go.transform.m_Parent = this;
+            m_Children.Add(go.transform);
+            go.RefreshLive();
+            return go.transform;
         }
 
         public IEnumerator GetEnumerator() { return new ChildEnumerator(this); }
