@@ -553,7 +553,8 @@ public class LoginMgr : IDisposable
     //开始重新连接game_server
     public void ReconnectGameServer(int delay = 0)
     {
-        _loginServerConnect.CloseConnection();
+        if (_loginServerConnect != null)
+            _loginServerConnect.CloseConnection();
         IsLoginServerConnect = false;
         if (_gameServerConnect == null)
         {

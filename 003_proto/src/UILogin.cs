@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The opening view: follows the loading steps. Once the configuration is loaded it starts the
-/// login; once the player's data has arrived it loads the city; once the city is loaded it enters
-/// the game, opens the main menu and hides itself.
+/// The opening view: loads its own texts (the hot-update table, which also sets up the config
+/// tables and the language), then follows the loading steps. Once the configuration is loaded it
+/// starts the login; once the player's data has arrived it loads the city; once the city is loaded
+/// it enters the game, opens the main menu and hides itself.
 /// </summary>
 public class UILogin : MonoBehaviour
 {
@@ -12,6 +13,8 @@ public class UILogin : MonoBehaviour
 
     protected void Awake()
     {
+        // The loading view's own texts come with the game; the main configuration comes later.
+        ConfigMgr.Instance.LoadHotUpdateConfig();
         EventMgr.Instance.AddEventListener<lodingState>(EventEnum.Evt_SetLoadingPlayStart, OnLoadingState);
     }
 

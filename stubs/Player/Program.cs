@@ -18,7 +18,7 @@ namespace Player
                 Console.WriteLine("usage: Player HOST:PORT [ACCOUNT [persistent folder]]");
                 return 1;
             }
-            string root = Host.FindCheckout(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
+            string root = Host.FindCheckout(Directory.GetCurrentDirectory()) ?? Host.FindCheckout(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
             string account = args.Length > 1 ? args[1] : "player1";
             string persistent = args.Length > 2 ? args[2] : Path.Combine(Path.GetTempPath(), "galvenia-player");
             Host host = new Host();
@@ -128,6 +128,11 @@ namespace Player
             foreach (string cam in new[] { "Main Camera", "KingdomCamera", "AllianceCamera", "ThumbnailCamera", "WorldMapCamera" })
             {
                 Blank(cam, null).AddComponent<Camera>();
+            }
+            // The scene's roots that the managers find by name.
+            foreach (string root in new[] { "HUDObj", "EffectRoot", "TreeRoot", "RoadRoot", "LandRoot", "AreaRoot" })
+            {
+                Blank(root, null);
             }
         }
 
