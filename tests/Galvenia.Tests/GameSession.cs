@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The program as it starts: the server stand-in on a free local port and the player stand-in
+    /// running GameMgr, logged in and in the city. Jobs' tests drive it with the player's commands.
+    /// </summary>
+    public sealed class GameSession : IDisposable
+    {
+        public readonly string Root;
+        public readonly string StatePath;
+        public readonly GameServer.Server Server;
+        public readonly Player.Host Host;
+        private readonly string _persistent;
+
+        public GameSession(string account = "tester", [CallerFilePath] string file = "")
+        {
+            Root = Player.Host.FindCheckout(Path.GetDirectoryName(file));
+            StatePath = Path.Combine(Root, "stubs", "GameServer", "initial_state.json");
+            Server = new GameServer.Server(0, StatePath);
+            Server.Output = s => { };
+            Server.Start();
+            _persistent = Path.Combine(Path.GetTempPath(), "galvenia-test-" + Guid.NewGuid().ToString("N"));
+            Host = new Player.Host();
+            Host.Output = s => { };
+            Host.Start("127.0.0.1:" + Server.Port, account, Path.Combine(Root, "Assets"), _persistent);
+            for (int i = 0; i < 3000 && !Host.Game.m_isEnterGame; i++)
+            {
+                Host.Frame();
+            }
+            Host.Frames(30);
+        }
+
+        /// <summary>Clicks the object at the path as the player's click command does, then runs frames.</summary>
+        public void Click(string path, int frames = 30)
+        {
+            Host.Command("click " + path);
+            Host.Frames(frames);
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Reset();
+            Server.Stop();
+            Directory.Delete(_persistent, true);
+        }
+    }
+}
