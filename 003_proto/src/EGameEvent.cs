@@ -9,10 +9,10 @@ public sealed class EGameEvent
     public const int CALL_ADDSPEED = 2800;
     public const int CALL_TRAIN_OR_TRAP = 2801;
     public const int EGET_FINANCE_UPDATE = 2802;
-    public const int EGET_LBUTTON_CHANGESTATE = 2803;
+    public const int EGET_LBUTTON_CHANGESTATE = ECoreEventType.EID_PressMainBtmBtn;
     public const int EGET_LBUTTON_CHANGSELECTURE = 2804;
     public const int EGET_MAIL_GET_REWARD_SUCCESS = ECoreEventType.EID_Email_Get_Reward_Success;
-    public const int EGET_MAIL_UPDATE_GET_REWARD_STATE = 2805;
+    public const int EGET_MAIL_UPDATE_GET_REWARD_STATE = ECoreEventType.EID_Get_email_Gift_byid;
     public const int EGET_MAIL_UPDATE_NUM = ECoreEventType.EID_UpdateEmailItem;
     public const int Event_Action_Alliance_Create_Pos = 2806;
     public const int Event_Button_Click_Num = 2807;

@@ -31,7 +31,7 @@ public sealed class EventConstant
     public const int OpenCloudMaskEvt = ECoreEventType.EID_OpenCloudMask;
     public const int OpenFaceBookSetupEvt = 2108;
     public const int Player_Leave_Map_Event = 2109;
-    public const int PressBottomBtn = 2110;
+    public const int PressBottomBtn = ECoreEventType.EID_PressMainBtmBtn;
     public const int ReConnect_TaskEvent = 2111;
     public const int Refresh_Section_Btn = ECoreEventType.EID_RefreshSectionBtn;
     public const int RefreshProBarForLeague = 2112;

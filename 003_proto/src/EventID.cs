@@ -9,9 +9,9 @@ public sealed class EventID
     public const int AddArry = 2000;
     public const int AddCollect = 2001;
     public const int ArmyReturn = 2002;
-    public const int CheckName_City_Name = 2003;
-    public const int CheckName_League_Name = 2004;
-    public const int CheckName_League_Tag = 2005;
+    public const int CheckName_City_Name = ECoreEventType.EID_CheckCreatCityName;
+    public const int CheckName_League_Name = ECoreEventType.EID_CheckCreatLeaName;
+    public const int CheckName_League_Tag = ECoreEventType.EID_CheckCreatLeaTag;
     public const int CityAddition_SetUp = 2006;
     public const int CityBuff_SetUpState = 2007;
     public const int CONFIG_PARA_COMPLETED = ECoreEventType.EID_ConfigFileLoadDone;
@@ -52,7 +52,7 @@ public sealed class EventID
     public const int On_Updata_ResearchInfo = 2036;
     public const int On_Updata_ResearchView = 2037;
     public const int OnMarchGo = 2038;
-    public const int OnSendReqGuide = 2039;
+    public const int OnSendReqGuide = ECoreEventType.EID_REAL_START_GUIDE_DRAMA;
     public const int OpenGuideSelectUI = 2040;
     public const int PLAYER_LEVEL_UP = 2041;
     public const int ReceiveEnemyCityInfo = 2042;
@@ -68,7 +68,7 @@ public sealed class EventID
     public const int ReturnFormServer = 2051;
     public const int SHOW_NEW_MAIL_WARNING = 2052;
     public const int SingleTimeQueue = ECoreEventType.EID_OnGetTimeOutResp;
-    public const int START_GUIDE_ARROW = 2053;
+    public const int START_GUIDE_ARROW = ECoreEventType.EID_REAL_START_GUIDE_DRAMA;
     public const int SwitchCity = 2054;
     public const int TribeCastleID = 2055;
     public const int UI_BUILD_SHOW_PROGRESS = 2056;

@@ -7,9 +7,9 @@
 public sealed class GameEventType
 {
     public const int ChatTypeChanged = 3800;
-    public const int EMAIL_MAIL_CANCEL_COLLECT = 3801;
-    public const int EMAIL_MAIL_COLLECT = 3802;
-    public const int EMAIL_MAIL_DELETE = 3803;
+    public const int EMAIL_MAIL_CANCEL_COLLECT = ECoreEventType.EID_DeCollect_email_byid;
+    public const int EMAIL_MAIL_COLLECT = ECoreEventType.EID_Collect_email_byid;
+    public const int EMAIL_MAIL_DELETE = ECoreEventType.EID_Delete_email_byid;
     public const int GE_OnCastle_Race_Change = 3804;
     public const int GetHistoryChatDetails = ECoreEventType.EID_Send_Chat;
     public const int ItemInfoChange = ECoreEventType.EID_ItemInfoUpdate;

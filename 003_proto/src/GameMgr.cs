@@ -110,6 +110,13 @@ public class GameMgr : MonoBehaviour
         }
     }
  
+    // Every new time bar (building, land, the login's time queue, marches) is raised under
+    // HandleProgressbar; it joins its city's time queue.
+    void OnHandleProgressbar(CoreEvent<BaseBar> e)
+    {
+        DataMgr.Instance.AddCityTimeQueue(e.Data);
+    }
+
     void OnInitMainUIBar(CoreEvent<int> e)
     {
  
@@ -278,6 +285,7 @@ public class GameMgr : MonoBehaviour
         EventMgr.Instance.AddEventListener<string>(1104, OnOneSDKInitFail);
         EventMgr.Instance.AddEventListener<string>(1100, OnOneSDKLoginSuccess);
         EventMgr.Instance.AddEventListener<int>(217, OnInitMainUIBar);
+        EventMgr.Instance.AddEventListener<BaseBar>(EventID.HandleProgressbar, OnHandleProgressbar);
         EventMgr.Instance.AddEventListener<string>(1110, OnAssetbundleDownloaded);
 
         if(!EventMgr.Instance.HasEvent(1107))
@@ -394,6 +402,7 @@ public class GameMgr : MonoBehaviour
         EventMgr.Instance.RemoveEventListener<string>(1100,
                                                       OnOneSDKLoginSuccess);
         EventMgr.Instance.RemoveEventListener<int>(217, OnInitMainUIBar);
+        EventMgr.Instance.RemoveEventListener<BaseBar>(EventID.HandleProgressbar, OnHandleProgressbar);
 
         EventMgr.Instance.RemoveEventListener<string>(1110, OnAssetbundleDownloaded);
     }

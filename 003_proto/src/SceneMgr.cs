@@ -117,7 +117,7 @@ public class SceneMgr : MonoBehaviour
         switch(type)
         {
             case Scene_Type.Scene_City:
-               EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(360, false)); 
+               EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(360, true)); 
                 CitySceneMgr.Instance.Goto_City();
                 break;
             case Scene_Type.Scene_KingDom:

@@ -48,6 +48,7 @@ public class UILogin : MonoBehaviour
                 if (_cityLoading && !GameMgr.Instance.m_isEnterGame)
                 {
                     GameMgr.Instance.m_isEnterGame = true;
+                    UIMgr.Instance.Open(EUIPage.UI_SceneTag);
                     UIMgr.Instance.Open(EUIPage.UI_MainMenu);
                     gameObject.SetActive(false);
                     Log.I("login", "entered the city");

@@ -29,6 +29,7 @@ namespace GameServer
             public byte[] Body;
         }
 
+        private static readonly Regex ReqField = new Regex(@"\{req\.(\w+)\}");
         private static readonly Regex RoleName = new Regex(@"^(.*)_(request|response|respone|reponse|respons|req|resp)(_?ex|_notify|_ntf)?$", RegexOptions.IgnoreCase);
 
         // Purchases are answered unpaid: their result fields carry a failure.
@@ -159,7 +160,7 @@ namespace GameServer
                 object resp = Activator.CreateInstance(respType);
                 FillRequired(resp, 0);
                 CopySameNamed(req, resp);
-                Apply(respType.Name, resp, session);
+                Apply(respType.Name, resp, req, session);
                 foreach (string bill in Billing)
                 {
                     if (respType.Name.IndexOf(bill, StringComparison.OrdinalIgnoreCase) >= 0)
@@ -287,9 +288,10 @@ namespace GameServer
 
         /// <summary>
         /// The data file's entry for this response (by message name) is laid over it, with {name},
-        /// {user_id}, {port}, {now} and {session} standing for this login's values.
+        /// {user_id}, {port}, {now} and {session} standing for this login's values and {req.FIELD} for a field
+        /// of the request (a created thing answered under the name the client gave it).
         /// </summary>
-        private void Apply(string typeName, object resp, Session session)
+        private void Apply(string typeName, object resp, object req, Session session)
         {
             JObject responses = _state["responses"] as JObject;
             JToken template = responses != null ? responses[typeName] : null;
@@ -303,6 +305,13 @@ namespace GameServer
                 .Replace("{port}", Port.ToString())
                 .Replace("{now}", ((ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds()).ToString())
                 .Replace("{session}", session.UserId.ToString("x8") + session.Name.Length);
+            json = ReqField.Replace(json, m =>
+            {
+                PropertyInfo p = req != null ? req.GetType().GetProperty(m.Groups[1].Value) : null;
+                object v = p != null ? p.GetValue(req) : null;
+                string quoted = JsonConvert.ToString(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty);
+                return quoted.Substring(1, quoted.Length - 2);
+            });
             JsonConvert.PopulateObject(json, resp);
         }
     }

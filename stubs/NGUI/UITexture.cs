@@ -12,9 +12,11 @@ public class UITexture : UIWidget
 		set { mTexture = value; }
 	}
 
+	/// <summary>The material set on the widget; one that isn't there (the prefab's data is missing) is a blank
+	/// placeholder material, as any missing asset is.</summary>
 	public override Material material
 	{
-		get { return mMat; }
+		get { if (mMat == null) mMat = new Material(Shader.Find("Unlit/Transparent Colored")); return mMat; }
 		set { mMat = value; }
 	}
 

@@ -125,6 +125,11 @@ namespace Player
             Blank("OpeningView", uiRoot);
             Blank("ExtendCamera", uiRoot).AddComponent<Camera>();
             Blank("ExtendCamera2", uiRoot).AddComponent<Camera>();
+            // The city's building tags: the game adds and looks up each land's tags here by name,
+            // so this container holds only what the game puts in it.
+            new GameObject("CityLvTag").transform.SetParent(Blank("SceneTag", uiRoot).transform, false);
+            // The task guide's pointing hand: a scene object that nothing in the game creates.
+            Blank("TaskGuide", uiRoot).AddComponent<TaskGuideMgr>();
             foreach (string cam in new[] { "Main Camera", "KingdomCamera", "AllianceCamera", "ThumbnailCamera", "WorldMapCamera" })
             {
                 Blank(cam, null).AddComponent<Camera>();
@@ -203,6 +208,15 @@ namespace Player
             switch (verb)
             {
                 case "click":
+                    // A touch on a world object (not under the UI root) hits no widget, so NGUI's hovered
+                    // object is its event camera, and Unity sends the mouse messages to the touched object.
+                    bool world = go.GetComponentInParent<UIRoot>() == null;
+                    UICamera.hoveredObject = world && UICamera.mainCamera != null ? UICamera.mainCamera.gameObject : go;
+                    if (world)
+                    {
+                        go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+                        go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+                    }
                     UICamera.Notify(go, "OnPress", true);
                     UICamera.Notify(go, "OnPress", false);
                     UICamera.Notify(go, "OnClick", null);

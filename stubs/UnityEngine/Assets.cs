@@ -1,5 +1,6 @@
 // Part of the Unity engine's stand-in: assets (TextAsset, textures, materials, audio clips), Resources, AssetBundle, WWW.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -184,6 +185,7 @@ namespace UnityEngine
                 GameObject go = new GameObject(name, true);
                 go.m_IsAsset = true;
                 go.m_Placeholder = true;
+                if (file != null) AddPrefabParts(go, File.ReadAllLines(file));
                 o = go;
             }
             else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(2, 2);
@@ -193,6 +195,37 @@ namespace UnityEngine
             else if (type == typeof(Shader)) o = Shader.Find(name);
             if (o != null) o.name = name;
             return o;
+        }
+
+        // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
+        // made as blank parts of the (placeholder) prefab, so that code that walks its children or
+        // collects its components finds them.
+        static void AddPrefabParts(GameObject go, string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0) continue;
+                Transform part = go.transform.Find(words[0]);
+                for (int i = 1; i < words.Length; i++)
+                {
+                    Type type = ComponentType(words[i]);
+                    if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                }
+            }
+        }
+
+        static Type ComponentType(string name)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; }
+                Type found = types.FirstOrDefault(t => t != null && t.Name == name && typeof(Component).IsAssignableFrom(t));
+                if (found != null) return found;
+            }
+            return null;
         }
     }
 

@@ -17,10 +17,16 @@ namespace Galvenia.Tests
         public readonly Player.Host Host;
         private readonly string _persistent;
 
-        public GameSession(string account = "tester", [CallerFilePath] string file = "")
+        /// <param name="statePath">the server's data file; by default stubs/GameServer/initial_state.json</param>
+        public GameSession(string account = "tester", string statePath = null, [CallerFilePath] string file = "")
         {
+            // A new start in the same process: the game's own reset between scenes (TurnScene)
+            // clears what its managers hold beyond the engine's objects.
+            EngineLoop.Reset();
+            new GameObject("TurnScene").AddComponent<TurnScene>();
+            EngineLoop.RunFrame();
             Root = Player.Host.FindCheckout(Path.GetDirectoryName(file));
-            StatePath = Path.Combine(Root, "stubs", "GameServer", "initial_state.json");
+            StatePath = statePath ?? Path.Combine(Root, "stubs", "GameServer", "initial_state.json");
             Server = new GameServer.Server(0, StatePath);
             Server.Output = s => { };
             Server.Start();
@@ -32,7 +38,8 @@ namespace Galvenia.Tests
             {
                 Host.Frame();
             }
-            Host.Frames(30);
+            // The login's data requests are answered after the city shows; the client takes one packet a frame.
+            Host.Frames(150);
         }
 
         /// <summary>Clicks the object at the path as the player's click command does, then runs frames.</summary>
@@ -44,6 +51,8 @@ namespace Galvenia.Tests
 
         public void Dispose()
         {
+            // The game's own log-out (it forgets the account's name), before the engine drops the scene.
+            Host.Game.RestartGame();
             EngineLoop.Reset();
             Server.Stop();
             Directory.Delete(_persistent, true);

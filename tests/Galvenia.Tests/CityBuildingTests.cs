@@ -1,0 +1,63 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The city's buildings: the player taps the castle's land, its pop-up opens with the upgrade
+    /// button, the upgrade page shows the next level's needs, and the upgrade starts the build.
+    /// </summary>
+    public class CityBuildingTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+
+        private static UILabel Label(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>();
+        }
+
+        [Fact]
+        public void TappingTheCastleAndUpgradingStartsItsBuildTimer()
+        {
+            using (var session = new GameSession("builder"))
+            {
+                // The city's lands come with the server's buildings.
+                for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1) == null
+                    || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1).Build == null); i++)
+                {
+                    session.Host.Frame();
+                }
+                CityBuildInfo castle = DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1).Build;
+                Assert.Equal(101, castle.BuildID);
+                Assert.Equal(1, castle.BuildLv);
+
+                // The tap on the land opens the building's pop-up with its name, level and upgrade.
+                session.Click("MainCity_2.0/CityBuild/land1");
+                Assert.Equal("Castle Lv.1", Label("UITouchPanel/Popup/bm_Build/lbl_Name").text);
+                Assert.Equal("Upgrade", Label("UITouchPanel/Popup/BtnRoot/upgrade/lbl_Name").text);
+
+                // The upgrade page: level of max level, the next level's time.
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                Assert.Null(GameObject.Find(Root + "UITouchPanel"));
+                Assert.Equal("1/2", Label("UIBuildingPop/Build/Lab_BuildLV").text);
+                Assert.Equal("Upgrade", Label("UIBuildingPop/Build/CanBuild/btn_Build/Label").text);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(60), Label("UIBuildingPop/Build/CanBuild/TimeView/lbl_OrgTNum").text);
+
+                // The upgrade request's answer: the castle is upgrading to level 2 on the build timer.
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
+                castle = DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1).Build;
+                Assert.Equal(102, castle.BuildID);
+                Assert.Equal(2, castle.BuildLv);
+                Assert.Equal(buildState.updating, castle.State);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+                Assert.NotNull(bar);
+                Assert.True(bar.IsBusy);
+                Assert.Equal(60, bar.Seconds);
+                Assert.Same(castle, bar.BuildInfo);
+            }
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The bag and shop: the main screen's bag button opens the items screen with the items the
+    /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
+    /// gold prices, and buying one sends the purchase and reports it done.
+    /// </summary>
+    public class ShopTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Page = Root + "UIItemBackpackAndShop/";
+
+        [Fact]
+        public void BagButtonShowsTheServersItemsAndTheShopsGoodsAndBuysOneWithGold()
+        {
+            using (var session = new GameSession("shopper"))
+            {
+                var received = new List<string>();
+                session.Server.Output = s => { lock (received) received.Add(s); };
+                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                int itemId = (int)responses["s2c_getplayeritem_response"]["ItemGroup"][0]["Item_Id"];
+
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_ItemMain));
+                Assert.Equal(((int)responses["s2c_playerinfo_response"]["role_info"]["gold"]).ToString("N0"),
+                    GameObject.Find(Page + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
+                // The bag lists the server's item: its cell is named after the item id.
+                Transform bag = GameObject.Find(Page + "Backpack/Function_panel/Panel/Grid").transform;
+                Assert.True(bag.childCount > 0, "the bag shows no rows");
+                Assert.NotNull(bag.GetChild(0).Find(itemId.ToString()));
+
+                session.Click(Page + "TabGroup/Top/Btn_Shop");
+                Transform shop = GameObject.Find(Root + "UIItemBackpackAndShop").transform.Find("Shopping_MallUI ");
+                Assert.True(shop.gameObject.activeSelf, "the shop tab did not show the shop");
+                Transform goods = shop.Find("Function_panel/Panel/Grid");
+                List<int> shopIds = ConfigMgr.Instance.get_All_key("item_shop");
+                Assert.Equal(shopIds.Count, goods.childCount);
+                Transform row = goods.Find(itemId.ToString());
+                Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"),
+                    row.Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(itemId, "key_name", "item_bag")),
+                    row.Find("Lbl_info").GetComponent<UILabel>().text);
+
+                // The row's path holds a space ("Shopping_MallUI "), so it is touched as the player's click does it.
+                Touch(row.Find("BuyButton").gameObject);
+                session.Host.Frames(30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 60);
+                lock (received)
+                {
+                    Assert.Contains(received, s => s.StartsWith("<- MSG_ID_buyItem_Request"));
+                }
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("prompt_info_24"));
+            }
+        }
+
+        private static void Touch(GameObject go)
+        {
+            UICamera.hoveredObject = go;
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(go, "OnClick", null);
+        }
+    }
+}
