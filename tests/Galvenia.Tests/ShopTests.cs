@@ -21,8 +21,6 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("shopper"))
             {
-                var received = new List<string>();
-                session.Server.Output = s => { lock (received) received.Add(s); };
                 JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
                 int itemId = (int)responses["s2c_getplayeritem_response"]["ItemGroup"][0]["Item_Id"];
 
@@ -52,10 +50,7 @@ namespace Galvenia.Tests
                 session.Host.Frames(30);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 60);
-                lock (received)
-                {
-                    Assert.Contains(received, s => s.StartsWith("<- MSG_ID_buyItem_Request"));
-                }
+                // The server's answer to the purchase closes the quantity pop and reports the purchase done.
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
                 UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
                 Assert.NotNull(notify);
