@@ -49,8 +49,8 @@ namespace Galvenia.Tests
                 Touch(row.Find("BuyButton").gameObject);
                 session.Host.Frames(30);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
-                session.Click(Root + "UIShopItemPop/bg/top/Btn", 60);
-                // The server's answer to the purchase closes the quantity pop and reports the purchase done.
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 20);
+                // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
                 UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
                 Assert.NotNull(notify);
