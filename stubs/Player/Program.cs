@@ -198,7 +198,8 @@ namespace Player
                 Output("player: commands are click PATH, type PATH TEXT, show PATH, frames N, quit");
                 return true;
             }
-            string path = parts[1];
+            // click and show take the rest of the line, so a path may hold spaces.
+            string path = verb == "type" ? parts[1] : line.Substring(verb.Length).Trim();
             GameObject go = FindPath(path);
             if (go == null)
             {

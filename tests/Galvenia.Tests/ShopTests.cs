@@ -45,9 +45,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(itemId, "key_name", "item_bag")),
                     row.Find("Lbl_info").GetComponent<UILabel>().text);
 
-                // The row's path holds a space ("Shopping_MallUI "), so it is touched as the player's click does it.
-                Touch(row.Find("BuyButton").gameObject);
-                session.Host.Frames(30);
+                session.Click(Page + "Shopping_MallUI /Function_panel/Panel/Grid/" + itemId + "/BuyButton");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 20);
                 // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
@@ -56,14 +54,6 @@ namespace Galvenia.Tests
                 Assert.NotNull(notify);
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("prompt_info_24"));
             }
-        }
-
-        private static void Touch(GameObject go)
-        {
-            UICamera.hoveredObject = go;
-            UICamera.Notify(go, "OnPress", true);
-            UICamera.Notify(go, "OnPress", false);
-            UICamera.Notify(go, "OnClick", null);
         }
     }
 }
