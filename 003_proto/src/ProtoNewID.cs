@@ -7,7 +7,7 @@ public sealed class ProtoNewID
 {
     public const int Protocol_C2S_request_get_made_info_Request = 9001;
     public const int Protocol_S2C_ADD_New_MapObj_Notify = (int)proto.new_message.message_id.MSG_ID_New_MapObj_Notify;
-    public const int Protocol_S2C_Activity_Sign_Info_Response = 9002;
+    public const int Protocol_S2C_Activity_Sign_Info_Response = (int)proto.new_message.message_id.MSG_ID_sign_info_response;
     public const int Protocol_S2C_After_Battle_notify = 9003;
     public const int Protocol_S2C_BufferState_Notify = (int)proto.new_message.message_id.MSG_ID_Self_City_Buff_Response;
     public const int Protocol_S2C_CHANGE_MapObj_Notify = (int)proto.new_message.message_id.MSG_ID_Change_MapObj_Notify;
@@ -60,7 +60,8 @@ public sealed class ProtoNewID
     public const int Protocol_S2C_Self_Order_Rank_Response = (int)proto.new_message.message_id.MSG_ID_self_order_rank_response;
     public const int Protocol_S2C_SetTargetSystem_Response = (int)proto.new_message.message_id.MSG_ID_set_target_system_response;
     public const int Protocol_S2C_Show_Reward_Notify = (int)proto.new_message.message_id.MSG_ID_send_reward_info_ntf;
-    public const int Protocol_S2C_Sign_Info_Response = (int)proto.new_message.message_id.MSG_ID_sign_info_response;
+    // Its case hands the packet to MarginMgr.NotifyMargin, which reads a system announcement.
+    public const int Protocol_S2C_Sign_Info_Response = (int)proto.new_message.message_id.MSG_ID_system_announcement_ntf;
     public const int Protocol_S2C_StaminaOutput_TimeOutCheckResponse = (int)proto.new_message.message_id.MSG_ID_single_time_queue_response;
     public const int Protocol_S2C_TaskBriefNotify_Response = (int)proto.new_message.message_id.MSG_ID_dailytask_brief_response;
     public const int Protocol_S2C_TaskFinish_Notify = (int)proto.new_message.message_id.MSG_ID_task_change_ntf;
