@@ -14,11 +14,12 @@ using proto.new_message;
 
 namespace GameServer
 {
-    /// <summary>What the server knows of one client: the account it logged in with.</summary>
+    /// <summary>What the server knows of one client: the account it logged in with, and its last request of each kind.</summary>
     public class Session
     {
         public string Name = string.Empty;
         public uint UserId;
+        public readonly Dictionary<string, object> Requests = new Dictionary<string, object>();
     }
 
     public class Answers
@@ -29,7 +30,7 @@ namespace GameServer
             public byte[] Body;
         }
 
-        private static readonly Regex ReqField = new Regex(@"\{req\.(\w+)\}");
+        private static readonly Regex ReqField = new Regex(@"\{(\w+)\.(\w+)\}");
         private static readonly Regex RoleName = new Regex(@"^(.*)_(request|response|respone|reponse|respons|req|resp)(_?ex|_notify|_ntf)?$", RegexOptions.IgnoreCase);
 
         // Purchases are answered unpaid: their result fields carry a failure.
@@ -38,6 +39,7 @@ namespace GameServer
         private readonly Dictionary<int, Type> _types = new Dictionary<int, Type>();
         private readonly Dictionary<int, int> _pairs = new Dictionary<int, int>();
         private readonly Dictionary<int, string> _names = new Dictionary<int, string>();
+        private readonly Dictionary<string, int> _ids = new Dictionary<string, int>();
         private readonly JObject _state;
 
         public int Port;
@@ -99,6 +101,10 @@ namespace GameServer
                 if (byKey.TryGetValue(stem + "|" + role + "|" + tail, out t))
                 {
                     _types[id] = t;
+                    if (!_ids.ContainsKey(t.Name))
+                    {
+                        _ids[t.Name] = id;
+                    }
                 }
             }
             foreach (KeyValuePair<int, string[]> req in parts)
@@ -154,29 +160,87 @@ namespace GameServer
             }
             Remember(req, session);
             Type respType;
+            string key = null;
             byte[] respBody = new byte[0];
             if (_types.TryGetValue(respId, out respType))
             {
-                object resp = Activator.CreateInstance(respType);
-                FillRequired(resp, 0);
-                CopySameNamed(req, resp);
-                Apply(respType.Name, resp, req, session);
-                foreach (string bill in Billing)
-                {
-                    if (respType.Name.IndexOf(bill, StringComparison.OrdinalIgnoreCase) >= 0)
-                    {
-                        SetResult(resp, 1);
-                    }
-                }
-                using (MemoryStream ms = new MemoryStream())
-                {
-                    RuntimeTypeModel.Default.Serialize(ms, resp);
-                    respBody = ms.ToArray();
-                }
+                key = Choose(_state["responses"] as JObject, respType.Name, req, session);
+                respBody = Build(respType, key, req, session);
             }
             Output(string.Format("<- {0} ({1})  -> {2} ({3}), {4} bytes", NameOf(id), id, NameOf(respId), respId, respBody.Length));
             replies.Add(new Reply { Id = respId, Body = respBody });
+            if (req != null)
+            {
+                session.Requests[reqType.Name] = req;
+            }
+            // The notifies that the data file names after this answer, each filled the same way.
+            JObject notifies = _state["notifies"] as JObject;
+            JObject after = notifies != null && key != null ? notifies[key] as JObject : null;
+            if (after != null)
+            {
+                foreach (JProperty n in after.Properties())
+                {
+                    int nid;
+                    if (_ids.TryGetValue(n.Name, out nid))
+                    {
+                        Output(string.Format("   -> {0} ({1})", NameOf(nid), nid));
+                        replies.Add(new Reply { Id = nid, Body = Build(_types[nid], null, req, session, n.Value) });
+                    }
+                }
+            }
             return replies;
+        }
+
+        /// <summary>
+        /// The data file's key for this response: "NAME?FIELD=VALUE" where the request's field has that
+        /// value, "NAME?after=REQUEST" once this session sent that request, else "NAME".
+        /// </summary>
+        private static string Choose(JObject entries, string name, object req, Session session)
+        {
+            if (entries != null)
+            {
+                foreach (JProperty e in entries.Properties())
+                {
+                    if (!e.Name.StartsWith(name + "?", StringComparison.Ordinal))
+                    {
+                        continue;
+                    }
+                    string[] cond = e.Name.Substring(name.Length + 1).Split(new[] { '=' }, 2);
+                    if (cond[0] == "after" ? session.Requests.ContainsKey(cond[1]) : cond[1] == Field(req, cond[0]))
+                    {
+                        return e.Name;
+                    }
+                }
+            }
+            return name;
+        }
+
+        private static string Field(object msg, string field)
+        {
+            PropertyInfo p = msg != null ? msg.GetType().GetProperty(field) : null;
+            object v = p != null ? p.GetValue(msg) : null;
+            return Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private byte[] Build(Type type, string key, object req, Session session, JToken template = null)
+        {
+            object resp = Activator.CreateInstance(type);
+            FillRequired(resp, 0);
+            CopySameNamed(req, resp);
+            JObject responses = _state["responses"] as JObject;
+            Apply(template ?? (responses != null ? responses[key] : null), resp, req, session);
+            foreach (string bill in Billing)
+            {
+                if (type.Name.IndexOf(bill, StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    SetResult(resp, 1);
+                }
+            }
+            using (MemoryStream ms = new MemoryStream())
+            {
+                RuntimeTypeModel.Default.Serialize(ms, resp);
+                return ms.ToArray();
+            }
         }
 
         /// <summary>The login requests name the account; the role is made from it.</summary>
@@ -287,14 +351,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The data file's entry for this response (by message name) is laid over it, with {name},
-        /// {user_id}, {port}, {now} and {session} standing for this login's values and {req.FIELD} for a field
-        /// of the request (a created thing answered under the name the client gave it).
+        /// The data file's entry for this message is laid over it, with {name}, {user_id}, {port}, {now}
+        /// and {session} standing for this login's values, {req.FIELD} for a field of the request (a
+        /// created thing answered under the name the client gave it) and {REQUEST.FIELD} for a field of
+        /// this session's last request of that kind.
         /// </summary>
-        private void Apply(string typeName, object resp, object req, Session session)
+        private void Apply(JToken template, object resp, object req, Session session)
         {
-            JObject responses = _state["responses"] as JObject;
-            JToken template = responses != null ? responses[typeName] : null;
             if (template == null)
             {
                 return;
@@ -307,9 +370,16 @@ namespace GameServer
                 .Replace("{session}", session.UserId.ToString("x8") + session.Name.Length);
             json = ReqField.Replace(json, m =>
             {
-                PropertyInfo p = req != null ? req.GetType().GetProperty(m.Groups[1].Value) : null;
-                object v = p != null ? p.GetValue(req) : null;
-                string quoted = JsonConvert.ToString(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty);
+                object from;
+                if (m.Groups[1].Value == "req")
+                {
+                    from = req;
+                }
+                else if (!session.Requests.TryGetValue(m.Groups[1].Value, out from))
+                {
+                    return m.Value;
+                }
+                string quoted = JsonConvert.ToString(Field(from, m.Groups[2].Value) ?? string.Empty);
                 return quoted.Substring(1, quoted.Length - 2);
             });
             JsonConvert.PopulateObject(json, resp);
