@@ -30,7 +30,7 @@ namespace GameServer
             public byte[] Body;
         }
 
-        private static readonly Regex ReqField = new Regex(@"\{(\w+)\.(\w+)\}");
+        private static readonly Regex ReqField = new Regex(@"\{(\w+)\.(\w+)(?:\.(\w+))?\}");
         private static readonly Regex RoleName = new Regex(@"^(.*)_(request|response|respone|reponse|respons|req|resp)(_?ex|_notify|_ntf)?$", RegexOptions.IgnoreCase);
 
         // Purchases are answered unpaid: their result fields carry a failure.
@@ -164,7 +164,7 @@ namespace GameServer
             byte[] respBody = new byte[0];
             if (_types.TryGetValue(respId, out respType))
             {
-                key = Choose(_state["responses"] as JObject, respType.Name, req, session);
+                key = Choose(respType.Name, req, session);
                 respBody = Build(respType, key, req, session);
             }
             Output(string.Format("<- {0} ({1})  -> {2} ({3}), {4} bytes", NameOf(id), id, NameOf(respId), respId, respBody.Length));
@@ -193,13 +193,15 @@ namespace GameServer
 
         /// <summary>
         /// The data file's key for this response: "NAME?FIELD=VALUE" where the request's field has that
-        /// value, "NAME?after=REQUEST" once this session sent that request, else "NAME".
+        /// value, "NAME?after=REQUEST" once this session sent that request, else "NAME"; in the
+        /// responses or the notifies.
         /// </summary>
-        private static string Choose(JObject entries, string name, object req, Session session)
+        private string Choose(string name, object req, Session session)
         {
-            if (entries != null)
+            foreach (string part in new[] { "responses", "notifies" })
             {
-                foreach (JProperty e in entries.Properties())
+                JObject entries = _state[part] as JObject;
+                foreach (JProperty e in entries != null ? entries.Properties() : new JProperty[0])
                 {
                     if (!e.Name.StartsWith(name + "?", StringComparison.Ordinal))
                     {
@@ -353,7 +355,8 @@ namespace GameServer
         /// <summary>
         /// The data file's entry for this message is laid over it, with {name}, {user_id}, {port}, {now}
         /// and {session} standing for this login's values, {req.FIELD} for a field of the request (a
-        /// created thing answered under the name the client gave it) and {REQUEST.FIELD} for a field of
+        /// created thing answered under the name the client gave it), {req.FIELD.KEY} for a key of the
+        /// JSON text in that field, and {REQUEST.FIELD} for a field of
         /// this session's last request of that kind.
         /// </summary>
         private void Apply(JToken template, object resp, object req, Session session)
@@ -379,7 +382,14 @@ namespace GameServer
                 {
                     return m.Value;
                 }
-                string quoted = JsonConvert.ToString(Field(from, m.Groups[2].Value) ?? string.Empty);
+                string value = Field(from, m.Groups[2].Value) ?? string.Empty;
+                if (m.Groups[3].Success)
+                {
+                    // A key of the JSON text that the field holds (a use request's param).
+                    JObject inner = value.StartsWith("{") ? JObject.Parse(value) : new JObject();
+                    value = (string)inner[m.Groups[3].Value] ?? string.Empty;
+                }
+                string quoted = JsonConvert.ToString(value);
                 return quoted.Substring(1, quoted.Length - 2);
             });
             JsonConvert.PopulateObject(json, resp);
