@@ -13,7 +13,7 @@ public sealed class EventID
     public const int CheckName_League_Name = ECoreEventType.EID_CheckCreatLeaName;
     public const int CheckName_League_Tag = ECoreEventType.EID_CheckCreatLeaTag;
     public const int CityAddition_SetUp = 2006;
-    public const int CityBuff_SetUpState = 2007;
+    public const int CityBuff_SetUpState = (int)GameMsg.OnGetMagicBuffList;
     public const int CONFIG_PARA_COMPLETED = ECoreEventType.EID_ConfigFileLoadDone;
     public const int Do_Cancel_Btn = 2008;
     public const int EFFECT_VIP_ATTR_CHANGE = 2009;

@@ -199,7 +199,8 @@ namespace UnityEngine
 
         // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
-        // collects its components finds them.
+        // collects its components finds them. "ComponentType.field=child/path" is a reference that
+        // the prefab sets on that component: the part at the path (below this one), as the field's type.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
@@ -209,8 +210,15 @@ namespace UnityEngine
                 Transform part = go.transform.Find(words[0]);
                 for (int i = 1; i < words.Length; i++)
                 {
-                    Type type = ComponentType(words[i]);
-                    if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                    string[] reference = words[i].Split('=', '.');
+                    Type type = ComponentType(reference[0]);
+                    if (type == null) continue;
+                    Component comp = part.GetComponent(type) ?? part.gameObject.AddComponent(type);
+                    if (reference.Length < 3) continue;
+                    System.Reflection.FieldInfo field = type.GetField(reference[1], System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    Transform target = part.Find(reference[2]);
+                    field.SetValue(comp, field.FieldType == typeof(GameObject) ? (object)target.gameObject
+                        : field.FieldType == typeof(Transform) ? target : target.GetComponent(field.FieldType) ?? target.gameObject.AddComponent(field.FieldType));
                 }
             }
         }
