@@ -72,7 +72,7 @@ public sealed class EventID
     public const int SwitchCity = 2054;
     public const int TribeCastleID = 2055;
     public const int UI_BUILD_SHOW_PROGRESS = 2056;
-    public const int UIComponent_OpenMenu = 2057;
+    public const int UIComponent_OpenMenu = ECoreEventType.EID_PressMainBtmBtn;
     public const int UIMgr_OnUIClosing = ECoreEventType.EID_OnUiClosed;
     public const int UNION_ATTRIBUTE = ECoreEventType.EID_Up_Alliance_Attribute;
     public const int UNION_BARRACK_ARMS_INFO = 2058;

@@ -154,9 +154,12 @@ namespace UnityEngine
         public Transform Find(string path) { return FindPath(path, m_GameObject.m_Placeholder); }
         [Obsolete] public Transform FindChild(string path) { return Find(path); }
 
-        // Walks a "a/b/c" path down the children; in a placeholder, missing parts are made blank.
+        // Walks a "a/b/c" path down the children, trying each child of a matching name as Unity does;
+        // in a placeholder, missing parts are made blank.
         internal Transform FindPath(string path, bool create)
         {
+            Transform found = Search(path.Split('/'), 0);
+            if (found != null || !create) return found;
             Transform t = this;
             foreach (string seg in path.Split('/'))
             {
@@ -171,6 +174,19 @@ namespace UnityEngine
                 t = next;
             }
             return t;
+        }
+
+        Transform Search(string[] segs, int i)
+        {
+            if (i == segs.Length) return this;
+            if (segs[i].Length == 0) return Search(segs, i + 1);
+            foreach (Transform c in m_Children)
+            {
+                if (c.m_GameObject.m_Name != segs[i] || c.m_GameObject.m_Destroyed) continue;
+                Transform found = c.Search(segs, i + 1);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         Transform AddBlankChild(string childName)

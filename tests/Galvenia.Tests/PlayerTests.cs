@@ -1,0 +1,110 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The player's own screens from the main screen: the lord's details and rename with the rename
+    /// item, the VIP page, the city's buffs with their time left, and the settings from the more menu.
+    /// </summary>
+    public class PlayerTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static string[] Texts(string path)
+        {
+            return GameObject.Find(Root + path).GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
+        }
+
+        [Fact]
+        public void LordDetailsShowTheRoleAndTheRenameItemRenamesIt()
+        {
+            using (var session = new GameSession("lordly"))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
+                Assert.Equal("lordly#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                Assert.Equal(string.Format(I18N.T("player_info_2"), DataMgr.Instance.UserData.Power.ToString("N0")), Text("UIPlayerInfo/Top/lbl_Power"));
+                Assert.Equal("1", Text("UIPlayerInfo/Top/Level/lbl_Num"));
+
+                session.Click(Root + "UIPlayerInfo/Top/btn_ChangeName");
+                Assert.Equal("2", Text("UIUseItemReName/BottomInfo/IconGroup/Havecount"));
+                // A name under three bytes is refused by the page's own check: nothing is sent.
+                session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input ab");
+                session.Click(Root + "UIUseItemReName/UseButton", 40);
+                Assert.True(GameObject.Find(Root + "UIUseItemReName/UseButton").GetComponent<UIButton>().isEnabled);
+                Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
+
+                session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Galahad");
+                session.Click(Root + "UIUseItemReName/UseButton", 40);
+                // The server's name notify renames the lord and closes the rename page.
+                Assert.Null(GameObject.Find(Root + "UIUseItemReName"));
+                Assert.Equal("Galahad", DataMgr.Instance.UserData.UserName);
+                Assert.Equal("Galahad#1", Text("UIPlayerInfo/Top/lbl_Name"));
+            }
+        }
+
+        [Fact]
+        public void VipPageShowsLevelPointsAndThePrivilegesOfTheLevel()
+        {
+            using (var session = new GameSession("vip"))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/VIP");
+                Assert.Equal("VIP 1", Text("UIVipInterface/vipTop/slider/curVip"));
+                Assert.Equal("VIP 2", Text("UIVipInterface/vipTop/slider/nextVip"));
+                Assert.Equal("40/100", Text("UIVipInterface/vipTop/slider/bar/value"));
+                Assert.Equal(I18N.T("vip_continuous_login") + ":3", Text("UIVipInterface/vipTop/integral/cuInfo"));
+                string[] privileges = Texts("UIVipInterface/vipView/bg/view/1");
+                Assert.Contains(I18N.T("b_Free_speed_Up"), privileges);
+                Assert.Contains("+5%", privileges);
+            }
+        }
+
+        [Fact]
+        public void CityBuffsListTheServersBuffsWithTheirTimeLeft()
+        {
+            using (var session = new GameSession("buffed"))
+            {
+                session.Click(Root + "UIMainMenu/Top/buff_View/btn_CityBuff");
+                Transform grid = GameObject.Find(Root + "UIBuffList/Mid/List/BuffPanel/Grid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal(I18N.T("buff_group_1"), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
+                // The server's buff has an hour left of two; the row counts it down.
+                string left = grid.GetChild(0).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text;
+                Assert.StartsWith("00:59:", left);
+                Assert.StartsWith("07:46:", grid.GetChild(1).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void SettingsSwitchIsSentAndStaysAfterReopening()
+        {
+            using (var session = new GameSession("settler"))
+            {
+                bool before = DataMgr.Instance.GetConfig(RoleConfigType.OpenCommend);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "21");
+                mSwitchButton taskTip = GameObject.Find(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn").GetComponent<mSwitchButton>();
+                Assert.Equal(before, taskTip.value);
+
+                session.Click(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn", 10);
+                session.Click(Root + "UISysteamSet/Top/Btn_Return", 30);
+                Assert.Null(GameObject.Find(Root + "UISysteamSet"));
+                Assert.Equal(!before, DataMgr.Instance.GetConfig(RoleConfigType.OpenCommend));
+
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "21");
+                taskTip = GameObject.Find(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn").GetComponent<mSwitchButton>();
+                Assert.Equal(!before, taskTip.value);
+            }
+        }
+    }
+}
