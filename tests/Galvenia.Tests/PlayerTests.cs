@@ -106,5 +106,21 @@ namespace Galvenia.Tests
                 Assert.Equal(!before, taskTip.value);
             }
         }
+
+        [Fact]
+        public void LanguageChoiceIsSavedForTheNextStart()
+        {
+            using (var session = new GameSession("linguist"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "23");
+                Assert.Equal(I18N.T("alliance_2_2"), Text("UIChoice_language/Top_title/Bg/lbl_Title"));
+                session.Click(Root + "UIChoice_language/Grid/Tab3", 5);
+                session.Click(Root + "UIChoice_language/Top_title/Btn_Return", 5);
+                // The Russian tab is saved; the game's restart reads it when it loads its texts.
+                Assert.Equal(3, PlayerPrefs.GetInt("gameLan", 0));
+                Assert.Null(GameObject.Find(Root + "UIChoice_language"));
+            }
+        }
     }
 }
