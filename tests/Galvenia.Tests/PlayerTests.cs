@@ -49,6 +49,16 @@ namespace Galvenia.Tests
                 Assert.Null(GameObject.Find(Root + "UIUseItemReName"));
                 Assert.Equal("Galahad", DataMgr.Instance.UserData.UserName);
                 Assert.Equal("Galahad#1", Text("UIPlayerInfo/Top/lbl_Name"));
+
+                // The head: pick another portrait, confirm, and the portrait item's use changes it.
+                const string Head = Root + "UIPlayerHeadPop/";
+                session.Click(Root + "UIPlayerInfo/Top/spr_Head");
+                session.Click(Head + "ReplaceAvatarGrid/DragPanel/Panel/Grid/2", 5);
+                session.Click(Head + "ReplaceAvatarGrid/Btn_Employing", 5);
+                Assert.Equal(I18N.T("item_des_12004"), Text("UIPlayerHeadPop/ReplaceAvatarConfirm/Top_info/Lbl_zuoyong"));
+                session.Click(Head + "ReplaceAvatarConfirm/Btn_Employing", 40);
+                Assert.Equal(2, DataMgr.Instance.UserData.HeadId);
+                Assert.Equal("head_2", GameObject.Find(Root + "UIPlayerInfo/Top/spr_Head").GetComponent<UISprite>().spriteName);
             }
         }
 
