@@ -132,5 +132,20 @@ namespace Galvenia.Tests
                 Assert.Null(GameObject.Find(Root + "UIChoice_language"));
             }
         }
+
+        [Fact]
+        public void CityOverviewFromTheMoreMenuShowsTheCastle()
+        {
+            using (var session = new GameSession("overseer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "2", 40);
+                const string City = "UICityOverview/CityInfoPanel/CityGrid/101/TopView/";
+                Assert.Equal(I18N.T("city_info_1") + "overseer", Text(City + "lbl_Name"));
+                Assert.Equal(I18N.T("city_info_3") + I18N.T("race_name_1"), Text(City + "lbl_Race"));
+                Assert.Contains("X:250 Y:250", Text(City + "lbl_Pos"));
+                Assert.Equal(I18N.T("march_info_15") + "1/1", Text(City + "lbl_TNum"));
+            }
+        }
     }
 }
