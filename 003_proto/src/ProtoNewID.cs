@@ -74,7 +74,7 @@ public sealed class ProtoNewID
     public const int Protocol_S2C_get_items_response = (int)proto.new_message.message_id.MSG_ID_GetPlayerItem_Response;
     public const int Protocol_S2C_magic_tower_new_event_notify = (int)proto.new_message.message_id.MSG_ID_Castle_Magic_Event_Notify;
     public const int Protocol_S2C_magic_tower_prepare_notify = (int)proto.new_message.message_id.MSG_ID_Castle_Magic_Finish_Prepare_Notify;
-    public const int Protocol_S2C_magic_tower_user_info_Response = 9033;
+    public const int Protocol_S2C_magic_tower_user_info_Response = (int)proto.new_message.message_id.MSG_ID_Self_Magic_Info_Response;
     public const int Protocol_S2C_marchinginfo_response = (int)proto.new_message.message_id.MSG_ID_March_Info_Response;
     public const int Protocol_S2C_move_in_castle_notify = (int)proto.new_message.message_id.MSG_ID_Castle_Move_In_Ntf;
     public const int Protocol_S2C_move_out_castle_notify = (int)proto.new_message.message_id.MSG_ID_Castle_Move_Out_Ntf;

@@ -147,5 +147,23 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("march_info_15") + "1/1", Text(City + "lbl_TNum"));
             }
         }
+
+        [Fact]
+        public void MagicFromTheMoreMenuListsTheTowersCardsAndTheReadySlot()
+        {
+            using (var session = new GameSession("mage"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                // The tower's card stars and then its cards are asked for; the second answer opens the page.
+                session.Click(More + "20", 60);
+                const string Cards = "UIMagicCards/CardGrid/CardPanel/Grid_All/SearchItem0/";
+                Assert.Equal(I18N.T("magic_name_1001"), Text(Cards + "item0/1001/Lbl_Name"));
+                Assert.Equal("10", Text(Cards + "item0/1001/Lbl_MagicCont"));
+                // The level 2 card costs its level's magic.
+                Assert.Equal("20", Text(Cards + "item1/1002/Lbl_MagicCont"));
+                Assert.Equal(I18N.T("magic_name_1001"), Text("UIMagicCards/ReadyGrid/ReadtPanel/Grid_All/1001/Lbl_Name"));
+                Assert.Equal(2, DataMgr.Instance.Dic_MagicSkill_Info[1002]);
+            }
+        }
     }
 }
