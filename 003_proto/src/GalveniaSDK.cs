@@ -139,6 +139,9 @@ public static class GalveniaSDK {
     {
         Log.I("sdk", "开始调用sdk Logout");
         MelraNex.Instance.Logout();
+        // Without the SDK no logout result comes back: the game goes back to its login as on the SDK's "ok".
+        if (!IsSdkValid())
+            GameMgr.Instance.LogoutResult("ok");
     }
 
     public static void RoleLogin()

@@ -118,6 +118,8 @@ public class LoginMgr : IDisposable
         }
         _gameServerConnect = null;
         _loginServerConnect = null;
+        // The heartbeat coroutine ends with the NetMgr being destroyed; the next login starts it again.
+        _hasCallHeartBeat = false;
         Reset();
     }
 

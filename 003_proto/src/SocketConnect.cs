@@ -261,9 +261,9 @@ public class SocketConnect
                 {
                     Log.ETag("net", "Callback_ReceiveHeadOK {0} noData ", _sName);
                     CloseConnection();
-                    var promptMsg = new MessagePacket(1, Encoding.UTF8.GetBytes(_sName));
-                    ProcessCustomMsg(promptMsg); //通知界面
                 }
+                var promptMsg = new MessagePacket(1, Encoding.UTF8.GetBytes(_sName));
+                ProcessCustomMsg(promptMsg); //通知界面
             }
         }
         catch (Exception ex)
@@ -304,7 +304,7 @@ public class SocketConnect
             }
             else
             {
-                // Unlike the header path, the UI gets id 1 even when the stream ended between
+                // As on the header path, the UI gets id 1 even when the stream ended between
                 // whole packets.
                 if (!_enough)
                 {

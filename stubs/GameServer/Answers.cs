@@ -191,6 +191,14 @@ namespace GameServer
             return replies;
         }
 
+        /// <summary>The kick notify sent to the connection that held this account, with the data file's entry for it.</summary>
+        public Reply Kick(string account)
+        {
+            Type type = _types[(int)message_id.MSG_ID_Login_Kick_Notify];
+            Session session = new Session { Name = account };
+            return new Reply { Id = (int)message_id.MSG_ID_Login_Kick_Notify, Body = Build(type, type.Name, null, session) };
+        }
+
         /// <summary>
         /// The data file's key for this response: "NAME?FIELD=VALUE" where the request's field has that
         /// value, "NAME?after=REQUEST" once this session sent that request, else "NAME".

@@ -1,6 +1,9 @@
 // Stands in for the game's login and game servers: listens on 127.0.0.1 at the port given on the
 // command line and answers each request of the client with its paired response (see Answers).
+// It knows which connection holds which account: a second login to the game server with the same
+// account kicks the first connection (MSG_ID_Login_Kick_Notify). Stop closes every connection.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -37,6 +40,8 @@ namespace GameServer
     {
         private readonly TcpListener _listener;
         private readonly Answers _answers;
+        private readonly List<Connection> _connections = new List<Connection>();
+        private readonly Dictionary<string, Connection> _holders = new Dictionary<string, Connection>();
 
         public Server(int port, string statePath)
         {
@@ -61,6 +66,49 @@ namespace GameServer
         public void Stop()
         {
             _listener.Stop();
+            lock (_connections)
+            {
+                foreach (Connection conn in _connections)
+                {
+                    conn.Close();
+                }
+                _connections.Clear();
+                _holders.Clear();
+            }
+        }
+
+        /// <summary>
+        /// The connection now holds the account it logged in to the game server with; the
+        /// connection that held it before, if still open, is kicked.
+        /// </summary>
+        internal void Hold(string account, Connection conn)
+        {
+            Connection before;
+            lock (_connections)
+            {
+                _holders.TryGetValue(account, out before);
+                _holders[account] = conn;
+            }
+            if (before != null && before != conn)
+            {
+                _answers.Output(string.Format("   -> MSG_ID_Login_Kick_Notify to the connection that held {0}", account));
+                before.Send(_answers.Kick(account));
+            }
+        }
+
+        internal void Ended(Connection conn)
+        {
+            lock (_connections)
+            {
+                _connections.Remove(conn);
+                foreach (KeyValuePair<string, Connection> h in new List<KeyValuePair<string, Connection>>(_holders))
+                {
+                    if (h.Value == conn)
+                    {
+                        _holders.Remove(h.Key);
+                    }
+                }
+            }
         }
 
         private void AcceptLoop()
@@ -76,7 +124,11 @@ namespace GameServer
                 {
                     return;
                 }
-                Connection conn = new Connection(client, _answers);
+                Connection conn = new Connection(client, _answers, this);
+                lock (_connections)
+                {
+                    _connections.Add(conn);
+                }
                 Thread t = new Thread(conn.Run);
                 t.IsBackground = true;
                 t.Start();
@@ -93,13 +145,20 @@ namespace GameServer
         private readonly TcpClient _client;
         private readonly NetworkStream _stream;
         private readonly Answers _answers;
+        private readonly Server _server;
         private readonly Session _session = new Session();
 
-        public Connection(TcpClient client, Answers answers)
+        public Connection(TcpClient client, Answers answers, Server server)
         {
             _client = client;
             _stream = client.GetStream();
             _answers = answers;
+            _server = server;
+        }
+
+        public void Close()
+        {
+            _client.Close();
         }
 
         public void Run()
@@ -121,17 +180,34 @@ namespace GameServer
                 _answers.Output("connection ended: " + ex.Message);
             }
             _client.Close();
+            _server.Ended(this);
         }
 
         public void Dispatcher(ushort protocolId, byte[] bytes)
         {
             foreach (Answers.Reply reply in _answers.Answer(protocolId, bytes, _session))
             {
-                MessagePacket packet = new MessagePacket(reply.Id, reply.Body, null);
+                Send(reply);
+            }
+            if (protocolId == (int)proto.new_message.message_id.MSG_ID_Login_Game_Request && _session.Name.Length > 0)
+            {
+                _server.Hold(_session.Name, this);
+            }
+        }
+
+        public void Send(Answers.Reply reply)
+        {
+            MessagePacket packet = new MessagePacket(reply.Id, reply.Body, null);
+            try
+            {
                 lock (_stream)
                 {
                     _stream.Write(packet.buffer, 0, packet.bufferSize);
                 }
+            }
+            catch (Exception ex)
+            {
+                _answers.Output("send failed: " + ex.Message);
             }
         }
     }

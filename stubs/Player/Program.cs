@@ -1,6 +1,8 @@
 // Stands in for the Unity player: the engine's part of starting the game. It writes the settings
 // (the server address and the account from the command line), builds the objects the first scene
-// holds, adds GameMgr, runs frames and takes typed commands in place of touches.
+// holds, adds GameMgr, runs frames and takes typed commands in place of touches. The game's
+// restart loads the scene "gameSwitch" (which holds TurnScene) and then "game" (the first scene
+// again); the player builds what each holds when it is loaded.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,6 +62,19 @@ namespace Player
         }
     }
 
+    /// <summary>Kept across scenes: tells the host which scene the game loaded.</summary>
+    public class SceneLoader : MonoBehaviour
+    {
+        internal Host Host;
+
+        private void OnLevelWasLoaded(int level)
+        {
+#pragma warning disable 618
+            Host.LevelLoaded(Application.loadedLevelName);
+#pragma warning restore 618
+        }
+    }
+
     public class Host
     {
         /// <summary>Real time slept after each frame, so that network replies can arrive.</summary>
@@ -101,10 +116,33 @@ namespace Player
             PlayerPrefs.Save();
             Output(string.Format("player: data {0}, persistent {1}, login server {2}:{3}, account {4}", dataPath, persistentPath, ip, port, account));
 
+            GameObject scenes = new GameObject("PlayerScenes");
+            UnityEngine.Object.DontDestroyOnLoad(scenes);
+            scenes.AddComponent<SceneLoader>().Host = this;
+            BuildGameScene();
+        }
+
+        /// <summary>The scene "game", the first one: its objects and GameMgr.</summary>
+        private void BuildGameScene()
+        {
             BuildScene();
             GameObject gameMgr = new GameObject("GameMgr");
             Game = gameMgr.AddComponent<GameMgr>();
             Output("player: GameMgr added");
+        }
+
+        /// <summary>Builds the objects of a scene that the game loads.</summary>
+        internal void LevelLoaded(string level)
+        {
+            Output("player: scene " + level + " loaded");
+            if (level == "gameSwitch")
+            {
+                new GameObject("TurnScene").AddComponent<TurnScene>();
+            }
+            else if (level == "game")
+            {
+                BuildGameScene();
+            }
         }
 
         /// <summary>

@@ -199,7 +199,8 @@ namespace UnityEngine
 
         // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
-        // collects its components finds them.
+        // collects its components finds them. "name=value" after a component type is a value the
+        // prefab holds for that component's property (a label's first text, "text=0").
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
@@ -207,10 +208,18 @@ namespace UnityEngine
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0]);
+                Component last = null;
                 for (int i = 1; i < words.Length; i++)
                 {
+                    int eq = words[i].IndexOf('=');
+                    if (eq > 0 && last != null)
+                    {
+                        var prop = last.GetType().GetProperty(words[i].Substring(0, eq));
+                        if (prop != null) prop.SetValue(last, Convert.ChangeType(words[i].Substring(eq + 1), prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                        continue;
+                    }
                     Type type = ComponentType(words[i]);
-                    if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                    if (type != null) last = part.GetComponent(type) ?? part.gameObject.AddComponent(type);
                 }
             }
         }
