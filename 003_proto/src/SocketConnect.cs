@@ -410,10 +410,11 @@ public class SocketConnect
                 {
                     try
                     {
-                        _delayActions.Do();
-                        // Cleared only after Do returns, so a failure in Do still clears it in the
-                        // catch and reports to the UI.
+                        Action attempt = _delayActions.Do;
+                        // Cleared before the attempt: a refused connect's callback may already
+                        // schedule the next try (on its own thread) before Do returns.
                         _delayActions = null;
+                        attempt();
                     }
                     catch (Exception ex)
                     {

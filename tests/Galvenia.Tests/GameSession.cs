@@ -18,7 +18,8 @@ namespace Galvenia.Tests
         private readonly string _persistent;
 
         /// <param name="statePath">the server's data file; by default stubs/GameServer/initial_state.json</param>
-        public GameSession(string account = "tester", string statePath = null, [CallerFilePath] string file = "")
+        /// <param name="enterCity">false for a login that is not answered with the city (maintenance, an error)</param>
+        public GameSession(string account = "tester", string statePath = null, bool enterCity = true, [CallerFilePath] string file = "")
         {
             // A new start in the same process: the game's own reset between scenes (TurnScene)
             // clears what its managers hold beyond the engine's objects.
@@ -34,12 +35,31 @@ namespace Galvenia.Tests
             Host = new Player.Host();
             Host.Output = s => { };
             Host.Start("127.0.0.1:" + Server.Port, account, Path.Combine(Root, "Assets"), _persistent);
+            if (enterCity)
+            {
+                EnterCity();
+            }
+        }
+
+        /// <summary>Runs frames until the client is in the city (the game's restart makes a new GameMgr).</summary>
+        public void EnterCity()
+        {
             for (int i = 0; i < 3000 && !Host.Game.m_isEnterGame; i++)
             {
                 Host.Frame();
             }
             // The login's data requests are answered after the city shows; the client takes one packet a frame.
             Host.Frames(150);
+        }
+
+        /// <summary>Runs frames until the condition holds, at most the given number; whether it holds.</summary>
+        public bool FramesUntil(Func<bool> condition, int most = 1500)
+        {
+            for (int i = 0; i < most && !condition(); i++)
+            {
+                Host.Frame();
+            }
+            return condition();
         }
 
         /// <summary>Clicks the object at the path as the player's click command does, then runs frames.</summary>
@@ -51,10 +71,13 @@ namespace Galvenia.Tests
 
         public void Dispose()
         {
+            // The server goes first, and the client meets its closed connections while its managers
+            // still stand (their callbacks run on the sockets' threads).
+            Server.Stop();
+            Host.Frames(10);
             // The game's own log-out (it forgets the account's name), before the engine drops the scene.
             Host.Game.RestartGame();
             EngineLoop.Reset();
-            Server.Stop();
             Directory.Delete(_persistent, true);
         }
     }
