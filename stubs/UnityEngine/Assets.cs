@@ -197,11 +197,14 @@ namespace UnityEngine
             return o;
         }
 
-        // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
+        // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...] [inactive]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
         // collects its components finds them. A word "field=part/path" after a component type is that
         // component's serialized reference (the part, or its component of the field's type; a list
-        // field takes paths separated by commas), paths from the prefab's root.
+        // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
+        // property is the value the prefab holds (a label's first text, "text=0"). "inactive": the
+        // part is saved inactive, as a closed sub-panel is. A behaviour's empty public field of a
+        // component type named on the same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
@@ -210,8 +213,10 @@ namespace UnityEngine
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0]);
                 Component last = null;
+                var parts = new List<Component>();
                 for (int i = 1; i < words.Length; i++)
                 {
+                    if (words[i] == "inactive") { part.gameObject.SetActive(false); continue; }
                     int eq = words[i].IndexOf('=');
                     if (eq > 0)
                     {
@@ -219,8 +224,13 @@ namespace UnityEngine
                         continue;
                     }
                     Type type = ComponentType(words[i]);
-                    if (type != null) last = part.GetComponent(type) ?? part.gameObject.AddComponent(type);
+                    if (type != null) parts.Add(last = part.GetComponent(type) ?? part.gameObject.AddComponent(type));
                 }
+                foreach (Component c in parts)
+                    foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+                        if (f.GetValue(c) == null)
+                            foreach (Component other in parts)
+                                if (other != c && f.FieldType.IsInstanceOfType(other)) { f.SetValue(c, other); break; }
             }
         }
 
@@ -229,7 +239,13 @@ namespace UnityEngine
             System.Reflection.FieldInfo f = null;
             for (Type t = comp.GetType(); t != null && f == null; t = t.BaseType)
                 f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-            if (f == null) { Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field); return; }
+            if (f == null)
+            {
+                var prop = comp.GetType().GetProperty(field);
+                if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                else Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field);
+                return;
+            }
             Type ft = f.FieldType;
             bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
             Type et = list ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
