@@ -45,7 +45,7 @@ public sealed class EventID
     public const int IsSend_Skill_onlyCard_Plus = 2029;
     public const int KINGDOM_CHANGESTATE = 2030;
     public const int KINGDOM_INIT_FINISH = 2031;
-    public const int MONSTER_MZU_DETIAL_RESP = 2032;
+    public const int MONSTER_MZU_DETIAL_RESP = ECoreEventType.EID_Update_Res_Num;
     public const int MOVE_CASTLE_CONFIRM = 2033;
     public const int MOVE_CASTLE_FURNI = 2034;
     public const int On_allowFirend_Altion = 2035;

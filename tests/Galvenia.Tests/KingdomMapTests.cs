@@ -1,0 +1,123 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The kingdom map from the main screen's map button: tapping its points opens the touch panel
+    /// with each point's details, and the coordinate search and the resource/monster search move
+    /// the map to their point.
+    /// </summary>
+    public class KingdomMapTests
+    {
+        internal const string Root = "MainUICamera/UIRoot/Root/";
+        internal const string Front = "MainUICamera/UIRoot/FrontRoot/";
+        internal const string Panel = Root + "UITouchPanel/Popup/";
+
+        internal static GameSession OnMap(string account)
+        {
+            var session = new GameSession(account);
+            session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+            return session;
+        }
+
+        internal static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null, "nothing shows at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>Taps the map tile at the grid; a first tap on a kind of point shows its tip, closed to see the panel.</summary>
+        internal static void Tap(GameSession session, int x, int y)
+        {
+            session.Click("AreaRoot/land" + x + "_" + y, 20);
+            if (GameObject.Find(Root + "UIWordPop") != null)
+            {
+                session.Click(Root + "UIWordPop/Mask", 20);
+            }
+        }
+
+        internal static void CloseTouchPanel(int x, int y, GameSession session)
+        {
+            // A tap on the map while the panel shows closes it.
+            session.Click("AreaRoot/land" + x + "_" + y, 10);
+            Assert.Null(GameObject.Find(Root + "UITouchPanel"));
+        }
+
+        [Fact]
+        public void TappingMapPointsShowsEachPointsDetailsAndButtons()
+        {
+            using (var session = OnMap("maptapper"))
+            {
+                // Another lord's castle: his name, his castle and the scout and attack buttons.
+                Tap(session, 253, 248);
+                Assert.Equal("Osric", Text(Panel + "bm_City/lbl_PlayerName"));
+                Assert.Equal("Osric's Hold", Text(Panel + "bm_City/lbl_CityName"));
+                Assert.Equal("K:1 X:253 Y:248", Text(Panel + "bm_City/lbl_Pos"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/scout"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/attack"));
+                CloseTouchPanel(253, 248, session);
+
+                // The own castle: the way into the city, no attack.
+                Tap(session, 250, 250);
+                Assert.Equal("maptapper", Text(Panel + "bm_City/lbl_PlayerName"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/enter_city"));
+                Assert.Null(GameObject.Find(Panel + "BtnRoot/attack"));
+                CloseTouchPanel(250, 250, session);
+
+                // A monster: its name from map_boss.
+                Tap(session, 252, 251);
+                Assert.Equal(I18N.T("boss_name_1"), Text(Panel + "bm_Boss/lbl_Name"));
+                Assert.Equal("K:1 X:252 Y:251", Text(Panel + "bm_Boss/lbl_Pos"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/attack"));
+                CloseTouchPanel(252, 251, session);
+
+                // A resource field: its name, then what is left in it from the point's detail answer.
+                Tap(session, 248, 252);
+                Assert.Equal(string.Format(I18N.T("gather_name_1"), 2) + " ", Text(Panel + "bm_Res/lbl_ResName"));
+                Assert.Equal("11800", Text(Panel + "bm_Res/lbl_ResNum"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/occupation"));
+                CloseTouchPanel(248, 252, session);
+
+                // A relic.
+                Tap(session, 247, 249);
+                Assert.Equal(string.Format(I18N.T("relic_info_6"), 1, I18N.T("relic_name_1")), Text(Panel + "bm_Empt/lbl_Name"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/Relic_Detial"));
+            }
+        }
+
+        [Fact]
+        public void SearchesMoveTheMapToTheirPointAndCoordinatesOffTheMapShowTheMessage()
+        {
+            using (var session = OnMap("mapseeker"))
+            {
+                const string Pop = Front + "UIKingdomSearchPop/TopPanle/";
+                session.Click(Root + "UIKingdom/Wild/Coord/Click");
+                session.Host.Command("type " + Pop + "XInput -4");
+                session.Click(Pop + "btnSearch");
+                Assert.Equal(I18N.T("prompt_info_63"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
+                session.Click(Front + "UIShowTips/Confirm/Warning/Btn_Confirm");
+
+                session.Host.Command("type " + Pop + "XInput 300");
+                session.Host.Command("type " + Pop + "YInput 320");
+                session.Click(Pop + "btnSearch");
+                Assert.Null(GameObject.Find(Front + "UIKingdomSearchPop"));
+                Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(300, 320)), "no tiles at the coordinates");
+                Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(300, 320)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
+
+                // The monster search: the server names the nearest monster, and the map goes there.
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Find");
+                Assert.Equal(I18N.T("search_tips_1"), Text(Root + "UIFindResource/Lbl_top"));
+                session.Click(Root + "UIFindResource/Btn", 60);
+                Assert.Null(GameObject.Find(Root + "UIFindResource"));
+                Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(252, 251)), "no tiles at the monster");
+                Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(252, 251)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
+                Assert.Equal(9, DataMgr.Instance.UserData.LeftFind);
+            }
+        }
+    }
+}
