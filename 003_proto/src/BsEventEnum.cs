@@ -6,9 +6,9 @@
 /// </summary>
 public enum BsEventEnum
 {
-    DeleteMarhcInManagerUi = 4500,
+    DeleteMarhcInManagerUi = EventEnum.OnMarchRemoveFromWait,
     OnGetMarchTimeOutResp = ECoreEventType.EID_OnGetTimeOutResp,
-    OnMarchBarUpdate = 4501,
-    ReloadList = 4502,
+    OnMarchBarUpdate = EventEnum.OnMarchTimeQueueChange,
+    ReloadList = SocialityConst.KingDom_Army_Listing_Update,
     RmvamyBar = 4503,
 }

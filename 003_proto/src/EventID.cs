@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class EventID
 {
-    public const int AddArry = 2000;
+    public const int AddArry = ECoreEventType.EID_UpdateProgressBar;
     public const int AddCollect = 2001;
     public const int ArmyReturn = 2002;
     public const int CheckName_City_Name = ECoreEventType.EID_CheckCreatCityName;
@@ -92,7 +92,7 @@ public sealed class EventID
     public const int UpdateMarchInfoInManger = 2072;
     public const int UpdatePlayerInfo = 2073;
     public const int UpdateTrainAddition = 2074;
-    public const int UpDateTrainArmyList = 2075;
+    public const int UpDateTrainArmyList = ECoreEventType.EID_GetmarchPrepareInfo;
     public const int UpdateUserInfo = 2076;
     public const int UpHelpState = 2077;
     public const int UpLandLockState = 2078;

@@ -20,6 +20,7 @@ public class WalkRoad : MonoBehaviour
 
     void Awake()
     {
+        SetLine();
     }
 
     // Update is called once per frame

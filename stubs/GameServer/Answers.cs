@@ -98,7 +98,8 @@ namespace GameServer
                 parts[id] = new[] { stem, role, tail };
                 _names[id] = f.Name;
                 Type t;
-                if (byKey.TryGetValue(stem + "|" + role + "|" + tail, out t))
+                // The march's request and answer are "Marching" in message_id, "march" in their classes.
+                if (byKey.TryGetValue(stem + "|" + role + "|" + tail, out t) || (stem == "marching" && byKey.TryGetValue("march|" + role + "|" + tail, out t)))
                 {
                     _types[id] = t;
                     if (!_ids.ContainsKey(t.Name))
