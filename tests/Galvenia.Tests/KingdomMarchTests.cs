@@ -1,0 +1,127 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// Marches from the kingdom map's touch panel: gathering a resource field through the march
+    /// preparation, the march in the march list, scouting another lord's castle, and recalling a
+    /// gathering march.
+    /// </summary>
+    public class KingdomMarchTests
+    {
+        const string Root = KingdomMapTests.Root;
+        const string Prepare = Root + "UImarchPrepare/";
+        const string Tips = KingdomMapTests.Front + "UIShowTips/Confirm/Warning/";
+
+        static string SourceFile([CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        [Fact]
+        public void GatheringSendsTheChosenTroopsAndTheMarchShowsInTheMarchList()
+        {
+            using (var session = KingdomMapTests.OnMap("gatherer"))
+            {
+                KingdomMapTests.Tap(session, 248, 252);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/occupation", 60);
+
+                // The troops at home, one row each, as the army answer lists them.
+                const string Grid = Prepare + "Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/";
+                Assert.Equal(I18N.T("arms_name_101"), KingdomMapTests.Text(Grid + "101/lbl_Name"));
+                Assert.Equal(I18N.T("arms_name_201"), KingdomMapTests.Text(Grid + "201/lbl_Name"));
+                Assert.Equal(I18N.T("march_type_31"), KingdomMapTests.Text(Prepare + "Top/Titile/lbl_Titile"));
+
+                // None chosen: the code's own message, and nothing is sent.
+                session.Click(Prepare + "Mid/Btn_March", 20);
+                Assert.Equal(I18N.T("prompt_info_59"), KingdomMapTests.Text(Tips + "lbl_Content"));
+                session.Click(Tips + "Btn_Confirm", 10);
+                Assert.Empty(DataMgr.Instance.AllMarchInfos);
+
+                session.Host.Command("type " + Grid + "101/NumSlider/spr_Input 200");
+                session.Host.Frames(10);
+                Assert.Equal("200/", KingdomMapTests.Text(Prepare + "Top/Number/curNum"));
+                session.Click(Prepare + "Mid/Btn_March", 60);
+
+                Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
+                marchinfo march = Assert.Single(DataMgr.Instance.AllMarchInfos);
+                Assert.Equal(9001, march.marchID);
+                Assert.Equal(march_Type.resource_go, march.MType);
+                Assert.Equal(new Vctor2(248, 252), march.Target);
+                Assert.Equal(200, march.GetArmyNum());
+                Assert.True(march.left_time > 0 && march.left_time <= 60, "left time " + march.left_time);
+
+                // The map's troop button counts it and opens the march list.
+                GameObject troops = GameObject.Find(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                Assert.True(troops != null, "the troop button does not show");
+                Assert.Equal("1", troops.transform.Find("lbl_Num").GetComponent<UILabel>().text);
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_marchList));
+                Assert.Equal(I18N.T("march_management_1"), KingdomMapTests.Text(Root + "UImarchList/Top/TopBg/Label"));
+            }
+        }
+
+        [Fact]
+        public void ScoutingAnotherLordsCastleShowsHimAndSendsTheScouts()
+        {
+            using (var session = KingdomMapTests.OnMap("scouter"))
+            {
+                KingdomMapTests.Tap(session, 253, 248);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/scout", 30);
+
+                const string Recon = Root + "UIRecon_Request/";
+                Assert.Equal(I18N.T("union_25") + ":Osric", KingdomMapTests.Text(Recon + "Info/lbl_name"));
+                Assert.Equal(I18N.T("btn_city_management_4") + ":Osric's Hold", KingdomMapTests.Text(Recon + "Info/lbl_city"));
+                Assert.Contains("K:1 X:253 Y:248", KingdomMapTests.Text(Recon + "Info/lbl_point"));
+
+                session.Click(Recon + "Btn_Recon", 30);
+                Assert.Null(GameObject.Find(Root + "UIRecon_Request"));
+                // The server's new-map-object notify puts the scouts on their way to the castle.
+                marchinfo scouts = Assert.Single(DataMgr.Instance.marchingInfoDictionary.Values);
+                Assert.Equal(march_Type.spy_go, scouts.MType);
+                Assert.Equal(new Vctor2(253, 248), scouts.Target);
+            }
+        }
+
+        [Fact]
+        public void RecallingAGatheringMarchFromItsFieldSendsItHome()
+        {
+            // Another situation: the start data with the lord's troops already gathering at the field.
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            JObject march = JObject.Parse(@"{
+                ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""league_id"": 0, ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
+                ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""targert_userID"": 0, ""targert_league_id"": 0,
+                ""total_time"": 0, ""left_time"": 0, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
+            ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
+            state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-recall-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("recaller", statePath))
+                {
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                    KingdomMapTests.Tap(session, 248, 252);
+                    Assert.Equal("recaller", KingdomMapTests.Text(KingdomMapTests.Panel + "bm_Res/PlayerInfo/lbl_Name"));
+                    session.Click(KingdomMapTests.Panel + "BtnRoot/retreat", 30);
+
+                    // The server's march event turns it home: from the field back to the castle.
+                    Assert.Null(GameObject.Find(Root + "UITouchPanel"));
+                    marchinfo home = DataMgr.Instance.marchingInfoDictionary[9101];
+                    Assert.Equal(march_Type.resource_back, home.MType);
+                    Assert.Equal(new Vctor2(248, 252), home.Source);
+                    Assert.Equal(new Vctor2(250, 250), home.Target);
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+    }
+}
