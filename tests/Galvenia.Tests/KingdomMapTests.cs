@@ -119,5 +119,30 @@ namespace Galvenia.Tests
                 Assert.Equal(9, DataMgr.Instance.UserData.LeftFind);
             }
         }
+
+        [Fact]
+        public void WorldBossButtonShowsTheBossStateAndAttackingItOutsideAnAllianceShowsTheMessage()
+        {
+            using (var session = OnMap("bosshunter"))
+            {
+                // The server's world boss state (fighting) shows the main screen's boss button on the map.
+                session.Click(Root + "UIMainMenu/Top/btn_WorldBoss", 60);
+                const string Boss = Root + "UIWorldBoss/";
+                Assert.Equal(I18N.T("boss_name_2"), Text(Boss + "TopInfo/BossName"));
+                Assert.Equal(I18N.T("world_boss_10"), Text(Boss + "TopInfo/black1/lbl_1"));
+                Assert.Contains("X:254 Y:253", Text(Boss + "TopInfo/black2/Pos_2"));
+                Assert.Equal(string.Format(I18N.T("world_boss_8"), 3), Text(Boss + "Below/black1/TipRank"));
+                Assert.Equal(string.Format(I18N.T("world_boss_9"), "1,500"), Text(Boss + "Below/black2/TipScore"));
+
+                // Its position takes the map there; the boss is a map point to attack.
+                session.Click(Boss + "TopInfo/black2/Pos_2", 30);
+                Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(254, 253)), "no tiles at the boss");
+                Tap(session, 254, 253);
+                Assert.Equal(I18N.T("boss_name_2"), Text(Panel + "bm_Boss/lbl_Name"));
+                session.Click(Panel + "BtnRoot/attack", 20);
+                // A lord in no alliance is told to join one first.
+                Assert.Equal(I18N.T("world_boss_21"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+            }
+        }
     }
 }
