@@ -144,5 +144,27 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("world_boss_21"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
             }
         }
+
+        [Fact]
+        public void TheMoveMapAnswerBringsBackThePointsItClears()
+        {
+            using (var session = OnMap("mapdragger"))
+            {
+                // What a drag of the map asks once the camera stops: the answer first empties the
+                // points, then lays its own.
+                C2S.ProtoKingdomMgr.MoveMapInfoRequest(250, 250, DataMgr.CKingID, DataMgr.Instance.UserData.UserId);
+                session.Host.Frames(60);
+
+                PointInfo point;
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(252, 251), out point), "the monster is gone");
+                Assert.Equal(PointType.type_monster, point.Ptype);
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(248, 252), out point), "the resource field is gone");
+                Assert.Equal(PointType.type_resourcepoint, point.Ptype);
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(250, 250), out point), "the own castle is gone");
+                Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
+                Tap(session, 253, 248);
+                Assert.Equal("Osric", Text(Panel + "bm_City/lbl_PlayerName"));
+            }
+        }
     }
 }
