@@ -1,0 +1,46 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// Relics from the city's cloister: its relics button opens the worship screen with the relic the
+    /// server has in the first slot, and the worship's details screen.
+    /// </summary>
+    public class RelicTests
+    {
+        const string Root = KingdomMapTests.Root;
+
+        [Fact]
+        public void CloistersRelicsButtonShowsTheWorshippedRelicAndItsDetails()
+        {
+            using (var session = new GameSession("worshipper"))
+            {
+                for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4) == null
+                    || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4).Build == null); i++)
+                {
+                    session.Host.Frame();
+                }
+                session.Click("MainCity_2.0/CityBuild/land4");
+                Assert.Equal(I18N.T("build_name_10") + " Lv.5", KingdomMapTests.Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/holy", 60);
+
+                const string Worship = Root + "UIRelicsWorship/";
+                Assert.Equal(I18N.T("relic_34"), KingdomMapTests.Text(Worship + "Top/Titile_Thesoldiers"));
+                // The first slot (open from cloister level 5) holds relic 301: its icon and quality.
+                Transform sun = GameObject.Find(Worship + "Mid/relicsWorship/relicsSun").transform;
+                Assert.True(sun.Find("icon_active").gameObject.activeSelf, "the first slot shows no relic");
+                Assert.Equal(ConfigMgr.Instance.getValue(301, "icon", "relic_attribute"), sun.Find("icon_active/relicsIcon").GetComponent<UISprite>().spriteName);
+                Assert.Equal(RelicsDataMgr.Instance.GetQuality("3"), sun.Find("icon_active/box_quality").GetComponent<UISprite>().spriteName);
+                // The second slot needs cloister level 10: locked.
+                Transform moon = GameObject.Find(Worship + "Mid/relicsWorship/relicsMoon").transform;
+                Assert.False(moon.Find("icon_active").gameObject.activeSelf, "the locked slot shows a relic");
+
+                session.Click(Worship + "Bottom/Btn", 30);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Relics_Worship));
+                Assert.Equal(I18N.T("relic_26"), KingdomMapTests.Text(Root + "UIRelicsDetails/Top/Titile_Thesoldiers"));
+                Assert.Equal(I18N.T("relic_17"), KingdomMapTests.Text(Root + "UIRelicsDetails/DragPanel/Panel/Grid/Info_1(Clone)/Lbl_name"));
+            }
+        }
+    }
+}
