@@ -1,0 +1,75 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// A rally on another lord's castle from the kingdom map: a lord of an alliance picks the rally's
+    /// time and troops, and the rally screen lists the leader's march with its troops and time.
+    /// </summary>
+    public class RallyTests
+    {
+        const string Root = KingdomMapTests.Root;
+
+        static string SourceFile([CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        [Fact]
+        public void RallyOnACastleShowsTheLeadersMarchInTheRallyScreen()
+        {
+            // A lord of level 6, who can found an alliance; the rest of the start data as it is.
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6;
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-rally-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("rallier", statePath))
+                {
+                    const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid";
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                    session.Click(Root + "UIAllianceNew/Create", 10);
+                    session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
+                    session.Host.Frames(20);
+                    session.Host.Command("type " + Form + "/Ipt_Flag MNW");
+                    session.Host.Frames(20);
+                    session.Click(Form + "/btn_OK", 60);
+                    Assert.True(DataMgr.Instance.LeagueData.SelfLeagueID > 0, "no alliance");
+
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                    KingdomMapTests.Tap(session, 253, 248);
+                    session.Click(KingdomMapTests.Panel + "BtnRoot/buildup", 30);
+                    Assert.Equal(string.Format(I18N.T("mass_3"), 5), KingdomMapTests.Text(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5/Label"));
+                    session.Click(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5", 60);
+                    Assert.Equal(300, BattleMassDataMgr.Instance.MassLastTimer);
+
+                    session.Host.Command("type " + Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 200");
+                    session.Host.Frames(10);
+                    session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
+
+                    Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
+                    const string Mass = Root + "UIBattleMass/";
+                    Assert.Equal("rallier", KingdomMapTests.Text(Mass + "Top_info/Info/Top/Lbl_name"));
+                    Assert.Equal("Osric", KingdomMapTests.Text(Mass + "Top_info/Info/Lbl_targetName"));
+                    Assert.Equal("Osric's Hold", KingdomMapTests.Text(Mass + "Top_info/Info/Lbl_cityname"));
+                    Assert.Equal("200/5,000", KingdomMapTests.Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
+                    // The rally's list: the leader's march first, with the alliance's tag and its troops.
+                    const string First = Mass + "Drag_panel/Grid/Item(Clone)/massInfo/";
+                    Assert.Equal("1", KingdomMapTests.Text(First + "Lbl_order"));
+                    Assert.Equal("(MNW)rallier", KingdomMapTests.Text(First + "Lbl_name"));
+                    Assert.Equal(I18N.T("mass_23") + ":200", KingdomMapTests.Text(First + "Lbl_Dispatch"));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+    }
+}
