@@ -86,6 +86,15 @@ namespace Galvenia.Tests
                 Tap(session, 247, 249);
                 Assert.Equal(string.Format(I18N.T("relic_info_6"), 1, I18N.T("relic_name_1")), Text(Panel + "bm_Empt/lbl_Name"));
                 Assert.NotNull(GameObject.Find(Panel + "BtnRoot/Relic_Detial"));
+                CloseTouchPanel(247, 249, session);
+
+                // The other lord's info from his castle's panel.
+                Tap(session, 253, 248);
+                session.Click(Panel + "BtnRoot/data");
+                const string Pop = Root + "UIKingdomPop/CityPop/CityInfo/";
+                Assert.Equal("Osric's Hold", Text(Pop + "lbl_Title"));
+                Assert.Equal("Osric", Text(Pop + "PlayerInfo/PlayerInfo/lbl_UserName"));
+                Assert.Equal("Lv.16", Text(Pop + "CityInfo/lbl_Level"));
             }
         }
 
