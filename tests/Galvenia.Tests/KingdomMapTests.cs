@@ -1,0 +1,179 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The kingdom map from the main screen's map button: tapping its points opens the touch panel
+    /// with each point's details, and the coordinate search and the resource/monster search move
+    /// the map to their point.
+    /// </summary>
+    public class KingdomMapTests
+    {
+        internal const string Root = "MainUICamera/UIRoot/Root/";
+        internal const string Front = "MainUICamera/UIRoot/FrontRoot/";
+        internal const string Panel = Root + "UITouchPanel/Popup/";
+
+        internal static GameSession OnMap(string account)
+        {
+            var session = new GameSession(account);
+            session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+            return session;
+        }
+
+        internal static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null, "nothing shows at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>Taps the map tile at the grid; a first tap on a kind of point shows its tip, closed to see the panel.</summary>
+        internal static void Tap(GameSession session, int x, int y)
+        {
+            session.Click("AreaRoot/land" + x + "_" + y, 20);
+            if (GameObject.Find(Root + "UIWordPop") != null)
+            {
+                session.Click(Root + "UIWordPop/Mask", 20);
+            }
+        }
+
+        internal static void CloseTouchPanel(int x, int y, GameSession session)
+        {
+            // A tap on the map while the panel shows closes it.
+            session.Click("AreaRoot/land" + x + "_" + y, 10);
+            Assert.Null(GameObject.Find(Root + "UITouchPanel"));
+        }
+
+        [Fact]
+        public void TappingMapPointsShowsEachPointsDetailsAndButtons()
+        {
+            using (var session = OnMap("maptapper"))
+            {
+                // Another lord's castle: his name, his castle and the scout and attack buttons.
+                Tap(session, 253, 248);
+                Assert.Equal("Osric", Text(Panel + "bm_City/lbl_PlayerName"));
+                Assert.Equal("Osric's Hold", Text(Panel + "bm_City/lbl_CityName"));
+                Assert.Equal("K:1 X:253 Y:248", Text(Panel + "bm_City/lbl_Pos"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/scout"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/attack"));
+                CloseTouchPanel(253, 248, session);
+
+                // The own castle: the way into the city, no attack.
+                Tap(session, 250, 250);
+                Assert.Equal("maptapper", Text(Panel + "bm_City/lbl_PlayerName"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/enter_city"));
+                Assert.Null(GameObject.Find(Panel + "BtnRoot/attack"));
+                CloseTouchPanel(250, 250, session);
+
+                // A monster: its name from map_boss.
+                Tap(session, 252, 251);
+                Assert.Equal(I18N.T("boss_name_1"), Text(Panel + "bm_Boss/lbl_Name"));
+                Assert.Equal("K:1 X:252 Y:251", Text(Panel + "bm_Boss/lbl_Pos"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/attack"));
+                CloseTouchPanel(252, 251, session);
+
+                // A resource field: its name, then what is left in it from the point's detail answer.
+                Tap(session, 248, 252);
+                Assert.Equal(string.Format(I18N.T("gather_name_1"), 2) + " ", Text(Panel + "bm_Res/lbl_ResName"));
+                Assert.Equal("11800", Text(Panel + "bm_Res/lbl_ResNum"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/occupation"));
+                CloseTouchPanel(248, 252, session);
+
+                // A relic.
+                Tap(session, 247, 249);
+                Assert.Equal(string.Format(I18N.T("relic_info_6"), 1, I18N.T("relic_name_1")), Text(Panel + "bm_Empt/lbl_Name"));
+                Assert.NotNull(GameObject.Find(Panel + "BtnRoot/Relic_Detial"));
+                CloseTouchPanel(247, 249, session);
+
+                // The other lord's info from his castle's panel.
+                Tap(session, 253, 248);
+                session.Click(Panel + "BtnRoot/data");
+                const string Pop = Root + "UIKingdomPop/CityPop/CityInfo/";
+                Assert.Equal("Osric's Hold", Text(Pop + "lbl_Title"));
+                Assert.Equal("Osric", Text(Pop + "PlayerInfo/PlayerInfo/lbl_UserName"));
+                Assert.Equal("Lv.16", Text(Pop + "CityInfo/lbl_Level"));
+            }
+        }
+
+        [Fact]
+        public void SearchesMoveTheMapToTheirPointAndCoordinatesOffTheMapShowTheMessage()
+        {
+            using (var session = OnMap("mapseeker"))
+            {
+                const string Pop = Front + "UIKingdomSearchPop/TopPanle/";
+                session.Click(Root + "UIKingdom/Wild/Coord/Click");
+                session.Host.Command("type " + Pop + "XInput -4");
+                session.Click(Pop + "btnSearch");
+                Assert.Equal(I18N.T("prompt_info_63"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
+                session.Click(Front + "UIShowTips/Confirm/Warning/Btn_Confirm");
+
+                session.Host.Command("type " + Pop + "XInput 300");
+                session.Host.Command("type " + Pop + "YInput 320");
+                session.Click(Pop + "btnSearch");
+                Assert.Null(GameObject.Find(Front + "UIKingdomSearchPop"));
+                Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(300, 320)), "no tiles at the coordinates");
+                Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(300, 320)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
+
+                // The monster search: the server names the nearest monster, and the map goes there.
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Find");
+                Assert.Equal(I18N.T("search_tips_1"), Text(Root + "UIFindResource/Lbl_top"));
+                session.Click(Root + "UIFindResource/Btn", 60);
+                Assert.Null(GameObject.Find(Root + "UIFindResource"));
+                Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(252, 251)), "no tiles at the monster");
+                Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(252, 251)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
+                Assert.Equal(9, DataMgr.Instance.UserData.LeftFind);
+            }
+        }
+
+        [Fact]
+        public void WorldBossButtonShowsTheBossStateAndAttackingItOutsideAnAllianceShowsTheMessage()
+        {
+            using (var session = OnMap("bosshunter"))
+            {
+                // The server's world boss state (fighting) shows the main screen's boss button on the map.
+                session.Click(Root + "UIMainMenu/Top/btn_WorldBoss", 60);
+                const string Boss = Root + "UIWorldBoss/";
+                Assert.Equal(I18N.T("boss_name_2"), Text(Boss + "TopInfo/BossName"));
+                Assert.Equal(I18N.T("world_boss_10"), Text(Boss + "TopInfo/black1/lbl_1"));
+                Assert.Contains("X:254 Y:253", Text(Boss + "TopInfo/black2/Pos_2"));
+                Assert.Equal(string.Format(I18N.T("world_boss_8"), 3), Text(Boss + "Below/black1/TipRank"));
+                Assert.Equal(string.Format(I18N.T("world_boss_9"), "1,500"), Text(Boss + "Below/black2/TipScore"));
+
+                // Its position takes the map there; the boss is a map point to attack.
+                session.Click(Boss + "TopInfo/black2/Pos_2", 30);
+                Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(254, 253)), "no tiles at the boss");
+                Tap(session, 254, 253);
+                Assert.Equal(I18N.T("boss_name_2"), Text(Panel + "bm_Boss/lbl_Name"));
+                session.Click(Panel + "BtnRoot/attack", 20);
+                // A lord in no alliance is told to join one first.
+                Assert.Equal(I18N.T("world_boss_21"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+            }
+        }
+
+        [Fact]
+        public void TheMoveMapAnswerBringsBackThePointsItClears()
+        {
+            using (var session = OnMap("mapdragger"))
+            {
+                // What a drag of the map asks once the camera stops: the answer first empties the
+                // points, then lays its own.
+                C2S.ProtoKingdomMgr.MoveMapInfoRequest(250, 250, DataMgr.CKingID, DataMgr.Instance.UserData.UserId);
+                session.Host.Frames(60);
+
+                PointInfo point;
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(252, 251), out point), "the monster is gone");
+                Assert.Equal(PointType.type_monster, point.Ptype);
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(248, 252), out point), "the resource field is gone");
+                Assert.Equal(PointType.type_resourcepoint, point.Ptype);
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(250, 250), out point), "the own castle is gone");
+                Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
+                Tap(session, 253, 248);
+                Assert.Equal("Osric", Text(Panel + "bm_City/lbl_PlayerName"));
+            }
+        }
+    }
+}
