@@ -6,8 +6,8 @@
 /// </summary>
 public sealed class EGameEvent
 {
-    public const int CALL_ADDSPEED = 2800;
-    public const int CALL_TRAIN_OR_TRAP = 2801;
+    public const int CALL_ADDSPEED = EventID.UpdateTrainAddition;
+    public const int CALL_TRAIN_OR_TRAP = EventID.ReturnFormServer;
     public const int EGET_FINANCE_UPDATE = 2802;
     public const int EGET_LBUTTON_CHANGESTATE = ECoreEventType.EID_PressMainBtmBtn;
     public const int EGET_LBUTTON_CHANGSELECTURE = 2804;

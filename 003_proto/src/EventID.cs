@@ -85,7 +85,7 @@ public sealed class EventID
     public const int UpdateBuildUpInfo = 2065;
     public const int UpdateCityInfo = 2066;
     public const int UpdateCollect = 2067;
-    public const int UpdateCureArmyList = 2068;
+    public const int UpdateCureArmyList = ECoreEventType.EID_SetTreatArmyPan;
     public const int UpdateLandUnLock = 2069;
     public const int UpdateMailCityBattle = 2070;
     public const int UpdateMarchbar = 2071;

@@ -39,9 +39,10 @@ public class EventDelegate
 
 	public delegate void Callback ();
 
-	MonoBehaviour mTarget;
-	string mMethodName;
-	Parameter[] mParameters;
+	// Kept by Instantiate, as NGUI serializes them: a clone's delegate calls the same target and method.
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+	[SerializeField] Parameter[] mParameters;
 	Callback mCachedCallback;
 	MethodInfo mMethod;
 
@@ -99,6 +100,7 @@ public class EventDelegate
 			return;
 		}
 		ParameterInfo[] info = mMethod.GetParameters();
+		if (mParameters != null && mParameters.Length == info.Length) return;
 		mParameters = new Parameter[info.Length];
 		for (int i = 0; i < info.Length; ++i) mParameters[i] = new Parameter();
 	}

@@ -197,7 +197,7 @@ namespace UnityEngine
             return o;
         }
 
-        // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
+        // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...] [inactive]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
         // collects its components finds them.
         static void AddPrefabParts(GameObject go, string[] lines)
@@ -209,6 +209,8 @@ namespace UnityEngine
                 Transform part = go.transform.Find(words[0]);
                 for (int i = 1; i < words.Length; i++)
                 {
+                    // "inactive": the part is saved inactive in the prefab, as a closed sub-panel is.
+                    if (words[i] == "inactive") { part.gameObject.SetActive(false); continue; }
                     Type type = ComponentType(words[i]);
                     if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
                 }
