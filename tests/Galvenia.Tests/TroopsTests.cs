@@ -85,5 +85,49 @@ namespace Galvenia.Tests
                 Assert.Equal("00:00:20", Text(Training + "IsTraining/ProgressBar/lbl_Time"));
             }
         }
+
+        [Fact]
+        public void ArmoryMakesTrapsWithinWhatTheStoneAllows()
+        {
+            using (var session = new GameSession("trapper"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/trap", 60);
+                string traps = Training + "InfoPan_Trap/PanelBg/TypeView/Normal/table/";
+                Assert.Equal("Traps", Text(Root + "UITraining/Top/lbl_Title"));
+                Assert.Equal("40", Text(traps + "50001/lbl_Num"));
+                Assert.Equal("0", Text(traps + "50002/lbl_Num"));
+                Assert.Null(GameObject.Find(Kinds + "10001"));
+
+                // Spike traps: 100 wood and 50 stone each; 2,000 stone pays for 40.
+                session.Click(traps + "50001", 60);
+                Assert.Equal("Spike Trap", Text(Training + "Training/FrontPanel/lbl_Name"));
+                Assert.Equal("40", Input(Training + "Training/ResInfo/NumSlider/spr_Input"));
+                Assert.Equal("4K/100 2K/50", Costs());
+                session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 90");
+                session.Host.Frames(5);
+                Assert.Equal("40", Input(Training + "Training/ResInfo/NumSlider/spr_Input"));
+                session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 10");
+                session.Host.Frames(5);
+                Assert.Equal("1K/100 500/50", Costs());
+
+                session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Training));
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Trap);
+                Assert.True(bar != null && bar.IsBusy, "no traps on the armory's queue");
+                Assert.Equal(50001, bar.BuyOrUseId);
+                Assert.Equal(10, bar.BarCount);
+
+                // A second order while the armory works: the code's own notice offers to speed it up.
+                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/trap", 60);
+                Assert.Equal("Spike Trap", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
+                session.Click(traps + "50002", 60);
+                session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+                UIData dialog = UIMgr.Instance.GetPage(EUIPage.UI_ShowTips);
+                Assert.NotNull(dialog);
+                Assert.Contains(dialog.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("prompt_info_72"));
+            }
+        }
     }
 }
