@@ -61,5 +61,15 @@ public class UIProgressBar : MonoBehaviour
 		if (sprite != null) sprite.fillAmount = value;
 	}
 
-	protected virtual void Start () { ForceUpdate(); }
+	// As NGUI's: the listeners hear the starting value once.
+	protected virtual void Start ()
+	{
+		if (current == null && EventDelegate.IsValid(onChange))
+		{
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = null; }
+		}
+		ForceUpdate();
+	}
 }

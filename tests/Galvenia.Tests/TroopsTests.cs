@@ -129,5 +129,40 @@ namespace Galvenia.Tests
                 Assert.Contains(dialog.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("prompt_info_72"));
             }
         }
+
+        [Fact]
+        public void HospitalListsTheServersWoundedAndHealsThemOnItsQueue()
+        {
+            using (var session = new GameSession("healer"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land4");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/heal", 60);
+                string page = Root + "UITreatArmy/Mid/";
+                Assert.Equal("Hospital", Text(Root + "UITreatArmy/Top/lbl_Title"));
+                // The wounded of each kind, all selected as far as the resources go.
+                Assert.Equal("/30", Text(page + "InfoPanel/View/Grid/10001/lbl_num"));
+                Assert.Equal("/20", Text(page + "InfoPanel/View/Grid/10002/lbl_num"));
+                Assert.Equal("30", Input(page + "InfoPanel/View/Grid/10001/NumSlider/spr_Input"));
+                Assert.Equal("Wounded 50/1000", Text(page + "InfoPanel/lbl_MaxNum"));
+                Assert.Equal("00:00:50", Text(page + "Btn_Treat/lbl_time"));
+                // Food: 25 a swordsman and 20 an archer, of the city's 5,000.
+                Assert.Contains("1.14K/5K", Text(page + "ResList/ResGrid/Res_0/lbl_Num"));
+
+                // More than the archers' wounded is held at their number; ten swordsmen fewer cost less.
+                session.Host.Command("type " + page + "InfoPanel/View/Grid/10002/NumSlider/spr_Input 99");
+                session.Host.Command("type " + page + "InfoPanel/View/Grid/10001/NumSlider/spr_Input 20");
+                session.Host.Frames(5);
+                Assert.Equal("20", Input(page + "InfoPanel/View/Grid/10002/NumSlider/spr_Input"));
+                Assert.Equal("Wounded 40/1000", Text(page + "InfoPanel/lbl_MaxNum"));
+                Assert.Equal("00:00:40", Text(page + "Btn_Treat/lbl_time"));
+
+                session.Click(page + "Btn_Treat", 30);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TreatArmy));
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Recover_Troop);
+                Assert.NotNull(bar);
+                Assert.Equal(40, bar.BarCount);
+                Assert.Equal(30, bar.Seconds);
+            }
+        }
     }
 }
