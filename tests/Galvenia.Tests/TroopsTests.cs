@@ -164,5 +164,32 @@ namespace Galvenia.Tests
                 Assert.Equal(30, bar.Seconds);
             }
         }
+
+        [Fact]
+        public void BarracksDetailDismissesSomeOfAKindWithinTheCitysCount()
+        {
+            using (var session = new GameSession("dismisser"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Kinds + "10002", 60);
+                session.Click(Training + "Training/FrontPanel/Btn_Det");
+                string detail = Training + "Training/ResDataInfo/";
+                Assert.Equal("Details", Text(Root + "UITraining/Top/lbl_Title"));
+
+                // More archers than the city has are held at its 50; then 20 go.
+                session.Host.Command("type " + detail + "BG/NumSlider/spr_Input 80");
+                session.Host.Frames(5);
+                Assert.Equal("50", Input(detail + "BG/NumSlider/spr_Input"));
+                session.Host.Command("type " + detail + "BG/NumSlider/spr_Input 20");
+                session.Click(detail + "BG/Btn_Train", 20);
+                // The server's answer: the notice, and the kind's panel closes on the barracks' list.
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Troops dismissed.");
+                Assert.Null(GameObject.Find(Training + "Training"));
+                Assert.NotNull(GameObject.Find(Kinds + "10002"));
+            }
+        }
     }
 }
