@@ -197,7 +197,7 @@ namespace UnityEngine
             return o;
         }
 
-        // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...] [inactive]",
+        // A prefab file in its plainest form: one line a part, "child/path [ComponentType [field=child/path ...] ...] [inactive]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
         // collects its components finds them.
         static void AddPrefabParts(GameObject go, string[] lines)
@@ -207,14 +207,32 @@ namespace UnityEngine
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0]);
+                Component last = null;
                 for (int i = 1; i < words.Length; i++)
                 {
                     // "inactive": the part is saved inactive in the prefab, as a closed sub-panel is.
                     if (words[i] == "inactive") { part.gameObject.SetActive(false); continue; }
+                    // "field=child/path": the component before it refers to that child of the part, as
+                    // a saved reference does (the child's GameObject, Transform or component of the field's type).
+                    int eq = words[i].IndexOf('=');
+                    if (eq > 0 && last != null) { SetReference(last, words[i].Substring(0, eq), part.Find(words[i].Substring(eq + 1))); continue; }
                     Type type = ComponentType(words[i]);
-                    if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                    if (type == null) continue;
+                    last = part.GetComponent(type);
+                    if (last == null) last = part.gameObject.AddComponent(type);
                 }
             }
+        }
+
+        static void SetReference(Component owner, string field, Transform target)
+        {
+            System.Reflection.FieldInfo f = null;
+            for (Type t = owner.GetType(); t != null && f == null; t = t.BaseType)
+                f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f == null || target == null) return;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(owner, target.gameObject);
+            else if (f.FieldType == typeof(Transform)) f.SetValue(owner, target);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(owner, target.GetComponent(f.FieldType));
         }
 
         static Type ComponentType(string name)

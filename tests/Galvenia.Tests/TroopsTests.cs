@@ -191,5 +191,42 @@ namespace Galvenia.Tests
                 Assert.NotNull(GameObject.Find(Kinds + "10002"));
             }
         }
+
+        [Fact]
+        public void ReservesScreenListsTheCitysTroopsAndReservesAndDismissesSomeArchers()
+        {
+            using (var session = new GameSession("reservist"))
+            {
+                string page = Root + "UIReserveService/";
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/pre_army", 60);
+                // The totals of the city, and the reserves the server holds.
+                Assert.Equal("200/1,000", Text(page + "TopPart/ProInfoGroup/Line_a/value"));
+                Assert.Equal("50/1,000", Text(page + "TopPart/ProInfoGroup/Line_d/value"));
+                Assert.Equal("Reserves:200", Text(page + "BottomDifferent/Rs_BottomPart_1/Grid/989999/Line2/CountLable"));
+
+                // The troops in the city, kind by kind, and the traps.
+                session.Click(page + "TabGroup/Bottom/Btn_activeService");
+                string city = page + "BottomDifferent/As_BottomPart_0/ScrollView/UIGrid/";
+                Assert.Equal("Troops in the city:150", Text(city + "Army_TipsBg/Label"));
+                Assert.Equal("In the city:50", Text(city + "Army_TipsBg/Grid/989998/Line2/CountLable"));
+                Assert.Equal("Traps:40/1,000", Text(city + "Trap_TipsBg/Label"));
+
+                // Dismissing archers: more than the 50 in the city is held at 50; 20 go.
+                session.Click(city + "Army_TipsBg/Grid/989998/Line2/Btn_fire");
+                string pop = Root + "UIFiringTroopsPOP/";
+                Assert.Equal("Archer", Text(pop + "Top_info/Lbl_name"));
+                Assert.Equal("In the city:50", Text(pop + "Top_info/Lbl_num"));
+                session.Host.Command("type " + pop + "NumSlider/spr_Input 70");
+                session.Host.Frames(5);
+                Assert.Equal("50", Input(pop + "NumSlider/spr_Input"));
+                session.Host.Command("type " + pop + "NumSlider/spr_Input 20");
+                session.Click(pop + "Btn_Train", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Firing_Troops_POP));
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Troops dismissed.");
+            }
+        }
     }
 }
