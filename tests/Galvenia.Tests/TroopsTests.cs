@@ -228,5 +228,40 @@ namespace Galvenia.Tests
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Troops dismissed.");
             }
         }
+
+        private static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        [Fact]
+        public void EmbassyListsTheTroopsAidingTheCityAndSendsThemBack()
+        {
+            using (var session = new GameSession("host"))
+            {
+                string page = Root + "UIEmbassy/";
+                session.Click("MainCity_2.0/CityBuild/land6");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/embassy", 60);
+                // Each aiding player with his troops, and the city's room for aid.
+                Assert.Equal("500/2,000", Text(page + "Top_info/Info/Bar_left/Lbl_num"));
+                var names = new System.Collections.Generic.List<string>();
+                foreach (UILabel l in GameObject.Find(page + "Drag_panel/Panel/Grid").GetComponentsInChildren<UILabel>(true))
+                {
+                    names.Add(l.text);
+                }
+                Assert.Contains("Ally Bertram", names);
+                Assert.Contains("420", names);
+                Assert.Contains("Ally Cora", names);
+                Assert.Contains("Knight", names);
+
+                // Sending them all back asks first; the server's answer closes the embassy.
+                session.Click(page + "Bottom_Btn/Btn_dissolution");
+                UIData dialog = UIMgr.Instance.GetPage(EUIPage.UI_ShowTips);
+                Assert.NotNull(dialog);
+                Assert.Contains(dialog.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Send all reinforcing troops back home?");
+                session.Click(PathOf(dialog.UIGo.transform.Find("Confirm/Speed/Btn_Speed")), 30);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Embassy));
+            }
+        }
     }
 }
