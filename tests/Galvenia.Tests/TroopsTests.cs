@@ -263,5 +263,34 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Embassy));
             }
         }
+
+        [Fact]
+        public void BarbarianCampOnTheMapOffersItsTroopsForHire()
+        {
+            using (var session = new GameSession("hirer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                Vctor2 grid = new Vctor2(252, 250);
+                PointInfo point;
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(grid, out point), "no camp on the map");
+                Assert.Equal(PointType.type_tribecastle, point.Ptype);
+                session.Click(PathOf(KindomSceneMgr.Instance.m_Kland_Dic[grid].transform), 30);
+                // The first tap on a camp tells what camps are; closing the tip brings the camp's pop-up.
+                UIData tip = UIMgr.Instance.GetPage(EUIPage.UI_Word_Pop);
+                Assert.NotNull(tip);
+                session.Click(PathOf(tip.UIGo.transform.Find("Mask")), 30);
+                UIData panel = UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel);
+                Assert.NotNull(panel);
+                Assert.Equal("Barbarian camp Lv.1", Text(Root + "UITouchPanel/Popup/bm_Boss/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hire", 30);
+                UIData hire = UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian);
+                Assert.NotNull(hire);
+                // The hire screen opens on the server's camp detail: its troops are the camp's kind.
+                var camp = (Mter_MZu_DetialInfo)typeof(UIBase).GetField("_argData",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hire.UI);
+                Assert.Equal(10001, camp.Ainfo.AID);
+                Assert.Equal(300, camp.Mercenary_Count);
+            }
+        }
     }
 }

@@ -181,9 +181,8 @@ namespace UnityEngine
                 return;
             //  优化开关机性能缓慢问题
             SetActive(gameObject, bValue);
-            // Activation happens before the grid call so the grid sees the child in its new active
-            // state.
-            UIUsefulTool.SetGridChild(gameObject, parent);
+            // The grid call sets the active state too, so it is handed the same value.
+            UIUsefulTool.SetGridChild(gameObject, parent, bValue);
         }
         /// <summary>
         /// 设置组件是否激活
