@@ -1,3 +1,5 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -290,6 +292,54 @@ namespace Galvenia.Tests
                     System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hire.UI);
                 Assert.Equal(10001, camp.Ainfo.AID);
                 Assert.Equal(300, camp.Mercenary_Count);
+            }
+        }
+
+        [Fact]
+        public void WallRepairsTheDamagedTrapsOnItsOwnQueue()
+        {
+            using (var session = new GameSession("mender"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land2");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/xiufuxianjing", 60);
+                string page = Root + "UITreatArmy/Mid/";
+                Assert.Equal("Repair Traps", Text(Root + "UITreatArmy/Top/lbl_Title"));
+                // Only the traps are listed, not the wounded troops.
+                Assert.Equal("/10", Text(page + "InfoPanel/View/Grid/50001/lbl_num"));
+                Assert.Null(GameObject.Find(page + "InfoPanel/View/Grid/10001"));
+                Assert.Equal("Damaged 10/500", Text(page + "InfoPanel/lbl_MaxNum"));
+
+                session.Click(page + "Btn_Treat", 30);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Recover_Trap);
+                Assert.NotNull(bar);
+                Assert.Equal(10, bar.BarCount);
+                Assert.Null(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Recover_Troop));
+            }
+        }
+
+        [Fact]
+        public void HospitalSharesScarceFoodAmongTheWoundedHighestKindFirst()
+        {
+            // A city with 600 food: archers (the higher kind) take 400 for their 20, swordsmen get 8 of 30.
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "initial_state.json")));
+            state["responses"]["s2c_castle_resourece_response"]["food"]["res_current_value"] = 600;
+            string path = Path.Combine(Path.GetTempPath(), "galvenia-hungry-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(path, state.ToString());
+            try
+            {
+                using (var session = new GameSession("hungry", path))
+                {
+                    session.Click("MainCity_2.0/CityBuild/land4");
+                    session.Click(Root + "UITouchPanel/Popup/BtnRoot/heal", 60);
+                    string grid = Root + "UITreatArmy/Mid/InfoPanel/View/Grid/";
+                    Assert.Equal("20", Input(grid + "10002/NumSlider/spr_Input"));
+                    Assert.Equal("8", Input(grid + "10001/NumSlider/spr_Input"));
+                    Assert.Equal("Wounded 28/1000", Text(Root + "UITreatArmy/Mid/InfoPanel/lbl_MaxNum"));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
     }
