@@ -6,8 +6,9 @@ using Xunit;
 namespace Galvenia.Tests
 {
     /// <summary>
-    /// The army from the city's lands: the barracks train troops, the armory makes traps, the hospital
-    /// heals the wounded, each through its land's pop-up, with what the server sent shown on the screens.
+    /// The army from the city's lands: the barracks train and dismiss troops and show the reserves, the
+    /// armory makes traps, the hospital heals the wounded, the wall repairs traps, the embassy shows the
+    /// troops aiding the city; a barbarian camp on the kingdom map offers its troops for hire.
     /// </summary>
     public class TroopsTests
     {
@@ -40,7 +41,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void BarracksShowTheCostOfTwoKindsTrainAndTheTrainedCountInTheArmy()
+        public void BarracksShowTheCostOfTwoKindsAndStartTrainingOnTheirQueue()
         {
             using (var session = new GameSession("trainer"))
             {
