@@ -94,7 +94,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("trapper"))
             {
-                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click("MainCity_2.0/CityBuild/land22");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/trap", 60);
                 string traps = Training + "InfoPan_Trap/PanelBg/TypeView/Normal/table/";
                 Assert.Equal("Traps", Text(Root + "UITraining/Top/lbl_Title"));
@@ -122,7 +122,7 @@ namespace Galvenia.Tests
                 Assert.Equal(10, bar.BarCount);
 
                 // A second order while the armory works: the code's own notice offers to speed it up.
-                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click("MainCity_2.0/CityBuild/land22");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/trap", 60);
                 Assert.Equal("Spike Trap", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
                 session.Click(traps + "50002", 60);
@@ -138,7 +138,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("healer"))
             {
-                session.Click("MainCity_2.0/CityBuild/land4");
+                session.Click("MainCity_2.0/CityBuild/land21");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/heal", 60);
                 string page = Root + "UITreatArmy/Mid/";
                 Assert.Equal("Hospital", Text(Root + "UITreatArmy/Top/lbl_Title"));
@@ -243,7 +243,7 @@ namespace Galvenia.Tests
             using (var session = new GameSession("host"))
             {
                 string page = Root + "UIEmbassy/";
-                session.Click("MainCity_2.0/CityBuild/land6");
+                session.Click("MainCity_2.0/CityBuild/land23");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/embassy", 60);
                 // Each aiding player with his troops, and the city's room for aid.
                 Assert.Equal("500/2,000", Text(page + "Top_info/Info/Bar_left/Lbl_num"));
@@ -330,7 +330,7 @@ namespace Galvenia.Tests
             {
                 using (var session = new GameSession("hungry", path))
                 {
-                    session.Click("MainCity_2.0/CityBuild/land4");
+                    session.Click("MainCity_2.0/CityBuild/land21");
                     session.Click(Root + "UITouchPanel/Popup/BtnRoot/heal", 60);
                     string grid = Root + "UITreatArmy/Mid/InfoPanel/View/Grid/";
                     Assert.Equal("20", Input(grid + "10002/NumSlider/spr_Input"));
