@@ -118,6 +118,8 @@ public class UIMainMenu : UIBase
 
     private int _timeidHp = -1;
     private bool _showTask = true;
+    // Set when the task list was asked for want of a task; an answer with none asks no more.
+    private bool _mTaskAsked;
     private readonly EUIPage[] _pages = new EUIPage[]
         {
             EUIPage.UI_Notify, EUIPage.UI_NotifyEx, EUIPage.UI_System_Margin, EUIPage.UI_System_OnLine,
@@ -2395,9 +2397,14 @@ public class UIMainMenu : UIBase
         {
             _mTaskContGo.SetActive(false);
             Log.ETag("task", "没有推荐任务,{0},name:{1}",taskId,_mTaskContGo.name);
-			NetMgr.Instance.UINetMsgTask.Empire_Task_request(0);
+            if (!_mTaskAsked)
+            {
+                _mTaskAsked = true;
+                NetMgr.Instance.UINetMsgTask.Empire_Task_request(0);
+            }
             return;
         }
+        _mTaskAsked = false;
         // The task id is stored in the object's name. The click handler parses it back from there.
         _mTaskContGo.name = taskId.ToString();
         _mTaskContGo.SetActive(true);
