@@ -53,7 +53,7 @@ public sealed class EventEnum
     public const int TAROT_DIRECT = 2228;
     public const int TASK_BRIEF = 2229;
     public const int TASK_TYPEINFO_REFRESH = ECoreEventType.EID_Update_Type_Daily_Task;
-    public const int TASKREWARE_REFRESH = 2230;
+    public const int TASKREWARE_REFRESH = ECoreEventType.EID_Show_Reward_Items;
     public const int TIMEBAR_ADD = 2231;
     public const int UIAllianceWarReMoveAttackitem = 2232;
     public const int UIAllianceWarReMoveDefenceitem = 2233;

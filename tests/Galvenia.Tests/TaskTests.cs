@@ -17,6 +17,11 @@ namespace Galvenia.Tests
             return GameObject.Find(path).GetComponent<UILabel>().text;
         }
 
+        private static GameObject Row(string grid, string row, string part)
+        {
+            return GameObject.Find(grid + row).transform.Find(part).gameObject;
+        }
+
         private static string TaskName(int id)
         {
             return I18N.T(ConfigMgr.Instance.getValue(id, "key_name", "task_empire"));
@@ -47,6 +52,39 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/1/Grid/1002");
                 Assert.Equal("1/3", Label(Root + "UITaskDetial/Task/TaskItem/lbl_Count"));
                 Assert.Equal(I18N.T("task_15"), Label(Root + "UITaskDetial/Btn_Start/lbl_name"));
+            }
+        }
+
+        [Fact]
+        public void DailyTasksListStartAndClaimFromTheTaskPage()
+        {
+            using (var session = new GameSession("dailyman"))
+            {
+                // The line first claims the done main task; then it opens the task page.
+                session.Click(Line, 80);
+                session.Click(Line);
+                session.Click(Root + "UITaskEnter/day");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Daily_Task));
+                const string Grid = Root + "UIDailyTask/Mid1/DragPanel/Panel/Grid/";
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")), Label(Grid + "2001/lbl_Name"));
+                // Only the done task offers its reward; the others have no claim button.
+                Assert.True(Row(Grid, "2002", "BtnReward").activeSelf);
+                Assert.False(Row(Grid, "2001", "BtnReward").activeSelf);
+
+                session.Click(Grid + "2002/BtnReward");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Show_Obtain_Award));
+                Transform grid = GameObject.Find(Grid.TrimEnd('/')).transform;
+                for (int i = 0; i < grid.childCount; i++)
+                {
+                    Assert.False(grid.GetChild(i).name == "2002" && grid.GetChild(i).gameObject.activeSelf, "the claimed task still shows");
+                }
+
+                session.Click(Grid + "2001/BtnStart");
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")),
+                    Label(Root + "UIDailyTask/Mid1/Panel/Upper_BG/ProgressBar/lbl_Name"));
+                Assert.True(Row(Grid, "2001", "lbl_ING").activeSelf);
+                // One task runs at a time: the other's start button is off.
+                Assert.False(GameObject.Find(Grid + "2003/BtnStart").GetComponent<UIButton>().isEnabled);
             }
         }
     }
