@@ -127,7 +127,7 @@ public sealed class EventId
     public const int LIMITACTIVITIESONEACTIVIT = 2304;
     public const int LIMITACTIVITIESSCOREUSEITEM = 2305;
     public const int MoreMenuClosed = 2306;
-    public const int NOTIFY_FIRST_CHARGE_STATUS = 2307;
+    public const int NOTIFY_FIRST_CHARGE_STATUS = ECoreEventType.EID_Set_First_Charge_Btn;
     public const int NOTIFY_FIRST_GIFT = 2308;
     public const int NOTIFY_MESSAGE_NUM = 2309;
     public const int OnChangeRightTopButtonStatus = 2310;

@@ -107,6 +107,18 @@ namespace GameServer
                     }
                 }
             }
+            // Where message_id names a message otherwise than its class, the data file's "types" name
+            // the class (in proto.new_message) that the client reads under that id.
+            JObject aliases = _state["types"] as JObject;
+            foreach (KeyValuePair<int, string> n in _names)
+            {
+                Type t = aliases != null && aliases[n.Value] != null ? typeof(message_id).Assembly.GetType("proto.new_message." + (string)aliases[n.Value]) : null;
+                if (t != null)
+                {
+                    _types[n.Key] = t;
+                    _ids[t.Name] = n.Key;
+                }
+            }
             foreach (KeyValuePair<int, string[]> req in parts)
             {
                 if (req.Value[1] != "request")
