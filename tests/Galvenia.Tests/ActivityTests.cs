@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +18,35 @@ namespace Galvenia.Tests
         // The fold-out panels start open in the plain prefab, so their buttons are clicked at once.
         private const string Benefits = Root + "UIMainMenu/Top/tips_Benefits/btnPanel/bg/";
         private const string Sign = Root + "UiGameAct/panels/panelSign/";
+
+        private const string Events = Root + "UIMainMenu/Top/tips_Activity/btnPanel/bg/";
+        private const string Centre = Root + "UIActiviteCenter/ActivitiesView/ActivitiDargPanel/DargPanel/Grid/";
+
+        private static string SourceFile([CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        /// <summary>Runs the body in a session of a lord of level 5, who has the event centre and liveness.</summary>
+        private static void AsLevel5(string account, Action<GameSession> body)
+        {
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 5;
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-level5-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession(account, statePath))
+                {
+                    body(session);
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
 
         private static string Label(string path)
         {
@@ -52,6 +85,47 @@ namespace Galvenia.Tests
                 session.Click(today, 10);
                 Assert.True(Notified("signin_info_5"));
             }
+        }
+
+        [Fact]
+        public void EventCentreListsTheServersEventsWithTimeLeftAndOpensOne()
+        {
+            AsLevel5("eventer", session =>
+            {
+                session.Click(Events + "btn_Limit", 40);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Activites_Center));
+                Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
+                Assert.StartsWith("[FF2200]" + string.Format(I18N.T("time_event_tips_2"), "23:59:"), Label(Centre + "1001/lbl_time"));
+                Assert.StartsWith("[00F600]" + string.Format(I18N.T("time_event_tips_1"), "01:59:"), Label(Centre + "1002/lbl_time"));
+                Assert.Equal("[FF2200]" + I18N.T("activity_jihuoma_01") + "[-]", Label(Centre + "99/lbl_time"));
+
+                session.Click(Centre + "1001");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Open_Limit_Activites));
+                Assert.Equal(string.Format(I18N.T("time_limited_event_8"), "1,200"), Label(Root + "UILimitActivites/details/currentScore/score"));
+                Transform ways = GameObject.Find(Root + "UILimitActivites/details/getScore/view/Grid").transform;
+                Assert.Equal(2, ways.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+            });
+        }
+
+        [Fact]
+        public void GiftCodeSendsTheTypedCodeAndShowsTheServersAnswer()
+        {
+            AsLevel5("coder", session =>
+            {
+                session.Click(Events + "btn_Limit", 40);
+                session.Click(Centre + "99");
+                const string Page = Root + "UiCdKey/";
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_CDKey));
+
+                // No code typed: the server refuses it and the page shows its own message.
+                session.Click(Page + "Btn_Gift", 20);
+                Assert.Equal(I18N.T("error_jihuoma_1"), Label("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+
+                session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
+                session.Click(Page + "Btn_Gift", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+            });
         }
     }
 }
