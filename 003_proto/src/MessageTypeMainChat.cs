@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class MessageTypeMainChat
 {
-    public const int MsgGothanRewardStatue = 8300;
+    public const int MsgGothanRewardStatue = ECoreEventType.EID_LiveNessGiftChanged;
     public const int MsgMainOpenChatPage = 8301;
-    public const int MsgModliveness = 8302;
+    public const int MsgModliveness = ECoreEventType.EID_LiveNessChanged;
 }

@@ -127,5 +127,32 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
             });
         }
+
+        [Fact]
+        public void LivenessShowsTheGoalsAndPointsAndClaimsAReachedBox()
+        {
+            AsLevel5("liver", session =>
+            {
+                session.Click(Benefits + "btn_LiveNess", 40);
+                const string Page = Root + "UILiveNessView/";
+                Assert.Equal("45", Label(Page + "BG_title/Icon_huoyueNUM/Lbl_num"));
+                Assert.Equal("1/3", Label(Page + "ScrollView/Panel/Grid/16/Power/lbl_power"));
+                Assert.Equal(I18N.T("liveness_cond_16"), Label(Page + "ScrollView/Panel/Grid/16/lbl"));
+                // A done goal shows its tick instead of its way there.
+                Assert.True(GameObject.Find(Page + "ScrollView/Panel/Grid/14").transform.Find("Icon_green").gameObject.activeSelf);
+                Assert.False(GameObject.Find(Page + "ScrollView/Panel/Grid/14").transform.Find("Btn_See").gameObject.activeSelf);
+
+                // 45 points reach the first box (30): it is claimed and turns dark.
+                session.Click(Page + "BG_title/Icon_box1", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                Assert.Contains(1, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
+                Assert.Equal(Color.black, GameObject.Find(Page + "BG_title/Icon_box1").GetComponent<UIButton>().defaultColor);
+
+                // The second box (70) is out of reach: only its rewards show, with what it needs.
+                session.Click(Page + "BG_title/Icon_box2", 20);
+                Assert.Equal(string.Format(I18N.T("day_task_tips_1"), 70), Label(Root + "UIUseItemResponse/Par/Title"));
+                Assert.DoesNotContain(2, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
+            });
+        }
     }
 }
