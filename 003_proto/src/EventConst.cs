@@ -12,7 +12,7 @@ public sealed class EventConst
     public const int BtnScale = 2403;
     public const int BtnScale2 = 2404;
     public const int Develop_System_Success = 2405;
-    public const int Fun_Button_Check = 2406;
+    public const int Fun_Button_Check = ECoreEventType.EID_OnGetSevenDayData;
     public const int GotoPosCompleted = 2407;
     public const int KindomUI_AddCollSuccess = ECoreEventType.EID_AddSuccess;
     public const int KindomUI_DeleteCollSuccess = ECoreEventType.EID_DeleteSuccess;
@@ -29,8 +29,8 @@ public sealed class EventConst
     public const int Reform_System_Success = 2412;
     public const int RefreshMapCastleMsg = 2413;
     public const int Set_Systeo_Success = 2414;
-    public const int Seven_Day_Change_Date = 2415;
-    public const int Seven_Day_Select_Day = 2416;
+    public const int Seven_Day_Change_Date = EVENT_TYPE.SEVENDAY_GOAL_RECEVIED;
+    public const int Seven_Day_Select_Day = EVENT_TYPE.SEVENDAY_GOAL_STATUS;
     public const int Time_Bar_Add_New = 2417;
     public const int UI_UPDATE_NUM = ECoreEventType.EID_AllianceHelp_Update_Num;
     public const int UIKingdom_Show_Mask = ECoreEventType.EID_Show_Other_Kingdom_Mask;

@@ -28,11 +28,15 @@ namespace Galvenia.Tests
         }
 
         /// <summary>Runs the body in a session of a lord of level 5, who has the event centre and liveness.</summary>
-        private static void AsLevel5(string account, Action<GameSession> body)
+        private static void AsLevel5(string account, Action<GameSession> body, Action<JObject> change = null)
         {
             string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
             JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
             state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 5;
+            if (change != null)
+            {
+                change(state);
+            }
             string statePath = Path.Combine(Path.GetTempPath(), "galvenia-level5-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(statePath, state.ToString());
             try
@@ -152,6 +156,39 @@ namespace Galvenia.Tests
                 session.Click(Page + "BG_title/Icon_box2", 20);
                 Assert.Equal(string.Format(I18N.T("day_task_tips_1"), 70), Label(Root + "UIUseItemResponse/Par/Title"));
                 Assert.DoesNotContain(2, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
+            });
+        }
+
+        [Fact]
+        public void SevenDayGoalsShowTheDaysGoalsAndClaimADoneOne()
+        {
+            AsLevel5("sevener", session =>
+            {
+                session.Click(Events + "btn_NewServer", 40);
+                const string Page = Root + "UiGameAct/panels/panelSevenDay/mid/";
+                // The server counts two login days: day 2's goals show, the done one ready to claim.
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Label(Page + "top_Bg/title"));
+                Transform goals = GameObject.Find(Page + "sevenView/bg/view/grid").transform;
+                Transform done = goals.GetChild(0), open = goals.GetChild(1);
+                Assert.Equal(string.Format(I18N.T("sevenday_goal_1201"), 5, 5), done.Find("name").GetComponent<UILabel>().text);
+                Assert.True(done.Find("award").GetComponent<UIButton>().isEnabled);
+                // A goal not yet reached can't be claimed: its button is off.
+                Assert.False(open.Find("award").GetComponent<UIButton>().isEnabled);
+
+                session.Click(Page + "sevenView/bg/view/grid/item(Clone)/award", 20);
+                Assert.Equal(I18N.T("sevenday_target_10"), done.Find("award/Lbl_donation").GetComponent<UILabel>().text);
+                Assert.False(done.Find("award").GetComponent<UIButton>().isEnabled);
+                Assert.Equal(2u, SevenDayData.Instance.SevenDayGoalList[1][1201].State);
+
+                session.Click(Page + "grid/1", 20);
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 1), Label(Page + "top_Bg/title"));
+            }, state =>
+            {
+                // The event runs for seven login days.
+                JToken config = state["responses"]["s2c_get_config_response?type={}"];
+                JObject values = JObject.Parse((string)config["config"]);
+                values["SevenDays"]["GetDays"] = 7;
+                config["config"] = values.ToString(Newtonsoft.Json.Formatting.None);
             });
         }
     }
