@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -190,6 +191,34 @@ namespace Galvenia.Tests
                 values["SevenDays"]["GetDays"] = 7;
                 config["config"] = values.ToString(Newtonsoft.Json.Formatting.None);
             });
+        }
+
+        [Fact]
+        public void GrowthFundListsTheFundsWhosePurchaseIsAnsweredUnpaid()
+        {
+            using (var session = new GameSession("funder"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                session.Click(Benefits + "btn_GrowthFund");
+                const string Grid = Root + "UiGrowthFund/List/Panel/Grid/";
+                Transform funds = GameObject.Find(Grid.TrimEnd('/')).transform;
+                Assert.Equal(I18N.T("huodong_jijin_01"), funds.GetChild(0).Find("Lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("huodong_jijin_02"), funds.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal("$4.99", Label(Grid + "Item1(Clone)/BtnBuy/Lbl"));
+
+                // The first fund's buy goes to the server off the SDK and is answered unpaid.
+                session.Click(Grid + "Item1(Clone)/BtnBuy");
+                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
+                Assert.Contains("OnBuyGoldResp error id is 1", logged);
+                // No fund is bought.
+                Assert.True(DataMgr.Instance.UserData.GrowthFundInfo == null || DataMgr.Instance.UserData.GrowthFundInfo.found_id == 0);
+
+                // Its details list the levels that pay out.
+                session.Click(Grid + "Item1(Clone)/BtnDetail");
+                Transform levels = GameObject.Find(Root + "UiGrowthFund/List2/Panel/Grid").transform;
+                Assert.Equal(2, levels.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+            }
         }
     }
 }
