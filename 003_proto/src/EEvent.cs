@@ -45,6 +45,6 @@ public enum eEvent
     UI_GET_HORIZION_REWARD_RESP = ECoreEventType.EID_OnGetFavReward,
     UI_GET_MONTH_CARD_REWARD = ECoreEventType.EID_OnGetMonthCardReward,
     UI_GET_SUB_TAG_DETAIL = ECoreEventType.EID_OnGetActDetailInfo,
-    UI_MONTH_CARD_INFO_RESP = 3701,
+    UI_MONTH_CARD_INFO_RESP = ECoreEventType.EID_Get_MonthCard_Info,
     UI_SDK_PAY_RESP = 3702,
 }

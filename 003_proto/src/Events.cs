@@ -11,7 +11,7 @@ public sealed class Events
     public const int ACT_DETAIL_REWARD_RESP = ECoreEventType.EID_OnGetActReward;
     public const int ACT_FAV_DATA_RESP = 3501;
     public const int ACT_FAV_REWARD_RESP = 3502;
-    public const int ACT_MONTH_CARD_REWARD_RESP = 3503;
+    public const int ACT_MONTH_CARD_REWARD_RESP = ECoreEventType.EID_OnGetMonthCardReward;
     public const int ACTIVITY_LIST_RESP = ECoreEventType.EID_ActivityListChanged;
     public const int ATTR_INFO_UPDATED = 3504;
     public const int DevelopUpgrade = 3505;

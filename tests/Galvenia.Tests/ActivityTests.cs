@@ -53,6 +53,19 @@ namespace Galvenia.Tests
             }
         }
 
+        /// <summary>
+        /// The player's click on an object its path can't single out (like-named tabs): the same
+        /// touch the click command sends.
+        /// </summary>
+        private static void Touch(GameSession session, Transform t, int frames = 30)
+        {
+            UICamera.hoveredObject = t.gameObject;
+            UICamera.Notify(t.gameObject, "OnPress", true);
+            UICamera.Notify(t.gameObject, "OnPress", false);
+            UICamera.Notify(t.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
         private static string Label(string path)
         {
             return GameObject.Find(path).GetComponent<UILabel>().text;
@@ -218,6 +231,38 @@ namespace Galvenia.Tests
                 session.Click(Grid + "Item1(Clone)/BtnDetail");
                 Transform levels = GameObject.Find(Root + "UiGrowthFund/List2/Panel/Grid").transform;
                 Assert.Equal(2, levels.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+            }
+        }
+
+        [Fact]
+        public void MonthCardShowsTheServersCardsClaimsTodaysGoldAndItsPurchaseIsAnsweredUnpaid()
+        {
+            using (var session = new GameSession("carder"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                session.Click(Benefits + "btn_GiftShop", 60);
+                // The gift shop's second tab is the month card.
+                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
+                Assert.Equal(I18N.T("event_name_204"), tabs.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
+                Touch(session, tabs.GetChild(1));
+                Transform cards = GameObject.Find(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid").transform;
+                Assert.Equal(2, cards.childCount);
+                Transform owned = cards.GetChild(0), other = cards.GetChild(1);
+                Assert.Equal(I18N.T("month_card_name_401"), owned.Find("Lbl").GetComponent<UILabel>().text);
+                // The server's card 401 is owned: today's gold can be claimed; 402 is for sale.
+                Assert.True(owned.Find("BtnGet").gameObject.activeSelf);
+                Assert.False(owned.Find("BtnBuy").gameObject.activeSelf);
+                Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
+
+                Touch(session, owned.Find("BtnGet"));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                Assert.False(owned.Find("BtnGet").GetComponent<UIButton>().isEnabled);
+
+                Touch(session, other.Find("BtnBuy"));
+                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
+                Assert.Contains("OnBuyGoldResp error id is 1", logged);
+                Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
             }
         }
     }
