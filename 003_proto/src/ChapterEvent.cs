@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class ChapterEvent
 {
-    public const int ChangeButtonState = 4100;
+    public const int ChangeButtonState = ECoreEventType.EID_RefreshSectionBtn;
     public const int CurrentChapterTask = 4101;
     public const int GetRewardResp = 4102;
     public const int RefreshChapterContent = 4103;

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +88,46 @@ namespace Galvenia.Tests
                 Assert.True(Row(Grid, "2001", "lbl_ING").activeSelf);
                 // One task runs at a time: the other's start button is off.
                 Assert.False(GameObject.Find(Grid + "2003/BtnStart").GetComponent<UIButton>().isEnabled);
+            }
+        }
+
+        private static string SourceFile([CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        [Fact]
+        public void ChapterButtonShowsTheChaptersGoalsAndClaimsItsReward()
+        {
+            // A lord past the first guide (lesson step 410): the chapter button shows.
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(new JObject { { "fieldType", 600 }, { "int32value", 410 } });
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-chapter-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("chapterer", statePath))
+                {
+                    session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
+                    const string Page = Root + "UiChapterReward/NoSuo/";
+                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
+                    Assert.Equal(string.Format("{0} {1}", string.Format(I18N.T("chapter_key_1"), 5), I18N.T("chapter_name_5")), Label(Page + "Lbl"));
+                    // The server's goals: one done and claimed, one at 3 of 5.
+                    Assert.Contains("3", Label(Page + "chapterTarget/view/Grid/502/Lbl_info"));
+                    Assert.Contains(I18N.T("chapter_cond_502"), Label(Page + "chapterTarget/view/Grid/502/LblName"));
+                    // The chapter's reward: 5 of the first item, 1 of the second.
+                    Assert.Equal("5", Label(Page + "Grid_button/Icon1/lBL"));
+                    Assert.True(GameObject.Find(Page + "Btn_lingqu").GetComponent<UIButton>().isEnabled);
+
+                    session.Click(Page + "Btn_lingqu");
+                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
             }
         }
     }
