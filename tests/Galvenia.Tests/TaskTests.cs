@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -123,6 +125,32 @@ namespace Galvenia.Tests
                     session.Click(Page + "Btn_lingqu");
                     Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
                     Assert.Null(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyTaskAnswerIsNotAskedAgainAndAgain()
+        {
+            // A lord with no task: the task line asks the server once, and an empty answer ends it.
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            ((JObject)state["responses"]).Remove("s2c_task_response");
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-notask-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                var logged = new List<string>();
+                using (var session = new GameSession("idler", statePath))
+                {
+                    Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                    session.Host.Frames(200);
+                    Assert.Equal(0, DataMgr.Instance.TaskMgr.GetFirstTask());
+                    Assert.True(logged.Count(l => l.Contains("req:MSG_ID_task_request")) <= 1, "the task list was asked again after an empty answer");
                 }
             }
             finally
