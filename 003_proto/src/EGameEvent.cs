@@ -23,7 +23,7 @@ public sealed class EGameEvent
     public const int Event_User_Alliance_Flag_Update = 2810;
     public const int GameEvent_Change_Ob = 2811;
     public const int GameEvent_Change_Relic = 2812;
-    public const int GameEvent_Update_Ranking_List = 2813;
+    public const int GameEvent_Update_Ranking_List = ECoreEventType.EID_GetActivityPlayerRank;
 }
 
 /// <summary>

@@ -265,5 +265,24 @@ namespace Galvenia.Tests
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void PowerRaceRankingShowsTheServersRanksAndMine()
+        {
+            using (var session = new GameSession("racer"))
+            {
+                session.Click(Benefits + "btn_GiftShop", 60);
+                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
+                Assert.Equal(I18N.T("event_name_206"), tabs.GetChild(3).Find("Lbl_name").GetComponent<UILabel>().text);
+                Touch(session, tabs.GetChild(3));
+                const string Page = Root + "UiGameAct/panels/Activity_rankings/";
+                Assert.Equal("2", Label(Page + "Top_my/Lbl_rankingnum"));
+                Assert.Equal("3200", Label(Page + "Top_my/Lbl_num"));
+                Assert.Equal("(IRW)Berengar", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_name"));
+                Assert.Equal("9,000", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_num"));
+                // My own row is framed.
+                Assert.True(GameObject.Find(Page + "Integral_ranking/Panel/Grid/2").transform.Find("BG_kuang").gameObject.activeSelf);
+            }
+        }
     }
 }
