@@ -90,6 +90,13 @@ namespace Galvenia.Tests
                 Assert.True(Row(Grid, "2001", "lbl_ING").activeSelf);
                 // One task runs at a time: the other's start button is off.
                 Assert.False(GameObject.Find(Grid + "2003/BtnStart").GetComponent<UIButton>().isEnabled);
+
+                // Refresh offers the refresh card: none owned, so it is bought and used.
+                session.Click(Root + "UIDailyTask/bottom/BG/Btn_Start", 10);
+                Transform reload = GameObject.Find(Root + "UIDailyTask").transform.Find("Pop_Reload/TopPanle");
+                Assert.Equal(I18N.T("item_name_14301"), reload.Find("Label_Name").GetComponent<UILabel>().text);
+                Assert.True(reload.Find("BtnPurchase").gameObject.activeSelf);
+                Assert.False(reload.Find("BtnUse").gameObject.activeSelf);
             }
         }
 
