@@ -212,7 +212,7 @@ namespace Galvenia.Tests
             using (var session = new GameSession("funder"))
             {
                 var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                 session.Click(Benefits + "btn_GrowthFund");
                 const string Grid = Root + "UiGrowthFund/List/Panel/Grid/";
                 Transform funds = GameObject.Find(Grid.TrimEnd('/')).transform;
@@ -240,7 +240,7 @@ namespace Galvenia.Tests
             using (var session = new GameSession("carder"))
             {
                 var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                 session.Click(Benefits + "btn_GiftShop", 60);
                 // The gift shop's second tab is the month card.
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;

@@ -19,7 +19,7 @@ namespace Galvenia.Tests
             using (var session = new GameSession("payer"))
             {
                 var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                 long gold = DataMgr.Instance.UserData.Gold;
 
                 session.Click(Root + "UIMainMenu/Top/HidePartail/btn_PayActiv");

@@ -154,7 +154,7 @@ namespace Galvenia.Tests
                 var logged = new List<string>();
                 using (var session = new GameSession("idler", statePath))
                 {
-                    Application.logMessageReceived += (text, stack, type) => logged.Add(text);
+                    Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                     session.Host.Frames(200);
                     Assert.Equal(0, DataMgr.Instance.TaskMgr.GetFirstTask());
                     Assert.True(logged.Count(l => l.Contains("req:MSG_ID_task_request")) <= 1, "the task list was asked again after an empty answer");
