@@ -16,7 +16,7 @@ namespace Galvenia.Tests
     public class ActivityTests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
-        // The fold-out panels start open in the plain prefab, so their buttons are clicked at once.
+        // The main screen's benefit and event buttons fold out the buttons of their pages.
         private const string Benefits = Root + "UIMainMenu/Top/tips_Benefits/btnPanel/bg/";
         private const string Sign = Root + "UiGameAct/panels/panelSign/";
 
@@ -82,6 +82,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("signer"))
             {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Game_Act));
                 // The server's sign-in state: two signs of the three the first reward needs.
@@ -110,6 +111,7 @@ namespace Galvenia.Tests
         {
             AsLevel5("eventer", session =>
             {
+                session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
                 session.Click(Events + "btn_Limit", 40);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Activites_Center));
                 Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
@@ -130,6 +132,7 @@ namespace Galvenia.Tests
         {
             AsLevel5("coder", session =>
             {
+                session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
                 session.Click(Events + "btn_Limit", 40);
                 session.Click(Centre + "99");
                 const string Page = Root + "UiCdKey/";
@@ -151,6 +154,7 @@ namespace Galvenia.Tests
         {
             AsLevel5("liver", session =>
             {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_LiveNess", 40);
                 const string Page = Root + "UILiveNessView/";
                 Assert.Equal("45", Label(Page + "BG_title/Icon_huoyueNUM/Lbl_num"));
@@ -178,6 +182,7 @@ namespace Galvenia.Tests
         {
             AsLevel5("sevener", session =>
             {
+                session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
                 session.Click(Events + "btn_NewServer", 40);
                 const string Page = Root + "UiGameAct/panels/panelSevenDay/mid/";
                 // The server counts two login days: day 2's goals show, the done one ready to claim.
@@ -213,6 +218,7 @@ namespace Galvenia.Tests
             {
                 var logged = new List<string>();
                 Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_GrowthFund");
                 const string Grid = Root + "UiGrowthFund/List/Panel/Grid/";
                 Transform funds = GameObject.Find(Grid.TrimEnd('/')).transform;
@@ -241,6 +247,7 @@ namespace Galvenia.Tests
             {
                 var logged = new List<string>();
                 Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_GiftShop", 60);
                 // The gift shop's second tab is the month card.
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
@@ -271,6 +278,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("racer"))
             {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_206"), tabs.GetChild(3).Find("Lbl_name").GetComponent<UILabel>().text);
