@@ -1,0 +1,296 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// Activities from the main screen's benefit and event buttons: the gift shop's sign-in,
+    /// month card and gift code pages, the activity centre and its pages, liveness.
+    /// </summary>
+    public class ActivityTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        // The main screen's benefit and event buttons fold out the buttons of their pages.
+        private const string Benefits = Root + "UIMainMenu/Top/tips_Benefits/btnPanel/bg/";
+        private const string Sign = Root + "UiGameAct/panels/panelSign/";
+
+        private const string Events = Root + "UIMainMenu/Top/tips_Activity/btnPanel/bg/";
+        private const string Centre = Root + "UIActiviteCenter/ActivitiesView/ActivitiDargPanel/DargPanel/Grid/";
+
+        private static string SourceFile([CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        /// <summary>Runs the body in a session of a lord of level 5, who has the event centre and liveness.</summary>
+        private static void AsLevel5(string account, Action<GameSession> body, Action<JObject> change = null)
+        {
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 5;
+            if (change != null)
+            {
+                change(state);
+            }
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-level5-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession(account, statePath))
+                {
+                    body(session);
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+
+        /// <summary>
+        /// The player's click on an object its path can't single out (like-named tabs): the same
+        /// touch the click command sends.
+        /// </summary>
+        private static void Touch(GameSession session, Transform t, int frames = 30)
+        {
+            UICamera.hoveredObject = t.gameObject;
+            UICamera.Notify(t.gameObject, "OnPress", true);
+            UICamera.Notify(t.gameObject, "OnPress", false);
+            UICamera.Notify(t.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
+        private static string Label(string path)
+        {
+            return GameObject.Find(path).GetComponent<UILabel>().text;
+        }
+
+        private static bool Notified(string key)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && notify.UIGo.GetComponentsInChildren<UILabel>(true).Any(l => l.text == I18N.T(key));
+        }
+
+        [Fact]
+        public void GiftShopSignsInTodayOnceAndShowsTheReward()
+        {
+            using (var session = new GameSession("signer"))
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_GiftShop", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Game_Act));
+                // The server's sign-in state: two signs of the three the first reward needs.
+                Assert.Equal("2/3", Label(Sign + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.False(GameObject.Find(Sign + "bottom/Btn_Gift").GetComponent<UIButton>().isEnabled);
+
+                // Day 3 is today: the first column's third cell.
+                string today = Sign + "Mid/DragPanel_Grid/Panel/Grid/Item(Clone)/item2";
+                Assert.True(GameObject.Find(today).transform.Find("Icon_xuanzhong").gameObject.activeSelf);
+                session.Click(today, 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_CommonReWard));
+                Assert.True(Notified("signin_info_6"));
+                Assert.True(GameObject.Find(today).transform.Find("Finished").gameObject.activeSelf);
+                Assert.Equal("3/3", Label(Sign + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.True(GameObject.Find(Sign + "bottom/Btn_Gift").GetComponent<UIButton>().isEnabled);
+
+                // A second sign the same day is refused by the page itself.
+                session.Host.Frames(60);
+                session.Click(today, 10);
+                Assert.True(Notified("signin_info_5"));
+            }
+        }
+
+        [Fact]
+        public void EventCentreListsTheServersEventsWithTimeLeftAndOpensOne()
+        {
+            AsLevel5("eventer", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
+                session.Click(Events + "btn_Limit", 40);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Activites_Center));
+                Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
+                Assert.StartsWith("[FF2200]" + string.Format(I18N.T("time_event_tips_2"), "23:59:"), Label(Centre + "1001/lbl_time"));
+                Assert.StartsWith("[00F600]" + string.Format(I18N.T("time_event_tips_1"), "01:59:"), Label(Centre + "1002/lbl_time"));
+                Assert.Equal("[FF2200]" + I18N.T("activity_jihuoma_01") + "[-]", Label(Centre + "99/lbl_time"));
+
+                session.Click(Centre + "1001");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Open_Limit_Activites));
+                Assert.Equal(string.Format(I18N.T("time_limited_event_8"), "1,200"), Label(Root + "UILimitActivites/details/currentScore/score"));
+                Transform ways = GameObject.Find(Root + "UILimitActivites/details/getScore/view/Grid").transform;
+                Assert.Equal(2, ways.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+            });
+        }
+
+        [Fact]
+        public void GiftCodeSendsTheTypedCodeAndShowsTheServersAnswer()
+        {
+            AsLevel5("coder", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
+                session.Click(Events + "btn_Limit", 40);
+                session.Click(Centre + "99");
+                const string Page = Root + "UiCdKey/";
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_CDKey));
+
+                // No code typed: the server refuses it and the page shows its own message.
+                session.Click(Page + "Btn_Gift", 20);
+                Assert.Equal(I18N.T("error_jihuoma_1"), Label("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+
+                session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
+                session.Click(Page + "Btn_Gift", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+            });
+        }
+
+        [Fact]
+        public void LivenessShowsTheGoalsAndPointsAndClaimsAReachedBox()
+        {
+            AsLevel5("liver", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_LiveNess", 40);
+                const string Page = Root + "UILiveNessView/";
+                Assert.Equal("45", Label(Page + "BG_title/Icon_huoyueNUM/Lbl_num"));
+                Assert.Equal("1/3", Label(Page + "ScrollView/Panel/Grid/16/Power/lbl_power"));
+                Assert.Equal(I18N.T("liveness_cond_16"), Label(Page + "ScrollView/Panel/Grid/16/lbl"));
+                // A done goal shows its tick instead of its way there.
+                Assert.True(GameObject.Find(Page + "ScrollView/Panel/Grid/14").transform.Find("Icon_green").gameObject.activeSelf);
+                Assert.False(GameObject.Find(Page + "ScrollView/Panel/Grid/14").transform.Find("Btn_See").gameObject.activeSelf);
+
+                // 45 points reach the first box (30): it is claimed and turns dark.
+                session.Click(Page + "BG_title/Icon_box1", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                Assert.Contains(1, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
+                Assert.Equal(Color.black, GameObject.Find(Page + "BG_title/Icon_box1").GetComponent<UIButton>().defaultColor);
+
+                // The second box (70) is out of reach: only its rewards show, with what it needs.
+                session.Click(Page + "BG_title/Icon_box2", 20);
+                Assert.Equal(string.Format(I18N.T("day_task_tips_1"), 70), Label(Root + "UIUseItemResponse/Par/Title"));
+                Assert.DoesNotContain(2, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
+            });
+        }
+
+        [Fact]
+        public void SevenDayGoalsShowTheDaysGoalsAndClaimADoneOne()
+        {
+            AsLevel5("sevener", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
+                session.Click(Events + "btn_NewServer", 40);
+                const string Page = Root + "UiGameAct/panels/panelSevenDay/mid/";
+                // The server counts two login days: day 2's goals show, the done one ready to claim.
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Label(Page + "top_Bg/title"));
+                Transform goals = GameObject.Find(Page + "sevenView/bg/view/grid").transform;
+                Transform done = goals.GetChild(0), open = goals.GetChild(1);
+                Assert.Equal(string.Format(I18N.T("sevenday_goal_1201"), 5, 5), done.Find("name").GetComponent<UILabel>().text);
+                Assert.True(done.Find("award").GetComponent<UIButton>().isEnabled);
+                // A goal not yet reached can't be claimed: its button is off.
+                Assert.False(open.Find("award").GetComponent<UIButton>().isEnabled);
+
+                session.Click(Page + "sevenView/bg/view/grid/item(Clone)/award", 20);
+                Assert.Equal(I18N.T("sevenday_target_10"), done.Find("award/Lbl_donation").GetComponent<UILabel>().text);
+                Assert.False(done.Find("award").GetComponent<UIButton>().isEnabled);
+                Assert.Equal(2u, SevenDayData.Instance.SevenDayGoalList[1][1201].State);
+
+                session.Click(Page + "grid/1", 20);
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 1), Label(Page + "top_Bg/title"));
+            }, state =>
+            {
+                // The event runs for seven login days.
+                JToken config = state["responses"]["s2c_get_config_response?type={}"];
+                JObject values = JObject.Parse((string)config["config"]);
+                values["SevenDays"]["GetDays"] = 7;
+                config["config"] = values.ToString(Newtonsoft.Json.Formatting.None);
+            });
+        }
+
+        [Fact]
+        public void GrowthFundListsTheFundsWhosePurchaseIsAnsweredUnpaid()
+        {
+            using (var session = new GameSession("funder"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_GrowthFund");
+                const string Grid = Root + "UiGrowthFund/List/Panel/Grid/";
+                Transform funds = GameObject.Find(Grid.TrimEnd('/')).transform;
+                Assert.Equal(I18N.T("huodong_jijin_01"), funds.GetChild(0).Find("Lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("huodong_jijin_02"), funds.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal("$4.99", Label(Grid + "Item1(Clone)/BtnBuy/Lbl"));
+
+                // The first fund's buy goes to the server off the SDK and is answered unpaid.
+                session.Click(Grid + "Item1(Clone)/BtnBuy");
+                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
+                Assert.Contains("OnBuyGoldResp error id is 1", logged);
+                // No fund is bought.
+                Assert.True(DataMgr.Instance.UserData.GrowthFundInfo == null || DataMgr.Instance.UserData.GrowthFundInfo.found_id == 0);
+
+                // Its details list the levels that pay out.
+                session.Click(Grid + "Item1(Clone)/BtnDetail");
+                Transform levels = GameObject.Find(Root + "UiGrowthFund/List2/Panel/Grid").transform;
+                Assert.Equal(2, levels.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+            }
+        }
+
+        [Fact]
+        public void MonthCardShowsTheServersCardsClaimsTodaysGoldAndItsPurchaseIsAnsweredUnpaid()
+        {
+            using (var session = new GameSession("carder"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_GiftShop", 60);
+                // The gift shop's second tab is the month card.
+                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
+                Assert.Equal(I18N.T("event_name_204"), tabs.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
+                Touch(session, tabs.GetChild(1));
+                Transform cards = GameObject.Find(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid").transform;
+                Assert.Equal(2, cards.childCount);
+                Transform owned = cards.GetChild(0), other = cards.GetChild(1);
+                Assert.Equal(I18N.T("month_card_name_401"), owned.Find("Lbl").GetComponent<UILabel>().text);
+                // The server's card 401 is owned: today's gold can be claimed; 402 is for sale.
+                Assert.True(owned.Find("BtnGet").gameObject.activeSelf);
+                Assert.False(owned.Find("BtnBuy").gameObject.activeSelf);
+                Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
+
+                Touch(session, owned.Find("BtnGet"));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                Assert.False(owned.Find("BtnGet").GetComponent<UIButton>().isEnabled);
+
+                Touch(session, other.Find("BtnBuy"));
+                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
+                Assert.Contains("OnBuyGoldResp error id is 1", logged);
+                Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void PowerRaceRankingShowsTheServersRanksAndMine()
+        {
+            using (var session = new GameSession("racer"))
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_GiftShop", 60);
+                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
+                Assert.Equal(I18N.T("event_name_206"), tabs.GetChild(3).Find("Lbl_name").GetComponent<UILabel>().text);
+                Touch(session, tabs.GetChild(3));
+                const string Page = Root + "UiGameAct/panels/Activity_rankings/";
+                Assert.Equal("2", Label(Page + "Top_my/Lbl_rankingnum"));
+                Assert.Equal("3200", Label(Page + "Top_my/Lbl_num"));
+                Assert.Equal("(IRW)Berengar", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_name"));
+                Assert.Equal("9,000", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_num"));
+                // My own row is framed.
+                Assert.True(GameObject.Find(Page + "Integral_ranking/Panel/Grid/2").transform.Find("BG_kuang").gameObject.activeSelf);
+            }
+        }
+    }
+}

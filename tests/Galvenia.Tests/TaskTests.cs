@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// Tasks from the main screen: the task line shows the server's done task, claiming it shows
+    /// the reward and brings the next task, and the task pages list the server's tasks.
+    /// </summary>
+    public class TaskTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Line = Root + "UIMainMenu/Top/HidePartail/Task";
+
+        private static string Label(string path)
+        {
+            return GameObject.Find(path).GetComponent<UILabel>().text;
+        }
+
+        private static GameObject Row(string grid, string row, string part)
+        {
+            return GameObject.Find(grid + row).transform.Find(part).gameObject;
+        }
+
+        private static string TaskName(int id)
+        {
+            return I18N.T(ConfigMgr.Instance.getValue(id, "key_name", "task_empire"));
+        }
+
+        [Fact]
+        public void TaskLineClaimsTheDoneTaskAndTheTaskPagesListTheRest()
+        {
+            using (var session = new GameSession("tasker"))
+            {
+                // The server's done task stands on the task line, ready to claim.
+                Assert.Equal(TaskName(1001), Label(Line + "/1001/lbl_Cont"));
+                session.Click(Line, 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
+                Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
+                // The server's change notify brings the next task, which the line now shows.
+                Assert.Equal(TaskName(1004), Label(Line + "/1004/lbl_Cont"));
+
+                session.Host.Frames(60);
+                session.Click(Line);
+                session.Click(Root + "UITaskEnter/empire");
+                Transform all = GameObject.Find(Root + "UITaskEmpire/TaskPanel/Grid_All").transform;
+                Assert.NotNull(all.Find("1/Grid/1002"));
+                Assert.NotNull(all.Find("1/Grid/1004"));
+                Assert.NotNull(all.Find("2/Grid/1003"));
+
+                // A task not yet done: its page shows the progress and a button that guides, not claims.
+                session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/1/Grid/1002");
+                Assert.Equal("1/3", Label(Root + "UITaskDetial/Task/TaskItem/lbl_Count"));
+                Assert.Equal(I18N.T("task_15"), Label(Root + "UITaskDetial/Btn_Start/lbl_name"));
+            }
+        }
+
+        [Fact]
+        public void DailyTasksListStartAndClaimFromTheTaskPage()
+        {
+            using (var session = new GameSession("dailyman"))
+            {
+                // The line first claims the done main task; then it opens the task page.
+                session.Click(Line, 80);
+                session.Click(Line);
+                session.Click(Root + "UITaskEnter/day");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Daily_Task));
+                const string Grid = Root + "UIDailyTask/Mid1/DragPanel/Panel/Grid/";
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")), Label(Grid + "2001/lbl_Name"));
+                // Only the done task offers its reward; the others have no claim button.
+                Assert.True(Row(Grid, "2002", "BtnReward").activeSelf);
+                Assert.False(Row(Grid, "2001", "BtnReward").activeSelf);
+
+                session.Click(Grid + "2002/BtnReward");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Show_Obtain_Award));
+                Transform grid = GameObject.Find(Grid.TrimEnd('/')).transform;
+                for (int i = 0; i < grid.childCount; i++)
+                {
+                    Assert.False(grid.GetChild(i).name == "2002" && grid.GetChild(i).gameObject.activeSelf, "the claimed task still shows");
+                }
+
+                session.Click(Grid + "2001/BtnStart");
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")),
+                    Label(Root + "UIDailyTask/Mid1/Panel/Upper_BG/ProgressBar/lbl_Name"));
+                Assert.True(Row(Grid, "2001", "lbl_ING").activeSelf);
+                // One task runs at a time: the other's start button is off.
+                Assert.False(GameObject.Find(Grid + "2003/BtnStart").GetComponent<UIButton>().isEnabled);
+
+                // Refresh offers the refresh card: none owned, so it is bought and used.
+                session.Click(Root + "UIDailyTask/bottom/BG/Btn_Start", 10);
+                Transform reload = GameObject.Find(Root + "UIDailyTask").transform.Find("Pop_Reload/TopPanle");
+                Assert.Equal(I18N.T("item_name_14301"), reload.Find("Label_Name").GetComponent<UILabel>().text);
+                Assert.True(reload.Find("BtnPurchase").gameObject.activeSelf);
+                Assert.False(reload.Find("BtnUse").gameObject.activeSelf);
+            }
+        }
+
+        private static string SourceFile([CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        [Fact]
+        public void ChapterButtonShowsTheChaptersGoalsAndClaimsItsReward()
+        {
+            // A lord past the first guide (lesson step 410): the chapter button shows.
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(new JObject { { "fieldType", 600 }, { "int32value", 410 } });
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-chapter-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("chapterer", statePath))
+                {
+                    session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
+                    const string Page = Root + "UiChapterReward/NoSuo/";
+                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
+                    Assert.Equal(string.Format("{0} {1}", string.Format(I18N.T("chapter_key_1"), 5), I18N.T("chapter_name_5")), Label(Page + "Lbl"));
+                    // The server's goals: one done and claimed, one at 3 of 5.
+                    Assert.Contains("3", Label(Page + "chapterTarget/view/Grid/502/Lbl_info"));
+                    Assert.Contains(I18N.T("chapter_cond_502"), Label(Page + "chapterTarget/view/Grid/502/LblName"));
+                    // The chapter's reward: 5 of the first item, 1 of the second.
+                    Assert.Equal("5", Label(Page + "Grid_button/Icon1/lBL"));
+                    Assert.True(GameObject.Find(Page + "Btn_lingqu").GetComponent<UIButton>().isEnabled);
+
+                    session.Click(Page + "Btn_lingqu");
+                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyTaskAnswerIsNotAskedAgainAndAgain()
+        {
+            // A lord with no task: the task line asks the server once, and an empty answer ends it.
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            ((JObject)state["responses"]).Remove("s2c_task_response");
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-notask-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                var logged = new List<string>();
+                using (var session = new GameSession("idler", statePath))
+                {
+                    Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                    session.Host.Frames(200);
+                    Assert.Equal(0, DataMgr.Instance.TaskMgr.GetFirstTask());
+                    Assert.True(logged.Count(l => l.Contains("req:MSG_ID_task_request")) <= 1, "the task list was asked again after an empty answer");
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+    }
+}
