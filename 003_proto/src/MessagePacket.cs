@@ -76,7 +76,8 @@ public class MessagePacket
 
             var delay = _delays[_connectCount % 3];
             _connectCount++;
-            LoginMgr.Instance.ReconnectServer(delay);
+            // On the main thread, as the dialog below is: LoginMgr's connections are replaced there.
+            GameMgr.Instance.Enqueue(() => LoginMgr.Instance.ReconnectServer(delay));
         }
         else
         {
@@ -104,7 +105,8 @@ public class MessagePacket
             Log.ETag("net", "连接Gate服务器失败，{1}秒后尝试第{0}次连接", _connectCount + 1, delay);
 
             _connectCount++;
-            LoginMgr.Instance.ReconnectGameServer(delay);
+            // On the main thread, as the dialog below is: LoginMgr's connections are replaced there.
+            GameMgr.Instance.Enqueue(() => LoginMgr.Instance.ReconnectGameServer(delay));
         }
         else
         {
