@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class ECoreEvent
 {
-    public const int OpenBuildIconView = 5400;
+    public const int OpenBuildIconView = ECoreEventType.EID_ClickBuildIcon;
     public const int UI_CastleObj_Attacked = 5401;
     public const int UI_LandIncObj_GetReward = 5402;
 }

@@ -63,7 +63,7 @@ public sealed class EventID
     public const int RemoveCollect = 2046;
     public const int RemoveMarchProgressBar = 2047;
     public const int RemoveProgressBar = 2048;
-    public const int RepCity_Attribute = 2049;
+    public const int RepCity_Attribute = ECoreEventType.EID_SetDetailPanInfo;
     public const int Rest_Battle_RewardSelect = 2050;
     public const int ReturnFormServer = 2051;
     public const int SHOW_NEW_MAIL_WARNING = 2052;
@@ -82,11 +82,11 @@ public sealed class EventID
     public const int UPDATE_HeroPoint = 2062;
     public const int update_land_color = 2063;
     public const int UPDATE_MAGICPLAY_SELECT = 2064;
-    public const int UpdateBuildUpInfo = 2065;
+    public const int UpdateBuildUpInfo = ECoreEventType.EID_ImmediateBuild;
     public const int UpdateCityInfo = 2066;
     public const int UpdateCollect = 2067;
     public const int UpdateCureArmyList = ECoreEventType.EID_SetTreatArmyPan;
-    public const int UpdateLandUnLock = 2069;
+    public const int UpdateLandUnLock = ECoreEventType.EID_ImmediateUnlock;
     public const int UpdateMailCityBattle = 2070;
     public const int UpdateMarchbar = 2071;
     public const int UpdateMarchInfoInManger = 2072;

@@ -6,5 +6,5 @@
 /// </summary>
 public sealed class EventTable
 {
-    public const int Evet_UpdateImmediatelyFinish = 7600;
+    public const int Evet_UpdateImmediatelyFinish = ECoreEventType.EID_ImmediateBuild;
 }

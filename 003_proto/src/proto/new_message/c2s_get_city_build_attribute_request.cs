@@ -25,13 +25,13 @@ namespace proto.new_message
 		/// 单建筑属性影响列表
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(3, Name=@"attr_single")]
-		public List<Int32> attr_single { get; set; }
+		public List<Int32> attr_single { get; set; } = new List<Int32>();
 
 		/// <summary>
 		/// 所有建筑属性影响列表
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(4, Name=@"attr_total")]
-		public List<Int32> attr_total { get; set; }
+		public List<Int32> attr_total { get; set; } = new List<Int32>();
 	}
 
 	/// <summary>

@@ -1,0 +1,372 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The city's jobs from a tap on a land: building on empty land, upgrading with the needs and
+    /// their detail list, speeding a build up with an item, for free and with gold, unlocking a
+    /// locked land. The start data holds a castle, a barracks, a farm, empty lands inside and
+    /// outside, and two locked lands (one needs castle level 2).
+    /// </summary>
+    public class CityTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Land = "MainCity_2.0/CityBuild/land";
+
+        private static readonly Lazy<string> CityState = new Lazy<string>(() =>
+        {
+            // The start data with the city's own lands alone (1 to 9): the buildings that the other
+            // parts' jobs put on their lands would leave nothing to build here.
+            string start = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "initial_state.json");
+            JObject state = JObject.Parse(File.ReadAllText(start));
+            foreach (JArray list in state["responses"]["s2c_tile_build_response"].Children<JProperty>().Select(p => p.Value).OfType<JArray>())
+            {
+                foreach (JToken tile in list.Where(t => (int)t["tile_id"] > 9).ToList())
+                {
+                    tile.Remove();
+                }
+            }
+            string path = Path.Combine(Path.GetTempPath(), "galvenia-city-state-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(path, state.ToString());
+            return path;
+        });
+
+        private static GameSession Start(string account)
+        {
+            var session = new GameSession(account, CityState.Value);
+            // The city's lands come with the server's buildings.
+            for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 8) == null
+                || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 3).Build == null); i++)
+            {
+                session.Host.Frame();
+            }
+            return session;
+        }
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Shows(string path, string text)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            return go != null && go.GetComponentsInChildren<UILabel>(true).Any(l => l.text == text);
+        }
+
+        private static bool PageShows(EUIPage page, string text)
+        {
+            UIData data = UIMgr.Instance.GetPage(page);
+            return data != null && data.UIGo != null && data.UIGo.GetComponentsInChildren<UILabel>(true).Any(l => l.text == text);
+        }
+
+        private static CityLandInfo LandInfo(int land)
+        {
+            return DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, land);
+        }
+
+        private static string LandTimer(int land)
+        {
+            GameObject go = GameObject.Find("MainUICamera/UIRoot/SceneTag/CityLvTag/progress_" + land + "/BarItem/Scroll/lbl_Time");
+            return go != null ? go.GetComponent<UILabel>().text : null;
+        }
+
+        /// <summary>Taps the empty land 4 and builds the academy from its list.</summary>
+        private static void BuildAcademy(GameSession session)
+        {
+            session.Click(Land + "4");
+            session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/201");
+            session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+        }
+
+        [Fact]
+        public void TappingEmptyLandListsWhatMayBeBuiltAndBuildingStartsItsTimer()
+        {
+            using (var session = Start("founder"))
+            {
+                session.Click(Land + "4");
+                Transform grid = GameObject.Find(Root + "UIBuildingList/Mid/ListPanel/ItemGrid").transform;
+                Assert.Equal(new[] { "201", "701", "1101", "1801" },
+                    Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).name).OrderBy(n => int.Parse(n)).ToArray());
+                Assert.Equal("Academy", Text("UIBuildingList/Mid/ListPanel/ItemGrid/201/lbl_Name"));
+
+                // The tavern needs castle level 2: its page says so and offers no build.
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/1101");
+                Assert.Equal(I18N.T("city_info_6"), Text("UIBuildingPop/Build/CanBuild/lbl_Warning"));
+                Assert.False(GameObject.Find(Root + "UIBuildingPop/Build/CanBuild/btn_Build").GetComponent<UIButton>().enabled);
+                session.Click(Root + "UIBuildingPop/Build/Title/btn_Close");
+
+                // The treasury needs more food than the city holds.
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/1801");
+                Assert.Equal(I18N.T("city_info_9"), Text("UIBuildingPop/Build/CanBuild/lbl_Warning"));
+                session.Click(Root + "UIBuildingPop/Build/Title/btn_Close");
+
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/201");
+                Assert.Equal("Academy", Text("UIBuildingPop/Build/Title/lbl_Title"));
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UIBuildingPop/Build/CanBuild/TimeView/lbl_OrgTNum"));
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                Assert.Null(GameObject.Find(Root + "UIBuildingList"));
+                CityBuildInfo academy = LandInfo(4).Build;
+                Assert.Equal(201, academy.BuildID);
+                Assert.Equal(buildState.creating, academy.State);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), LandTimer(4));
+
+                // The outside land lists the outside kinds; a second build waits for the queue.
+                session.Click(Land + "6");
+                Assert.NotNull(GameObject.Find(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2201"));
+                Assert.NotNull(GameObject.Find(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2001"));
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2201");
+                Assert.Equal("Lumber Mill", Text("UIBuildingPop/Build/Title/lbl_Title"));
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                Assert.True(PageShows(EUIPage.UI_ShowTips, I18N.T("build_info_10")), "no busy-queue message");
+                Assert.Null(LandInfo(6).Build);
+            }
+        }
+
+        [Fact]
+        public void UpgradingTheBarracksListsItsNeedsAndDetailsAndStartsTheUpgrade()
+        {
+            using (var session = Start("mason"))
+            {
+                session.Click(Land + "3");
+                Assert.Equal("Barracks Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                Assert.Equal("1/2", Text("UIBuildingPop/Build/Lab_BuildLV"));
+                Assert.True(Shows("UIBuildingPop/Build/ScrollView/Grid", "Food:"));
+                Assert.True(Shows("UIBuildingPop/Build/ScrollView/Grid", "[361C00]" + DataMgr.CurCastleInfo.GetResNum("food").ToString("N0") + "/300[-]"));
+
+                // The details: each level's needs, from the building's level rows.
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Detail");
+                Assert.Equal("Barracks", Text("UIDetialList/Title/lbl_Title"));
+                string[] cells = GameObject.Find(Root + "UIDetialList/Info/ScrollView/NorItem_1/Info/Grid").GetComponentsInChildren<UILabel>()
+                    .Select(l => l.text).ToArray();
+                Assert.Equal(new[] { "1", "0", "0", "2", "300", "300" }, cells);
+                session.Click(Root + "UIDetialList/Title/btn_Close");
+
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                CityBuildInfo barracks = LandInfo(3).Build;
+                Assert.Equal(502, barracks.BuildID);
+                Assert.Equal(buildState.updating, barracks.State);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(3));
+            }
+        }
+
+        [Fact]
+        public void DestroyingTheBarracksStartsItsDemolitionWhichCanBeSpedUp()
+        {
+            using (var session = Start("wrecker"))
+            {
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Destroy", 10);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UIBuildingPop/DestoryPan/btn_Move/lbl_Time"));
+                session.Click(Root + "UIBuildingPop/DestoryPan/btn_Move");
+                Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
+                Assert.Equal(buildState.destroy, LandInfo(3).Build.State);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(90), LandTimer(3));
+
+                // The land now offers the demolition's speed-up, without the free finish.
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
+                Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+            }
+        }
+
+        [Fact]
+        public void ChangingTheFarmWithTheLumberMillSwapsTheirLands()
+        {
+            using (var session = Start("planner"))
+            {
+                session.Click(Land + "5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Change");
+                Assert.True(CitySceneMgr.Instance.IsInChangeBulidings);
+
+                // The other building of the outer city: the mover item's page, then its use.
+                session.Click(Land + "9");
+                Assert.Equal("Owned:1", Text("UIUseChangeBulidItemPop/Top_info/Lbl_name"));
+                session.Click(Root + "UIUseChangeBulidItemPop/Btn_Employing", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_CityChangeBulid));
+                Assert.Equal(2201, LandInfo(5).Build.BuildID);
+                Assert.Equal(2001, LandInfo(9).Build.BuildID);
+            }
+        }
+
+        [Fact]
+        public void ASpeedUpItemShortensTheBuildAndTheFreeFinishCompletesIt()
+        {
+            using (var session = Start("hastener"))
+            {
+                BuildAcademy(session);
+                session.Click(Land + "4");
+                Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
+
+                // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10102/UseButton");
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+                Assert.Equal(60, bar.Seconds - bar.PassSeds);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(60), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(4));
+                Assert.Equal(2, ItemMgr.Instance.GetHaveCountByItemID_Bag(10102));
+
+                // Under the free limit (a minute) the free finish completes the build.
+                Assert.Equal(I18N.T("27"), Text("UISpeedUp/freeItem/FreeButton/Label"));
+                session.Click(Root + "UISpeedUp/freeItem/FreeButton", 20);
+                Assert.Null(GameObject.Find(Root + "UISpeedUp"));
+                Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building).IsBusy);
+                Assert.Null(LandTimer(4));
+                Assert.Equal(buildState.normal, LandInfo(4).Build.State);
+            }
+        }
+
+        [Fact]
+        public void InstantBuildWithGoldCompletesTheBuildAndTakesTheGold()
+        {
+            using (var session = Start("goldsmith"))
+            {
+                session.Click(Land + "4");
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/201");
+                Assert.Equal("30", Text("UIBuildingPop/Build/CanBuild/btn_ImmBuild/lbl_GoldNum"));
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_ImmBuild", 20);
+                Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
+                CityBuildInfo academy = LandInfo(4).Build;
+                Assert.Equal(201, academy.BuildID);
+                Assert.Equal(buildState.normal, academy.State);
+                Assert.True(PageShows(EUIPage.UI_Notify, "Academy Lv.1 built!"), "no built notice");
+                Assert.Equal(470, DataMgr.Instance.UserData.Gold);
+            }
+        }
+
+        [Fact]
+        public void UnlockingALandOpensItForBuilding()
+        {
+            using (var session = Start("settler"))
+            {
+                // Land 7 needs castle level 2: the page says so.
+                session.Click(Land + "7");
+                Assert.Equal("Needs castle level 2.", Text("UIUnlockLand/UnlockPop2/lblDesc"));
+                session.Click(Root + "UIUnlockLand/UnlockPop2/btnOk");
+                Assert.Equal(landState.locked, LandInfo(7).State);
+
+                session.Click(Land + "8");
+                Assert.Equal(I18N.T("tile_info_3"), Text("UIUnlockLand/UnlockPop/btn_clear/Label"));
+                session.Click(Root + "UIUnlockLand/UnlockPop/btn_clear");
+                Assert.Equal(landState.unlocking, LandInfo(8).State);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(8));
+
+                // Finished at once for the gold the server asks.
+                session.Click(Land + "8");
+                Assert.Equal("20", Text("UIUnlockLand/UnlockPop/btn_Immed/Lbl_goldNum"));
+                session.Click(Root + "UIUnlockLand/UnlockPop/btn_Immed");
+                Assert.Equal(landState.wait, LandInfo(8).State);
+                Assert.Equal(480, DataMgr.Instance.UserData.Gold);
+
+                // Its reward claimed, the land is open and lists what may be built there.
+                session.Click(Land + "8");
+                session.Click(Root + "UIReward/SmallPop/Panel/btn_Get");
+                Assert.Equal(landState.normal, LandInfo(8).State);
+                session.Click(Land + "8");
+                Assert.NotNull(GameObject.Find(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2201"));
+            }
+        }
+
+        [Fact]
+        public void TheFarmShowsItsOutputAndTheResourceButtonsOpenTheResourceList()
+        {
+            using (var session = Start("farmer"))
+            {
+                session.Click(Land + "5");
+                Assert.Equal("Farm Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/view_output");
+                string[] rows = GameObject.Find(Root + "UIBuildingCheck/InfoPan/Mid/Grid").GetComponentsInChildren<UILabel>()
+                    .Select(l => l.text).ToArray();
+                Assert.Equal(new[] { "Food per hour", "300", "Food held", "1,250" }, rows);
+                session.Click(Root + "UIBuildingCheck/Top/Btn_Return");
+
+                // The main screen's food button: the city's food output per hour and store.
+                session.Click(Root + "UIMainMenu/Top/Resource/btn_Food");
+                Assert.Equal("600/h", Text("UIResourceList/Mid/DetailView/VFood/lbl_OutNum"));
+                Assert.Equal("20,000", Text("UIResourceList/Mid/DetailView/VFood/lbl_StoreNum"));
+                session.Click(Root + "UIResourceList/Mid/ResBtns/iron");
+                Assert.Equal("100/h", Text("UIResourceList/Mid/DetailView/VIron/lbl_OutNum"));
+
+                // The population pop-up from the main screen, closed by its mask.
+                session.Click(Root + "UIResourceList/Mid/Top/btn_Return");
+                session.Click(Root + "UIMainMenu/Top/HidePartail/LevelUpBtn");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Population_Pop));
+                session.Click(Root + "UIPopulationPop/Mask");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Population_Pop));
+            }
+        }
+
+        [Fact]
+        public void TheCastlesCityInfoShowsTheTownHallWithTheCitysBuildings()
+        {
+            using (var session = Start("mayor"))
+            {
+                session.Click(Land + "1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_info");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
+                Assert.Equal("mayor", Text("UITownHall/CityInfoView/CityViewItem/cityName"));
+                Assert.Equal("Level1", Text("UITownHall/CityInfoView/CityViewItem/Lvshow"));
+
+                // The buildings tab: every kind the city may have, with the count of those built.
+                session.Click(Root + "UITownHall/TabGroup/Top/Btn_b");
+                Transform view = GameObject.Find(Root + "UITownHall/BuildScrollView/BuildInfoView").transform;
+                string[] inner = Names(view.Find("TopPart/TopGrid"));
+                Assert.Subset(new HashSet<string>(inner), new HashSet<string> { "Castle", "Barracks", "Academy", "Hospital", "Tavern", "Treasury" });
+                Transform outer = view.Find("ButtonPart/Grid");
+                Assert.Equal(new[] { "Wall", "Farm", "Lumber Mill" }, Names(outer));
+                Assert.Equal("1", outer.GetChild(1).Find("NumGroup/Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        private static string[] Names(Transform grid)
+        {
+            return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).Find("BuildName").GetComponent<UILabel>().text).ToArray();
+        }
+
+        [Fact]
+        public void ABuildingAtItsTopLevelOffersNoUpgrade()
+        {
+            using (var session = Start("topper"))
+            {
+                // The wall has one level only.
+                session.Click(Land + "2");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                Assert.Equal("1/1", Text("UIBuildingPop/Build/Lab_BuildLV"));
+                Assert.False(GameObject.Find(Root + "UIBuildingPop").transform.Find("Build/CanBuild/btn_Build").gameObject.activeSelf);
+                Assert.False(GameObject.Find(Root + "UIBuildingPop").transform.Find("Build/CanBuild/btn_ImmBuild").gameObject.activeSelf);
+                Assert.NotNull(GameObject.Find(Root + "UIBuildingPop/Build/maxLv/Full"));
+            }
+        }
+
+        [Fact]
+        public void AnInstantBuildDearerThanTheGoldHeldSendsNothingAndOffersGold()
+        {
+            using (var session = Start("pauper"))
+            {
+                session.Click(Land + "4");
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/701");
+                Assert.Equal("900", Text("UIBuildingPop/Build/CanBuild/btn_ImmBuild/lbl_GoldNum"));
+                Assert.Equal(Color.red, GameObject.Find(Root + "UIBuildingPop/Build/CanBuild/btn_ImmBuild/lbl_GoldNum").GetComponent<UILabel>().color);
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_ImmBuild");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Null(LandInfo(4).Build);
+                Assert.Equal(500, DataMgr.Instance.UserData.Gold);
+            }
+        }
+    }
+}
