@@ -49,8 +49,8 @@ public sealed class EventID
     public const int MOVE_CASTLE_CONFIRM = 2033;
     public const int MOVE_CASTLE_FURNI = 2034;
     public const int On_allowFirend_Altion = 2035;
-    public const int On_Updata_ResearchInfo = 2036;
-    public const int On_Updata_ResearchView = 2037;
+    public const int On_Updata_ResearchInfo = ECoreEventType.EID_UpdateTechPanel;
+    public const int On_Updata_ResearchView = ECoreEventType.EID_SetTechPanel;
     public const int OnMarchGo = 2038;
     public const int OnSendReqGuide = ECoreEventType.EID_REAL_START_GUIDE_DRAMA;
     public const int OpenGuideSelectUI = 2040;

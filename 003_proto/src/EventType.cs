@@ -24,10 +24,10 @@ public sealed class EventType
     public const int SetAlert = ECoreEventType.EID_SetAlert;
     public const int SetAlert2 = ECoreEventType.EID_SetAlert2;
     public const int SetBottomPartInfo = 2608;
-    public const int TimeBarFinish = 2609;
-    public const int TimeBarReset = 2610;
+    public const int TimeBarFinish = ECoreEventType.EID_FinishedTimeBar;
+    public const int TimeBarReset = ECoreEventType.EID_OnBarFinished;
     public const int UnlockLandEnd = ECoreEventType.EID_UnlockLandFinished;
-    public const int UpCityTech = 2611;
+    public const int UpCityTech = ECoreEventType.EID_UpdateTechPanel;
     public const int UpdateCastleFace = 2612;
     public const int UpdateTroopNum = 2613;
     public const int UserLevelChanged = ECoreEventType.EID_UserLevelChanged;

@@ -14,11 +14,11 @@ public sealed class Events
     public const int ACT_MONTH_CARD_REWARD_RESP = 3503;
     public const int ACTIVITY_LIST_RESP = ECoreEventType.EID_ActivityListChanged;
     public const int ATTR_INFO_UPDATED = 3504;
-    public const int DevelopUpgrade = 3505;
+    public const int DevelopUpgrade = ECoreEventType.EID_SetTechPanel;
     public const int RefreshProgressBar = 3506;
     public const int SHOW_FUND_UI = 3507;
     public const int UpdatePlayerInfo = ECoreEventType.EID_UpdateRes;
-    public const int UpdateTechInfo = 3508;
+    public const int UpdateTechInfo = ECoreEventType.EID_UpdateTechPanel;
     public enum EventId
     {
         ButtonNewCount = 3509,

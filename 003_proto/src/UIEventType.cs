@@ -7,10 +7,10 @@
 public sealed class UIEventType
 {
     public const int Act_List_Unfold = 3600;
-    public const int CityDevelopTimeChange = 3601;
+    public const int CityDevelopTimeChange = ECoreEventType.EID_UpdateTechPanel;
     public const int CommonSpeedChange = 3602;
     public const int DataPropertyChanged = ECoreEventType.EID_DataChanged;
-    public const int FinishQueueBar = 3603;
+    public const int FinishQueueBar = ECoreEventType.EID_FinishedTimeBar;
     public const int Friend_Add_Suc_Callback = 3604;
     public const int Friend_Apply_Ntf = 3605;
     public const int Friend_Delete_Suc_Callback = 3606;

@@ -199,7 +199,9 @@ namespace UnityEngine
 
         // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
-        // collects its components finds them.
+        // collects its components finds them. "field=child/path" after a component type is that
+        // component's serialized reference: the part at the path (from the prefab's root) or its
+        // component of the field's type.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
@@ -207,10 +209,23 @@ namespace UnityEngine
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0]);
+                Component last = null;
                 for (int i = 1; i < words.Length; i++)
                 {
+                    int eq = words[i].IndexOf('=');
+                    if (eq > 0 && last != null)
+                    {
+                        var field = last.GetType().GetField(words[i].Substring(0, eq));
+                        Transform target = go.transform.Find(words[i].Substring(eq + 1));
+                        if (field == null) continue;
+                        if (field.FieldType == typeof(GameObject)) field.SetValue(last, target.gameObject);
+                        else if (field.FieldType == typeof(Transform)) field.SetValue(last, target);
+                        else field.SetValue(last, target.GetComponent(field.FieldType));
+                        continue;
+                    }
                     Type type = ComponentType(words[i]);
-                    if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                    if (type == null) continue;
+                    last = part.GetComponent(type) ?? part.gameObject.AddComponent(type);
                 }
             }
         }

@@ -1,0 +1,85 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The research: the academy's land opens the technology tree with the server's levels, a
+    /// tech's details show its needs, research starts on the academy's timer, and a speed-up item
+    /// finishes it and raises the tech's level.
+    /// </summary>
+    public class ResearchTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Tree = Root + "UITechnology/Mid/DragPanel/Panel/Grid/";
+        private const string Details = Root + "UITechnologyDetails/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static void OpenTree(GameSession session)
+        {
+            for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4) == null
+                || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4).Build == null); i++)
+            {
+                session.Host.Frame();
+            }
+            session.Click("MainCity_2.0/CityBuild/land4");
+            Assert.Equal("Academy Lv.1", Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/research", 60);
+        }
+
+        [Fact]
+        public void AcademyOpensTheTreeAndResearchRunsOnItsTimerUntilASpeedUpFinishesIt()
+        {
+            using (var session = new GameSession("researcher"))
+            {
+                OpenTree(session);
+                Assert.Equal("1/3", Text(Tree + "10101/main_bg/lbl_Lv"));
+                Assert.Equal("0/2", Text(Tree + "10201/main_bg/lbl_Lv"));
+
+                // Hull Armour needs Shipbuilding Lv.2: the code's own refusal.
+                session.Click(Tree + "10201/main_bg");
+                Assert.Equal(I18N.T("city_info_7"), Text(Details + "Upper_bg/Lbl_warning"));
+                Assert.False(GameObject.Find(Details + "Upper_bg/Btn_Item1/btn_develop").GetComponent<UIButton>().isEnabled);
+                session.Click(Details + "Top/btn_Return", 10);
+                // Fishing Fleets needs more food than the city has.
+                session.Click(Tree + "10202/main_bg");
+                Assert.Equal(I18N.T("city_info_8"), Text(Details + "Upper_bg/Lbl_warning"));
+                session.Click(Details + "Top/btn_Return", 10);
+
+                // Shipbuilding's next level: its needs, then the research starts on the academy's timer.
+                session.Click(Tree + "10101/main_bg");
+                Assert.Equal("Shipbuilding", Text(Details + "Top/lbl_Title"));
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text(Details + "Upper_bg/Btn_Item/Lbl_Originally_Time"));
+                session.Click(Details + "Upper_bg/Btn_Item1/btn_develop");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Technology));
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Develop);
+                Assert.True(bar.IsBusy);
+                Assert.Equal(1010102, bar.TechInfo.ID);
+                Assert.Equal(120, bar.Seconds);
+                Assert.Equal(4, bar.BuildInfos[0].LandID);
+
+                // The tree shows the running research; its speed-up uses the bag's speed-up item.
+                OpenTree(session);
+                Assert.Equal("Shipbuilding", Text(Root + "UITechnology/Upper/BarUpper_BG/ProgressBar/lbl_Name"));
+                session.Click(Tree + "10101/main_bg");
+                session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                // The item is longer than the time left: the code asks first.
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
+
+                CityTechInfo tech = DataMgr.Instance.TechMgr.GetCityTechInfo(10101);
+                Assert.Equal(2, tech.Level);
+                Assert.Equal((int)ResearchState.RESEARCH_FINISH, tech.ReseState);
+                Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+                OpenTree(session);
+                Assert.Equal("2/3", Text(Tree + "10101/main_bg/lbl_Lv"));
+            }
+        }
+    }
+}
