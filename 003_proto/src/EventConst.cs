@@ -11,7 +11,7 @@ public sealed class EventConst
     public const int ALLIANCE_UPDATE_SINGLE_HELP = 2402;
     public const int BtnScale = 2403;
     public const int BtnScale2 = 2404;
-    public const int Develop_System_Success = 2405;
+    public const int Develop_System_Success = ECoreEventType.EID_Up_System_Research;
     public const int Fun_Button_Check = 2406;
     public const int GotoPosCompleted = 2407;
     public const int KindomUI_AddCollSuccess = ECoreEventType.EID_AddSuccess;
@@ -26,9 +26,9 @@ public sealed class EventConst
     public const int OnClickUiCityViewItem = ECoreEventType.EID_UI_UiCityViewItem;
     public const int OnRefreshCityAddition = ECoreEventType.EID_SetCityAddition;
     public const int OnRefreshCityRace = ECoreEventType.EID_Updata_City_Race;
-    public const int Reform_System_Success = 2412;
+    public const int Reform_System_Success = ECoreEventType.EID_Up_System_Reform;
     public const int RefreshMapCastleMsg = 2413;
-    public const int Set_Systeo_Success = 2414;
+    public const int Set_Systeo_Success = ECoreEventType.EID_Up_System_Target;
     public const int Seven_Day_Change_Date = 2415;
     public const int Seven_Day_Select_Day = 2416;
     public const int Time_Bar_Add_New = 2417;

@@ -10,7 +10,7 @@ public sealed class EventName
     public const int ERoll_Card = 3400;
     public const int ERollback_Card = 3401;
     public const int GemUpdateRes = ECoreEventType.EID_NotifyUpdateGemResult;
-    public const int SYSTEM_FOLLOW_COMP = 3402;
+    public const int SYSTEM_FOLLOW_COMP = ECoreEventType.EID_Up_System_Target;
     public const int SYSTEM_RESEARCH_COMP = 3403;
     public const int SYSTEM_RESEARCH_TARGET = 3404;
     public const int WH_EquipItemClicked = ECoreEventType.EID_EquipFillItemClicked;

@@ -81,5 +81,59 @@ namespace Galvenia.Tests
                 Assert.Equal("2/3", Text(Tree + "10101/main_bg/lbl_Lv"));
             }
         }
+    
+        [Fact]
+        public void SchoolOpensThePoliciesWhoseAdoptionAndFocusTheServerAnswers()
+        {
+            using (var session = new GameSession("reformer"))
+            {
+                const string Policies = Root + "UISystemTree/Tab_System/Darg_panel/Panel/table/";
+                const string Pop = Root + "UISystemPop/bg_pop/";
+                for (int i = 0; i < 500 && SystemDataMgr.Instance.systemData == null; i++)
+                {
+                    session.Host.Frame();
+                }
+                session.Click("MainCity_2.0/CityBuild/land5");
+                Assert.Equal("School Lv.1", Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/policy");
+                Assert.Equal(I18N.T("policies_name_city_1"), Text(Root + "UISystemResearch/Bottom/Icon_left/Lbl"));
+
+                // The government list: the server's adopted council, the standing army still open.
+                session.Click(Root + "UISystemResearch/Mid/Icon_zhuangshi");
+                Transform rows = GameObject.Find(Root + "UISystemCountry/View/view/Mid").transform;
+                Assert.Equal(2, rows.childCount);
+                Assert.Equal(I18N.T("policies_name_51"), rows.GetChild(0).Find("Label_Title").GetComponent<UILabel>().text);
+                Assert.True(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
+                Assert.False(rows.GetChild(1).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
+                session.Click(Root + "UISystemCountry/Top/Btn_Return", 10);
+
+                // The freedom tree with the server's levels.
+                session.Click(Root + "UISystemResearch/Bottom/Icon_left");
+                Assert.Equal("1/3", Text(Policies + "101/Icon_box/Lbl_num"));
+                Assert.Equal("0/2", Text(Policies + "201/Icon_box/Lbl_num"));
+
+                // Open Ports needs Free Markets Lv.2: the code names it and refuses.
+                session.Click(Policies + "201/Icon_box/research");
+                Assert.Contains(I18N.T("policies_name_11"), Text(Pop + "Bottom/Lbl_red"));
+                Assert.False(GameObject.Find(Pop + "Bottom/Btn_right").GetComponent<UIButton>().isEnabled);
+                session.Click(Root + "UISystemPop/Bg_Mask", 10);
+
+                // Free Markets' next level is adopted: the server's answer raises it in the tree.
+                session.Click(Policies + "101/Icon_box/Icon_picture");
+                Assert.Equal(I18N.T("policies_name_11"), Text(Pop + "Top/Lbl_title"));
+                session.Click(Pop + "Bottom/Btn_right");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Pop));
+                Assert.Equal("2/3", Text(Policies + "101/Icon_box/Lbl_num"));
+                Assert.Contains(1102, SystemDataMgr.Instance.systemData.systemDatas);
+
+                // Town Charters becomes the focus.
+                session.Click(Policies + "102/Icon_box/research");
+                session.Click(Pop + "Top/Btn_Focus");
+                Assert.Equal(1301, SystemDataMgr.Instance.systemData.target_system);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true),
+                    l => l.text == string.Format(I18N.T("policies_tips_1"), I18N.T("policies_name_13")));
+            }
+        }
     }
 }

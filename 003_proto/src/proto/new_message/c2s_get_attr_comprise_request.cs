@@ -17,7 +17,7 @@ namespace proto.new_message
 		/// 属性名：{BATTLE_EXP, MAX_CITY_AND_TROOP, MAIN_PRODUCTION, MAX_ARMY_NUM}
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(2, Name=@"attr_name")]
-		public List<string> attr_name { get; set; }
+		public List<string> attr_name { get; set; } = new List<string>();
 	}
 
 	/// <summary>
