@@ -1,0 +1,52 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The bag's items in use: a resource item used many at once through the count pop (which
+    /// holds the count to what the bag has), and a speed-up item used once; the server's update
+    /// notifies lower the bag's counts and raise the city's food.
+    /// </summary>
+    public class ItemUseTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Bag = Root + "UIItemBackpackAndShop/Backpack/Function_panel/Panel/Grid/";
+        private const string Pop = Root + "UIUseItemPop/pop/";
+
+        private static bool Notified(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
+        }
+
+        [Fact]
+        public void ResourceItemsUsedManyAndASpeedUpUsedOnceLowerTheBagsCounts()
+        {
+            using (var session = new GameSession("itemuser"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
+                session.Click(Root + "UIItemBackpackAndShop/TabGroup/Bottom/Btn_resource", 5);
+                session.Click(Bag + "Item(Clone)/20101", 5);
+                Assert.Equal(I18N.T("item_name_20101"), GameObject.Find(Bag + "Item_look/Lbl_name").GetComponent<UILabel>().text);
+                session.Click(Bag + "Item_look/Btn_use", 20);
+                Assert.Equal("/5", GameObject.Find(Pop + "SliderGroup/InputPart/Label").GetComponent<UILabel>().text);
+
+                // More than the bag holds: the pop holds the count to the five there are.
+                session.Host.Command("type " + Pop + "SliderGroup/InputPart/Input 9");
+                Assert.Equal("5", GameObject.Find(Pop + "SliderGroup/InputPart/Input").GetComponent<UIInput>().value);
+                session.Host.Command("type " + Pop + "SliderGroup/InputPart/Input 2");
+                session.Click(Pop + "Button", 30);
+                Assert.True(Notified(I18N.T("item_info_9")), "no report of the use");
+                Assert.Equal(3, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
+                Assert.Equal(7000, DataMgr.CurCastleInfo.GetResNum("food"));
+
+                // The speed-up is used once, straight from the bag.
+                session.Click(Root + "UIItemBackpackAndShop/TabGroup/Bottom/Btn_func", 5);
+                session.Click(Bag + "Item(Clone)/10101", 5);
+                session.Click(Bag + "Item_look/Btn_use", 30);
+                Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+            }
+        }
+    }
+}
