@@ -48,5 +48,31 @@ namespace Galvenia.Tests
                 Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
             }
         }
+
+        [Fact]
+        public void APurchaseUpdatesGoldAndBagFromTheServersNotifiesAndTooLittleGoldIsRefused()
+        {
+            using (var session = new GameSession("itembuyer"))
+            {
+                const string Page = Root + "UIItemBackpackAndShop/";
+                const string Shop = Page + "Shopping_MallUI /Function_panel/Panel/Grid/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
+                session.Click(Page + "TabGroup/Top/Btn_Shop", 10);
+                Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(12001));
+
+                // 200 gold of 500: the gold and the bag follow the notifies after the answer.
+                session.Click(Shop + "12001/BuyButton", 20);
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.Equal("300", GameObject.Find(Page + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
+                Assert.Equal(300, DataMgr.Instance.UserData.Gold);
+                Assert.Equal(1, ItemMgr.Instance.GetHaveCountByItemID_Bag(12001));
+
+                // 1,000 gold with 300: the server refuses and the code offers gold instead.
+                session.Click(Shop + "20101/BuyButton", 20);
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
+            }
+        }
     }
 }
