@@ -143,7 +143,7 @@ public class UIEmail_Write : UIBase
 
         // The name input's text colour is copied to the locked fields so they still read as filled
         // text, not as placeholders.
-        Color txtcomp = transform.FindChild("NameItem/TO_Input").GetComponent<UIInput>().activeTextColor;
+        Color txtcomp = getChild("NameItem/TO_Input").GetComponent<UIInput>().activeTextColor;
         if (info.WriteType == 0)  //私人,好友回复
         {
             m_Receiver_name.value = info.UserName;

@@ -41,5 +41,46 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
             }
         }
+
+        /// <summary>Touches an object as the player's click does, for rows that share one name.</summary>
+        private static void Tap(GameSession session, Transform row, int frames = 30)
+        {
+            UICamera.hoveredObject = row.gameObject;
+            UICamera.Notify(row.gameObject, "OnPress", true);
+            UICamera.Notify(row.gameObject, "OnPress", false);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
+        [Fact]
+        public void ThePrivateTypeListsTheServersPrivateMailsAndOneOpensAndIsAnswered()
+        {
+            using (var session = new GameSession("privateer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Assert.Equal(I18N.T("mail_type_2"), types.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
+                Tap(session, types.GetChild(1), 60);
+
+                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("Trade offer", grid.GetChild(0).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+                Assert.Equal("Border news", grid.GetChild(1).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+
+                session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)");
+                const string Private = Root + "UIEmail_private/";
+                Assert.Equal("Alaric", GameObject.Find(Private + "type_private/lbl_name").GetComponent<UILabel>().text);
+                Assert.Contains("iron for your grain", GameObject.Find(Private + "Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text);
+
+                // The reply is written to the sender under the mail's title, and sent.
+                session.Click(Private + "Btn_panel/btn_Reply");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_private));
+                Assert.Equal("Alaric", GameObject.Find(Write + "NameItem/TO_Input").GetComponent<UIInput>().value);
+                Assert.Equal("Re:Trade offer", GameObject.Find(Write + "TitleItem/Title_Input").GetComponent<UIInput>().value);
+                session.Host.Command("type " + Write + "BodyItem/Cont_Input Agreed: ten carts a week.");
+                session.Click(Write + "Title/btn_SendEmail", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+            }
+        }
     }
 }
