@@ -82,5 +82,53 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
             }
         }
+
+        /// <summary>The mail rows of a list (the grid also holds the reader's blank parts).</summary>
+        private static int Rows(Transform grid)
+        {
+            int rows = 0;
+            for (int i = 0; i < grid.childCount; i++)
+            {
+                if (grid.GetChild(i).name == "EmailItem(Clone)") rows++;
+            }
+            return rows;
+        }
+
+        [Fact]
+        public void DeletingAllKeepsMailsWithAttachmentsUntilTheyAreClaimedAndTheListEmpties()
+        {
+            using (var session = new GameSession("tidier"))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)", 40);
+                Transform grid = GameObject.Find(Enter + "EmailPanel/Grid_All").transform;
+                Assert.Equal(2, Rows(grid));
+
+                // All chosen and deleted: the welcome goes, the crate with its attachment stays.
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_ChoiceAll", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_Delete");
+                Assert.Equal(1, Rows(grid));
+                Assert.Equal("Supply crate", grid.GetChild(0).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_ChoiceAll", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_Delete", 10);
+                Assert.True(Notified(I18N.T("mail_26")), "no refusal to delete a mail with its attachment");
+                Assert.Equal(1, Rows(grid));
+
+                // Claim all is offered from level 6 only; the crate's own reader claims it and
+                // deletes it, and the list and the unread count follow.
+                Assert.Null(GameObject.Find(Enter + "Bottom/Grid/btn_GetAll"));
+                Assert.Equal(1, EmailDataMgr.Unread_Email_num);
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)");
+                Assert.Equal(0, EmailDataMgr.Unread_Email_num);
+                session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_Receive");
+                session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_delete");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_System));
+                Assert.Equal(0, Rows(grid));
+            }
+        }
     }
 }
