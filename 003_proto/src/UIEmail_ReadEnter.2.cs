@@ -307,6 +307,17 @@ public class UIEmail_ReadEnter : UIBase
     /// <summary>
     /// Clears the static list and map, because a fresh open would otherwise append to stale items.
     /// </summary>
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        // A page dropped without Dispose (the game's restart) stops hearing the server and
+        // forgets its mails and the open one.
+        UnRegisterNetEventListener();
+        MEnterEmailList.Clear();
+        MEmailShow.Clear();
+        curKey = string.Empty;
+    }
+
     public override void Dispose()
     {
         MEnterEmailList.Clear();
