@@ -130,5 +130,32 @@ namespace Galvenia.Tests
                 Assert.Equal(0, Rows(grid));
             }
         }
+
+        [Fact]
+        public void AScoutReportAndAGatheringReportOpenInTheirOwnScreensWithTheirFigures()
+        {
+            using (var session = new GameSession("reporter"))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+
+                // The reports' type: the scout report of Eastwatch opens the scouting screen.
+                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                Assert.Equal("Brenna", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
+                Assert.Contains("K:1 X:262 Y:248", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/Btn_address").GetComponent<UILabel>().text);
+
+                // Back to the types: the gathering report lists what was gathered.
+                session.Click(Root + "UIRecon_Response_Email/Top/Btn_Back", 10);
+                session.Click(Enter + "Title/btn_Back", 10);
+                Tap(session, types.GetChild((int)EmailType.gather_email - 1), 60);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                UIData collect = UIMgr.Instance.GetPage(EUIPage.UI_Email_Collect);
+                Assert.NotNull(collect);
+                Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text.Contains("+3,500"));
+                Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("item_name_20101"));
+            }
+        }
     }
 }
