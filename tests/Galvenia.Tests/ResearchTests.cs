@@ -23,12 +23,12 @@ namespace Galvenia.Tests
 
         private static void OpenTree(GameSession session)
         {
-            for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4) == null
-                || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4).Build == null); i++)
+            for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 31) == null
+                || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 31).Build == null); i++)
             {
                 session.Host.Frame();
             }
-            session.Click("MainCity_2.0/CityBuild/land4");
+            session.Click("MainCity_2.0/CityBuild/land31");
             Assert.Equal("Academy Lv.1", Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
             session.Click(Root + "UITouchPanel/Popup/BtnRoot/research", 60);
         }
@@ -62,7 +62,7 @@ namespace Galvenia.Tests
                 Assert.True(bar.IsBusy);
                 Assert.Equal(1010102, bar.TechInfo.ID);
                 Assert.Equal(120, bar.Seconds);
-                Assert.Equal(4, bar.BuildInfos[0].LandID);
+                Assert.Equal(31, bar.BuildInfos[0].LandID);
 
                 // The tree shows the running research; its speed-up uses the bag's speed-up item.
                 OpenTree(session);
@@ -93,7 +93,7 @@ namespace Galvenia.Tests
                 {
                     session.Host.Frame();
                 }
-                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click("MainCity_2.0/CityBuild/land32");
                 Assert.Equal("School Lv.1", Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/policy");
                 Assert.Equal(I18N.T("policies_name_city_1"), Text(Root + "UISystemResearch/Bottom/Icon_left/Lbl"));
