@@ -7,7 +7,7 @@
 public sealed class UIEventType
 {
     public const int Act_List_Unfold = 3600;
-    public const int CityDevelopTimeChange = 3601;
+    public const int CityDevelopTimeChange = ECoreEventType.EID_UpdateTechPanel;
     public const int CommonSpeedChange = 3602;
     public const int DataPropertyChanged = ECoreEventType.EID_DataChanged;
     public const int FinishQueueBar = EventType.TimeBarFinish;

@@ -1,0 +1,161 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// Mail beyond reading: writing a mail to a player by name from the mail box, with the code's
+    /// own refusal of an empty text.
+    /// </summary>
+    public class MailWritingTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Write = Root + "UIEmail_Write/";
+
+        private static bool Notified(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
+        }
+
+        [Fact]
+        public void WritingAMailToAPlayerByNameSendsItAndAnEmptyTextIsRefused()
+        {
+            using (var session = new GameSession("writer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                session.Click(Root + "UIEmail_Total/Title/btn_WriteEmail");
+                Assert.Equal(I18N.T("mail_writing"), GameObject.Find(Write + "Title/lbl_Title").GetComponent<UILabel>().text);
+
+                // The receiver's name is looked up by the server; title without text is refused.
+                session.Host.Command("type " + Write + "NameItem/TO_Input Alaric");
+                session.Host.Frames(10);
+                session.Host.Command("type " + Write + "TitleItem/Title_Input Supplies");
+                session.Click(Write + "Title/btn_SendEmail", 10);
+                Assert.True(Notified(I18N.T("mail_87")), "no refusal of the empty text");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+
+                // With its text the mail goes out; the server's answer closes the page.
+                session.Host.Command("type " + Write + "BodyItem/Cont_Input Grain for the winter.");
+                session.Click(Write + "Title/btn_SendEmail", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+            }
+        }
+
+        /// <summary>Touches an object as the player's click does, for rows that share one name.</summary>
+        private static void Tap(GameSession session, Transform row, int frames = 30)
+        {
+            UICamera.hoveredObject = row.gameObject;
+            UICamera.Notify(row.gameObject, "OnPress", true);
+            UICamera.Notify(row.gameObject, "OnPress", false);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
+        [Fact]
+        public void ThePrivateTypeListsTheServersPrivateMailsAndOneOpensAndIsAnswered()
+        {
+            using (var session = new GameSession("privateer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Assert.Equal(I18N.T("mail_type_2"), types.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
+                Tap(session, types.GetChild(1), 60);
+
+                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("Trade offer", grid.GetChild(0).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+                Assert.Equal("Border news", grid.GetChild(1).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+
+                session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)");
+                const string Private = Root + "UIEmail_private/";
+                Assert.Equal("Alaric", GameObject.Find(Private + "type_private/lbl_name").GetComponent<UILabel>().text);
+                Assert.Contains("iron for your grain", GameObject.Find(Private + "Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text);
+
+                // The reply is written to the sender under the mail's title, and sent.
+                session.Click(Private + "Btn_panel/btn_Reply");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_private));
+                Assert.Equal("Alaric", GameObject.Find(Write + "NameItem/TO_Input").GetComponent<UIInput>().value);
+                Assert.Equal("Re:Trade offer", GameObject.Find(Write + "TitleItem/Title_Input").GetComponent<UIInput>().value);
+                session.Host.Command("type " + Write + "BodyItem/Cont_Input Agreed: ten carts a week.");
+                session.Click(Write + "Title/btn_SendEmail", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+            }
+        }
+
+        /// <summary>The mail rows of a list (the grid also holds the reader's blank parts).</summary>
+        private static int Rows(Transform grid)
+        {
+            int rows = 0;
+            for (int i = 0; i < grid.childCount; i++)
+            {
+                if (grid.GetChild(i).name == "EmailItem(Clone)") rows++;
+            }
+            return rows;
+        }
+
+        [Fact]
+        public void DeletingAllKeepsMailsWithAttachmentsUntilTheyAreClaimedAndTheListEmpties()
+        {
+            using (var session = new GameSession("tidier"))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)", 40);
+                Transform grid = GameObject.Find(Enter + "EmailPanel/Grid_All").transform;
+                Assert.Equal(2, Rows(grid));
+
+                // All chosen and deleted: the welcome goes, the crate with its attachment stays.
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_ChoiceAll", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_Delete");
+                Assert.Equal(1, Rows(grid));
+                Assert.Equal("Supply crate", grid.GetChild(0).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_ChoiceAll", 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_Delete", 10);
+                Assert.True(Notified(I18N.T("mail_26")), "no refusal to delete a mail with its attachment");
+                Assert.Equal(1, Rows(grid));
+
+                // Claim all is offered from level 6 only; the crate's own reader claims it and
+                // deletes it, and the list and the unread count follow.
+                Assert.Null(GameObject.Find(Enter + "Bottom/Grid/btn_GetAll"));
+                Assert.Equal(1, EmailDataMgr.Unread_Email_num);
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)");
+                Assert.Equal(0, EmailDataMgr.Unread_Email_num);
+                session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_Receive");
+                session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_delete");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_System));
+                Assert.Equal(0, Rows(grid));
+            }
+        }
+
+        [Fact]
+        public void AScoutReportAndAGatheringReportOpenInTheirOwnScreensWithTheirFigures()
+        {
+            using (var session = new GameSession("reporter"))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+
+                // The reports' type: the scout report of Eastwatch opens the scouting screen.
+                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                Assert.Equal("Brenna", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
+                Assert.Contains("K:1 X:262 Y:248", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/Btn_address").GetComponent<UILabel>().text);
+
+                // Back to the types: the gathering report lists what was gathered.
+                session.Click(Root + "UIRecon_Response_Email/Top/Btn_Back", 10);
+                session.Click(Enter + "Title/btn_Back", 10);
+                Tap(session, types.GetChild((int)EmailType.gather_email - 1), 60);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                UIData collect = UIMgr.Instance.GetPage(EUIPage.UI_Email_Collect);
+                Assert.NotNull(collect);
+                Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text.Contains("+3,500"));
+                Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("item_name_20101"));
+            }
+        }
+    }
+}
