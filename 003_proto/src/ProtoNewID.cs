@@ -26,8 +26,10 @@ public sealed class ProtoNewID
     public const int Protocol_S2C_Get_RewardInfo_Response = (int)proto.new_message.message_id.MSG_ID_get_reward_info_response;
     public const int Protocol_S2C_Get_Ship_Trade_Info_Response = (int)proto.new_message.message_id.MSG_ID_fleet_trade_info_response;
     public const int Protocol_S2C_Get_UploadTokenForRechargeLog_Response = 9011;
-    public const int Protocol_S2C_Hero_Basic_Info_Response = 9012;
-    public const int Protocol_S2C_Hero_Property_Response = (int)proto.new_message.message_id.MSG_ID_hero_property_response;
+    // Its case hands the packet to HeroMgr.RespHeroProperty, which reads a hero's properties.
+    public const int Protocol_S2C_Hero_Basic_Info_Response = (int)proto.new_message.message_id.MSG_ID_hero_property_response;
+    // Its case hands the packet to HeroMgr.s2c_get_hero_response, which reads the hero list.
+    public const int Protocol_S2C_Hero_Property_Response = (int)proto.new_message.message_id.MSG_ID_get_hero_response;
     public const int Protocol_S2C_Internal_timeout_notify = (int)proto.new_message.message_id.MSG_ID_internal_operate_timeout_notify;
     public const int Protocol_S2C_LeagueFight_Help_Ntf = (int)proto.new_message.message_id.MSG_ID_league_fight_ntf;
     public const int Protocol_S2C_League_Help_Cont_Response = (int)proto.new_message.message_id.MSG_ID_league_help_num_response;

@@ -199,7 +199,9 @@ namespace UnityEngine
 
         // A prefab file in its plainest form: one line a part, "child/path [ComponentType ...]",
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
-        // collects its components finds them.
+        // collects its components finds them. A word "field=part/path" after a component type is that
+        // component's serialized reference (the part, or its component of the field's type; a list
+        // field takes paths separated by commas), paths from the prefab's root.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
@@ -207,12 +209,49 @@ namespace UnityEngine
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0]);
+                Component last = null;
                 for (int i = 1; i < words.Length; i++)
                 {
+                    int eq = words[i].IndexOf('=');
+                    if (eq > 0)
+                    {
+                        if (last != null) SetReference(go, last, words[i].Substring(0, eq), words[i].Substring(eq + 1));
+                        continue;
+                    }
                     Type type = ComponentType(words[i]);
-                    if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                    if (type != null) last = part.GetComponent(type) ?? part.gameObject.AddComponent(type);
                 }
             }
+        }
+
+        static void SetReference(GameObject root, Component comp, string field, string paths)
+        {
+            System.Reflection.FieldInfo f = null;
+            for (Type t = comp.GetType(); t != null && f == null; t = t.BaseType)
+                f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f == null) { Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field); return; }
+            Type ft = f.FieldType;
+            bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+            Type et = list ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
+            var items = new List<object>();
+            foreach (string path in paths.Split(','))
+            {
+                Transform t = root.transform.Find(path);
+                items.Add(et == typeof(GameObject) ? (object)t.gameObject : et == typeof(Transform) ? t : t.GetComponent(et));
+            }
+            if (list)
+            {
+                var l = (System.Collections.IList)Activator.CreateInstance(ft);
+                foreach (object o in items) l.Add(o);
+                f.SetValue(comp, l);
+            }
+            else if (ft.IsArray)
+            {
+                Array a = Array.CreateInstance(et, items.Count);
+                for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+                f.SetValue(comp, a);
+            }
+            else f.SetValue(comp, items[0]);
         }
 
         static Type ComponentType(string name)

@@ -1,0 +1,85 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The heroes: the main screen's head opens the hero list with the server's heroes, a hero's
+    /// info shows its level and skills, its properties page the server's properties, and its skill
+    /// page adds a point; a hero with no points left gets the page's own message.
+    /// </summary>
+    public class HeroTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string List = Root + "UIHeroList/ScrollView/UIGrid(Clone)/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Notified(string key)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+        }
+
+        [Fact]
+        public void HeadOpensTheServersHeroesAndTheSkillPageAddsAPoint()
+        {
+            using (var session = new GameSession("herolord"))
+            {
+                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JArray heroes = (JArray)responses["s2c_get_hero_response"]["heroList"];
+
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                Assert.Equal(heroes.Count.ToString(), Text("UIHeroList/ScrollView/UIGrid(Clone)/Tab/lbl_Cur"));
+                // Rows go by level, highest first.
+                for (int i = 0; i < heroes.Count; i++)
+                {
+                    Assert.Equal((string)heroes[i]["heroName"], Text("UIHeroList/ScrollView/UIGrid(Clone)/" + (i + 1) + "/heroTop/NameGroup/Name"));
+                    Assert.Equal((string)heroes[i]["heroLevel"], Text("UIHeroList/ScrollView/UIGrid(Clone)/" + (i + 1) + "/heroTop/IconGroup/LvGroup/Lv"));
+                }
+                Assert.Equal((int)heroes[0]["heroPower"], (int)HeroMgr.Instance.heroGroup[0].heroPower);
+
+                session.Click(List + "1/heroTop/HeroInfoButton", 60);
+                Assert.Equal((string)heroes[0]["heroName"], Text("UIHeroParticularInfo/TopInfo/HeroNameShow/NameLabel"));
+                Assert.Equal((string)heroes[0]["heroLevel"], Text("UIHeroParticularInfo/TopInfo/ProgressGroup/LvGroup/Label"));
+                Assert.Equal("1", Text("UIHeroParticularInfo/BottomSkillGroup/SkillGroup_a/Lv"));
+
+                session.Click(Root + "UIHeroParticularInfo/Bottom_button/PropertyUIButton", 60);
+                Transform props = GameObject.Find(Root + "UIHeroProperty/ScrollView").transform;
+                Assert.Contains(props.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("hero_attribute_attack"));
+                session.Click(Root + "UIHeroProperty/Top_bg/Btn_Return", 60);
+
+                session.Click(Root + "UIHeroParticularInfo/Bottom_button/ShowSkillUIButton", 60);
+                Transform grid = GameObject.Find(Root + "UIHeroSkill/UIGrid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("2", Text("UIHeroSkill/TopInfo/Label_num"));
+                session.Click(Root + "UIHeroSkill/UIGrid/HeroSkillEle(Clone)/AddPointButton", 20);
+                Assert.True(Notified("hero_32"), "the added point is not reported");
+                // The server's update of the skill shows on its card and in the free points.
+                Assert.Equal("2", grid.GetChild(0).Find("IconGroup/NumGroup/Num").GetComponent<UILabel>().text);
+                Assert.Equal("1", Text("UIHeroSkill/TopInfo/Label_num"));
+            }
+        }
+
+        [Fact]
+        public void AHeroWithNoFreePointsGetsTheSkillPagesMessage()
+        {
+            using (var session = new GameSession("herolord2"))
+            {
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "2/heroTop/ShowSkillUIButton", 60);
+                Assert.Equal("0", Text("UIHeroSkill/TopInfo/Label_num"));
+                session.Click(Root + "UIHeroSkill/UIGrid/HeroSkillEle(Clone)/AddPointButton", 20);
+                Assert.True(Notified("hero_skill_key_7"), "no message for a hero without points");
+                Assert.False(Notified("hero_32"), "a point was added without free points");
+            }
+        }
+    }
+}
