@@ -81,5 +81,29 @@ namespace Galvenia.Tests
                 Assert.False(Notified("hero_32"), "a point was added without free points");
             }
         }
+
+        [Fact]
+        public void RenamingAHeroWithTheCardShowsTheNewNameAndAnEmptyNameIsRefused()
+        {
+            using (var session = new GameSession("herolord3"))
+            {
+                const string Pop = "UIHeroList/SecondUI_HeroReNameUI/";
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "1/heroTop/NameGroup/btn_ChangeName");
+                Assert.Equal("Aldric", Text(Pop + "Hero/lbl_Name"));
+                Assert.Equal("1", Text(Pop + "Item/lbl_Have"));
+
+                // An empty name: the dialog's own check sends nothing and keeps it open.
+                session.Host.Command("type " + Root + Pop + "Input ");
+                session.Click(Root + Pop + "UseButton");
+                Assert.Equal(string.Empty, HeroMgr.Instance.LocalSaveName);
+                Assert.Equal(1, ItemMgr.Instance.GetHaveCountByItemID_Bag(12003));
+
+                session.Host.Command("type " + Root + Pop + "Input Aldric the Bold");
+                session.Click(Root + Pop + "UseButton", 60);
+                Assert.Equal("Aldric the Bold", Text("UIHeroList/ScrollView/UIGrid(Clone)/1/heroTop/NameGroup/Name"));
+                Assert.Equal("Aldric the Bold", HeroMgr.Instance.heroGroup.Find(h => h.heroID == 1).heroName);
+            }
+        }
     }
 }
