@@ -34,7 +34,7 @@ namespace UnityEngine
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
-        public override bool Equals(object o) { Object other = o as Object; return (o == null || other != null) && this == other; }
+        public override bool Equals(object o) { Object other = o as Object; return (o == null || (object)other != null) && this == other; }
         public override int GetHashCode() { return m_InstanceID; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 

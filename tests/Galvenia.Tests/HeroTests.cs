@@ -105,5 +105,32 @@ namespace Galvenia.Tests
                 Assert.Equal("Aldric the Bold", HeroMgr.Instance.heroGroup.Find(h => h.heroID == 1).heroName);
             }
         }
+
+        [Fact]
+        public void ThePrisonsLandListsTheServersCaptivesAndReleasesOne()
+        {
+            using (var session = new GameSession("jailer"))
+            {
+                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JArray captives = (JArray)responses["s2c_prison_hero_info_response"]["hero_list"];
+                const string Grid = Root + "UIPrison/DragPanel/Panel/Grid";
+
+                session.Click("MainCity_2.0/CityBuild/land12");
+                Assert.Equal("Prison Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/build_captive", 60);
+                Transform grid = GameObject.Find(Grid).transform;
+                Assert.Equal(captives.Count, grid.childCount);
+                // The soonest freed comes first.
+                Assert.Equal(string.Format(I18N.T("prison_16"), captives[1]["hero_name"]), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("prison_16"), captives[0]["hero_name"]), grid.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
+
+                // Release asks first; the server's answer takes the hero off the list.
+                session.Click(Grid + "/Item(Clone)/" + captives[1]["hero_id"], 20);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 20);
+                Assert.True(Notified("prison_22"), "the release is not reported");
+                Assert.Equal(1, grid.childCount);
+                Assert.Equal(string.Format(I18N.T("prison_16"), captives[0]["hero_name"]), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
