@@ -132,5 +132,41 @@ namespace Galvenia.Tests
                 Assert.Equal(string.Format(I18N.T("prison_16"), captives[0]["hero_name"]), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void AHerosSlotPutsOnAnItemFromTheBagAndTakesItOff()
+        {
+            using (var session = new GameSession("armorer"))
+            {
+                const string Page = Root + "UiChangeHeroEquip/";
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "1/heroTop/HeroInfoButton", 60);
+                // The hero wears the server's sword in the weapon slot.
+                Assert.Equal("equip_20002", GameObject.Find(Root + "UIHeroParticularInfo/Right_ItemIcon/IconItem_Right_a/Icon").GetComponent<UISprite>().spriteName);
+
+                // The helmet slot offers the bag's two helmets.
+                session.Click(Root + "UIHeroParticularInfo/Left_ItemIcon/IconItem_left_a", 60);
+                Transform offered = GameObject.Find(Page + "TopPart/TopScrollView/UIGrid").transform;
+                Assert.Equal(2, offered.childCount);
+                Assert.NotNull(offered.Find("20001_1"));
+                Assert.NotNull(offered.Find("20003_1"));
+
+                // One above the hero's level: the page's own message, nothing sent.
+                session.Click(Page + "TopPart/TopScrollView/UIGrid/20003_1", 5);
+                session.Click(Page + "ChangeButton", 10);
+                Assert.True(Notified("hero_38"), "no message for an item above the hero's level");
+
+                session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
+                session.Click(Page + "ChangeButton", 30);
+                Assert.True(Notified("hero_36"), "the item is not reported on");
+                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
+                Assert.Equal(I18N.T("hero_35"), Text("UiChangeHeroEquip/ChangeButton/Label"));
+
+                session.Click(Page + "ChangeButton", 30);
+                Assert.True(Notified("hero_37"), "the item is not reported off");
+                Assert.DoesNotContain(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
+                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 502);
+            }
+        }
     }
 }
