@@ -6,7 +6,7 @@
 /// </summary>
 public enum EventTypes
 {
-    AddTimer = 5100,
+    AddTimer = EventID.HandleProgressbar,
     ChangeEquipState = 5101,
     EquipChange = ECoreEventType.EID_EquipUpdate,
     EquipUpdate = 5102,

@@ -1,0 +1,66 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The blacksmith: its land opens the forge with the sets, a set lists its items, an item's
+    /// page shows the materials owned against those needed, and making one with enough materials
+    /// sends the order and shows the new item; one without them cannot be made.
+    /// </summary>
+    public class ForgeTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Make = Root + "UIEquipForgeMake/DragPanel/Panel/Grid/";
+        private const string Condition = Root + "UIEquipMakeCondition/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static void OpenForge(GameSession session)
+        {
+            session.Click("MainCity_2.0/CityBuild/land13");
+            Assert.Equal("Blacksmith Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeEquip", 60);
+            session.Click(Root + "UIEquipForge/Top_Group/Btn_all/Btn_1");
+        }
+
+        [Fact]
+        public void TheBlacksmithMakesAnItemFromItsMaterialsAndRefusesOneWithout()
+        {
+            using (var session = new GameSession("smith"))
+            {
+                OpenForge(session);
+                Assert.Equal(I18N.T("suit_name_1"), Text("UIEquipForge/DragPanel/Panel/Grid/Item(Clone)/lbl_PName"));
+                session.Click(Root + "UIEquipForge/DragPanel/Panel/Grid/Item(Clone)", 60);
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipForgeMake/DragPanel/Panel/Grid/0/lbl_PName"));
+                Assert.Equal(I18N.T("equip_name_20002"), Text("UIEquipForgeMake/DragPanel/Panel/Grid/1/lbl_PName"));
+
+                // The sword needs 5 ore and the warehouse holds 3: the page marks it and its button stays off.
+                session.Click(Make + "1/btn_Switch", 60);
+                session.Click(Condition + "Upper/Grid/Info_Grade_lv1/Toggle", 10);
+                Assert.Equal("3/5", Text("UIEquipMakeCondition/DragPanel/Panel/Grid/30001/Item_Info"));
+                Assert.Equal("pro_cha", GameObject.Find(Condition + "DragPanel/Panel/Grid/30001/full").GetComponent<UISprite>().spriteName);
+                Assert.False(GameObject.Find(Condition + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+                session.Click(Condition + "bottom/btn_Switch", 10);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_GetNewEquip));
+                session.Click(Condition + "Title/btn_Close", 10);
+
+                // The helmet's materials are all there: the order goes out and the new helmet shows.
+                session.Click(Make + "0/btn_Switch", 60);
+                session.Click(Condition + "Upper/Grid/Info_Grade_lv1/Toggle", 10);
+                Assert.Equal("3/2", Text("UIEquipMakeCondition/DragPanel/Panel/Grid/30001/Item_Info"));
+                Assert.True(GameObject.Find(Condition + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+                session.Click(Condition + "bottom/btn_Switch", 30);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Make_Condition));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_GetNewEquip));
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipGetNewEquip/Icon_bg/Lbl_name"));
+                Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
+            }
+        }
+    }
+}
