@@ -87,7 +87,7 @@ public sealed class CoreEvent
     public const int MainUI_SubBtnNum = 8212;
     public const int Meterial_Correct = 8213;
     public const int REINFORCEMENT_LEAGUE = ECoreEventType.EID_Get_Player_Castle_Info;
-    public const int ResolveEquip = 8214;
+    public const int ResolveEquip = ECoreEventType.EID_SetEquipEditMode;
     public const int RESOURCE_TRADE_LEAGUE = ECoreEventType.EID_Get_AllianceMember_ResPop;
     public const int ShootWorldShowOrHide = 8215;
     public const int TimeBarDone = ECoreEventType.EID_OnBarFinished;

@@ -62,5 +62,31 @@ namespace Galvenia.Tests
                 Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
             }
         }
+
+        [Fact]
+        public void TheWarehouseListsTheEquipmentAndDecomposesThePickedOne()
+        {
+            using (var session = new GameSession("salvager"))
+            {
+                const string Page = Root + "UIForgeWarehouse/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Page + "Top_Group/Btn_all/Btn_equip", 20);
+                Transform table = GameObject.Find(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table").transform;
+                Assert.Equal(I18N.T("suit_name_1"), Text("UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/Lbl_title"));
+                Assert.Equal(3, table.childCount);
+                Assert.Equal("5", Text("UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Grade/Label"));
+
+                // Decompose: the pick counts on the button, the answer reports it and lists what it gives.
+                session.Click(Page + "Top/btnResolve", 10);
+                session.Click(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Icon", 10);
+                Assert.Equal("1", Text("UIForgeWarehouse/decompose/btnResolve/Tips/Lbl"));
+                session.Click(Page + "decompose/btnResolve", 30);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_81"));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+            }
+        }
     }
 }
