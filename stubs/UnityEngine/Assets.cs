@@ -201,7 +201,8 @@ namespace UnityEngine
         // made as blank parts of the (placeholder) prefab, so that code that walks its children or
         // collects its components finds them. A word "field=part/path" after a component type is that
         // component's serialized reference (the part, or its component of the field's type; a list
-        // field takes paths separated by commas), paths from the prefab's root.
+        // field takes paths separated by commas), paths from the prefab's root; the word "inactive"
+        // saves the part switched off.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
@@ -212,6 +213,11 @@ namespace UnityEngine
                 Component last = null;
                 for (int i = 1; i < words.Length; i++)
                 {
+                    if (words[i] == "inactive")
+                    {
+                        part.gameObject.SetActive(false);
+                        continue;
+                    }
                     int eq = words[i].IndexOf('=');
                     if (eq > 0)
                     {

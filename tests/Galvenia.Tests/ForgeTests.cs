@@ -79,6 +79,8 @@ namespace Galvenia.Tests
 
                 // Decompose: the pick counts on the button, the answer reports it and lists what it gives.
                 session.Click(Page + "Top/btnResolve", 10);
+                // The worn sword cannot be picked; the spare helmet can.
+                session.Click(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table/20002/Icon", 10);
                 session.Click(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Icon", 10);
                 Assert.Equal("1", Text("UIForgeWarehouse/decompose/btnResolve/Tips/Lbl"));
                 session.Click(Page + "decompose/btnResolve", 30);
@@ -86,6 +88,13 @@ namespace Galvenia.Tests
                 Assert.NotNull(notify);
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_81"));
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                // What the helmet alone gives (suit_decompose): 2 ore, 1 leather, 1 whetstone.
+                var gives = new System.Collections.Generic.List<string>();
+                foreach (UILabel l in GameObject.Find(Root + "UiShowRewardListEx/RewardPanel").GetComponentsInChildren<UILabel>())
+                {
+                    gives.Add(l.text);
+                }
+                Assert.Equal(new[] { "+2", "+1", "+1" }, gives);
             }
         }
     }
