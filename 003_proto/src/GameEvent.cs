@@ -23,7 +23,7 @@ public sealed class GameEvent
     public const int LEAGUE_MEMBER_OPTION = 2707;
     public const int MagicBox_AllUpdate = 2708;
     public const int RSP_ADD_LIMIT_ACTIVITY = 2709;
-    public const int RSP_HERO_JOBED = 2710;
+    public const int RSP_HERO_JOBED = ECoreEventType.EID_Set_Hero_Job;
     public const int RSP_JOB_UNLOCK = 2711;
     public const int RSP_NO_ACTIVITES = 2712;
     public const int S2C_GET_WONDFUL_REWARD_RESPONSE = ECoreEventType.EID_OnGetActReward;

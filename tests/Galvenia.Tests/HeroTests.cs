@@ -168,5 +168,29 @@ namespace Galvenia.Tests
                 Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 502);
             }
         }
+
+        [Fact]
+        public void TheTavernsPostsAppointAHeroToTheGovernorsPost()
+        {
+            using (var session = new GameSession("appointer"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land11");
+                Assert.Equal("Tavern Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hero_job", 60);
+                // The centre card is the governor's post, open and empty; the next one is still locked.
+                Assert.Equal(I18N.T("hero_job_5"), Text("UIHeroJob/Upper/3/nohero/Label"));
+                Assert.Equal(I18N.T("hero_job_unlock_2"), Text("UIHeroJob/Upper/2/nohero/Label"));
+                Assert.Equal(string.Empty, Text("UIHeroJob/Upper/position/Label_name"));
+
+                // The post offers the heroes; picking one appoints it.
+                session.Click(Root + "UIHeroJob/Upper/3", 60);
+                Assert.Equal("Brienne", Text("UIHeroChangeCommon/DragPanel/Panel/Grid/2/Lbl_name"));
+                session.Click(Root + "UIHeroChangeCommon/DragPanel/Panel/Grid/2", 30);
+                Assert.True(Notified("prompt_info_21"), "the appointment is not reported");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroChangeCommon));
+                Assert.Equal("Brienne", Text("UIHeroJob/Upper/position/Label_name"));
+                Assert.Equal(2, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+            }
+        }
     }
 }
