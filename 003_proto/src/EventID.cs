@@ -6,14 +6,14 @@
 /// </summary>
 public sealed class EventID
 {
-    public const int AddArry = 2000;
+    public const int AddArry = ECoreEventType.EID_UpdateProgressBar;
     public const int AddCollect = 2001;
     public const int ArmyReturn = 2002;
     public const int CheckName_City_Name = ECoreEventType.EID_CheckCreatCityName;
     public const int CheckName_League_Name = ECoreEventType.EID_CheckCreatLeaName;
     public const int CheckName_League_Tag = ECoreEventType.EID_CheckCreatLeaTag;
     public const int CityAddition_SetUp = 2006;
-    public const int CityBuff_SetUpState = 2007;
+    public const int CityBuff_SetUpState = (int)GameMsg.OnGetMagicBuffList;
     public const int CONFIG_PARA_COMPLETED = ECoreEventType.EID_ConfigFileLoadDone;
     public const int Do_Cancel_Btn = 2008;
     public const int EFFECT_VIP_ATTR_CHANGE = 2009;
@@ -45,7 +45,7 @@ public sealed class EventID
     public const int IsSend_Skill_onlyCard_Plus = 2029;
     public const int KINGDOM_CHANGESTATE = 2030;
     public const int KINGDOM_INIT_FINISH = 2031;
-    public const int MONSTER_MZU_DETIAL_RESP = 2032;
+    public const int MONSTER_MZU_DETIAL_RESP = ECoreEventType.EID_Update_Res_Num;
     public const int MOVE_CASTLE_CONFIRM = 2033;
     public const int MOVE_CASTLE_FURNI = 2034;
     public const int On_allowFirend_Altion = 2035;
@@ -72,7 +72,7 @@ public sealed class EventID
     public const int SwitchCity = 2054;
     public const int TribeCastleID = 2055;
     public const int UI_BUILD_SHOW_PROGRESS = 2056;
-    public const int UIComponent_OpenMenu = 2057;
+    public const int UIComponent_OpenMenu = ECoreEventType.EID_PressMainBtmBtn;
     public const int UIMgr_OnUIClosing = ECoreEventType.EID_OnUiClosed;
     public const int UNION_ATTRIBUTE = ECoreEventType.EID_Up_Alliance_Attribute;
     public const int UNION_BARRACK_ARMS_INFO = 2058;
@@ -92,7 +92,7 @@ public sealed class EventID
     public const int UpdateMarchInfoInManger = 2072;
     public const int UpdatePlayerInfo = 2073;
     public const int UpdateTrainAddition = 2074;
-    public const int UpDateTrainArmyList = 2075;
+    public const int UpDateTrainArmyList = ECoreEventType.EID_GetmarchPrepareInfo;
     public const int UpdateUserInfo = 2076;
     public const int UpHelpState = 2077;
     public const int UpLandLockState = 2078;

@@ -1,0 +1,169 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The player's own screens from the main screen: the lord's details and rename with the rename
+    /// item, the VIP page, the city's buffs with their time left, and the settings from the more menu.
+    /// </summary>
+    public class PlayerTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static string[] Texts(string path)
+        {
+            return GameObject.Find(Root + path).GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
+        }
+
+        [Fact]
+        public void LordDetailsShowTheRoleAndTheRenameItemRenamesIt()
+        {
+            using (var session = new GameSession("lordly"))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
+                Assert.Equal("lordly#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                Assert.Equal(string.Format(I18N.T("player_info_2"), DataMgr.Instance.UserData.Power.ToString("N0")), Text("UIPlayerInfo/Top/lbl_Power"));
+                Assert.Equal("1", Text("UIPlayerInfo/Top/Level/lbl_Num"));
+
+                session.Click(Root + "UIPlayerInfo/Top/btn_ChangeName");
+                Assert.Equal("2", Text("UIUseItemReName/BottomInfo/IconGroup/Havecount"));
+                // A name under three bytes is refused by the page's own check: nothing is sent.
+                session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input ab");
+                session.Click(Root + "UIUseItemReName/UseButton", 40);
+                Assert.True(GameObject.Find(Root + "UIUseItemReName/UseButton").GetComponent<UIButton>().isEnabled);
+                Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
+
+                session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Galahad");
+                session.Click(Root + "UIUseItemReName/UseButton", 40);
+                // The server's name notify renames the lord and closes the rename page.
+                Assert.Null(GameObject.Find(Root + "UIUseItemReName"));
+                Assert.Equal("Galahad", DataMgr.Instance.UserData.UserName);
+                Assert.Equal("Galahad#1", Text("UIPlayerInfo/Top/lbl_Name"));
+
+                // The head: pick another portrait, confirm, and the portrait item's use changes it.
+                const string Head = Root + "UIPlayerHeadPop/";
+                session.Click(Root + "UIPlayerInfo/Top/spr_Head");
+                session.Click(Head + "ReplaceAvatarGrid/DragPanel/Panel/Grid/2", 5);
+                session.Click(Head + "ReplaceAvatarGrid/Btn_Employing", 5);
+                Assert.Equal(I18N.T("item_des_12004"), Text("UIPlayerHeadPop/ReplaceAvatarConfirm/Top_info/Lbl_zuoyong"));
+                session.Click(Head + "ReplaceAvatarConfirm/Btn_Employing", 40);
+                Assert.Equal(2, DataMgr.Instance.UserData.HeadId);
+                Assert.Equal("head_2", GameObject.Find(Root + "UIPlayerInfo/Top/spr_Head").GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        [Fact]
+        public void VipPageShowsLevelPointsAndThePrivilegesOfTheLevel()
+        {
+            using (var session = new GameSession("vip"))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/VIP");
+                Assert.Equal("VIP 1", Text("UIVipInterface/vipTop/slider/curVip"));
+                Assert.Equal("VIP 2", Text("UIVipInterface/vipTop/slider/nextVip"));
+                Assert.Equal("40/100", Text("UIVipInterface/vipTop/slider/bar/value"));
+                Assert.Equal(I18N.T("vip_continuous_login") + ":3", Text("UIVipInterface/vipTop/integral/cuInfo"));
+                string[] privileges = Texts("UIVipInterface/vipView/bg/view/1");
+                Assert.Contains(I18N.T("b_Free_speed_Up"), privileges);
+                Assert.Contains("+5%", privileges);
+            }
+        }
+
+        [Fact]
+        public void CityBuffsListTheServersBuffsWithTheirTimeLeft()
+        {
+            using (var session = new GameSession("buffed"))
+            {
+                session.Click(Root + "UIMainMenu/Top/buff_View/btn_CityBuff");
+                Transform grid = GameObject.Find(Root + "UIBuffList/Mid/List/BuffPanel/Grid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal(I18N.T("buff_group_1"), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
+                // The server's buff has an hour left of two; the row counts it down.
+                string left = grid.GetChild(0).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text;
+                Assert.StartsWith("00:59:", left);
+                Assert.StartsWith("07:46:", grid.GetChild(1).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void SettingsSwitchIsSentAndStaysAfterReopening()
+        {
+            using (var session = new GameSession("settler"))
+            {
+                bool before = DataMgr.Instance.GetConfig(RoleConfigType.OpenCommend);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "21");
+                mSwitchButton taskTip = GameObject.Find(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn").GetComponent<mSwitchButton>();
+                Assert.Equal(before, taskTip.value);
+
+                session.Click(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn", 10);
+                session.Click(Root + "UISysteamSet/Top/Btn_Return", 30);
+                Assert.Null(GameObject.Find(Root + "UISysteamSet"));
+                Assert.Equal(!before, DataMgr.Instance.GetConfig(RoleConfigType.OpenCommend));
+
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "21");
+                taskTip = GameObject.Find(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn").GetComponent<mSwitchButton>();
+                Assert.Equal(!before, taskTip.value);
+            }
+        }
+
+        [Fact]
+        public void LanguageChoiceIsSavedForTheNextStart()
+        {
+            using (var session = new GameSession("linguist"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "23");
+                Assert.Equal(I18N.T("alliance_2_2"), Text("UIChoice_language/Top_title/Bg/lbl_Title"));
+                session.Click(Root + "UIChoice_language/Grid/Tab3", 5);
+                session.Click(Root + "UIChoice_language/Top_title/Btn_Return", 5);
+                // The Russian tab is saved; the game's restart reads it when it loads its texts.
+                Assert.Equal(3, PlayerPrefs.GetInt("gameLan", 0));
+                Assert.Null(GameObject.Find(Root + "UIChoice_language"));
+            }
+        }
+
+        [Fact]
+        public void CityOverviewFromTheMoreMenuShowsTheCastle()
+        {
+            using (var session = new GameSession("overseer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "2", 40);
+                const string City = "UICityOverview/CityInfoPanel/CityGrid/101/TopView/";
+                Assert.Equal(I18N.T("city_info_1") + "overseer", Text(City + "lbl_Name"));
+                Assert.Equal(I18N.T("city_info_3") + I18N.T("race_name_1"), Text(City + "lbl_Race"));
+                Assert.Contains("X:250 Y:250", Text(City + "lbl_Pos"));
+                Assert.Equal(I18N.T("march_info_15") + "1/1", Text(City + "lbl_TNum"));
+            }
+        }
+
+        [Fact]
+        public void MagicFromTheMoreMenuListsTheTowersCardsAndTheReadySlot()
+        {
+            using (var session = new GameSession("mage"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                // The tower's card stars and then its cards are asked for; the second answer opens the page.
+                session.Click(More + "20", 60);
+                const string Cards = "UIMagicCards/CardGrid/CardPanel/Grid_All/SearchItem0/";
+                Assert.Equal(I18N.T("magic_name_1001"), Text(Cards + "item0/1001/Lbl_Name"));
+                Assert.Equal("10", Text(Cards + "item0/1001/Lbl_MagicCont"));
+                // The level 2 card costs its level's magic.
+                Assert.Equal("20", Text(Cards + "item1/1002/Lbl_MagicCont"));
+                Assert.Equal(I18N.T("magic_name_1001"), Text("UIMagicCards/ReadyGrid/ReadtPanel/Grid_All/1001/Lbl_Name"));
+                Assert.Equal(2, DataMgr.Instance.Dic_MagicSkill_Info[1002]);
+            }
+        }
+    }
+}
