@@ -97,5 +97,34 @@ namespace Galvenia.Tests
                 Assert.Equal(new[] { "+2", "+1", "+1" }, gives);
             }
         }
+
+        [Fact]
+        public void AnItemsDetailsUpgradeItWithTheWarehousesMaterials()
+        {
+            using (var session = new GameSession("upgrader"))
+            {
+                const string Upgrade = Root + "UIEquipUpgrade/Upper_BG/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
+                session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details));
+
+                session.Click(Root + "UIEquipDetails/bottom/btn_2", 30);
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipUpgrade/Upper_BG/lbl_PName"));
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UIEquipUpgrade/Upper_BG/bottom/btn_Switch/Time/lbl_Num"));
+                Assert.True(GameObject.Find(Upgrade + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+
+                // The upgrade goes out; the forge queue takes it and the forge screen opens.
+                session.Click(Upgrade + "bottom/btn_Switch", 30);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_60"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Upgrade));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Forge));
+                Assert.Equal(20003, (int)ForgeDataMgr.Instance.GetEquip(501).item_id);
+                Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
+            }
+        }
     }
 }
