@@ -126,5 +126,30 @@ namespace Galvenia.Tests
                 Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
             }
         }
+
+        [Fact]
+        public void AnItemsDetailsRefineItWithItsCost()
+        {
+            using (var session = new GameSession("refiner"))
+            {
+                const string Refine = Root + "UIEquipRefin/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
+                session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
+                session.Click(Root + "UIEquipDetails/bottom/btn_1", 30);
+                // The cost row for the item's progress (suit_refine): 1 whetstone of the 2 held, 90 s.
+                Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UIEquipRefin/bottom/btn_Switch/Time/lbl_Num"));
+                Assert.Equal("2/1", Text("UIEquipRefin/DragPanel/Panel/Grid/Item(Clone)/Item_Info"));
+                Assert.True(GameObject.Find(Refine + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+
+                session.Click(Refine + "bottom/btn_Switch", 30);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_59"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Forging_Refining));
+                Assert.Equal(120, ForgeDataMgr.Instance.GetEquip(501).refine_property[0].value);
+            }
+        }
     }
 }
