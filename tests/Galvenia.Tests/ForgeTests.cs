@@ -1,0 +1,155 @@
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The blacksmith: its land opens the forge with the sets, a set lists its items, an item's
+    /// page shows the materials owned against those needed, and making one with enough materials
+    /// sends the order and shows the new item; one without them cannot be made.
+    /// </summary>
+    public class ForgeTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string Make = Root + "UIEquipForgeMake/DragPanel/Panel/Grid/";
+        private const string Condition = Root + "UIEquipMakeCondition/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static void OpenForge(GameSession session)
+        {
+            session.Click("MainCity_2.0/CityBuild/land13");
+            Assert.Equal("Blacksmith Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeEquip", 60);
+            session.Click(Root + "UIEquipForge/Top_Group/Btn_all/Btn_1");
+        }
+
+        [Fact]
+        public void TheBlacksmithMakesAnItemFromItsMaterialsAndRefusesOneWithout()
+        {
+            using (var session = new GameSession("smith"))
+            {
+                OpenForge(session);
+                Assert.Equal(I18N.T("suit_name_1"), Text("UIEquipForge/DragPanel/Panel/Grid/Item(Clone)/lbl_PName"));
+                session.Click(Root + "UIEquipForge/DragPanel/Panel/Grid/Item(Clone)", 60);
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipForgeMake/DragPanel/Panel/Grid/0/lbl_PName"));
+                Assert.Equal(I18N.T("equip_name_20002"), Text("UIEquipForgeMake/DragPanel/Panel/Grid/1/lbl_PName"));
+
+                // The sword needs 5 ore and the warehouse holds 3: the page marks it and its button stays off.
+                session.Click(Make + "1/btn_Switch", 60);
+                session.Click(Condition + "Upper/Grid/Info_Grade_lv1/Toggle", 10);
+                Assert.Equal("3/5", Text("UIEquipMakeCondition/DragPanel/Panel/Grid/30001/Item_Info"));
+                Assert.Equal("pro_cha", GameObject.Find(Condition + "DragPanel/Panel/Grid/30001/full").GetComponent<UISprite>().spriteName);
+                Assert.False(GameObject.Find(Condition + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+                session.Click(Condition + "bottom/btn_Switch", 10);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_GetNewEquip));
+                session.Click(Condition + "Title/btn_Close", 10);
+
+                // The helmet's materials are all there: the order goes out and the new helmet shows.
+                session.Click(Make + "0/btn_Switch", 60);
+                session.Click(Condition + "Upper/Grid/Info_Grade_lv1/Toggle", 10);
+                Assert.Equal("3/2", Text("UIEquipMakeCondition/DragPanel/Panel/Grid/30001/Item_Info"));
+                Assert.True(GameObject.Find(Condition + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+                session.Click(Condition + "bottom/btn_Switch", 30);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Make_Condition));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_GetNewEquip));
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipGetNewEquip/Icon_bg/Lbl_name"));
+                Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
+            }
+        }
+
+        [Fact]
+        public void TheWarehouseListsTheEquipmentAndDecomposesThePickedOne()
+        {
+            using (var session = new GameSession("salvager"))
+            {
+                const string Page = Root + "UIForgeWarehouse/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Page + "Top_Group/Btn_all/Btn_equip", 20);
+                Transform table = GameObject.Find(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table").transform;
+                Assert.Equal(I18N.T("suit_name_1"), Text("UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/Lbl_title"));
+                Assert.Equal(3, table.childCount);
+                Assert.Equal("5", Text("UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Grade/Label"));
+
+                // Decompose: the pick counts on the button, the answer reports it and lists what it gives.
+                session.Click(Page + "Top/btnResolve", 10);
+                // The worn sword cannot be picked; the spare helmet can.
+                session.Click(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table/20002/Icon", 10);
+                session.Click(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Icon", 10);
+                Assert.Equal("1", Text("UIForgeWarehouse/decompose/btnResolve/Tips/Lbl"));
+                session.Click(Page + "decompose/btnResolve", 30);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_81"));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                // What the helmet alone gives (suit_decompose): 2 ore, 1 leather, 1 whetstone.
+                var gives = new System.Collections.Generic.List<string>();
+                foreach (UILabel l in GameObject.Find(Root + "UiShowRewardListEx/RewardPanel").GetComponentsInChildren<UILabel>())
+                {
+                    gives.Add(l.text);
+                }
+                Assert.Equal(new[] { "+2", "+1", "+1" }, gives);
+            }
+        }
+
+        [Fact]
+        public void AnItemsDetailsUpgradeItWithTheWarehousesMaterials()
+        {
+            using (var session = new GameSession("upgrader"))
+            {
+                const string Upgrade = Root + "UIEquipUpgrade/Upper_BG/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
+                session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details));
+
+                session.Click(Root + "UIEquipDetails/bottom/btn_2", 30);
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipUpgrade/Upper_BG/lbl_PName"));
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UIEquipUpgrade/Upper_BG/bottom/btn_Switch/Time/lbl_Num"));
+                Assert.True(GameObject.Find(Upgrade + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+
+                // The upgrade goes out; the forge queue takes it and the forge screen opens.
+                session.Click(Upgrade + "bottom/btn_Switch", 30);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_60"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Upgrade));
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Forge));
+                Assert.Equal(20003, (int)ForgeDataMgr.Instance.GetEquip(501).item_id);
+                Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
+            }
+        }
+
+        [Fact]
+        public void AnItemsDetailsRefineItWithItsCost()
+        {
+            using (var session = new GameSession("refiner"))
+            {
+                const string Refine = Root + "UIEquipRefin/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
+                session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
+                session.Click(Root + "UIEquipDetails/bottom/btn_1", 30);
+                // The cost row for the item's progress (suit_refine): 1 whetstone of the 2 held, 90 s.
+                Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UIEquipRefin/bottom/btn_Switch/Time/lbl_Num"));
+                Assert.Equal("2/1", Text("UIEquipRefin/DragPanel/Panel/Grid/Item(Clone)/Item_Info"));
+                Assert.True(GameObject.Find(Refine + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+
+                session.Click(Refine + "bottom/btn_Switch", 30);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_59"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Forging_Refining));
+                Assert.Equal(120, ForgeDataMgr.Instance.GetEquip(501).refine_property[0].value);
+            }
+        }
+    }
+}

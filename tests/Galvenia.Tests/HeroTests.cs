@@ -1,0 +1,196 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The heroes: the main screen's head opens the hero list with the server's heroes, a hero's
+    /// info shows its level and skills, its properties page the server's properties, and its skill
+    /// page adds a point; a hero with no points left gets the page's own message.
+    /// </summary>
+    public class HeroTests
+    {
+        private const string Root = "MainUICamera/UIRoot/Root/";
+        private const string List = Root + "UIHeroList/ScrollView/UIGrid(Clone)/";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(Root + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Notified(string key)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+        }
+
+        [Fact]
+        public void HeadOpensTheServersHeroesAndTheSkillPageAddsAPoint()
+        {
+            using (var session = new GameSession("herolord"))
+            {
+                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JArray heroes = (JArray)responses["s2c_get_hero_response"]["heroList"];
+
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                Assert.Equal(heroes.Count.ToString(), Text("UIHeroList/ScrollView/UIGrid(Clone)/Tab/lbl_Cur"));
+                // Rows go by level, highest first.
+                for (int i = 0; i < heroes.Count; i++)
+                {
+                    Assert.Equal((string)heroes[i]["heroName"], Text("UIHeroList/ScrollView/UIGrid(Clone)/" + (i + 1) + "/heroTop/NameGroup/Name"));
+                    Assert.Equal((string)heroes[i]["heroLevel"], Text("UIHeroList/ScrollView/UIGrid(Clone)/" + (i + 1) + "/heroTop/IconGroup/LvGroup/Lv"));
+                }
+                Assert.Equal((int)heroes[0]["heroPower"], (int)HeroMgr.Instance.heroGroup[0].heroPower);
+
+                session.Click(List + "1/heroTop/HeroInfoButton", 60);
+                Assert.Equal((string)heroes[0]["heroName"], Text("UIHeroParticularInfo/TopInfo/HeroNameShow/NameLabel"));
+                Assert.Equal((string)heroes[0]["heroLevel"], Text("UIHeroParticularInfo/TopInfo/ProgressGroup/LvGroup/Label"));
+                Assert.Equal("1", Text("UIHeroParticularInfo/BottomSkillGroup/SkillGroup_a/Lv"));
+
+                session.Click(Root + "UIHeroParticularInfo/Bottom_button/PropertyUIButton", 60);
+                Transform props = GameObject.Find(Root + "UIHeroProperty/ScrollView").transform;
+                Assert.Contains(props.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("hero_attribute_attack"));
+                session.Click(Root + "UIHeroProperty/Top_bg/Btn_Return", 60);
+
+                session.Click(Root + "UIHeroParticularInfo/Bottom_button/ShowSkillUIButton", 60);
+                Transform grid = GameObject.Find(Root + "UIHeroSkill/UIGrid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("2", Text("UIHeroSkill/TopInfo/Label_num"));
+                session.Click(Root + "UIHeroSkill/UIGrid/HeroSkillEle(Clone)/AddPointButton", 20);
+                Assert.True(Notified("hero_32"), "the added point is not reported");
+                // The server's update of the skill shows on its card and in the free points.
+                Assert.Equal("2", grid.GetChild(0).Find("IconGroup/NumGroup/Num").GetComponent<UILabel>().text);
+                Assert.Equal("1", Text("UIHeroSkill/TopInfo/Label_num"));
+            }
+        }
+
+        [Fact]
+        public void AHeroWithNoFreePointsGetsTheSkillPagesMessage()
+        {
+            using (var session = new GameSession("herolord2"))
+            {
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "2/heroTop/ShowSkillUIButton", 60);
+                Assert.Equal("0", Text("UIHeroSkill/TopInfo/Label_num"));
+                session.Click(Root + "UIHeroSkill/UIGrid/HeroSkillEle(Clone)/AddPointButton", 20);
+                Assert.True(Notified("hero_skill_key_7"), "no message for a hero without points");
+                Assert.False(Notified("hero_32"), "a point was added without free points");
+            }
+        }
+
+        [Fact]
+        public void RenamingAHeroWithTheCardShowsTheNewNameAndAnEmptyNameIsRefused()
+        {
+            using (var session = new GameSession("herolord3"))
+            {
+                const string Pop = "UIHeroList/SecondUI_HeroReNameUI/";
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "1/heroTop/NameGroup/btn_ChangeName");
+                Assert.Equal("Aldric", Text(Pop + "Hero/lbl_Name"));
+                Assert.Equal("1", Text(Pop + "Item/lbl_Have"));
+
+                // An empty name: the dialog's own check sends nothing and keeps it open.
+                session.Host.Command("type " + Root + Pop + "Input ");
+                session.Click(Root + Pop + "UseButton");
+                Assert.Equal(string.Empty, HeroMgr.Instance.LocalSaveName);
+                Assert.Equal(1, ItemMgr.Instance.GetHaveCountByItemID_Bag(12003));
+
+                session.Host.Command("type " + Root + Pop + "Input Aldric the Bold");
+                session.Click(Root + Pop + "UseButton", 60);
+                Assert.Equal("Aldric the Bold", Text("UIHeroList/ScrollView/UIGrid(Clone)/1/heroTop/NameGroup/Name"));
+                Assert.Equal("Aldric the Bold", HeroMgr.Instance.heroGroup.Find(h => h.heroID == 1).heroName);
+            }
+        }
+
+        [Fact]
+        public void ThePrisonsLandListsTheServersCaptivesAndReleasesOne()
+        {
+            using (var session = new GameSession("jailer"))
+            {
+                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JArray captives = (JArray)responses["s2c_prison_hero_info_response"]["hero_list"];
+                const string Grid = Root + "UIPrison/DragPanel/Panel/Grid";
+
+                session.Click("MainCity_2.0/CityBuild/land12");
+                Assert.Equal("Prison Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/build_captive", 60);
+                Transform grid = GameObject.Find(Grid).transform;
+                Assert.Equal(captives.Count, grid.childCount);
+                // The soonest freed comes first.
+                Assert.Equal(string.Format(I18N.T("prison_16"), captives[1]["hero_name"]), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("prison_16"), captives[0]["hero_name"]), grid.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
+
+                // Release asks first; the server's answer takes the hero off the list.
+                session.Click(Grid + "/Item(Clone)/" + captives[1]["hero_id"], 20);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 20);
+                Assert.True(Notified("prison_22"), "the release is not reported");
+                Assert.Equal(1, grid.childCount);
+                Assert.Equal(string.Format(I18N.T("prison_16"), captives[0]["hero_name"]), grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void AHerosSlotPutsOnAnItemFromTheBagAndTakesItOff()
+        {
+            using (var session = new GameSession("armorer"))
+            {
+                const string Page = Root + "UiChangeHeroEquip/";
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "1/heroTop/HeroInfoButton", 60);
+                // The hero wears the server's sword in the weapon slot.
+                Assert.Equal("equip_20002", GameObject.Find(Root + "UIHeroParticularInfo/Right_ItemIcon/IconItem_Right_a/Icon").GetComponent<UISprite>().spriteName);
+
+                // The helmet slot offers the bag's two helmets.
+                session.Click(Root + "UIHeroParticularInfo/Left_ItemIcon/IconItem_left_a", 60);
+                Transform offered = GameObject.Find(Page + "TopPart/TopScrollView/UIGrid").transform;
+                Assert.Equal(2, offered.childCount);
+                Assert.NotNull(offered.Find("20001_1"));
+                Assert.NotNull(offered.Find("20003_1"));
+
+                // One above the hero's level: the page's own message, nothing sent.
+                session.Click(Page + "TopPart/TopScrollView/UIGrid/20003_1", 5);
+                session.Click(Page + "ChangeButton", 10);
+                Assert.True(Notified("hero_38"), "no message for an item above the hero's level");
+
+                session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
+                session.Click(Page + "ChangeButton", 30);
+                Assert.True(Notified("hero_36"), "the item is not reported on");
+                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
+                Assert.Equal(I18N.T("hero_35"), Text("UiChangeHeroEquip/ChangeButton/Label"));
+
+                session.Click(Page + "ChangeButton", 30);
+                Assert.True(Notified("hero_37"), "the item is not reported off");
+                Assert.DoesNotContain(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
+                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 502);
+            }
+        }
+
+        [Fact]
+        public void TheTavernsPostsAppointAHeroToTheGovernorsPost()
+        {
+            using (var session = new GameSession("appointer"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land11");
+                Assert.Equal("Tavern Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hero_job", 60);
+                // The centre card is the governor's post, open and empty; the next one is still locked.
+                Assert.Equal(I18N.T("hero_job_5"), Text("UIHeroJob/Upper/3/nohero/Label"));
+                Assert.Equal(I18N.T("hero_job_unlock_2"), Text("UIHeroJob/Upper/2/nohero/Label"));
+                Assert.Equal(string.Empty, Text("UIHeroJob/Upper/position/Label_name"));
+
+                // The post offers the heroes; picking one appoints it.
+                session.Click(Root + "UIHeroJob/Upper/3", 60);
+                Assert.Equal("Brienne", Text("UIHeroChangeCommon/DragPanel/Panel/Grid/2/Lbl_name"));
+                session.Click(Root + "UIHeroChangeCommon/DragPanel/Panel/Grid/2", 30);
+                Assert.True(Notified("prompt_info_21"), "the appointment is not reported");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroChangeCommon));
+                Assert.Equal("Brienne", Text("UIHeroJob/Upper/position/Label_name"));
+                Assert.Equal(2, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+            }
+        }
+    }
+}
