@@ -207,11 +207,20 @@ namespace UnityEngine
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0]);
+                var parts = new List<Component>();
                 for (int i = 1; i < words.Length; i++)
                 {
                     Type type = ComponentType(words[i]);
                     if (type != null && part.GetComponent(type) == null) part.gameObject.AddComponent(type);
+                    if (type != null) parts.Add(part.GetComponent(type));
                 }
+                // The references the scene's data holds between the components of one part: a
+                // behaviour's empty public field of a component type named on the same line gets it.
+                foreach (Component c in parts)
+                    foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+                        if (f.GetValue(c) == null)
+                            foreach (Component other in parts)
+                                if (other != c && f.FieldType.IsInstanceOfType(other)) { f.SetValue(c, other); break; }
             }
         }
 

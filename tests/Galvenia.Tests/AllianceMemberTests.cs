@@ -1,0 +1,61 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// A player in an alliance (the member state file: the leader of "Silver Lance"): the main screen's
+    /// alliance button enters the alliance scene, its flag opens the alliance's main screen, and the
+    /// alliance's screens run from there.
+    /// </summary>
+    public class AllianceMemberTests
+    {
+        const string Root = "MainUICamera/UIRoot/Root/";
+        const string Main = Root + "UIAllianceMain/AllMain/Mid/";
+
+        static GameSession Member(string account)
+        {
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            return new GameSession(account, Path.Combine(root, "stubs", "GameServer", "alliance_member.json"));
+        }
+
+        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null, "nothing at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>The alliance button, then the alliance scene's flag: the alliance's main screen.</summary>
+        static void OpenAllianceMain(GameSession session)
+        {
+            session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+            Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceCity));
+            session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
+            Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain));
+        }
+
+        [Fact]
+        public void AllianceButtonOfAMemberShowsTheAlliancesNameLeaderMembersPowerAndLevel()
+        {
+            using (var session = Member("allymember"))
+            {
+                JObject league = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"]["s2c_league_info_response_ex"]["league_base"]["base_info"];
+                OpenAllianceMain(session);
+                string panel = Main + "Panels/UsualPanel/Main/";
+                Assert.Equal(string.Format("[{0}]{1}", league["league_tag"], league["league_name"]), Text(panel + "AllName/lbl_AName"));
+                Assert.Equal("Leader: allymember", Text(panel + "UserName/lbl_UName"));
+                Assert.Equal(string.Format("Members: {0}/{1}", league["league_mbercount"], league["max_count"]), Text(panel + "lbl_AllPopNum"));
+                Assert.Equal(string.Format("Power: {0:0,0}", (long)league["league_power"]), Text(panel + "AllStrNum/lbl_lv"));
+                Assert.Equal("Level: " + league["league_level"], Text(panel + "lbl_AllLv"));
+            }
+        }
+    }
+}
