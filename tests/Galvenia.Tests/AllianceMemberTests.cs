@@ -57,5 +57,46 @@ namespace Galvenia.Tests
                 Assert.Equal("Level: " + league["league_level"], Text(panel + "lbl_AllLv"));
             }
         }
+
+        static bool Notified(string key)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+        }
+
+        [Fact]
+        public void APlayerSearchesAnAllianceByNameJoinsItFromItsScreenAndQuitsIt()
+        {
+            using (var session = new GameSession("allyjoiner"))
+            {
+                const string Join = Root + "UIAllianceNew/Panels/JoinPanel/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                // Too short a name: the screen's own message, and no search.
+                session.Host.Command("type " + Join + "Ipt_Search ab");
+                session.Click(Join + "Ipt_Search/Btn_Search", 5);
+                Assert.True(Notified("lookup_2"));
+                session.Host.Command("type " + Join + "Ipt_Search Oakshield");
+                session.Click(Join + "Ipt_Search/Btn_Search");
+                Assert.Equal("[OAK]Oakshield", Text(Join + "ScrollView/Grid/7002/lbl_Name"));
+                session.Host.Command("type " + Join + "Ipt_Search Iron Guard");
+                session.Click(Join + "Ipt_Search/Btn_Search");
+                Assert.Null(GameObject.Find(Join + "ScrollView/Grid/7002"));
+
+                session.Click(Join + "ScrollView/Grid/7001", 60);
+                Assert.Equal("Leader: Berengar", Text(Main + "Panels/UsualPanel/Other/UserName/lbl_Name"));
+                session.Click(Main + "Panels/UsualPanel/Other/Btn_Join", 60);
+                Assert.Equal(7001, DataMgr.Instance.LeagueData.SelfLeagueID);
+                Assert.Equal("Iron Guard", DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueName);
+
+                session.Click(Root + "UIAllianceMain/Top/BuildFin/Btn_Return");
+                session.Click(Root + "UIAllianceNew/Top/BuildFin/Btn_Return");
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/11", 10);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
+                Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
+                Assert.Equal(Scene_Type.Scene_City, SceneMgr.Instance.Cur_Scene);
+            }
+        }
     }
 }
