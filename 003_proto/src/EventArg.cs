@@ -16,8 +16,8 @@ public sealed class EventArg
     public const int AllianceMainUpdateRankInfo = 8106;
     public const int AllianceManagerFlagUpData = 8107;
     public const int AllianceMemberUIInitMemberInfo = 8108;
-    public const int AllianceMemberUISetData = 8109;
+    public const int AllianceMemberUISetData = CoreEvent.UIAlliance_DeleteMember;
     public const int MainUI_RefreshAllianceBtn = 8110;
     public const int NearByAllianceUIApplySuccess = 8111;
-    public const int SetOpenWith3DMoveAnim = 8112;
+    public const int SetOpenWith3DMoveAnim = CoreEvent.UIAlliance_ShowLeagueMemberPanel;
 }

@@ -26,11 +26,14 @@ namespace Galvenia.Tests
             return file;
         }
 
+        /// <summary>The label at the path, shown or not (a folded list's rows are hidden).</summary>
         static string Text(string path)
         {
-            GameObject go = GameObject.Find(path);
-            Assert.True(go != null, "nothing at " + path);
-            return go.GetComponent<UILabel>().text;
+            string[] parts = path.Split(new[] { '/' }, 5);
+            GameObject page = GameObject.Find(string.Join("/", parts, 0, 4));
+            Transform t = page != null ? page.transform.Find(parts[4]) : null;
+            Assert.True(t != null, "nothing at " + path);
+            return t.GetComponent<UILabel>().text;
         }
 
         /// <summary>The alliance button, then the alliance scene's flag: the alliance's main screen.</summary>
@@ -96,6 +99,36 @@ namespace Galvenia.Tests
                 session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
                 Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
                 Assert.Equal(Scene_Type.Scene_City, SceneMgr.Instance.Cur_Scene);
+            }
+        }
+
+        [Fact]
+        public void TheLeaderSeesTheMembersByRankPromotesOneAndExpelsAnother()
+        {
+            using (var session = Member("allyleader"))
+            {
+                const string Tabs = Main + "Panels/MumberPanel/ScrollView/TabGrid/";
+                const string Pop = Root + "UIAllianceMain/Popup/MemberPop/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Btn_member");
+                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name"));
+                Assert.Equal("Corwin", Text(Tabs + "Tab_1/infoPanel/itemGrid/30002/lbl_Name"));
+                Assert.Equal("allyleader", Text(Tabs + "Tab_5/infoPanel/itemGrid/" + DataMgr.Instance.UserData.UserId + "/lbl_Name"));
+                Assert.Equal("Members:1", Text(Tabs + "Tab_2/lbl_num"));
+
+                session.Click(Tabs + "Tab_2/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_2/infoPanel/itemGrid/30001/Btn_Oper", 10);
+                Assert.Equal("R2   Aelis", Text(Pop + "temp_BG/PosName"));
+                session.Click(Pop + "Grid/Btn_Up");
+                // The list asked again after the change shows her under the next rank.
+                Assert.Equal("Aelis", Text(Tabs + "Tab_3/infoPanel/itemGrid/30001/lbl_Name"));
+                Assert.Null(GameObject.Find(Tabs + "Tab_2/infoPanel/itemGrid/30001"));
+
+                session.Click(Tabs + "Tab_1/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_1/infoPanel/itemGrid/30002/Btn_Oper", 10);
+                session.Click(Pop + "Grid/Btn_Out");
+                Assert.Null(GameObject.Find(Tabs + "Tab_1/infoPanel/itemGrid/30002"));
+                Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.UserId == 30002);
             }
         }
     }
