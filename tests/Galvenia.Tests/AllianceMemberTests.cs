@@ -131,5 +131,32 @@ namespace Galvenia.Tests
                 Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.UserId == 30002);
             }
         }
+
+        [Fact]
+        public void HelpListsTheMembersRequestsAndHelpingAllSendsTheHelpAndEmptiesIt()
+        {
+            using (var session = Member("allyhelper"))
+            {
+                const string Help = Root + "UIAllianceHelp/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Help");
+                Transform grid = GameObject.Find(Help + "Mid/ScrollView/Grid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("Aelis", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
+                Assert.Equal("Lv 1 Castle: building", grid.GetChild(0).Find("lbl_HelpInfo").GetComponent<UILabel>().text);
+                Assert.Equal("Corwin", grid.GetChild(1).Find("lbl_PName").GetComponent<UILabel>().text);
+
+                session.Click(Help + "Bottom/Btn_HelpAll");
+                // The helped rows leave the list.
+                Assert.Empty(GameObject.Find(Help + "Mid/ScrollView/Grid").GetComponentsInChildren<UILabel>());
+                Assert.True(NotifiedText("You helped: +40 contribution and +20 prosperity."));
+            }
+        }
+
+        static bool NotifiedText(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
+        }
     }
 }
