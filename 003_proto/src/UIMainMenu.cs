@@ -3283,11 +3283,13 @@ public class UIMainMenu : UIBase
                 e.Data.Count);
             return;
         }
-        // Messages for a channel other than the one shown are ignored.
+        // Messages for a channel other than the one shown are ignored and leave the queue, so they
+        // do not hold back the next ones.
         if (e.Data[0].chatType != ChatSytemData.Instance.chatType)
         {
             Log.I("net", "recv event OnUpChatInfo ChatSytemData.Instance.chatType{0}***e.Data[0].chatType{1}",
                 ChatSytemData.Instance.chatType, e.Data[0].chatType);
+            e.Data.Clear();
             return;
         }
         ChatSytemData.Instance.upDateChat = false;

@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// Chat: the main screen's chat area opens the chat screen with the world and alliance channels
+    /// the server's history holds; a typed line is sent, comes back as the chat notify and shows in
+    /// the channel and on the main screen's chat lines.
+    /// </summary>
+    public class ChatTests
+    {
+        const string Root = "MainUICamera/UIRoot/Root/";
+        const string Chat = Root + "UIChatSystem/";
+
+        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        static List<string> Lines(string grid)
+        {
+            List<string> lines = new List<string>();
+            foreach (UILabel l in GameObject.Find(grid).GetComponentsInChildren<UILabel>())
+            {
+                if (l.name == "info")
+                {
+                    lines.Add(l.text);
+                }
+            }
+            return lines;
+        }
+
+        [Fact]
+        public void TheChatAreaShowsTheChannelsHistoryAndSendsATypedLine()
+        {
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            using (var session = new GameSession("chatter", Path.Combine(root, "stubs", "GameServer", "alliance_member.json")))
+            {
+                const string Grid = Chat + "Mid/DragPanel/Panel/Grid";
+                session.Click(Root + "UIMainMenu/Chat");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_ChatSystem));
+                List<string> world = Lines(Grid);
+                Assert.Contains("Caravans leave at dawn.", world);
+                Assert.Contains("Wolves near the north road.", world);
+
+                session.Click(Chat + "Upper/btn_Magic");
+                Assert.Equal(new List<string> { "Rally at the fords tonight." }, Lines(Grid));
+                session.Click(Chat + "Upper/btn_Bar");
+
+                // A blank line is not sent.
+                int stored = ChatSytemData.Instance.ChatMessageList.Count;
+                session.Host.Command("type " + Chat + "Bottom/emoji/ExtInput/Input    ");
+                session.Click(Chat + "Bottom/emoji/Btn_HelpAll");
+                Assert.Equal(stored, ChatSytemData.Instance.ChatMessageList.Count);
+
+                session.Host.Command("type " + Chat + "Bottom/emoji/ExtInput/Input Hello allies");
+                session.Click(Chat + "Bottom/emoji/Btn_HelpAll", 60);
+                Assert.Contains("Hello allies", Lines(Grid));
+                string shown = GameObject.Find(Root + "UIMainMenu/Chat/BlockArea/lbl_Content03").GetComponent<UILabel>().text;
+                Assert.Equal("chatter:Hello allies", shown);
+            }
+        }
+    }
+}
