@@ -78,7 +78,7 @@ public sealed class EventID
     public const int UNION_BARRACK_ARMS_INFO = 2058;
     public const int UNION_BARRACK_INFO = 2059;
     public const int UPDATE_FRIEND = 2060;
-    public const int Update_FriendList_View = 2061;
+    public const int Update_FriendList_View = ECoreEventType.EID_Delete_PrivateMember_Update;
     public const int UPDATE_HeroPoint = 2062;
     public const int update_land_color = 2063;
     public const int UPDATE_MAGICPLAY_SELECT = 2064;

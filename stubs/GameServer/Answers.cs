@@ -61,7 +61,8 @@ namespace GameServer
             }
             if (name.StartsWith("c2s_", StringComparison.OrdinalIgnoreCase) || name.StartsWith("s2c_", StringComparison.OrdinalIgnoreCase))
             {
-                name = name.Substring(4);
+                // A class may carry one underscore more after its prefix (s2c__Del_Friend_Response).
+                name = name.Substring(4).TrimStart('_');
             }
             Match m = RoleName.Match(name);
             stem = (m.Success ? m.Groups[1].Value : name).ToLowerInvariant();

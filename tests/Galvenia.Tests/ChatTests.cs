@@ -63,5 +63,32 @@ namespace Galvenia.Tests
                 Assert.Equal("chatter:Hello allies", shown);
             }
         }
+
+        [Fact]
+        public void TheFriendListDeletesAFriendAndSendsAPrivateLineToAnother()
+        {
+            using (var session = new GameSession("befriender"))
+            {
+                const string Friends = Root + "UIPrivateFriends/";
+                const string Tab = Friends + "AllMain/MumberPanel/ScrollView/TabGrid/Tab_1/";
+                session.Click(Root + "UIMainMenu/Chat/FirendsNum");
+                session.Click(Tab + "Btn_Bg", 10);
+                Assert.Equal("Hilde", GameObject.Find(Tab + "infoPanel/itemGrid/20002/lbl_Name").GetComponent<UILabel>().text);
+                Assert.Equal("Osric", GameObject.Find(Tab + "infoPanel/itemGrid/20003/lbl_Name").GetComponent<UILabel>().text);
+
+                session.Click(Tab + "infoPanel/itemGrid/20003/Btn_Oper", 10);
+                session.Click(Friends + "Popup/MemberPop/Grid/Btn_Out");
+                Assert.Null(GameObject.Find(Tab + "infoPanel/itemGrid/20003"));
+                Assert.False(DataMgr.Instance.UserData.Temp_AllprivateFriendsData.ContainsKey(20003));
+
+                session.Click(Tab + "infoPanel/itemGrid/20002/Btn_Oper", 10);
+                session.Click(Friends + "Popup/MemberPop/Grid/Btn_Chat");
+                const string Private = Root + "UIPrivateChatSystem/";
+                Assert.Equal("Hilde", GameObject.Find(Private + "Title_name/Lbl").GetComponent<UILabel>().text);
+                session.Host.Command("type " + Private + "Bottom/emoji/ExtInput/Input Meet me at the mill");
+                session.Click(Private + "Bottom/emoji/Btn_HelpAll", 60);
+                Assert.Equal(new List<string> { "Meet me at the mill" }, Lines(Private + "Mid/DragPanel/Panel/Grid"));
+            }
+        }
     }
 }
