@@ -13,7 +13,7 @@ public sealed class EventArg
     public const int AllianceMain_GetApproveAward = 8103;
     public const int AlliancemainUI_OperationSuccess = 8104;
     public const int AllianceMainUIInit = CoreEvent.UIAlliance_ShowLeagueInfo;
-    public const int AllianceMainUpdateRankInfo = 8106;
+    public const int AllianceMainUpdateRankInfo = AppEvent.AllianceEditNameUI_RefreshRankTab;
     public const int AllianceManagerFlagUpData = 8107;
     public const int AllianceMemberUIInitMemberInfo = 8108;
     public const int AllianceMemberUISetData = CoreEvent.UIAlliance_DeleteMember;

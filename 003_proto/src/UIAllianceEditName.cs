@@ -154,7 +154,7 @@ public class UIAllianceEditName : UIBase
         name = UIUsefulTool.FilterSensitiveWord(name);
         // Names made up only of spaces, dots or underscores are rejected after filtering. An empty
         // name does not match this pattern and is still sent.
-        if (Regex.IsMatch(name, @"^[ \.\_]+$")) {
+        if (Regex.IsMatch(name, @"^[ \._]+$")) {
             UIMgr.Instance.PopupDialog(null, I18N.T("world_info_9"), I18N.T("research_16"), I18N.T("prompt_info_62"));
             return;
         }

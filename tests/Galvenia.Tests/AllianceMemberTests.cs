@@ -158,5 +158,37 @@ namespace Galvenia.Tests
             UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
             return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
         }
+
+        [Fact]
+        public void TheLeaderRenamesARankAndChangesTheNoticeAndABlankRankNameGetsTheScreensMessage()
+        {
+            using (var session = Member("allyeditor"))
+            {
+                const string Names = Root + "UIAllianceEditName/Mid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/4");
+                session.Click(Names + "Tab_3/btn_Edit", 5);
+                session.Host.Command("type " + Names + "Tab_3/input/spr_Input Vanguard");
+                session.Click(Names + "Tab_3/btn_Confirm");
+                Assert.Equal("Vanguard", Text(Names + "Tab_3/lbl_rank"));
+                Assert.Equal("Vanguard", DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[2]);
+
+                session.Click(Names + "Tab_2/btn_Edit", 5);
+                session.Host.Command("type " + Names + "Tab_2/input/spr_Input ...");
+                session.Click(Names + "Tab_2/btn_Confirm", 10);
+                Assert.Equal(I18N.T("prompt_info_62"),
+                    GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                Assert.Equal(I18N.T("union_rank_2"), DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[1]);
+
+                session.Click(Root + "UIAllianceEditName/Top/BuildFin/Btn_Return", 20);
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/8");
+                session.Host.Command("type " + Root + "UIAllianceEidtDisc/Mid/Cont_Input Muster at dusk.");
+                session.Click(Root + "UIAllianceEidtDisc/Mid/Btn_Confirm");
+                Assert.Equal("Muster at dusk.", DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueManifesto);
+                Assert.True(Notified("prompt_info_33"));
+            }
+        }
     }
 }
