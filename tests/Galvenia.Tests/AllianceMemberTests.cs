@@ -190,5 +190,32 @@ namespace Galvenia.Tests
                 Assert.True(Notified("prompt_info_33"));
             }
         }
+
+        [Fact]
+        public void TheAllianceShopListsItsGoodsAndBuysOneWithAlliancePointsButNotOneTooDear()
+        {
+            using (var session = Member("allybuyer"))
+            {
+                const string Shop = Root + "UIAllianceShop/";
+                const string Goods = Shop + "ShopContent/Darg_panel/ScrollView/GroupGrid/ItemGroup(Clone)/ItemGrid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Shop");
+                Assert.Equal("100", Text(Goods + "10101/price/num"));
+                Assert.Equal("5", Text(Goods + "10101/num/lable"));
+                Assert.Equal("900", Text(Goods + "12001/price/num"));
+
+                // 900 points asked, 600 held: the price shows red and the buy button is off.
+                session.Click(Goods + "12001", 10);
+                Assert.Equal("[FF2200]900[-]", Text(Shop + "Buy_POP/Bottom_info/Lbl_num"));
+                Assert.False(GameObject.Find(Shop + "Buy_POP/Bottom_info/Btn_Employing").GetComponent<UIButton>().isEnabled);
+                session.Click(Shop + "Buy_POP/Bg-black", 10);
+
+                session.Click(Goods + "10101", 10);
+                Assert.Equal("[381600]100[-]", Text(Shop + "Buy_POP/Bottom_info/Lbl_num"));
+                session.Click(Shop + "Buy_POP/Bottom_info/Btn_Employing");
+                Assert.Equal("4", Text(Goods + "10101/num/lable"));
+                Assert.True(Notified("prompt_info_24"));
+            }
+        }
     }
 }
