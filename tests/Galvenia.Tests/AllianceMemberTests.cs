@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -215,6 +216,32 @@ namespace Galvenia.Tests
                 session.Click(Shop + "Buy_POP/Bottom_info/Btn_Employing");
                 Assert.Equal("4", Text(Goods + "10101/num/lable"));
                 Assert.True(Notified("prompt_info_24"));
+            }
+        }
+
+        [Fact]
+        public void TheWarScreenListsTheAlliancesFightsAndItsRecords()
+        {
+            using (var session = Member("allywarden"))
+            {
+                const string War = Root + "UIAlliance_war/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_War");
+                List<string> attackers = new List<string>();
+                foreach (UILabel l in GameObject.Find(War + "Drag_panel/Attack/Grid").GetComponentsInChildren<UILabel>())
+                {
+                    if (l.name == "Lbl_M_name")
+                    {
+                        attackers.Add(l.text);
+                    }
+                }
+                Assert.Equal(new List<string> { "(OAK)Wulfric", "(SLV)Corwin" }, attackers);
+
+                session.Click(War + "Bottom_Btn/Btn_dissolution");
+                const string Records = Root + "UIAlliance_WarRecord/Drag_Panel/Panel/Gird/";
+                Assert.Equal("(OAK)Wulfric", Text(Records + "0/lbl_Attack/Lbl_name"));
+                Assert.Equal("(SLV)Aelis", Text(Records + "0/lbl_Defence/Lbl_name"));
+                Assert.Equal("(SLV)Corwin", Text(Records + "1/lbl_Attack/Lbl_name"));
             }
         }
     }
