@@ -244,5 +244,23 @@ namespace Galvenia.Tests
                 Assert.Equal("(SLV)Corwin", Text(Records + "1/lbl_Attack/Lbl_name"));
             }
         }
+
+        [Fact]
+        public void TheGiftListShowsTheAlliancesGiftsAndOpeningOneShowsWhatItHeld()
+        {
+            using (var session = Member("allygifted"))
+            {
+                const string Gifts = Root + "UIAllianceGift/DragPanel/Panel/Grid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/Btn_pres");
+                Assert.Equal("Silver chest", Text(Gifts + "1/lbl_PName"));
+                Assert.Equal("Gold chest", Text(Gifts + "2/lbl_PName"));
+
+                session.Click(Gifts + "1/open");
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(10101, "key_name", "item_bag")) + " x2", Text(Gifts + "1/lbl_Info"));
+                Assert.Equal("+10", Text(Gifts + "1/lbl_Nbm"));
+                Assert.NotNull(GameObject.Find(Gifts + "2/open"));
+            }
+        }
     }
 }
