@@ -59,6 +59,9 @@ namespace Galvenia.Tests
                     Assert.Equal("Moonwatch", mine.LeagueName);
                     Assert.Equal("MNW", mine.LeagueTag);
                     Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
+                    // The new alliance's main screen opens with the league info the server answers for it.
+                    Assert.Equal("[MNW]Moonwatch", GameObject.Find(
+                        "MainUICamera/UIRoot/Root/UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName").GetComponent<UILabel>().text);
                 }
             }
             finally
