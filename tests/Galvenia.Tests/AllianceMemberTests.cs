@@ -262,5 +262,35 @@ namespace Galvenia.Tests
                 Assert.NotNull(GameObject.Find(Gifts + "2/open"));
             }
         }
+
+        [Fact]
+        public void TheLeaderHandsTheLeadershipToAnOfficerOnceTheCheckCodeIsTypedRight()
+        {
+            using (var session = Member("allyabdicator"))
+            {
+                const string Tabs = Main + "Panels/MumberPanel/ScrollView/TabGrid/";
+                const string Pop = Root + "UIAlliance_TransferPOP/POP_bg/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Btn_member");
+                session.Click(Tabs + "Tab_4/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_4/infoPanel/itemGrid/30003/Btn_Oper", 10);
+                session.Click(Root + "UIAllianceMain/Popup/MemberPop/Grid/Btn_Up");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_TransferPOP));
+
+                // A wrong check code: the popup's own message, nothing sent.
+                session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search wrong");
+                session.Click(Pop + "Btn_all/Btn_Ok", 10);
+                Assert.Equal("验证码输入错误",
+                    GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                Assert.Equal(5, DataMgr.Instance.UserData.LeagueRank);
+
+                session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search " + Text(Pop + "Bottom_info/Lbl_info"));
+                session.Click(Pop + "Btn_all/Btn_Ok", 60);
+                Assert.Equal(4, DataMgr.Instance.UserData.LeagueRank);
+                Assert.Equal(30003, DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID);
+                Assert.Equal("Dunstan", Text(Tabs + "Tab_5/infoPanel/itemGrid/30003/lbl_Name"));
+            }
+        }
     }
 }
