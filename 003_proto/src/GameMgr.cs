@@ -758,6 +758,8 @@ public class GameMgr : MonoBehaviour
     {
         EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(834, true));
         LoginMgr.Instance.ResetName();
+        // The chat store goes with the account, so the next login fetches its own history.
+        ChatSytemData.Instance.Rest();
         GalveniaSDK.SendEvent("logoutRole");
         GalveniaSDK.Logout();
     }

@@ -33,8 +33,6 @@ public class TurnScene : MonoBehaviour
         {
             EventMgr.Instance.ResetData();
         }
-        // The chat store goes too, so the next login fetches its own history.
-        ChatSytemData.Instance.Rest();
         Caching.CleanCache();
         Object[] materials = Resources.FindObjectsOfTypeAll(typeof(Material));
         for (int i = 0; i < materials.Length; i++)
