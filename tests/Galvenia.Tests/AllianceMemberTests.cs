@@ -1,0 +1,296 @@
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// A player in an alliance (the member state file: the leader of "Silver Lance"): the main screen's
+    /// alliance button enters the alliance scene, its flag opens the alliance's main screen, and the
+    /// alliance's screens run from there.
+    /// </summary>
+    public class AllianceMemberTests
+    {
+        const string Root = "MainUICamera/UIRoot/Root/";
+        const string Main = Root + "UIAllianceMain/AllMain/Mid/";
+
+        static GameSession Member(string account)
+        {
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            return new GameSession(account, Path.Combine(root, "stubs", "GameServer", "alliance_member.json"));
+        }
+
+        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+        {
+            return file;
+        }
+
+        /// <summary>The label at the path, shown or not (a folded list's rows are hidden).</summary>
+        static string Text(string path)
+        {
+            string[] parts = path.Split(new[] { '/' }, 5);
+            GameObject page = GameObject.Find(string.Join("/", parts, 0, 4));
+            Transform t = page != null ? page.transform.Find(parts[4]) : null;
+            Assert.True(t != null, "nothing at " + path);
+            return t.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>The alliance button, then the alliance scene's flag: the alliance's main screen.</summary>
+        static void OpenAllianceMain(GameSession session)
+        {
+            session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+            Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceCity));
+            session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
+            Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain));
+        }
+
+        [Fact]
+        public void AllianceButtonOfAMemberShowsTheAlliancesNameLeaderMembersPowerAndLevel()
+        {
+            using (var session = Member("allymember"))
+            {
+                JObject league = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"]["s2c_league_info_response_ex"]["league_base"]["base_info"];
+                OpenAllianceMain(session);
+                string panel = Main + "Panels/UsualPanel/Main/";
+                Assert.Equal(string.Format("[{0}]{1}", league["league_tag"], league["league_name"]), Text(panel + "AllName/lbl_AName"));
+                Assert.Equal("Leader: allymember", Text(panel + "UserName/lbl_UName"));
+                Assert.Equal(string.Format("Members: {0}/{1}", league["league_mbercount"], league["max_count"]), Text(panel + "lbl_AllPopNum"));
+                Assert.Equal(string.Format("Power: {0:0,0}", (long)league["league_power"]), Text(panel + "AllStrNum/lbl_lv"));
+                Assert.Equal("Level: " + league["league_level"], Text(panel + "lbl_AllLv"));
+            }
+        }
+
+        static bool Notified(string key)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+        }
+
+        [Fact]
+        public void APlayerSearchesAnAllianceByNameJoinsItFromItsScreenAndQuitsIt()
+        {
+            using (var session = new GameSession("allyjoiner"))
+            {
+                const string Join = Root + "UIAllianceNew/Panels/JoinPanel/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                // Too short a name: the screen's own message, and no search.
+                session.Host.Command("type " + Join + "Ipt_Search ab");
+                session.Click(Join + "Ipt_Search/Btn_Search", 5);
+                Assert.True(Notified("lookup_2"));
+                session.Host.Command("type " + Join + "Ipt_Search Oakshield");
+                session.Click(Join + "Ipt_Search/Btn_Search");
+                Assert.Equal("[OAK]Oakshield", Text(Join + "ScrollView/Grid/7002/lbl_Name"));
+                session.Host.Command("type " + Join + "Ipt_Search Iron Guard");
+                session.Click(Join + "Ipt_Search/Btn_Search");
+                Assert.Null(GameObject.Find(Join + "ScrollView/Grid/7002"));
+
+                session.Click(Join + "ScrollView/Grid/7001", 60);
+                Assert.Equal("Leader: Berengar", Text(Main + "Panels/UsualPanel/Other/UserName/lbl_Name"));
+                session.Click(Main + "Panels/UsualPanel/Other/Btn_Join", 60);
+                Assert.Equal(7001, DataMgr.Instance.LeagueData.SelfLeagueID);
+                Assert.Equal("Iron Guard", DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueName);
+
+                session.Click(Root + "UIAllianceMain/Top/BuildFin/Btn_Return");
+                session.Click(Root + "UIAllianceNew/Top/BuildFin/Btn_Return");
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/11", 10);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
+                Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
+                Assert.Equal(Scene_Type.Scene_City, SceneMgr.Instance.Cur_Scene);
+            }
+        }
+
+        [Fact]
+        public void TheLeaderSeesTheMembersByRankPromotesOneAndExpelsAnother()
+        {
+            using (var session = Member("allyleader"))
+            {
+                const string Tabs = Main + "Panels/MumberPanel/ScrollView/TabGrid/";
+                const string Pop = Root + "UIAllianceMain/Popup/MemberPop/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Btn_member");
+                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name"));
+                Assert.Equal("Corwin", Text(Tabs + "Tab_1/infoPanel/itemGrid/30002/lbl_Name"));
+                Assert.Equal("allyleader", Text(Tabs + "Tab_5/infoPanel/itemGrid/" + DataMgr.Instance.UserData.UserId + "/lbl_Name"));
+                Assert.Equal("Members:1", Text(Tabs + "Tab_2/lbl_num"));
+
+                session.Click(Tabs + "Tab_2/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_2/infoPanel/itemGrid/30001/Btn_Oper", 10);
+                Assert.Equal("R2   Aelis", Text(Pop + "temp_BG/PosName"));
+                session.Click(Pop + "Grid/Btn_Up");
+                // The list asked again after the change shows her under the next rank.
+                Assert.Equal("Aelis", Text(Tabs + "Tab_3/infoPanel/itemGrid/30001/lbl_Name"));
+                Assert.Null(GameObject.Find(Tabs + "Tab_2/infoPanel/itemGrid/30001"));
+
+                session.Click(Tabs + "Tab_1/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_1/infoPanel/itemGrid/30002/Btn_Oper", 10);
+                session.Click(Pop + "Grid/Btn_Out");
+                Assert.Null(GameObject.Find(Tabs + "Tab_1/infoPanel/itemGrid/30002"));
+                Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.UserId == 30002);
+            }
+        }
+
+        [Fact]
+        public void HelpListsTheMembersRequestsAndHelpingAllSendsTheHelpAndEmptiesIt()
+        {
+            using (var session = Member("allyhelper"))
+            {
+                const string Help = Root + "UIAllianceHelp/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Help");
+                Transform grid = GameObject.Find(Help + "Mid/ScrollView/Grid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("Aelis", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
+                Assert.Equal("Lv 1 Castle: building", grid.GetChild(0).Find("lbl_HelpInfo").GetComponent<UILabel>().text);
+                Assert.Equal("Corwin", grid.GetChild(1).Find("lbl_PName").GetComponent<UILabel>().text);
+
+                session.Click(Help + "Bottom/Btn_HelpAll");
+                // The helped rows leave the list.
+                Assert.Empty(GameObject.Find(Help + "Mid/ScrollView/Grid").GetComponentsInChildren<UILabel>());
+                Assert.True(NotifiedText("You helped: +40 contribution and +20 prosperity."));
+            }
+        }
+
+        static bool NotifiedText(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
+        }
+
+        [Fact]
+        public void TheLeaderRenamesARankAndChangesTheNoticeAndABlankRankNameGetsTheScreensMessage()
+        {
+            using (var session = Member("allyeditor"))
+            {
+                const string Names = Root + "UIAllianceEditName/Mid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/4");
+                session.Click(Names + "Tab_3/btn_Edit", 5);
+                session.Host.Command("type " + Names + "Tab_3/input/spr_Input Vanguard");
+                session.Click(Names + "Tab_3/btn_Confirm");
+                Assert.Equal("Vanguard", Text(Names + "Tab_3/lbl_rank"));
+                Assert.Equal("Vanguard", DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[2]);
+
+                session.Click(Names + "Tab_2/btn_Edit", 5);
+                session.Host.Command("type " + Names + "Tab_2/input/spr_Input ...");
+                session.Click(Names + "Tab_2/btn_Confirm", 10);
+                Assert.Equal(I18N.T("prompt_info_62"),
+                    GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                Assert.Equal(I18N.T("union_rank_2"), DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[1]);
+
+                session.Click(Root + "UIAllianceEditName/Top/BuildFin/Btn_Return", 20);
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/8");
+                session.Host.Command("type " + Root + "UIAllianceEidtDisc/Mid/Cont_Input Muster at dusk.");
+                session.Click(Root + "UIAllianceEidtDisc/Mid/Btn_Confirm");
+                Assert.Equal("Muster at dusk.", DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueManifesto);
+                Assert.True(Notified("prompt_info_33"));
+            }
+        }
+
+        [Fact]
+        public void TheAllianceShopListsItsGoodsAndBuysOneWithAlliancePointsButNotOneTooDear()
+        {
+            using (var session = Member("allybuyer"))
+            {
+                const string Shop = Root + "UIAllianceShop/";
+                const string Goods = Shop + "ShopContent/Darg_panel/ScrollView/GroupGrid/ItemGroup(Clone)/ItemGrid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Shop");
+                Assert.Equal("100", Text(Goods + "10101/price/num"));
+                Assert.Equal("5", Text(Goods + "10101/num/lable"));
+                Assert.Equal("900", Text(Goods + "12001/price/num"));
+
+                // 900 points asked, 600 held: the price shows red and the buy button is off.
+                session.Click(Goods + "12001", 10);
+                Assert.Equal("[FF2200]900[-]", Text(Shop + "Buy_POP/Bottom_info/Lbl_num"));
+                Assert.False(GameObject.Find(Shop + "Buy_POP/Bottom_info/Btn_Employing").GetComponent<UIButton>().isEnabled);
+                session.Click(Shop + "Buy_POP/Bg-black", 10);
+
+                session.Click(Goods + "10101", 10);
+                Assert.Equal("[381600]100[-]", Text(Shop + "Buy_POP/Bottom_info/Lbl_num"));
+                session.Click(Shop + "Buy_POP/Bottom_info/Btn_Employing");
+                Assert.Equal("4", Text(Goods + "10101/num/lable"));
+                Assert.True(Notified("prompt_info_24"));
+            }
+        }
+
+        [Fact]
+        public void TheWarScreenListsTheAlliancesFightsAndItsRecords()
+        {
+            using (var session = Member("allywarden"))
+            {
+                const string War = Root + "UIAlliance_war/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_War");
+                List<string> attackers = new List<string>();
+                foreach (UILabel l in GameObject.Find(War + "Drag_panel/Attack/Grid").GetComponentsInChildren<UILabel>())
+                {
+                    if (l.name == "Lbl_M_name")
+                    {
+                        attackers.Add(l.text);
+                    }
+                }
+                Assert.Equal(new List<string> { "(OAK)Wulfric", "(SLV)Corwin" }, attackers);
+
+                session.Click(War + "Bottom_Btn/Btn_dissolution");
+                const string Records = Root + "UIAlliance_WarRecord/Drag_Panel/Panel/Gird/";
+                Assert.Equal("(OAK)Wulfric", Text(Records + "0/lbl_Attack/Lbl_name"));
+                Assert.Equal("(SLV)Aelis", Text(Records + "0/lbl_Defence/Lbl_name"));
+                Assert.Equal("(SLV)Corwin", Text(Records + "1/lbl_Attack/Lbl_name"));
+            }
+        }
+
+        [Fact]
+        public void TheGiftListShowsTheAlliancesGiftsAndOpeningOneShowsWhatItHeld()
+        {
+            using (var session = Member("allygifted"))
+            {
+                const string Gifts = Root + "UIAllianceGift/DragPanel/Panel/Grid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/Btn_pres");
+                Assert.Equal("Silver chest", Text(Gifts + "1/lbl_PName"));
+                Assert.Equal("Gold chest", Text(Gifts + "2/lbl_PName"));
+
+                session.Click(Gifts + "1/open");
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(10101, "key_name", "item_bag")) + " x2", Text(Gifts + "1/lbl_Info"));
+                Assert.Equal("+10", Text(Gifts + "1/lbl_Nbm"));
+                Assert.NotNull(GameObject.Find(Gifts + "2/open"));
+            }
+        }
+
+        [Fact]
+        public void TheLeaderHandsTheLeadershipToAnOfficerOnceTheCheckCodeIsTypedRight()
+        {
+            using (var session = Member("allyabdicator"))
+            {
+                const string Tabs = Main + "Panels/MumberPanel/ScrollView/TabGrid/";
+                const string Pop = Root + "UIAlliance_TransferPOP/POP_bg/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Btn_member");
+                session.Click(Tabs + "Tab_4/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_4/infoPanel/itemGrid/30003/Btn_Oper", 10);
+                session.Click(Root + "UIAllianceMain/Popup/MemberPop/Grid/Btn_Up");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_TransferPOP));
+
+                // A wrong check code: the popup's own message, nothing sent.
+                session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search wrong");
+                session.Click(Pop + "Btn_all/Btn_Ok", 10);
+                Assert.Equal("验证码输入错误",
+                    GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                Assert.Equal(5, DataMgr.Instance.UserData.LeagueRank);
+
+                session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search " + Text(Pop + "Bottom_info/Lbl_info"));
+                session.Click(Pop + "Btn_all/Btn_Ok", 60);
+                Assert.Equal(4, DataMgr.Instance.UserData.LeagueRank);
+                Assert.Equal(30003, DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID);
+                Assert.Equal("Dunstan", Text(Tabs + "Tab_5/infoPanel/itemGrid/30003/lbl_Name"));
+            }
+        }
+    }
+}
