@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the city's main camera. MoveTarget glides it over the ground until it looks at the given
-/// point, keeping its height and angle; isMoving is true until it arrives. PauseCamera holds a
+/// point, keeping its height and angle; isMoving is true until it arrives, and its arrival is
+/// told through EventSysteam.UpMoveCamerMsg (the land guide waits for it). PauseCamera holds a
 /// glide until StartCamera, StopCarmera ends it, ResetCamera puts the camera back where it
 /// started.
 /// </summary>
@@ -77,5 +78,9 @@ public class CameraPath : MonoBehaviour
             isMoving = false;
         }
         transform.position = pos;
+        if (!isMoving)
+        {
+            EventSysteam.UpMoveCamerMsg();
+        }
     }
 }

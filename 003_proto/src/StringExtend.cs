@@ -192,7 +192,9 @@ public static class StringExtend
     private static JsonData ItemEntries(string text)
     {
         if (string.IsNullOrEmpty(text)) return null;
-        JsonData data = JsonMapper.ToObject(text);
+        // A table cell holds no comma: an item string read from a table stores its commas as "^",
+        // as the tables' texts do.
+        JsonData data = JsonMapper.ToObject(text.Replace("^", ","));
         return data != null && data.IsArray ? data : null;
     }
 
