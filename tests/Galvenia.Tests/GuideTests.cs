@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Galvenia.Tests
+{
+    /// <summary>
+    /// The new role's guide (player_guide): its talk, the castle land and the items button that the
+    /// steps point at, each moved on by the user's click and saved (the server tells the saved step
+    /// back as the lesson-step attribute); the reward talk shows the guide's reward; a role resumes
+    /// after its saved step, and a role whose saved step is the last gets no guide.
+    /// </summary>
+    public class GuideTests
+    {
+        private const string UiRoot = "MainUICamera/UIRoot/";
+        private const string Talk = UiRoot + "GuideRoot/GuideTalk/";
+        private const string TalkLabel = Talk + "npc_03(Clone)/newplayer_npc_03/Label";
+
+        private static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null && go.activeInHierarchy, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Shows(string path, string text)
+        {
+            GameObject go = GameObject.Find(path);
+            return go != null && go.activeInHierarchy && go.GetComponent<UILabel>().text == text;
+        }
+
+        private static int Saved
+        {
+            get { return DataMgr.Instance.UserData.LessonStep; }
+        }
+
+        [Fact]
+        public void NewRoleGuidePointsAtItsStepsAndEachClickMovesItOnAndIsSaved()
+        {
+            using (var session = new GameSession("novice"))
+            {
+                // The start's camera play opens the first step: the guide's talk.
+                Assert.True(session.FramesUntil(() => GuideMgr.Instance.IsGuideing && Shows(TalkLabel, I18N.T("guide_talk_1"))), "the guide did not start");
+                session.Click(Talk + "collider", 5);
+                Assert.Equal(I18N.T("guide_talk_2"), Text(TalkLabel));
+                Assert.Equal(0, Saved);
+                session.Click(Talk + "collider", 5);
+
+                // The castle's land: the camera moves to it and the mask tells what to tap.
+                Assert.True(session.FramesUntil(() => Saved == 2), "the talk's step was not saved");
+                Assert.True(session.FramesUntil(() => Shows(UiRoot + "GuideCityMask/bottomLeft", I18N.T("guide_tip_castle")), 300), "the castle's land is not pointed at");
+                // A tap on another land is not the step's: the guide stays on the castle.
+                session.Click("MainCity_2.0/CityBuild/land3", 10);
+                Assert.Equal(2, Saved);
+                Assert.Equal(I18N.T("guide_tip_castle"), Text(UiRoot + "GuideCityMask/bottomLeft"));
+                session.Click("MainCity_2.0/CityBuild/land1", 5);
+
+                // The items button is lifted above the guide's mask with its tip.
+                Assert.True(session.FramesUntil(() => Saved == 3), "the land's step was not saved");
+                Assert.True(session.FramesUntil(() => GameObject.Find(UiRoot + "GuideRoot/btn_Task") != null, 300), "the items button is not pointed at");
+                Assert.Equal(I18N.T("guide_tip_items"), Text(UiRoot + "GuideRoot/btn_Task/HighBox/Kuang/topRight"));
+                session.Click(UiRoot + "GuideRoot/btn_Task", 5);
+                Assert.True(session.FramesUntil(() => Saved == 4), "the button's step was not saved");
+                Assert.NotNull(GameObject.Find(UiRoot + "Root/UIMainMenu/Bottom/Btns/btn_Task"));
+                Assert.True(session.FramesUntil(() => Shows(TalkLabel, I18N.T("guide_talk_3")), 30), "the reward talk did not follow");
+            }
+        }
+
+        [Fact]
+        public void RoleResumesAfterItsSavedStepAndTheRewardTalkShowsTheRewardBeforeTheLastTalk()
+        {
+            // The server's attributes for this role hold the saved step 4.
+            using (var session = new GameSession("resumer"))
+            {
+                Assert.True(session.FramesUntil(() => GuideMgr.Instance.IsGuideing && Shows(TalkLabel, I18N.T("guide_talk_3"))), "the guide did not resume after step 4");
+                session.Click(Talk + "collider", 1);
+
+                Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward) != null
+                    && UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward).UIGo != null, 100), "the guide's reward is not shown");
+                session.Host.Frames(5);
+                string[] shown = UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward).UIGo.GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
+                Assert.Contains("+2", shown);
+
+                // The reward closes by itself and the last talk follows; its click ends the guide.
+                Assert.True(session.FramesUntil(() => Saved == 5 && Shows(TalkLabel, I18N.T("guide_talk_4"))), "the last talk did not follow the reward");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward));
+                session.Click(Talk + "collider", 5);
+                Assert.True(session.FramesUntil(() => Saved == 6), "the last step was not saved");
+                Assert.False(GuideMgr.Instance.IsGuideing);
+                Assert.False(UIMgr.Instance.GuideRoot.gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void RoleWhoseSavedStepIsTheLastGetsNoGuide()
+        {
+            // The server's attributes for this role hold the last step, 6.
+            using (var session = new GameSession("veteran"))
+            {
+                session.Host.Frames(200);
+                Assert.Equal(6, Saved);
+                Assert.False(GuideMgr.Instance.IsGuideing);
+                Assert.False(UIMgr.Instance.GuideRoot.gameObject.activeSelf);
+            }
+        }
+    }
+}
