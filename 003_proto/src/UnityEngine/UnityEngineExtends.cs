@@ -181,6 +181,7 @@ namespace UnityEngine
                 return;
             //  优化开关机性能缓慢问题
             SetActive(gameObject, bValue);
+            // The grid call sets the active state too, so it is handed the same value.
             UIUsefulTool.SetGridChild(gameObject, parent, bValue);
         }
         /// <summary>
