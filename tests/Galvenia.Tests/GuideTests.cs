@@ -37,6 +37,7 @@ namespace Galvenia.Tests
         [Fact]
         public void NewRoleGuidePointsAtItsStepsAndEachClickMovesItOnAndIsSaved()
         {
+            // The server's attributes for this role hold no saved step: a new role.
             using (var session = new GameSession("novice"))
             {
                 // The start's camera play opens the first step: the guide's talk.
@@ -85,7 +86,7 @@ namespace Galvenia.Tests
                 Assert.True(session.FramesUntil(() => Saved == 5 && Shows(TalkLabel, I18N.T("guide_talk_4"))), "the last talk did not follow the reward");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward));
                 session.Click(Talk + "collider", 5);
-                Assert.True(session.FramesUntil(() => Saved == 6), "the last step was not saved");
+                Assert.True(session.FramesUntil(() => Saved == GuideConstants.LastStep), "the last step was not saved");
                 Assert.False(GuideMgr.Instance.IsGuideing);
                 Assert.False(UIMgr.Instance.GuideRoot.gameObject.activeSelf);
             }
@@ -94,13 +95,16 @@ namespace Galvenia.Tests
         [Fact]
         public void RoleWhoseSavedStepIsTheLastGetsNoGuide()
         {
-            // The server's attributes for this role hold the last step, 6.
+            // The server's attributes for a role hold the last step (410) unless they name another.
             using (var session = new GameSession("veteran"))
             {
                 session.Host.Frames(200);
-                Assert.Equal(6, Saved);
+                Assert.Equal(GuideConstants.LastStep, Saved);
                 Assert.False(GuideMgr.Instance.IsGuideing);
                 Assert.False(UIMgr.Instance.GuideRoot.gameObject.activeSelf);
+                // Out of the guide every land answers its tap: the castle's opens its panel.
+                session.Click("MainCity_2.0/CityBuild/land1");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
             }
         }
     }
