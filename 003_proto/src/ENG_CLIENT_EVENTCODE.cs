@@ -10,7 +10,7 @@ public sealed class ENG_CLIENT_EVENTCODE
     public const int E_Get_Maginc_Treasure_Info = 3901;
     public const int E_Magic_cards_prepare_complete = 3902;
     public const int E_MAGIC_RELEASE_ERROR = 3903;
-    public const int E_On_CardLvUp_Finish = 3904;
+    public const int E_On_CardLvUp_Finish = ECoreEventType.EID_ShowUpgradeEffect;
     public const int E_On_Magic_Level_Up = 3905;
     public const int E_ON_MAGICINFO_UPDATE = 3906;
     public const int E_ON_MagicRefresh_Click = 3907;

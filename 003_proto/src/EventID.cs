@@ -33,7 +33,7 @@ public sealed class EventID
     public const int EVENT_UN_UPDATEPOWER = 2023;
     public const int EVENT_UPDATE_KINGINFO = 2024;
     public const int EventBuildCard = ECoreEventType.EID_SelectCard;
-    public const int EventBuildCardResearch = 2025;
+    public const int EventBuildCardResearch = ECoreEventType.EID_ShowUpgradeEffect;
     public const int EventDispatchEffect_Ready = ECoreEventType.EID_Show_Effect_Ready;
     public const int EventKingDark_Card_Update_Count = ECoreEventType.EID_Update_Card_count_E;
     public const int EventKingDark_Remove_AlReady_Card = ECoreEventType.EID_Delete_AlReady_Card;

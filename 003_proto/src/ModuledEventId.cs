@@ -6,5 +6,5 @@
 /// </summary>
 public enum ModuledEventId
 {
-    EventMagicCardUpdateCards = 7300,
+    EventMagicCardUpdateCards = EventID.EventBuildCard,
 }
