@@ -28,6 +28,13 @@ namespace Galvenia.Tests
             System.Console.WriteLine("DUMP " + path + (go == null ? " none" : "\n" + string.Join("\n", go.GetComponentsInChildren<UILabel>(true).Select(l => l.transform.parent.name + "/" + l.name + "=" + l.text))));
         }
 
+        /// <summary>The path of a card in the page's grid (the grid orders them by state).</summary>
+        private static string Card(int id)
+        {
+            Transform card = GameObject.Find(Root + "UIMagicCards/CardGrid/CardPanel/Grid_All").GetComponentsInChildren<UICardsItem>(true).First(c => c.name == id.ToString()).transform;
+            return Root + "UIMagicCards/CardGrid/CardPanel/Grid_All/" + card.parent.parent.name + "/" + card.parent.name + "/" + card.name;
+        }
+
         private static void OpenCards(GameSession session)
         {
             session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
@@ -56,6 +63,38 @@ namespace Galvenia.Tests
                 Assert.False(GameObject.Find(Up + "btn_Upgrade1").GetComponent<UIButton>().isEnabled);
                 session.Click(Up + "btn_Upgrade1", 90);
                 Assert.Equal(2, DataMgr.Instance.Dic_MagicSkill_Info[1001]);
+            }
+        }
+
+        [Fact]
+        public void ReadySlotsTakeAReadyCardOutAndPrepareAnother()
+        {
+            using (var session = new GameSession("mage"))
+            {
+                OpenCards(session);
+                const string Ready = "UIMagicCards/ReadyGrid/";
+                const string Slots = Ready + "ReadtPanel/Grid_All/";
+                session.Click(Root + Ready + "Btn_Ready1");
+                // A locked card is refused by the page's own check.
+                session.Click(Card(1003));
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("magic_name_49"));
+                Assert.Null(GameObject.Find(Root + Slots + "1003"));
+
+                // The ready card asks before it leaves its slot; the server's answer takes it out.
+                session.Click(Card(1001));
+                Assert.Equal(string.Format(I18N.T("magic_name_13"), I18N.T("magic_name_1001")), Text("UIMagicRemove/lbl_Des0"));
+                session.Click(Root + "UIMagicRemove/Btn_Delete", 120);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_MagicRemove));
+                Assert.Null(GameObject.Find(Root + Slots + "1001"));
+
+                // Another card goes in; its preparation time shows and the ready button sends it.
+                session.Click(Card(1002));
+                Assert.Equal(I18N.T("magic_name_1002"), Text(Slots + "1002/Lbl_Name"));
+                Assert.Equal("00:01:00", Text(Ready + "Btn_Ready0/Panel/lbl_time"));
+                session.Click(Root + Ready + "Btn_Ready0/Panel/Btn_Collider", 60);
+                Assert.Equal(I18N.T("mass_25"), Text(Ready + "Btn_Ready0/Panel/lbl_des"));
+                Assert.Equal(new[] { 1002 }, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].m_Card_sortLsit);
+                Assert.Equal(2, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[1002].card_State);
             }
         }
     }
