@@ -97,5 +97,26 @@ namespace Galvenia.Tests
                 Assert.Equal(2, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[1002].card_State);
             }
         }
+
+        [Fact]
+        public void ALockedCardIsUnlockedFromItsPage()
+        {
+            using (var session = new GameSession("mage"))
+            {
+                OpenCards(session);
+                session.Click(Card(1003), 60);
+                const string Up = Front + "UICardsUpGrade/";
+                Assert.Equal(I18N.T("magic_btn_1"), Text(Up + "btn_Upgrade0/Label"));
+                Assert.Equal("[00F600]1/1[-]", Text(Up + "MagicLevel/ResCount/lbl_Count"));
+                // A locked card sends its unlock at once; the answer closes the page once its
+                // effect has run, and the card stands unlocked at level 1 with its piece spent.
+                session.Click(Up + "btn_Upgrade0", 150);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_CardsUpGrade));
+                Assert.Equal(1, DataMgr.Instance.Dic_MagicSkill_Info[1003]);
+                Assert.Equal(1, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[1003].card_State);
+                Assert.False(GameObject.Find(Card(1003)).transform.Find("spr_Lock").gameObject.activeSelf);
+                Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_CardItem(1003));
+            }
+        }
     }
 }
