@@ -118,5 +118,26 @@ namespace Galvenia.Tests
                 Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_CardItem(1003));
             }
         }
+
+        [Fact]
+        public void MagicBuffsFromTheMainScreen()
+        {
+            using (var session = new GameSession("mage"))
+            {
+                session.Click(Root + "UIMainMenu/Top/buff_View/btn_MagicBuff", 60);
+                const string Grid = "UIBuffList/Mid/List/BuffPanel/Grid/";
+                Assert.Equal(I18N.T("btn_city_25"), Text("UIBuffList/Top/TopBg/Label"));
+                // The gain (the tower's card as a buff, with its card's time) under its header,
+                // the other's shield under the debuffs.
+                Assert.Equal(I18N.T("magic_name_10001"), Text(Grid + "10001/lbl_Name"));
+                Assert.Equal("[000000]" + string.Format(I18N.T("magic_des_10001"), 60.Convert_time()) + "[-]", Text(Grid + "10001/lbl_Exp"));
+                Assert.Equal("mage", Text(Grid + "10001/lbl_Peop"));
+                Assert.StartsWith("00:03:5", Text(Grid + "10001/ProgressBar/lbl_Time"));
+                Assert.Equal("Morgana", Text(Grid + "10100/lbl_Peop"));
+                Assert.Equal("[0a28b6][u]K:1 X:260 Y:255[/u][-]", Text(Grid + "10100/lbl_Pos"));
+                var rows = GameObject.Find(Root + Grid).transform;
+                Assert.Equal(new[] { "top_info(Clone)", "10001", "top_info2(Clone)", "10100" }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).name).ToArray());
+            }
+        }
     }
 }
