@@ -139,5 +139,33 @@ namespace Galvenia.Tests
                 Assert.Equal(new[] { "top_info(Clone)", "10001", "top_info2(Clone)", "10100" }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).name).ToArray());
             }
         }
+
+        [Fact]
+        public void TheWorkshopMakesAMaterial()
+        {
+            using (var session = new GameSession("maker"))
+            {
+                session.FramesUntil(() => DataMgr.CurCastleInfo.MakeMaterialInfo != null && DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 42) != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land42");
+                Assert.Equal(I18N.T("build_name_29"), Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/produce", 60);
+                const string Shop = "UiMagicWorkShopMaterial/";
+                Assert.Equal(I18N.T("magic_produce_02") + "20%", Text(Shop + "Top_info/Lbl_info"));
+                // The first tab's materials: the one the lord's level allows, its time with the
+                // workshop's 20% (600 s / 1.2), and the one that needs level 5, locked.
+                Transform grid = GameObject.Find(Root + Shop + "Function_panel/Panel/Grid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal(string.Format(I18N.T("item_name_13001"), 1), grid.GetChild(0).Find("Lbl_info").GetComponent<UILabel>().text);
+                Assert.Equal("00:08:20", grid.GetChild(0).Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("item_name_13002"), 2), grid.GetChild(1).Find("Lbl_info").GetComponent<UILabel>().text);
+                Assert.Equal("[FF2200]" + string.Format(I18N.T("magic_produce_07"), 5) + "[-]", grid.GetChild(1).Find("lblLock").GetComponent<UILabel>().text);
+                Assert.False(grid.GetChild(1).Find("BuyButton").gameObject.activeSelf);
+
+                session.Click(Root + Shop + "Function_panel/Panel/Grid/Item(Clone)/BuyButton", 20);
+                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+                Assert.NotNull(notify);
+                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == string.Format(I18N.T("magic_produce_05"), string.Format(I18N.T("item_name_13001"), 1)));
+            }
+        }
     }
 }
