@@ -22,12 +22,6 @@ namespace Galvenia.Tests
             return go.GetComponent<UILabel>().text;
         }
 
-        private static void Dump(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            System.Console.WriteLine("DUMP " + path + (go == null ? " none" : "\n" + string.Join("\n", go.GetComponentsInChildren<UILabel>(true).Select(l => l.transform.parent.name + "/" + l.name + "=" + l.text))));
-        }
-
         /// <summary>The path of a card in the page's grid (the grid orders them by state).</summary>
         private static string Card(int id)
         {
@@ -165,6 +159,25 @@ namespace Galvenia.Tests
                 UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
                 Assert.NotNull(notify);
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == string.Format(I18N.T("magic_produce_05"), string.Format(I18N.T("item_name_13001"), 1)));
+            }
+        }
+
+        [Fact]
+        public void TheTowersMagicPowerLevelsUpWithItsDust()
+        {
+            using (var session = new GameSession("mage"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.Dic_City_MagicInfo.ContainsKey(DataMgr.CCastleGuid), 500);
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_power", 60);
+                Assert.Equal("1", Text("UIMagicExp/Lv_Grid/lbl_Num"));
+                Assert.Equal("15/10", Text("UIMagicExp/StarsCount/lbl_Num"));
+                session.Click(Root + "UIMagicExp/Btn_Add", 60);
+                Assert.Equal(2, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].magic_level);
+                Assert.Equal("2", Text("UIMagicExp/Lv_Grid/lbl_Num"));
+                // Level 2 needs 20 dust: the page's own check leaves the button disabled.
+                Assert.Equal("15/20", Text("UIMagicExp/StarsCount/lbl_Num"));
+                Assert.False(GameObject.Find(Root + "UIMagicExp/Btn_Add").GetComponent<UIButton>().isEnabled);
             }
         }
     }
