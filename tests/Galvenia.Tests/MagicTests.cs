@@ -86,9 +86,12 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("magic_name_1002"), Text(Slots + "1002/Lbl_Name"));
                 Assert.Equal("00:01:00", Text(Ready + "Btn_Ready0/Panel/lbl_time"));
                 session.Click(Root + Ready + "Btn_Ready0/Panel/Btn_Collider", 60);
-                Assert.Equal(I18N.T("mass_25"), Text(Ready + "Btn_Ready0/Panel/lbl_des"));
                 Assert.Equal(new[] { 1002 }, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].m_Card_sortLsit);
-                Assert.Equal(2, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[1002].card_State);
+                // The stand-in's finish notify follows the answer: the card stands ready in its
+                // slot and the slots' own button is back.
+                Assert.Equal(3, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[1002].card_State);
+                Assert.NotNull(GameObject.Find(Root + Slots + "1002"));
+                Assert.NotNull(GameObject.Find(Root + Ready + "Btn_Ready1"));
             }
         }
 
