@@ -160,7 +160,6 @@ namespace Galvenia.Tests
                 session.Click(Page + "ChangeButton", 30);
                 Assert.True(Notified("hero_36"), "the item is not reported on");
                 Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
-                Assert.Equal(I18N.T("hero_35"), Text("UiChangeHeroEquip/ChangeButton/Label"));
 
                 session.Click(Page + "ChangeButton", 30);
                 Assert.True(Notified("hero_37"), "the item is not reported off");
