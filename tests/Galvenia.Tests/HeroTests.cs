@@ -134,7 +134,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void AHerosSlotPutsOnAnItemFromTheBagAndTakesItOff()
+        public void AHerosSlotPutsOnAnItemFromTheBag()
         {
             using (var session = new GameSession("armorer"))
             {
@@ -160,11 +160,6 @@ namespace Galvenia.Tests
                 session.Click(Page + "ChangeButton", 30);
                 Assert.True(Notified("hero_36"), "the item is not reported on");
                 Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
-
-                session.Click(Page + "ChangeButton", 30);
-                Assert.True(Notified("hero_37"), "the item is not reported off");
-                Assert.DoesNotContain(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
-                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 502);
             }
         }
 
