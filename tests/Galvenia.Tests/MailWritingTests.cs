@@ -131,6 +131,51 @@ namespace Galvenia.Tests
             }
         }
 
+        /// <summary>The labels' texts of an open page.</summary>
+        private static string[] Texts(EUIPage page)
+        {
+            return System.Array.ConvertAll(UIMgr.Instance.GetPage(page).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text);
+        }
+
+        [Fact]
+        public void ABattleReportOpensWithBothSidesFiguresAndItsDetailListsTheTroops()
+        {
+            using (var session = new GameSession("warrior"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
+                Transform battle = null;
+                for (int i = 0; i < grid.childCount; i++)
+                {
+                    Transform title = grid.GetChild(i).Find("des1/lbl_Title");
+                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") battle = grid.GetChild(i);
+                }
+                Assert.NotNull(battle);
+                Tap(session, battle, 40);
+
+                // The attack on Brenna: the plunder, each side's power and its troops before and after.
+                const string Report = Root + "UIBattleReport/";
+                Assert.Equal(string.Format(I18N.T("ui_report_19"), "Brenna"), GameObject.Find(Report + "TitleReport/lbl_des").GetComponent<UILabel>().text);
+                string[] texts = Texts(EUIPage.UI_BattleReport);
+                Assert.Contains("[003d11]+2,400[-]", texts);
+                Assert.Contains(texts, t => t.Contains("4,200"));
+                Assert.Contains(texts, t => t.Contains("3,100"));
+                Assert.Equal("200", GameObject.Find(Report + "DragPanel/Panel/Grid/Army/MyArmyReport/des2/lbl_count").GetComponent<UILabel>().text);
+                Assert.Equal("700", GameObject.Find(Report + "DragPanel/Panel/Grid/Army/OtherArmyReport/des2/lbl_count").GetComponent<UILabel>().text);
+                Assert.Contains("[381600]1,200[-]", texts);
+                Assert.Contains("[381600]900[-]", texts);
+
+                // Its detail: each side's spearmen, survived, wounded and dead.
+                session.Click(Report + "DragPanel/Panel/Grid/Btns/Btn_detial");
+                string[] detail = Texts(EUIPage.UI_DetialReport);
+                Assert.Contains(I18N.T("arms_name_101"), detail);
+                Assert.Contains("1,000", detail);
+                Assert.Contains("400", detail);
+            }
+        }
+
         [Fact]
         public void AScoutReportAndAGatheringReportOpenInTheirOwnScreensWithTheirFigures()
         {
