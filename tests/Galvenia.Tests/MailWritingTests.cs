@@ -177,6 +177,29 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void ClaimAllFromLevelSixClaimsTheAttachmentsAndTheListAndUnreadCountFollow()
+        {
+            // The alliance member's start: a lord of level 6, with the supply crate unclaimed.
+            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("claimer", state))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)", 40);
+                Transform crate = GameObject.Find(Enter + "EmailPanel/Grid_All").transform.GetChild(0);
+                Assert.True(crate.Find("Icon_gift").gameObject.activeSelf, "the crate's attachment is unclaimed");
+                Assert.Equal(1, EmailDataMgr.Unread_Email_num);
+
+                session.Click(Enter + "Bottom/Grid/btn_GetAll");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_CommonReWard));
+                Assert.False(crate.Find("Icon_gift").gameObject.activeSelf, "the claimed attachment still shows");
+                Assert.False(crate.Find("spr_isRead").gameObject.activeSelf, "the claimed mail is still unread");
+                Assert.Equal(0, EmailDataMgr.Unread_Email_num);
+                Assert.Null(GameObject.Find(Enter + "Bottom/Grid/btn_GetAll"));
+            }
+        }
+
+        [Fact]
         public void AScoutReportAndAGatheringReportOpenInTheirOwnScreensWithTheirFigures()
         {
             using (var session = new GameSession("reporter"))

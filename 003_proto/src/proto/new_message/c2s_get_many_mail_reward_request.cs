@@ -12,7 +12,7 @@ namespace proto.new_message
 		/// 邮件guid
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, Name=@"guid")]
-		public List<String> guid { get; set; }
+		public List<String> guid { get; set; } = new List<String>();
 	}
 
 	/// <summary>
