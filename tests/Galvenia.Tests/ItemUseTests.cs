@@ -74,5 +74,32 @@ namespace Galvenia.Tests
                 Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
             }
         }
+
+        [Fact]
+        public void BuyAndUseFromTheResourceListRaisesFoodAndTakesGoldAndTooLittleGoldIsRefused()
+        {
+            using (var session = new GameSession("resbuyer"))
+            {
+                const string List = Root + "UIResourceList/Mid/";
+                session.Click(Root + "UIMainMenu/Top/Resource/btn_Food");
+                Assert.Equal("0", GameObject.Find(List + "ItemPanel/ItemGrid/20102/Num").GetComponent<UILabel>().text);
+
+                // None held: the food item is bought for 400 gold and used at once; the notifies
+                // after the answer bring the gold and the food.
+                session.Click(List + "ItemPanel/ItemGrid/20102/BuyButton", 20);
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.True(Notified(I18N.T("prompt_info_25")), "no report of the buy-and-use");
+                Assert.Equal("100", GameObject.Find(List + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
+                Assert.Equal("10,000", GameObject.Find(List + "DetailView/VFood/lbl_CurNum").GetComponent<UILabel>().text);
+                Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(20102));
+
+                // The wood item costs 1,000 with 100 left: the server refuses and the code offers gold.
+                session.Click(List + "ResBtns/wood", 20);
+                session.Click(List + "ItemPanel/ItemGrid/20201/BuyButton", 20);
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(100, DataMgr.Instance.UserData.Gold);
+            }
+        }
     }
 }
