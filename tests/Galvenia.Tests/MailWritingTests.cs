@@ -42,6 +42,29 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void AnAllianceMemberWritesToTheAllianceFromItsScreenAndAnEmptyTextIsRefused()
+        {
+            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("allywriter", state))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+                session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
+                session.Click(Root + "UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/Btn_mail");
+
+                // The alliance is the receiver and the title, neither to be changed.
+                Assert.Equal(I18N.T("mail_3"), GameObject.Find(Write + "NameItem/TO_Input").GetComponent<UIInput>().value);
+                Assert.Equal(I18N.T("mail_3"), GameObject.Find(Write + "TitleItem/Title_Input").GetComponent<UIInput>().value);
+                session.Click(Write + "Title/btn_SendEmail", 10);
+                Assert.True(Notified(I18N.T("mail_87")), "no refusal of the empty text");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+
+                session.Host.Command("type " + Write + "BodyItem/Cont_Input Muster at the fords at dawn.");
+                session.Click(Write + "Title/btn_SendEmail", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+            }
+        }
+
         /// <summary>Touches an object as the player's click does, for rows that share one name.</summary>
         private static void Tap(GameSession session, Transform row, int frames = 30)
         {
