@@ -101,5 +101,21 @@ namespace Galvenia.Tests
                 Assert.Equal(100, DataMgr.Instance.UserData.Gold);
             }
         }
+
+        [Fact]
+        public void UsingMoreThanTheBagHoldsIsRefusedWithoutARequest()
+        {
+            using (var session = new GameSession("overuser"))
+            {
+                // Nine of the five food items held: the item manager's own check refuses them.
+                ItemMgr.Instance.UseItem_Request(20101, 9, "{}");
+                session.Host.Frames(30);
+                UIData dialog = UIMgr.Instance.GetPage(EUIPage.UI_ShowTips);
+                Assert.NotNull(dialog);
+                Assert.Contains(dialog.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == string.Format(I18N.T("prompt_info_48"), I18N.T("prompt_info_49")));
+                Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
+                Assert.True(DataMgr.CurCastleInfo.GetResNum("food") < 7000, "the refused items were used");
+            }
+        }
     }
 }
