@@ -200,6 +200,27 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void AMonsterHuntReportShowsTheHerosExperienceAndTheBeastsHealth()
+        {
+            using (var session = new GameSession("hunter"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Tap(session, types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
+
+                // The wolf of 50,000 health lost 30,000 to the hero and has 20,000 left.
+                const string Grid = Root + "UIEmail_Battle_Hero/Detial_Grid/DetialPanel/Grid/";
+                Assert.Equal("Aldric the Bold", GameObject.Find(Grid + "Hero_Beast/icon_Hero/lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal("EXP+120", GameObject.Find(Grid + "Hero_Beast/icon_Hero/lbl_Exp").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("boss_name_1"), GameObject.Find(Grid + "Hero_Beast/icon_Beast/Sprite/Label").GetComponent<UILabel>().text);
+                Assert.Equal("20,000", GameObject.Find(Grid + "Hero_Beast/icon_Beast/ProgressBarItem/lbl_count").GetComponent<UILabel>().text);
+                Assert.Contains("60.00%", GameObject.Find(Grid + "lbl_des").GetComponent<UILabel>().text);
+                Assert.Contains("40.00%", GameObject.Find(Grid + "lbl_des").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
         public void ClaimAllFromLevelSixClaimsTheAttachmentsAndTheListAndUnreadCountFollow()
         {
             // The alliance member's start: a lord of level 6, with the supply crate unclaimed.
