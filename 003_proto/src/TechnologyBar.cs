@@ -207,6 +207,8 @@ public class TechnologyBar : BaseTimeBar
     protected override void OnBarFinishedTrigger()
     {
         // 科技进度走完了应该通知成功，且去除FX特效
+        // A bar that no screen has shown has not read its castle yet (OnTick reads it).
+        _castle = DataMgr.CurCastleInfo;
         if (_castle == null)
         {
             return;

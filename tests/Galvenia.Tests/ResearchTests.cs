@@ -77,6 +77,9 @@ namespace Galvenia.Tests
                 Assert.Equal(2, tech.Level);
                 Assert.Equal((int)ResearchState.RESEARCH_FINISH, tech.ReseState);
                 Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+                // The finished bar leaves the academy's land: its tap opens the panel again.
+                OpenTree(session);
+                Assert.Equal("2/3", Text(Tree + "10101/main_bg/lbl_Lv"));
             }
         }
     
