@@ -11,8 +11,8 @@ public sealed class EventName
     public const int ERollback_Card = 3401;
     public const int GemUpdateRes = ECoreEventType.EID_NotifyUpdateGemResult;
     public const int SYSTEM_FOLLOW_COMP = ECoreEventType.EID_Up_System_Target;
-    public const int SYSTEM_RESEARCH_COMP = 3403;
-    public const int SYSTEM_RESEARCH_TARGET = 3404;
+    public const int SYSTEM_RESEARCH_COMP = ECoreEventType.EID_Up_System_Research;
+    public const int SYSTEM_RESEARCH_TARGET = ECoreEventType.EID_Up_System_Reform;
     public const int WH_EquipItemClicked = ECoreEventType.EID_EquipFillItemClicked;
     public const int WH_GemItemClicked = ECoreEventType.EID_GemFillItemClicked;
     public const int WH_MaterialItemClicked = ECoreEventType.EID_MaterialFillItemClicked;

@@ -33,6 +33,19 @@ namespace Galvenia.Tests
             session.Click(Root + "UITouchPanel/Popup/BtnRoot/research", 60);
         }
 
+        /// <summary>
+        /// The player's click on a row that its path can't single out (the list's rows share a
+        /// name): the same touch the click command sends.
+        /// </summary>
+        private static void Touch(GameSession session, Transform t, int frames = 30)
+        {
+            UICamera.hoveredObject = t.gameObject;
+            UICamera.Notify(t.gameObject, "OnPress", true);
+            UICamera.Notify(t.gameObject, "OnPress", false);
+            UICamera.Notify(t.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
         [Fact]
         public void AcademyOpensTheTreeAndResearchRunsOnItsTimerUntilASpeedUpFinishesIt()
         {
@@ -102,7 +115,7 @@ namespace Galvenia.Tests
                 // The government list: the server's adopted council, the standing army still open.
                 session.Click(Root + "UISystemResearch/Mid/Icon_zhuangshi");
                 Transform rows = GameObject.Find(Root + "UISystemCountry/View/view/Mid").transform;
-                Assert.Equal(2, rows.childCount);
+                Assert.Equal(3, rows.childCount);
                 Assert.Equal(I18N.T("policies_name_51"), rows.GetChild(0).Find("Label_Title").GetComponent<UILabel>().text);
                 Assert.True(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
                 Assert.False(rows.GetChild(1).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
@@ -134,6 +147,39 @@ namespace Galvenia.Tests
                 UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true),
                     l => l.text == string.Format(I18N.T("policies_tips_1"), I18N.T("policies_name_13")));
+            }
+        }
+    
+        [Fact]
+        public void SchoolsGovernmentListReformsToAnAdoptedGovernmentOnItsTimer()
+        {
+            using (var session = new GameSession("reformer"))
+            {
+                const string School = Root + "UISystemSchool/Bottom/Left_info/";
+                session.FramesUntil(() => SystemDataMgr.Instance.systemData != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land32");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/reform", 60);
+                Assert.Equal(string.Format(I18N.T("system_2"), I18N.T("policies_name_41")), Text(School + "Top/Lbl"));
+                session.Click(School + "Btn_l", 60);
+
+                // The current government can't be chosen again; the other adopted one offers its reform.
+                Transform rows = GameObject.Find(Root + "UISystemCountry/View/view/Mid").transform;
+                Assert.Equal(I18N.T("system_7"), rows.GetChild(0).Find("Btn_Research/Lbl_NEW").GetComponent<UILabel>().text);
+                Assert.False(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
+                Assert.Equal(I18N.T("policies_name_42"), rows.GetChild(1).Find("Label_Title").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("system_btn_1"), rows.GetChild(1).Find("Btn_Research/Lbl_NEW").GetComponent<UILabel>().text);
+                Touch(session, rows.GetChild(1).Find("Btn_Research"));
+                Assert.Equal(string.Format(I18N.T("system_24"), 24), Text(Root + "UIReformSystemPop/Bg_pop/Lbl_info"));
+
+                // The server's answer starts the reform: the pages close, the notice shows and
+                // the school's government panel counts the reform down in place of its button.
+                session.Click(Root + "UIReformSystemPop/Bg_pop/Btn_right", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Reform));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Country));
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("policies_tips_3"));
+                Assert.Equal(2, SystemDataMgr.Instance.systemData.interiorDatas.Find(d => d.system_id == 4201).system_active);
+                Assert.Equal(UIUsefulTool.FormatTimeStr(3600), Text(School + "Lbl"));
+                Assert.False(GameObject.Find(Root + "UISystemSchool/Bottom").transform.Find("Left_info/Btn_l").gameObject.activeSelf);
             }
         }
     }
