@@ -7,8 +7,8 @@
 public sealed class EventName
 {
     public const int ConnectLogic = EventEnum.ConnectLogic;
-    public const int ERoll_Card = 3400;
-    public const int ERollback_Card = 3401;
+    public const int ERoll_Card = ECoreEventType.EID_Show_Card_info;
+    public const int ERollback_Card = ECoreEventType.EID_ResetCardPosition;
     public const int GemUpdateRes = ECoreEventType.EID_NotifyUpdateGemResult;
     public const int SYSTEM_FOLLOW_COMP = ECoreEventType.EID_Up_System_Target;
     public const int SYSTEM_RESEARCH_COMP = ECoreEventType.EID_Up_System_Research;

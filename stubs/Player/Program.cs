@@ -233,11 +233,11 @@ namespace Player
             }
             if (parts.Length < 2)
             {
-                Output("player: commands are click PATH, type PATH TEXT, show PATH, frames N, quit");
+                Output("player: commands are click PATH, type PATH TEXT, drag FROM TO, show PATH, frames N, quit");
                 return true;
             }
             // click and show take the rest of the line, so a path may hold spaces.
-            string path = verb == "type" ? parts[1] : line.Substring(verb.Length).Trim();
+            string path = verb == "type" || verb == "drag" ? parts[1] : line.Substring(verb.Length).Trim();
             GameObject go = FindPath(path);
             if (go == null)
             {
@@ -261,6 +261,16 @@ namespace Player
                     UICamera.Notify(go, "OnClick", null);
                     Output("player: clicked " + path);
                     break;
+                case "drag":
+                    GameObject to = parts.Length > 2 ? FindPath(parts[2]) : null;
+                    if (to == null)
+                    {
+                        Output("player: no active object at " + (parts.Length > 2 ? parts[2] : string.Empty));
+                        break;
+                    }
+                    Drag(go, to);
+                    Output("player: dragged " + path + " to " + parts[2]);
+                    break;
                 case "type":
                     UIInput input = go.GetComponent<UIInput>();
                     if (input == null)
@@ -283,6 +293,31 @@ namespace Player
                     break;
             }
             return true;
+        }
+
+        /// <summary>
+        /// A finger put on the object, moved to the other's place in steps (a frame each) and lifted
+        /// there: NGUI's touch events in their order, the moves in screen pixels (NGUI turns them
+        /// back into the root's units).
+        /// </summary>
+        private void Drag(GameObject go, GameObject to)
+        {
+            const int steps = 10;
+            Transform space = go.transform.parent ?? go.transform;
+            Vector3 move = space.InverseTransformPoint(to.transform.position) - space.InverseTransformPoint(go.transform.position);
+            Vector2 step = new Vector2(move.x, move.y) / (UIRoot.GetPixelSizeAdjustment(go) * steps);
+            UICamera.hoveredObject = go;
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.Notify(go, "OnDragStart", null);
+            for (int i = 0; i < steps; i++)
+            {
+                UICamera.Notify(go, "OnDrag", step);
+                Frame();
+            }
+            UICamera.hoveredObject = to;
+            UICamera.Notify(go, "OnDragEnd", null);
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(to, "OnDrop", go);
         }
 
         private static string PathOf(Transform t)

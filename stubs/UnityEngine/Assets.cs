@@ -202,7 +202,7 @@ namespace UnityEngine
         // collects its components finds them. A word "field=part/path" after a component type is that
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
-        // property is the value the prefab holds (a label's first text, "text=0"). "inactive": the
+        // property is the value the prefab holds (a label's first text, "text=0"; a position "x,y,z"). "inactive": the
         // part is saved inactive, as a closed sub-panel is. A behaviour's empty public field of a
         // component type named on the same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
@@ -242,7 +242,10 @@ namespace UnityEngine
             if (f == null)
             {
                 var prop = comp.GetType().GetProperty(field);
-                if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                // A position is "x,y,z" ("Title Transform localPosition=0,300,0").
+                float[] xyz = prop != null && prop.PropertyType == typeof(Vector3) ? Array.ConvertAll(paths.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)) : null;
+                if (xyz != null) prop.SetValue(comp, new Vector3(xyz[0], xyz[1], xyz[2]));
+                else if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
                 else Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field);
                 return;
             }

@@ -6,7 +6,7 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The magic tower's cards from the more menu: a card's upgrade, the ready slots, the tower's
-    /// skills, the magic buff list and the workshop.
+    /// skills, the magic buff list, the workshop, and a ready card cast from the kingdom map.
     /// </summary>
     public class MagicTests
     {
@@ -181,6 +181,38 @@ namespace Galvenia.Tests
                 // Level 2 needs 20 dust: the page's own check leaves the button disabled.
                 Assert.Equal("15/20", Text("UIMagicExp/StarsCount/lbl_Num"));
                 Assert.False(GameObject.Find(Root + "UIMagicExp/Btn_Add").GetComponent<UIButton>().isEnabled);
+            }
+        }
+    
+        [Fact]
+        public void AReadyCardDraggedOntoTheCastingScreenIsReleasedOnAnEnemyAndRefusedOnTheOwnCastle()
+        {
+            using (var session = KingdomMapTests.OnMap("mage"))
+            {
+                const string Play = Root + "UIMagicPlay/";
+                // Another lord's castle: its magic button opens the casting screen with the ready card.
+                KingdomMapTests.Tap(session, 253, 248);
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic", 90);
+                Assert.Equal("25", Text(Play + "Buttom/Magic_count/lbl_Num"));
+                Assert.Equal(I18N.T("magic_name_guide_10"), Text(Play + "myCard/1001/Lbl_Targert"));
+                // The fireball dragged above the cards is released: the server's answer hides
+                // the cards and the screen closes after a second.
+                session.Host.Command("drag " + Play + "myCard/1001 " + Play + "Title");
+                session.Host.Frames(5);
+                Assert.Null(GameObject.Find(Play + "Title"));
+                session.Host.Frames(40);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay));
+
+                // On the own castle the enemy's card is refused by the screen's own check and
+                // goes back to its place.
+                KingdomMapTests.Tap(session, 250, 250);
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic", 90);
+                session.Host.Command("drag " + Play + "myCard/1001 " + Play + "Title");
+                session.Host.Frames(10);
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("magic_prompt_1"));
+                session.Host.Frames(30);
+                Assert.Equal(0f, GameObject.Find(Play + "myCard/1001").transform.localPosition.y);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay));
             }
         }
     }
