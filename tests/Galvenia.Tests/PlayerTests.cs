@@ -6,7 +6,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The player's own screens from the main screen: the lord's details and rename with the rename
-    /// item, the VIP page, the city's buffs with their time left, and the settings from the more menu.
+    /// item, the VIP page, the city's buffs with their time left, the settings from the more menu,
+    /// and the account bind that its task opens.
     /// </summary>
     public class PlayerTests
     {
@@ -163,6 +164,36 @@ namespace Galvenia.Tests
                 Assert.Equal("20", Text(Cards + "item1/1002/Lbl_MagicCont"));
                 Assert.Equal(I18N.T("magic_name_1001"), Text("UIMagicCards/ReadyGrid/ReadtPanel/Grid_All/1001/Lbl_Name"));
                 Assert.Equal(2, DataMgr.Instance.Dic_MagicSkill_Info[1002]);
+            }
+        }
+    
+        [Fact]
+        public void AccountBindOpensFromItsTaskAndItsNewGameAsksBeforeItsRequest()
+        {
+            using (var session = new GameSession("binder"))
+            {
+                const string Line = Root + "UIMainMenu/Top/HidePartail/Task";
+                const string Bind = Root + "UIAccountBind/";
+                // The task line first claims the done task; then the task page lists the bind task.
+                session.Click(Line, 80);
+                session.Click(Line);
+                session.Click(Root + "UITaskEnter/empire");
+                session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/21/Grid/1005");
+                session.Click(Root + "UITaskDetial/Btn_Start", 60);
+                Assert.Equal("()binder", Text("UIAccountBind/Upper_Bg/Label_name"));
+                Assert.Equal(I18N.T("resources_12") + ":" + DataMgr.Instance.UserData.Power.ToString("N0"), Text("UIAccountBind/Upper_Bg/Label_Strength"));
+                Assert.Equal("[FF2200]" + I18N.T("pleyer_accounts_5") + ":" + I18N.T("pleyer_accounts_7") + "[-]", Text("UIAccountBind/Bottom_Btn/Label_state"));
+
+                // A new game asks first; cancelled, nothing is sent and the button stays.
+                const string Confirm = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/";
+                session.Click(Bind + "Bottom_Btn/Btn_new", 20);
+                Assert.Equal(I18N.T("pleyer_accounts_14"), GameObject.Find(Confirm + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Confirm + "Btn_Cancel", 20);
+                Assert.True(GameObject.Find(Bind + "Bottom_Btn/Btn_new").GetComponent<UIButton>().isEnabled);
+                // Confirmed, the role's recreation is requested and the button is spent.
+                session.Click(Bind + "Bottom_Btn/Btn_new", 20);
+                session.Click(Confirm + "Btn_Speed", 20);
+                Assert.False(GameObject.Find(Bind + "Bottom_Btn/Btn_new").GetComponent<UIButton>().isEnabled);
             }
         }
     }
