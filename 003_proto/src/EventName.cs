@@ -7,12 +7,12 @@
 public sealed class EventName
 {
     public const int ConnectLogic = EventEnum.ConnectLogic;
-    public const int ERoll_Card = 3400;
-    public const int ERollback_Card = 3401;
+    public const int ERoll_Card = ECoreEventType.EID_Show_Card_info;
+    public const int ERollback_Card = ECoreEventType.EID_ResetCardPosition;
     public const int GemUpdateRes = ECoreEventType.EID_NotifyUpdateGemResult;
     public const int SYSTEM_FOLLOW_COMP = ECoreEventType.EID_Up_System_Target;
-    public const int SYSTEM_RESEARCH_COMP = 3403;
-    public const int SYSTEM_RESEARCH_TARGET = 3404;
+    public const int SYSTEM_RESEARCH_COMP = ECoreEventType.EID_Up_System_Research;
+    public const int SYSTEM_RESEARCH_TARGET = ECoreEventType.EID_Up_System_Reform;
     public const int WH_EquipItemClicked = ECoreEventType.EID_EquipFillItemClicked;
     public const int WH_GemItemClicked = ECoreEventType.EID_GemFillItemClicked;
     public const int WH_MaterialItemClicked = ECoreEventType.EID_MaterialFillItemClicked;
