@@ -6,7 +6,8 @@ using Xunit;
 namespace Galvenia.Tests
 {
     /// <summary>
-    /// The army from the city's lands: the barracks train and dismiss troops and show the reserves, the
+    /// The army from the city's lands: the barracks train troops (a speed-up completes the training and
+    /// the troops count in the city's army) and dismiss them and show the reserves, the
     /// armory makes traps, the hospital heals the wounded, the wall repairs traps, the embassy shows the
     /// troops aiding the city; a barbarian camp on the kingdom map offers its troops for hire.
     /// </summary>
@@ -38,6 +39,13 @@ namespace Galvenia.Tests
                 s += cell.Find("lbl_CurNum").GetComponent<UILabel>().text + "/" + cell.Find("lbl_PerNum").GetComponent<UILabel>().text + " ";
             }
             return s.Trim();
+        }
+
+        private static bool Notified(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && notify.UIGo != null
+                && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
         }
 
         [Fact]
@@ -86,6 +94,40 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
                 Assert.Equal("Training Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
                 Assert.Equal("00:00:20", Text(Training + "IsTraining/ProgressBar/lbl_Time"));
+            }
+        }
+
+        [Fact]
+        public void ASpeedUpCompletesTheTrainingAndTheKnightsCountInTheCitysArmy()
+        {
+            using (var session = new GameSession("drillmaster"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Kinds + "10003", 60);
+                session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 5");
+                session.Host.Frames(5);
+                session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+
+                // The barracks' running training, sped up with the bag's five-minute item (longer than the time left: asked first).
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Training + "IsTraining/Btn_Speed", 60);
+                Assert.Equal("Speed Up Training", Text(Root + "UISpeedUp/Top/TopBg/Label"));
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 1);
+
+                // The completion is told, the queue is free, and the city's army holds the five knights.
+                Assert.True(session.FramesUntil(() => Notified("Training Knight x5"), 30), "no notice of the completed training");
+                session.Host.Frames(50);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
+                Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
+                Assert.Equal(205, DataMgr.CurCastleInfo.ReserveServiceData.CastleArmyCount);
+                session.Click(Root + "UITraining/Top/btn_Return");
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                Assert.Equal("5", Text(Kinds + "10003/lbl_Num"));
+                Assert.Equal("100", Text(Kinds + "10001/lbl_Num"));
             }
         }
 
