@@ -129,7 +129,7 @@ public class GNeedItem : MonoBehaviour
 	
 	/// <summary>
 	/// Fills in the icon and title from typeID and compares the current Need_Count with what the
-	/// player owns. Only this method sets the manager's achieve flag; UpdataLableShow does not.
+	/// player owns, setting the manager's achieve flag as UpdataLableShow does for the selected count.
 	/// </summary>
 	public void SetInfo(EmployBarianMgr.NeedResyType needResyType)
 	{
@@ -222,7 +222,7 @@ public class GNeedItem : MonoBehaviour
 				lbl_Content.text = ContentStr;
 				spr_GOk.gameObject.SetActive(true);
 				getButton.gameObject.SetActive(false);
-				
+				EmployBarianMgr.Instance.IsResNeedAchieveGroup[typeID] = true;
 			}
 			else
 			{
@@ -232,6 +232,7 @@ public class GNeedItem : MonoBehaviour
 				lbl_Content.text = ContentStr;
 				spr_GOk.gameObject.SetActive(false);
 				getButton.gameObject.SetActive(true);
+				EmployBarianMgr.Instance.IsResNeedAchieveGroup[typeID] = false;
 			}
 		}
 	}

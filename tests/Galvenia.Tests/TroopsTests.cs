@@ -9,7 +9,7 @@ namespace Galvenia.Tests
     /// The army from the city's lands: the barracks train troops (a speed-up completes the training and
     /// the troops count in the city's army) and dismiss them and show the reserves, the
     /// armory makes traps, the hospital heals the wounded, the wall repairs traps, the embassy shows the
-    /// troops aiding the city; a barbarian camp on the kingdom map offers its troops for hire.
+    /// troops aiding the city; a barbarian camp on the kingdom map hires out its troops.
     /// </summary>
     public class TroopsTests
     {
@@ -310,7 +310,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void BarbarianCampOnTheMapOffersItsTroopsForHire()
+        public void BarbarianCampOnTheMapHiresItsTroopsAsFarAsTheResourcesGo()
         {
             using (var session = new GameSession("hirer"))
             {
@@ -327,14 +327,33 @@ namespace Galvenia.Tests
                 UIData panel = UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel);
                 Assert.NotNull(panel);
                 Assert.Equal("Barbarian camp Lv.1", Text(Root + "UITouchPanel/Popup/bm_Boss/lbl_Name"));
-                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hire", 30);
-                UIData hire = UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian);
-                Assert.NotNull(hire);
-                // The hire screen opens on the server's camp detail: its troops are the camp's kind.
-                var camp = (Mter_MZu_DetialInfo)typeof(UIBase).GetField("_argData",
-                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hire.UI);
-                Assert.Equal(10001, camp.Ainfo.AID);
-                Assert.Equal(300, camp.Mercenary_Count);
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hire", 60);
+
+                // The hire screen on the server's camp detail: the camp's swordsmen, what is left to hire
+                // and the city's room for mercenaries; it offers all 300, whose food and wood the city lacks.
+                string page = Root + "UIEmploybarbarian/";
+                Assert.Equal("Swordsman", Text(page + "Upper/lbl_GName"));
+                Assert.Equal("300/300", Text(page + "Upper/CanNumProBar/lbl_InfoNum"));
+                Assert.Equal("800/1,000", Text(page + "Upper/MaxNumProBar/lbl_InfoNum"));
+                Assert.Equal("300", GameObject.Find(page + "Mid/NumSlider/Input").GetComponent<UIInput>().value);
+                Transform costs = GameObject.Find(page + "Mid/ScrollView/GNeedGrid").transform;
+                Assert.Equal(2, costs.childCount);
+                Assert.StartsWith("[FF2200]15,000[-]", costs.GetChild(0).Find("lbl_Content").GetComponent<UILabel>().text);
+                session.Click(page + "Mid/btn_Employ", 10);
+                Assert.True(Notified("Not enough resources."), "no notice of the missing resources");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian));
+
+                // A hundred cost 5,000 of each: the hire is sent, the screen closes and they march home from the camp.
+                session.Host.Command("type " + page + "Mid/NumSlider/Input 100");
+                session.Host.Frames(5);
+                Assert.StartsWith("[381600]5,000/", costs.GetChild(0).Find("lbl_Content").GetComponent<UILabel>().text);
+                session.Click(page + "Mid/btn_Employ", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian));
+                marchinfo march = DataMgr.Instance.marchingInfoDictionary[9003];
+                Assert.Equal(march_Type.hire_tribe_back, march.MType);
+                Assert.Equal(grid, march.Source);
+                Assert.Equal(new Vctor2(250, 250), march.Target);
+                Assert.Equal(100, march.GetArmyNum());
             }
         }
 
