@@ -1445,6 +1445,7 @@ public class UIMsgCastle
             case TimeQueueType.Trap:
                 EventMgr.Instance.DispatchEvent<AddSpeedData>(EventID.UpdateTrainAddition, sdData);
                 EventMgr.Instance.DispatchEvent<bool>(EventID.UpDateTrainArmyList, true);
+                EventMgr.Instance.DispatchEvent<bool>(EventEnum.GET_TROOP_INFO_DONE, true);
                 break;
             case TimeQueueType.Recover_Troop:
             case TimeQueueType.Recover_Trap:

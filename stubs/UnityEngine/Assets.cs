@@ -202,7 +202,7 @@ namespace UnityEngine
         // collects its components finds them. A word "field=part/path" after a component type is that
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
-        // property is the value the prefab holds (a label's first text, "text=0"). "inactive": the
+        // property or a plain field is the value the prefab holds (a label's first text, "text=0"). "inactive": the
         // part is saved inactive, as a closed sub-panel is. A behaviour's empty public field of a
         // component type named on the same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
@@ -247,6 +247,7 @@ namespace UnityEngine
                 return;
             }
             Type ft = f.FieldType;
+            if (ft.IsPrimitive || ft == typeof(string)) { f.SetValue(comp, Convert.ChangeType(paths, ft, System.Globalization.CultureInfo.InvariantCulture)); return; }
             bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
             Type et = list ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
             var items = new List<object>();

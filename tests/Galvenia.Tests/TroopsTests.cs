@@ -7,9 +7,10 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The army from the city's lands: the barracks train troops (a speed-up completes the training and
-    /// the troops count in the city's army) and dismiss them and show the reserves, the
-    /// armory makes traps, the hospital heals the wounded, the wall repairs traps, the embassy shows the
-    /// troops aiding the city; a barbarian camp on the kingdom map hires out its troops.
+    /// the troops count in the city's army), dismiss them and show the reserves, the armory makes traps,
+    /// the hospital heals the wounded, the wall repairs traps, the embassy shows the troops aiding the
+    /// city. On the kingdom map a barbarian camp hires out its troops and the alliance's node shows its
+    /// garrison and takes the city's troops.
     /// </summary>
     public class TroopsTests
     {
@@ -354,6 +355,59 @@ namespace Galvenia.Tests
                 Assert.Equal(grid, march.Source);
                 Assert.Equal(new Vctor2(250, 250), march.Target);
                 Assert.Equal(100, march.GetArmyNum());
+            }
+        }
+
+        [Fact]
+        public void GarrisonOfTheAlliancesNodeListsItsTroopsAndStationsSomeOfTheCitys()
+        {
+            string state = Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("warden", state))
+            {
+                // The alliance's node on the kingdom map: its pop-up offers the garrison.
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                Vctor2 node = new Vctor2(251, 247);
+                session.Click(PathOf(KindomSceneMgr.Instance.m_Kland_Dic[node].transform), 30);
+                Assert.Equal("(SLV)Seal Altar", Text(Root + "UITouchPanel/Popup/bm_Empt/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/node_army", 60);
+
+                // The troops stationed there, from the server: the defenders, then the aid by level.
+                string page = Root + "UIGarrison/";
+                Assert.Equal("Stationed troops: 500/5,000", Text(page + "TITLE_BG/Lbl"));
+                Assert.Equal("400/1,000", Text(page + "Mid_1/ScrollView/Grid/Item2(Clone)/rt/Lbl_num"));
+                var stationed = new System.Collections.Generic.List<string>();
+                foreach (Transform row in GameObject.Find(page + "Mid_1/ScrollView/Grid").transform)
+                {
+                    if (row.name == "Item(Clone)")
+                    {
+                        stationed.Add(row.Find("rt/Lbl_name").GetComponent<UILabel>().text + " " + row.Find("rt/Lbl_").GetComponent<UILabel>().text);
+                    }
+                }
+                Assert.Equal(new[] { "Swordsman Troops:300", "Archer Troops:120", "Knight Troops:80" }, stationed);
+
+                // The city's own troops on the other tab; none chosen: the code's own message.
+                session.Click(page + "Toggle/btn_Magic", 60);
+                string grid = page + "Mid_2/ScrollView/Grid/";
+                Assert.Equal("Swordsman", Text(grid + "10001/Lbl_name"));
+                Assert.Equal("Archer", Text(grid + "10002/Lbl_name"));
+                session.Host.Command("type " + grid + "10001/Kuang2 0");
+                session.Host.Command("type " + grid + "10002/Kuang2 0");
+                session.Click(page + "Mid_2/Bottom/Btn", 20);
+                Assert.Equal("Choose the troops to send first.", Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+
+                // Eighty swordsmen and the archers' 50 (no more than the city holds) march to the node.
+                session.Host.Command("type " + grid + "10001/Kuang2 80");
+                session.Host.Command("type " + grid + "10002/Kuang2 90");
+                session.Host.Frames(5);
+                Assert.Equal("50", Text(grid + "10002/Kuang2/Num"));
+                Assert.Equal("130/1,000", Text(page + "Mid_2/Bottom/Icon/GameObject"));
+                session.Click(page + "Mid_2/Bottom/Btn", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Garrison));
+                marchinfo march = Assert.Single(DataMgr.Instance.marchingInfoDictionary.Values);
+                Assert.Equal(march_Type.zone_army_go, march.MType);
+                Assert.Equal(node, march.Target);
+                Assert.Equal(130, march.GetArmyNum());
             }
         }
 
