@@ -109,6 +109,8 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 5");
                 session.Host.Frames(5);
                 session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+                const string LandTimer = "MainUICamera/UIRoot/SceneTag/CityLvTag/progress_3/BarItem/Scroll/lbl_Time";
+                Assert.Equal("00:00:20", Text(LandTimer));
 
                 // The barracks' running training, sped up with the bag's five-minute item (longer than the time left: asked first).
                 session.Click("MainCity_2.0/CityBuild/land3");
@@ -123,6 +125,7 @@ namespace Galvenia.Tests
                 session.Host.Frames(50);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
+                Assert.Null(GameObject.Find(LandTimer));
                 Assert.Equal(205, DataMgr.CurCastleInfo.ReserveServiceData.CastleArmyCount);
                 session.Click(Root + "UITraining/Top/btn_Return");
                 session.Click("MainCity_2.0/CityBuild/land3");
