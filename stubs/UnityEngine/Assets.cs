@@ -203,7 +203,7 @@ namespace UnityEngine
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
         // property or a plain field is the value the prefab holds (a label's first text, "text=0"). "inactive": the
-        // part is saved inactive, as a closed sub-panel is. A behaviour's empty public field of a
+        // part is saved inactive, as a closed sub-panel is; a space in a path is written %20. A behaviour's empty public field of a
         // component type named on the same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
@@ -211,7 +211,7 @@ namespace UnityEngine
             {
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
-                Transform part = go.transform.Find(words[0]);
+                Transform part = go.transform.Find(words[0].Replace("%20", " "));
                 Component last = null;
                 var parts = new List<Component>();
                 for (int i = 1; i < words.Length; i++)
@@ -253,7 +253,7 @@ namespace UnityEngine
             var items = new List<object>();
             foreach (string path in paths.Split(','))
             {
-                Transform t = root.transform.Find(path);
+                Transform t = root.transform.Find(path.Replace("%20", " "));
                 items.Add(et == typeof(GameObject) ? (object)t.gameObject : et == typeof(Transform) ? t : t.GetComponent(et));
             }
             if (list)

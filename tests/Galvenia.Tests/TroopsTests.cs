@@ -7,7 +7,7 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The army from the city's lands: the barracks train troops (a speed-up completes the training and
-    /// the troops count in the city's army), dismiss them and show the reserves, the armory makes traps,
+    /// the troops count in the city's army), dismiss them and call up reserves, the armory makes traps,
     /// the hospital heals the wounded, the wall repairs traps, the embassy shows the troops aiding the
     /// city. On the kingdom map a barbarian camp hires out its troops and the alliance's node shows its
     /// garrison and takes the city's troops.
@@ -275,6 +275,38 @@ namespace Galvenia.Tests
                 UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
                 Assert.NotNull(notify);
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Troops dismissed.");
+            }
+        }
+
+        [Fact]
+        public void ReservesAreCalledUpWithinWhatTheServerHolds()
+        {
+            using (var session = new GameSession("recruiter"))
+            {
+                string page = Root + "UIReserveService/BottomDifferent/";
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/pre_army", 60);
+                session.Click(page + "Rs_BottomPart_1/Btn_Callup", 30);
+
+                // The server's 200 reserve swordsmen: more are held at 200, 50 take 10 s of the city's 500.
+                string input = page + "Rs_BottomPart_2/Grid/989999/NumSlider/spr_Input";
+                session.Host.Command("type " + input + " 300");
+                session.Host.Frames(5);
+                Assert.Equal("200", Input(input));
+                session.Host.Command("type " + input + " 50");
+                session.Host.Frames(5);
+                Assert.Equal("50/500", Text(page + "Rs_BottomPart_2/NumShow"));
+                Assert.Equal("00:00:10", Text(page + "Rs_BottomPart_2/MaxNumShow"));
+
+                // The call-up runs on the city's recruiting queue, and the reserves left show with it.
+                session.Click(page + "Rs_BottomPart_2/Btn_StartCallUp", 60);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Recruit_Army);
+                Assert.NotNull(bar);
+                Assert.Equal(50, bar.DraftCount);
+                Assert.Equal("00:00:10", Text(page + "Rs_BottomPart_3/BottomGroup/Progress Bar/Label"));
+                string row = page + "Rs_BottomPart_3/ScrollView/UIGrid/x_reserveService_Item(Clone)/Line2/";
+                Assert.Equal("Reserves:150", Text(row + "CountLable"));
+                Assert.Equal("Calling up 50 Swordsman", Text(row + "reserveServiceShow"));
             }
         }
 
