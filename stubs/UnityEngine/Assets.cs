@@ -202,9 +202,10 @@ namespace UnityEngine
         // collects its components finds them. A word "field=part/path" after a component type is that
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
-        // property or a plain field is the value the prefab holds (a label's first text, "text=0"). "inactive": the
-        // part is saved inactive, as a closed sub-panel is; a space in a path is written %20. A behaviour's empty public field of a
-        // component type named on the same line gets that component, as the scene's data holds it.
+        // property or a plain field is the value the prefab holds (a label's first text, "text=0").
+        // "inactive": the part is saved inactive, as a closed sub-panel is. A space in a path is
+        // written %20. A behaviour's empty public field of a component type named on the same line
+        // gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
