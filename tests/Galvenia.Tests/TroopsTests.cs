@@ -6,9 +6,11 @@ using Xunit;
 namespace Galvenia.Tests
 {
     /// <summary>
-    /// The army from the city's lands: the barracks train and dismiss troops and show the reserves, the
-    /// armory makes traps, the hospital heals the wounded, the wall repairs traps, the embassy shows the
-    /// troops aiding the city; a barbarian camp on the kingdom map offers its troops for hire.
+    /// The army from the city's lands: the barracks train troops (a speed-up completes the training and
+    /// the troops count in the city's army), dismiss them and call up reserves, the armory makes traps,
+    /// the hospital heals the wounded, the wall repairs traps, the embassy shows the troops aiding the
+    /// city. On the kingdom map a barbarian camp hires out its troops and the alliance's node shows its
+    /// garrison and takes the city's troops.
     /// </summary>
     public class TroopsTests
     {
@@ -38,6 +40,13 @@ namespace Galvenia.Tests
                 s += cell.Find("lbl_CurNum").GetComponent<UILabel>().text + "/" + cell.Find("lbl_PerNum").GetComponent<UILabel>().text + " ";
             }
             return s.Trim();
+        }
+
+        private static bool Notified(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && notify.UIGo != null
+                && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
         }
 
         [Fact]
@@ -86,6 +95,43 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
                 Assert.Equal("Training Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
                 Assert.Equal("00:00:20", Text(Training + "IsTraining/ProgressBar/lbl_Time"));
+            }
+        }
+
+        [Fact]
+        public void ASpeedUpCompletesTheTrainingAndTheKnightsCountInTheCitysArmy()
+        {
+            using (var session = new GameSession("drillmaster"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Kinds + "10003", 60);
+                session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 5");
+                session.Host.Frames(5);
+                session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+                const string LandTimer = "MainUICamera/UIRoot/SceneTag/CityLvTag/progress_3/BarItem/Scroll/lbl_Time";
+                Assert.Equal("00:00:20", Text(LandTimer));
+
+                // The barracks' running training, sped up with the bag's five-minute item (longer than the time left: asked first).
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Training + "IsTraining/Btn_Speed", 60);
+                Assert.Equal("Speed Up Training", Text(Root + "UISpeedUp/Top/TopBg/Label"));
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 1);
+
+                // The completion is told, the queue is free, and the city's army holds the five knights.
+                Assert.True(session.FramesUntil(() => Notified("Training Knight x5"), 30), "no notice of the completed training");
+                session.Host.Frames(50);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
+                Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
+                Assert.Null(GameObject.Find(LandTimer));
+                Assert.Equal(205, DataMgr.CurCastleInfo.ReserveServiceData.CastleArmyCount);
+                session.Click(Root + "UITraining/Top/btn_Return");
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                Assert.Equal("5", Text(Kinds + "10003/lbl_Num"));
+                Assert.Equal("100", Text(Kinds + "10001/lbl_Num"));
             }
         }
 
@@ -232,6 +278,38 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void ReservesAreCalledUpWithinWhatTheServerHolds()
+        {
+            using (var session = new GameSession("recruiter"))
+            {
+                string page = Root + "UIReserveService/BottomDifferent/";
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/pre_army", 60);
+                session.Click(page + "Rs_BottomPart_1/Btn_Callup", 30);
+
+                // The server's 200 reserve swordsmen: more are held at 200, 50 take 10 s of the city's 500.
+                string input = page + "Rs_BottomPart_2/Grid/989999/NumSlider/spr_Input";
+                session.Host.Command("type " + input + " 300");
+                session.Host.Frames(5);
+                Assert.Equal("200", Input(input));
+                session.Host.Command("type " + input + " 50");
+                session.Host.Frames(5);
+                Assert.Equal("50/500", Text(page + "Rs_BottomPart_2/NumShow"));
+                Assert.Equal("00:00:10", Text(page + "Rs_BottomPart_2/MaxNumShow"));
+
+                // The call-up runs on the city's recruiting queue, and the reserves left show with it.
+                session.Click(page + "Rs_BottomPart_2/Btn_StartCallUp", 60);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Recruit_Army);
+                Assert.NotNull(bar);
+                Assert.Equal(50, bar.DraftCount);
+                Assert.Equal("00:00:10", Text(page + "Rs_BottomPart_3/BottomGroup/Progress Bar/Label"));
+                string row = page + "Rs_BottomPart_3/ScrollView/UIGrid/x_reserveService_Item(Clone)/Line2/";
+                Assert.Equal("Reserves:150", Text(row + "CountLable"));
+                Assert.Equal("Calling up 50 Swordsman", Text(row + "reserveServiceShow"));
+            }
+        }
+
         private static string PathOf(Transform t)
         {
             return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
@@ -268,7 +346,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void BarbarianCampOnTheMapOffersItsTroopsForHire()
+        public void BarbarianCampOnTheMapHiresItsTroopsAsFarAsTheResourcesGo()
         {
             using (var session = new GameSession("hirer"))
             {
@@ -285,14 +363,86 @@ namespace Galvenia.Tests
                 UIData panel = UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel);
                 Assert.NotNull(panel);
                 Assert.Equal("Barbarian camp Lv.1", Text(Root + "UITouchPanel/Popup/bm_Boss/lbl_Name"));
-                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hire", 30);
-                UIData hire = UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian);
-                Assert.NotNull(hire);
-                // The hire screen opens on the server's camp detail: its troops are the camp's kind.
-                var camp = (Mter_MZu_DetialInfo)typeof(UIBase).GetField("_argData",
-                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hire.UI);
-                Assert.Equal(10001, camp.Ainfo.AID);
-                Assert.Equal(300, camp.Mercenary_Count);
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/hire", 60);
+
+                // The hire screen on the server's camp detail: the camp's swordsmen, what is left to hire
+                // and the city's room for mercenaries; it offers all 300, whose food and wood the city lacks.
+                string page = Root + "UIEmploybarbarian/";
+                Assert.Equal("Swordsman", Text(page + "Upper/lbl_GName"));
+                Assert.Equal("300/300", Text(page + "Upper/CanNumProBar/lbl_InfoNum"));
+                Assert.Equal("800/1,000", Text(page + "Upper/MaxNumProBar/lbl_InfoNum"));
+                Assert.Equal("300", GameObject.Find(page + "Mid/NumSlider/Input").GetComponent<UIInput>().value);
+                Transform costs = GameObject.Find(page + "Mid/ScrollView/GNeedGrid").transform;
+                Assert.Equal(2, costs.childCount);
+                Assert.StartsWith("[FF2200]15,000[-]", costs.GetChild(0).Find("lbl_Content").GetComponent<UILabel>().text);
+                session.Click(page + "Mid/btn_Employ", 10);
+                Assert.True(Notified("Not enough resources."), "no notice of the missing resources");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian));
+
+                // A hundred cost 5,000 of each: the hire is sent, the screen closes and they march home from the camp.
+                session.Host.Command("type " + page + "Mid/NumSlider/Input 100");
+                session.Host.Frames(5);
+                Assert.StartsWith("[381600]5,000/", costs.GetChild(0).Find("lbl_Content").GetComponent<UILabel>().text);
+                session.Click(page + "Mid/btn_Employ", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian));
+                marchinfo march = DataMgr.Instance.marchingInfoDictionary[9003];
+                Assert.Equal(march_Type.hire_tribe_back, march.MType);
+                Assert.Equal(grid, march.Source);
+                Assert.Equal(new Vctor2(250, 250), march.Target);
+                Assert.Equal(100, march.GetArmyNum());
+            }
+        }
+
+        [Fact]
+        public void GarrisonOfTheAlliancesNodeListsItsTroopsAndStationsSomeOfTheCitys()
+        {
+            string state = Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("warden", state))
+            {
+                // The alliance's node on the kingdom map: its pop-up offers the garrison.
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                Vctor2 node = new Vctor2(251, 247);
+                session.Click(PathOf(KindomSceneMgr.Instance.m_Kland_Dic[node].transform), 30);
+                Assert.Equal("(SLV)Seal Altar", Text(Root + "UITouchPanel/Popup/bm_Empt/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/node_army", 60);
+
+                // The troops stationed there, from the server: the defenders, then the aid by level.
+                string page = Root + "UIGarrison/";
+                Assert.Equal("Stationed troops: 500/5,000", Text(page + "TITLE_BG/Lbl"));
+                Assert.Equal("400/1,000", Text(page + "Mid_1/ScrollView/Grid/Item2(Clone)/rt/Lbl_num"));
+                var stationed = new System.Collections.Generic.List<string>();
+                foreach (Transform row in GameObject.Find(page + "Mid_1/ScrollView/Grid").transform)
+                {
+                    if (row.name == "Item(Clone)")
+                    {
+                        stationed.Add(row.Find("rt/Lbl_name").GetComponent<UILabel>().text + " " + row.Find("rt/Lbl_").GetComponent<UILabel>().text);
+                    }
+                }
+                Assert.Equal(new[] { "Swordsman Troops:300", "Archer Troops:120", "Knight Troops:80" }, stationed);
+
+                // The city's own troops on the other tab; none chosen: the code's own message.
+                session.Click(page + "Toggle/btn_Magic", 60);
+                string grid = page + "Mid_2/ScrollView/Grid/";
+                Assert.Equal("Swordsman", Text(grid + "10001/Lbl_name"));
+                Assert.Equal("Archer", Text(grid + "10002/Lbl_name"));
+                session.Host.Command("type " + grid + "10001/Kuang2 0");
+                session.Host.Command("type " + grid + "10002/Kuang2 0");
+                session.Click(page + "Mid_2/Bottom/Btn", 20);
+                Assert.Equal("Choose the troops to send first.", Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+
+                // Eighty swordsmen and the archers' 50 (no more than the city holds) march to the node.
+                session.Host.Command("type " + grid + "10001/Kuang2 80");
+                session.Host.Command("type " + grid + "10002/Kuang2 90");
+                session.Host.Frames(5);
+                Assert.Equal("50", Text(grid + "10002/Kuang2/Num"));
+                Assert.Equal("130/1,000", Text(page + "Mid_2/Bottom/Icon/GameObject"));
+                session.Click(page + "Mid_2/Bottom/Btn", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Garrison));
+                marchinfo march = Assert.Single(DataMgr.Instance.marchingInfoDictionary.Values);
+                Assert.Equal(march_Type.zone_army_go, march.MType);
+                Assert.Equal(node, march.Target);
+                Assert.Equal(130, march.GetArmyNum());
             }
         }
 
