@@ -9,6 +9,6 @@ public sealed class EventTag
     public const int Event_Init_My_Rank = ECoreEventType.EID_Alliance_Technology_Event_Init_My_Rank;
     public const int Update_Alliance_Technology = ECoreEventType.EID_Update_Alliance_Technology;
     public const int Update_Alliance_Technology_LevelUp = ECoreEventType.EID_Update_Alliance_Technology_LevelUp;
-    public const int Update_Alliance_Technology_List = 4200;
+    public const int Update_Alliance_Technology_List = ConstGUIEvent.UI_LEAGUE_TECHNOLOGY_LIST_REFRESH;
     public const int Update_Alliance_Technology_System = ECoreEventType.EID_Upodate_Alliance_Technology_System;
 }

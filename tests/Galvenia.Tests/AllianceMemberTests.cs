@@ -292,5 +292,58 @@ namespace Galvenia.Tests
                 Assert.Equal("Dunstan", Text(Tabs + "Tab_5/infoPanel/itemGrid/30003/lbl_Name"));
             }
         }
+
+        [Fact]
+        public void TheTargetResearchTakesSilverAsADonationMarchToTheAllianceCastle()
+        {
+            using (var session = Member("allydonor"))
+            {
+                const string Tech = Root + "UIAlliance_Technology/";
+                const string Donate = Root + "UIAlliance_DonateTechnology/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Tech");
+                Assert.Equal("Farming", Text(Tech + "TopInfo/InfoBg/Lbl_Name"));
+                Assert.Equal("20/100", Text(Tech + "TopInfo/InfoBg/SliderInfo/Lbl_Num"));
+                Assert.Equal("Smithing", Text(Tech + "MidInfo/Grid/Item0/Lbl_Name"));
+
+                session.Click(Tech + "TopInfo/InfoBg/Btn_Donate0");
+                // Nothing chosen yet: the donate button stays off.
+                Assert.False(GameObject.Find(Donate + "Mid/Bottom/Btn_Donate").GetComponent<UIButton>().isEnabled);
+                session.Host.Command("type " + Donate + "SliderPanel/Input_Num 500");
+                session.Host.Frames(5);
+                Assert.Equal("20[00f600](+5)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                session.Click(Donate + "Mid/Bottom/Btn_Donate", 20);
+                // The silver marches: the march's notice, and the map follows it.
+                Assert.True(Notified("union_102"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_DonateTechnology));
+                Assert.Equal(Scene_Type.Scene_KingDom, SceneMgr.Instance.Cur_Scene);
+            }
+        }
+
+        [Fact]
+        public void AFullResearchIsUpgradedFromTheListButOneShortOfItsDraftsIsNot()
+        {
+            using (var session = Member("allyscholar"))
+            {
+                const string List = Root + "UIAlliance_TechnologyCalendar/DragPanel/Grid/";
+                const string Pop = Root + "UIAlliance_TechnologyUpgrade/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Tech");
+                session.Click(Root + "UIAlliance_Technology/Bottom/Btn_CheckAll");
+                Assert.Equal("50/50", Text(List + "2001/GothBar/lbl_Num"));
+
+                // Smithing's points are full but it asks 500 drafts, none held: its upgrade is off.
+                session.Click(List + "3001", 10);
+                Assert.Equal("0/500", Text(Pop + "PropInfo/Lbl_number"));
+                Assert.False(GameObject.Find(Pop + "Btn_Upgrade").GetComponent<UIButton>().isEnabled);
+                session.Click(Pop + "Bg_black", 10);
+
+                session.Click(List + "2001", 10);
+                session.Click(Pop + "Btn_Upgrade", 60);
+                Assert.Equal("0/120", Text(List + "2002/GothBar/lbl_Num"));
+                Assert.Equal("1", Text(List + "2002/Grade/level"));
+                Assert.Null(GameObject.Find(List + "2001"));
+            }
+        }
     }
 }
