@@ -477,9 +477,14 @@ public class SelectLand : MonoBehaviour
     {
         get
         {
-            // Only troop queue 0 is read. The bar is handed on only while it is busy with this
-            // land, or with any land unlock.
-            BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop,0);
+            // The building queue when it is busy with this land (the icon's help or free finish
+            // acts on the construction), else troop queue 0. The bar is handed on only while it
+            // is busy with this land, or with any land unlock.
+            BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+            if (!IsMyBarBusy(bar))
+            {
+                bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop,0);
+            }
             if (IsMyBarBusy(bar))
             {
                 return bar;

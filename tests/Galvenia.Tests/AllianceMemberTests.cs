@@ -345,5 +345,34 @@ namespace Galvenia.Tests
                 Assert.Null(GameObject.Find(List + "2001"));
             }
         }
+
+        [Fact]
+        public void ARunningBuildAsksTheAllianceForHelpFromItsLandOnceAndTheRequestShowsFirstInTheHelpList()
+        {
+            using (var session = Member("allybuilder"))
+            {
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+                Assert.Equal(TimeBarMode.Help, bar.BarMode);
+
+                // The land's help icon: the tap asks the alliance, and the bar is helped.
+                session.Click("MainCity_2.0/CityBuild/land1", 30);
+                Assert.True(Notified("union_help_14"));
+                Assert.True(bar.isHelpApplyed);
+                // Asked once: the next tap opens the building's own panel.
+                session.Click("MainCity_2.0/CityBuild/land1", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
+
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Help");
+                Transform grid = GameObject.Find(Root + "UIAllianceHelp/Mid/ScrollView/Grid").transform;
+                Assert.Equal(3, grid.childCount);
+                Assert.Equal("allybuilder", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
+                Assert.Equal("Lv 2 Castle: building", grid.GetChild(0).Find("lbl_HelpInfo").GetComponent<UILabel>().text);
+                Assert.False(grid.GetChild(0).Find("Btn_Help").gameObject.activeSelf);
+            }
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace proto.new_message
 		/// 联盟属性;
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(2, Name=@"attr")]
-		public List<Int32> attr { get; set; }
+		public List<Int32> attr { get; set; } = new List<Int32>();
 	}
 
 	/// <summary>
