@@ -374,5 +374,56 @@ namespace Galvenia.Tests
                 Assert.False(grid.GetChild(0).Find("Btn_Help").gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void TheLeaderChangesTheAlliancesLanguageOnceItDiffersFromTheKeptOne()
+        {
+            using (var session = Member("allylinguist"))
+            {
+                const string Languages = Root + "UIAlliance_Language/";
+                OpenAllianceMain(session);
+                Assert.Equal("German", Text(Main + "Panels/UsualPanel/Main/Language/lbl_LanType"));
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/5");
+                Transform rows = GameObject.Find(Languages + "DragPanel/Panel/Grid").transform;
+                Assert.Equal(3, rows.childCount);
+                Assert.Equal("English", rows.GetChild(0).Find("lbl_language").GetComponent<UILabel>().text);
+
+                // English picked: the return sends it, and the answer is the alliance's language.
+                session.Click(Languages + "DragPanel/Panel/Grid/LItem(Clone)/info_bg", 5);
+                session.Click(Languages + "Top/Btn_Return", 20);
+                Assert.Equal(1, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLanguage);
+                Assert.True(Notified("prompt_info_34"));
+                session.Click(Root + "UIAllianceManger/Top/BuildFin/Btn_Return", 20);
+                Assert.Equal("English", Text(Main + "Panels/UsualPanel/Main/Language/lbl_LanType"));
+            }
+        }
+
+        [Fact]
+        public void TheLeaderChangesTheAlliancesFlagButAShapeDearerThanHisGoldOffersGoldInstead()
+        {
+            using (var session = Member("allyherald"))
+            {
+                const string Flag = Root + "UIAlliance_FlagManagement/";
+                const string Shapes = Flag + "Mid/DragPanel/Panel/Grid/item_Panel(Clone)/OptionPanel/OptionGrid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/6");
+
+                // 1,000 gold asked, 500 held: the price in red, and the change offers gold instead.
+                session.Click(Shapes + "0_103", 5);
+                Assert.Equal("[FF2200]1,000[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
+                session.Click(Flag + "Bottom/ChangeButton", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(101, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
+
+                session.Click(Shapes + "0_102", 5);
+                Assert.Equal("[FBFFC9]100[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
+                session.Click(Flag + "Bottom/ChangeButton", 30);
+                Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
+                Assert.True(Notified("union_flag_6"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement));
+            }
+        }
     }
 }
