@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class UIEvent
 {
-    public const int GET_CACHE_PLAYER_INFO = 5600;
+    public const int GET_CACHE_PLAYER_INFO = EventID.UpdatePlayerInfo;
     public const int ITEM_BUFF_INFO = 5601;
     public const int PLAYER_CASTLES_INFO = ECoreEventType.EID_Get_Player_Castle_Info;
 }

@@ -11,7 +11,7 @@ public sealed class UIEventType
     public const int CommonSpeedChange = 3602;
     public const int DataPropertyChanged = ECoreEventType.EID_DataChanged;
     public const int FinishQueueBar = EventType.TimeBarFinish;
-    public const int Friend_Add_Suc_Callback = 3604;
+    public const int Friend_Add_Suc_Callback = ECoreEventType.EID_Add_PrivateFriend_Nty;
     public const int Friend_Apply_Ntf = 3605;
     public const int Friend_Delete_Suc_Callback = 3606;
     public const int GameRestart = ECoreEventType.EID_GameRestart;

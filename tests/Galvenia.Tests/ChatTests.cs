@@ -90,5 +90,31 @@ namespace Galvenia.Tests
                 Assert.Equal(new List<string> { "Meet me at the mill" }, Lines(Private + "Mid/DragPanel/Panel/Grid"));
             }
         }
+
+        [Fact]
+        public void AWorldChatterIsAskedAsAFriendFromHisDetailsAndOnceAFriendTheButtonOffersAPrivateChat()
+        {
+            using (var session = new GameSession("sociable"))
+            {
+                const string Details = Root + "UIPlayerInfo/Top/";
+                session.Click(Root + "UIMainMenu/Chat");
+                // The newest line is Berengar's; his head opens his details from the server.
+                session.Click(Chat + "Mid/DragPanel/Panel/Grid/otherInfo(Clone)/head", 60);
+                Assert.Equal("Power: 9,000", GameObject.Find(Details + "lbl_Power").GetComponent<UILabel>().text);
+                Assert.Equal("Add friend", GameObject.Find(Details + "Btns/btn_ApplyFriend/Label").GetComponent<UILabel>().text);
+
+                session.Click(Details + "Btns/btn_ApplyFriend", 60);
+                Assert.True(DataMgr.Instance.UserData.Temp_AllprivateFriendsData.ContainsKey(20001));
+                session.Click(Root + "UIMainMenu/Chat/FirendsNum");
+                const string Tab = Root + "UIPrivateFriends/AllMain/MumberPanel/ScrollView/TabGrid/Tab_1/";
+                session.Click(Tab + "Btn_Bg", 10);
+                Assert.Equal("Berengar", GameObject.Find(Tab + "infoPanel/itemGrid/20001/lbl_Name").GetComponent<UILabel>().text);
+
+                // A friend's details offer the private chat, not another request.
+                session.Click(Tab + "infoPanel/itemGrid/20001/Btn_Oper", 10);
+                session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
+                Assert.Equal("Private chat", GameObject.Find(Details + "Btns/btn_ApplyFriend/Label").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
