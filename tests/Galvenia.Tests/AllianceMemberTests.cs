@@ -309,6 +309,10 @@ namespace Galvenia.Tests
                 session.Click(Tech + "TopInfo/InfoBg/Btn_Donate0");
                 // Nothing chosen yet: the donate button stays off.
                 Assert.False(GameObject.Find(Donate + "Mid/Bottom/Btn_Donate").GetComponent<UIButton>().isEnabled);
+                // More than the day's limit (1,000 silver): the input is cut to it.
+                session.Host.Command("type " + Donate + "SliderPanel/Input_Num 5000");
+                session.Host.Frames(5);
+                Assert.Equal("20[00f600](+10)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
                 session.Host.Command("type " + Donate + "SliderPanel/Input_Num 500");
                 session.Host.Frames(5);
                 Assert.Equal("20[00f600](+5)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
@@ -346,14 +350,22 @@ namespace Galvenia.Tests
             }
         }
 
+        /// <summary>The castle's land, once the city's lands are in, and its upgrade: the castle builds.</summary>
+        static void Build(GameSession session)
+        {
+            session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1) != null
+                && DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1).Build != null, 500);
+            session.Click("MainCity_2.0/CityBuild/land1");
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+            session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+        }
+
         [Fact]
         public void ARunningBuildAsksTheAllianceForHelpFromItsLandOnceAndTheRequestShowsFirstInTheHelpList()
         {
             using (var session = Member("allybuilder"))
             {
-                session.Click("MainCity_2.0/CityBuild/land1");
-                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
-                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                Build(session);
                 BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
                 Assert.Equal(TimeBarMode.Help, bar.BarMode);
 
@@ -388,6 +400,10 @@ namespace Galvenia.Tests
                 Transform rows = GameObject.Find(Languages + "DragPanel/Panel/Grid").transform;
                 Assert.Equal(3, rows.childCount);
                 Assert.Equal("English", rows.GetChild(0).Find("lbl_language").GetComponent<UILabel>().text);
+                // Back without another pick: nothing is sent.
+                session.Click(Languages + "Top/Btn_Return", 20);
+                Assert.False(Notified("prompt_info_34"));
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/5");
 
                 // English picked: the return sends it, and the answer is the alliance's language.
                 session.Click(Languages + "DragPanel/Panel/Grid/LItem(Clone)/info_bg", 5);
@@ -423,6 +439,21 @@ namespace Galvenia.Tests
                 Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
                 Assert.True(Notified("union_flag_6"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement));
+            }
+        }
+
+        [Fact]
+        public void ABuildOfAPlayerOutsideAnAllianceOffersNoHelpAndItsLandOpensItsPanel()
+        {
+            using (var session = new GameSession("loner"))
+            {
+                Build(session);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+                Assert.True(bar.IsBusy);
+                session.Click("MainCity_2.0/CityBuild/land1", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
+                Assert.False(bar.isHelpApplyed);
+                Assert.False(Notified("union_help_14"));
             }
         }
     }
