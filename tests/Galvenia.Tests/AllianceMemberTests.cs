@@ -292,5 +292,169 @@ namespace Galvenia.Tests
                 Assert.Equal("Dunstan", Text(Tabs + "Tab_5/infoPanel/itemGrid/30003/lbl_Name"));
             }
         }
+
+        [Fact]
+        public void TheTargetResearchTakesSilverAsADonationMarchToTheAllianceCastle()
+        {
+            using (var session = Member("allydonor"))
+            {
+                const string Tech = Root + "UIAlliance_Technology/";
+                const string Donate = Root + "UIAlliance_DonateTechnology/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Tech");
+                Assert.Equal("Farming", Text(Tech + "TopInfo/InfoBg/Lbl_Name"));
+                Assert.Equal("20/100", Text(Tech + "TopInfo/InfoBg/SliderInfo/Lbl_Num"));
+                Assert.Equal("Smithing", Text(Tech + "MidInfo/Grid/Item0/Lbl_Name"));
+
+                session.Click(Tech + "TopInfo/InfoBg/Btn_Donate0");
+                // Nothing chosen yet: the donate button stays off.
+                Assert.False(GameObject.Find(Donate + "Mid/Bottom/Btn_Donate").GetComponent<UIButton>().isEnabled);
+                // More than the day's limit (1,000 silver): the input is cut to it.
+                session.Host.Command("type " + Donate + "SliderPanel/Input_Num 5000");
+                session.Host.Frames(5);
+                Assert.Equal("20[00f600](+10)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                session.Host.Command("type " + Donate + "SliderPanel/Input_Num 500");
+                session.Host.Frames(5);
+                Assert.Equal("20[00f600](+5)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                session.Click(Donate + "Mid/Bottom/Btn_Donate", 20);
+                // The silver marches: the march's notice, and the map follows it.
+                Assert.True(Notified("union_102"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_DonateTechnology));
+                Assert.Equal(Scene_Type.Scene_KingDom, SceneMgr.Instance.Cur_Scene);
+            }
+        }
+
+        [Fact]
+        public void AFullResearchIsUpgradedFromTheListButOneShortOfItsDraftsIsNot()
+        {
+            using (var session = Member("allyscholar"))
+            {
+                const string List = Root + "UIAlliance_TechnologyCalendar/DragPanel/Grid/";
+                const string Pop = Root + "UIAlliance_TechnologyUpgrade/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Tech");
+                session.Click(Root + "UIAlliance_Technology/Bottom/Btn_CheckAll");
+                Assert.Equal("50/50", Text(List + "2001/GothBar/lbl_Num"));
+
+                // Smithing's points are full but it asks 500 drafts, none held: its upgrade is off.
+                session.Click(List + "3001", 10);
+                Assert.Equal("0/500", Text(Pop + "PropInfo/Lbl_number"));
+                Assert.False(GameObject.Find(Pop + "Btn_Upgrade").GetComponent<UIButton>().isEnabled);
+                session.Click(Pop + "Bg_black", 10);
+
+                session.Click(List + "2001", 10);
+                session.Click(Pop + "Btn_Upgrade", 60);
+                Assert.Equal("0/120", Text(List + "2002/GothBar/lbl_Num"));
+                Assert.Equal("1", Text(List + "2002/Grade/level"));
+                Assert.Null(GameObject.Find(List + "2001"));
+            }
+        }
+
+        /// <summary>The castle's land, once the city's lands are in, and its upgrade: the castle builds.</summary>
+        static void Build(GameSession session)
+        {
+            session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1) != null
+                && DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 1).Build != null, 500);
+            session.Click("MainCity_2.0/CityBuild/land1");
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+            session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+        }
+
+        [Fact]
+        public void ARunningBuildAsksTheAllianceForHelpFromItsLandOnceAndTheRequestShowsFirstInTheHelpList()
+        {
+            using (var session = Member("allybuilder"))
+            {
+                Build(session);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+                Assert.Equal(TimeBarMode.Help, bar.BarMode);
+
+                // The land's help icon: the tap asks the alliance, and the bar is helped.
+                session.Click("MainCity_2.0/CityBuild/land1", 30);
+                Assert.True(Notified("union_help_14"));
+                Assert.True(bar.isHelpApplyed);
+                // Asked once: the next tap opens the building's own panel.
+                session.Click("MainCity_2.0/CityBuild/land1", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
+
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Help");
+                Transform grid = GameObject.Find(Root + "UIAllianceHelp/Mid/ScrollView/Grid").transform;
+                Assert.Equal(3, grid.childCount);
+                Assert.Equal("allybuilder", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
+                Assert.Equal("Lv 2 Castle: building", grid.GetChild(0).Find("lbl_HelpInfo").GetComponent<UILabel>().text);
+                Assert.False(grid.GetChild(0).Find("Btn_Help").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TheLeaderChangesTheAlliancesLanguageOnceItDiffersFromTheKeptOne()
+        {
+            using (var session = Member("allylinguist"))
+            {
+                const string Languages = Root + "UIAlliance_Language/";
+                OpenAllianceMain(session);
+                Assert.Equal("German", Text(Main + "Panels/UsualPanel/Main/Language/lbl_LanType"));
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/5");
+                Transform rows = GameObject.Find(Languages + "DragPanel/Panel/Grid").transform;
+                Assert.Equal(3, rows.childCount);
+                Assert.Equal("English", rows.GetChild(0).Find("lbl_language").GetComponent<UILabel>().text);
+                // Back without another pick: nothing is sent.
+                session.Click(Languages + "Top/Btn_Return", 20);
+                Assert.False(Notified("prompt_info_34"));
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/5");
+
+                // English picked: the return sends it, and the answer is the alliance's language.
+                session.Click(Languages + "DragPanel/Panel/Grid/LItem(Clone)/info_bg", 5);
+                session.Click(Languages + "Top/Btn_Return", 20);
+                Assert.Equal(1, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLanguage);
+                Assert.True(Notified("prompt_info_34"));
+                session.Click(Root + "UIAllianceManger/Top/BuildFin/Btn_Return", 20);
+                Assert.Equal("English", Text(Main + "Panels/UsualPanel/Main/Language/lbl_LanType"));
+            }
+        }
+
+        [Fact]
+        public void TheLeaderChangesTheAlliancesFlagButAShapeDearerThanHisGoldOffersGoldInstead()
+        {
+            using (var session = Member("allyherald"))
+            {
+                const string Flag = Root + "UIAlliance_FlagManagement/";
+                const string Shapes = Flag + "Mid/DragPanel/Panel/Grid/item_Panel(Clone)/OptionPanel/OptionGrid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/6");
+
+                // 1,000 gold asked, 500 held: the price in red, and the change offers gold instead.
+                session.Click(Shapes + "0_103", 5);
+                Assert.Equal("[FF2200]1,000[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
+                session.Click(Flag + "Bottom/ChangeButton", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(101, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
+
+                session.Click(Shapes + "0_102", 5);
+                Assert.Equal("[FBFFC9]100[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
+                session.Click(Flag + "Bottom/ChangeButton", 30);
+                Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
+                Assert.True(Notified("union_flag_6"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement));
+            }
+        }
+
+        [Fact]
+        public void ABuildOfAPlayerOutsideAnAllianceOffersNoHelpAndItsLandOpensItsPanel()
+        {
+            using (var session = new GameSession("loner"))
+            {
+                Build(session);
+                BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
+                Assert.True(bar.IsBusy);
+                session.Click("MainCity_2.0/CityBuild/land1", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
+                Assert.False(bar.isHelpApplyed);
+                Assert.False(Notified("union_help_14"));
+            }
+        }
     }
 }
