@@ -292,5 +292,90 @@ namespace Galvenia.Tests
                 Assert.True(GameObject.Find(Page + "Integral_ranking/Panel/Grid/2").transform.Find("BG_kuang").gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void CasinoShowsTheServersWheelSpinsOnceAndRefreshes()
+        {
+            using (var session = new GameSession("gambler"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Click("MainCity_2.0/Random/Casino");
+                const string Page = Root + "UiCasino/";
+                Assert.Equal(I18N.T("gamble_02"), Label(Page + "Title/lbl_Title"));
+                Assert.Equal("5", Label(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
+                Assert.Equal(I18N.T("27"), Label(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
+                Transform history = GameObject.Find(Page + "Bottom/view/Grid").transform;
+                Assert.Equal(2, history.childCount);
+                Assert.StartsWith("[FFD46D]Berengar[-]", history.GetChild(0).Find("info").GetComponent<UILabel>().text);
+
+                // Ten spins need privilege 4: the page's own check, nothing is sent.
+                session.Click(Page + "Btn_all/Btn_ten", 5);
+                Assert.True(Notified("gamble_error_01"));
+                Assert.DoesNotContain(logged, s => s.Contains("req:MSG_ID_casino_lottory_request"));
+
+                // One spin: the wheel turns to the server's prize and then shows it.
+                session.Click(Page + "Btn_all/Btn_one", 90);
+                UIData won = UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2);
+                Assert.NotNull(won);
+                Assert.Contains(won.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("gamble_06"));
+                Assert.Contains(won.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "+3");
+
+                // The free refresh brings the server's new wheel; the next one costs gold.
+                session.Click(Page + "Btn_all/Btn_shuaxin", 20);
+                Assert.Equal("10", Label(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
+                Assert.Equal("100", Label(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
+            }
+        }
+
+        [Fact]
+        public void MagicBoxesFromTheTowerOpenTheFreeBoxButNotAnUnfinishedLegendaryOne()
+        {
+            using (var session = new GameSession("boxer"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.MagicAllBoxInfo != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
+                const string Page = Root + "UIMagicCards_Treasure/Upper/";
+                Assert.Equal("1/3", Label(Page + "Box_L/Lbl_Count"));
+                Assert.Equal("3/10", Label(Page + "Box_R/Sprite/Label"));
+
+                // The legendary box is at 3 of 10: the page refuses to open it.
+                session.Click(Page + "Box_R/54002", 5);
+                Assert.True(Notified("magic_name_54"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
+
+                // The free box opens: the server's cards and dust show.
+                session.Click(Page + "Box_L/54001", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
+                Transform cards = GameObject.Find(Root + "UIMagicBox/show_card").transform;
+                UILabel[] counts = cards.GetComponentsInChildren<UILabel>(true).Where(l => l.name == "lbl_Count").ToArray();
+                Assert.Equal(new[] { "[00F600]X2[-]", "[00F600]X1[-]", "[00F600]X30[-]" }, counts.Select(l => l.text).ToArray());
+                Assert.Equal("[" + I18N.T("magic_name_1001") + "]", cards.GetComponentsInChildren<UILabel>(true).First(l => l.name == "lbl_des").text);
+            }
+        }
+
+        [Fact]
+        public void DragonGiftFromLivenessOpensTheReadyGoldButNotTheMagicStillAway()
+        {
+            AsLevel5("dragoner", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_LiveNess", 40);
+                session.Click(Root + "UILiveNessView/ScrollView/Panel/Grid/16/Btn_See", 30);
+                const string Grid = Root + "UIDragonGift/Mid/DragPanel/Panel/Grid/";
+                // The server's gold is back (ready to claim); the magic card is 30 minutes away.
+                Assert.Equal(I18N.T("dragon_gift_7"), Label(Grid + "Item/NumBar/lbl_num"));
+                Assert.Equal(I18N.T("item_name_10101") + " x2", Label(Grid + "Item/HeroPic/lbl_Type"));
+                Assert.Equal("00:30:00", Label(Grid + "Item2/NumBar/lbl_num"));
+                Assert.Equal(I18N.T("magic_name_1002"), Label(Grid + "Item2/CardsItem(Clone)/Lbl_Name"));
+
+                session.Click(Grid + "Item2/CardsItem(Clone)", 5);
+                Assert.True(Notified("dragon_gift_10"));
+
+                session.Click(Grid + "Item", 20);
+                Assert.Equal(I18N.T("item_name_10101") + " x2", Label("MainUICamera/UIRoot/FrontRoot/UIDragonGiftPop/show_item/HeroPic/lbl_Type"));
+            });
+        }
     }
 }
