@@ -120,6 +120,18 @@ namespace GameServer
                     _ids[t.Name] = n.Key;
                 }
             }
+            // A number names an id that message_id lacks (the client's ProtoNewID numbers): its
+            // notifies, named by their class, are sent under that id.
+            foreach (JProperty a in aliases != null ? aliases.Properties() : new JProperty[0])
+            {
+                int num;
+                Type t = typeof(message_id).Assembly.GetType("proto.new_message." + (string)a.Value);
+                if (int.TryParse(a.Name, out num) && t != null)
+                {
+                    _types[num] = t;
+                    _ids[t.Name] = num;
+                }
+            }
             foreach (KeyValuePair<int, string[]> req in parts)
             {
                 if (req.Value[1] != "request")

@@ -100,6 +100,26 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void DailyRefreshBuysTheRefreshCardAndTheServersNewListFollows()
+        {
+            using (var session = new GameSession("refresher"))
+            {
+                session.Click(Line, 80);
+                session.Click(Line);
+                session.Click(Root + "UITaskEnter/day");
+                const string Grid = Root + "UIDailyTask/Mid1/DragPanel/Panel/Grid";
+                session.Click(Root + "UIDailyTask/bottom/BG/Btn_Start", 10);
+                // No card owned: it is bought and used; the server's refresh notify (9006) brings the new list.
+                session.Click(Root + "UIDailyTask/Pop_Reload/TopPanle/BtnPurchase", 30);
+                Transform grid = GameObject.Find(Grid).transform;
+                string[] shown = grid.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.Find("lbl_Name") != null).Select(t => t.name).ToArray();
+                Assert.Equal(new[] { "2004", "2005" }, shown);
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2004, "key_name", "task_daily_base")), Label(Grid + "/2004/lbl_Name"));
+                Assert.Equal("00:40:00", Label(Grid + "/2005/BtnStart/Time_bg/lbl_Time"));
+            }
+        }
+
         private static string SourceFile([CallerFilePath] string file = "")
         {
             return file;
