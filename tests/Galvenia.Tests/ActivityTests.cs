@@ -377,5 +377,23 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("item_name_10101") + " x2", Label("MainUICamera/UIRoot/FrontRoot/UIDragonGiftPop/show_item/HeroPic/lbl_Type"));
             });
         }
+
+        [Fact]
+        public void RankingsFromTheMoreMenuShowTheServersPowerRanks()
+        {
+            using (var session = new GameSession("ranker"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/14");
+                Assert.Equal(I18N.T("rank_1"), Label(Root + "UIRankingMain/Top/BuildFin/lbl_Title"));
+                session.Click(Root + "UIRankingMain/Mid/Drag_Panel/Panel/Grid/Strength/Bg_bottom");
+                const string Page = Root + "UIRankingDetails/";
+                Assert.Equal(I18N.T("rank_3"), Label(Page + "Top/BuildFin/lbl_Title"));
+                Assert.Equal("2", Label(Page + "Top/Top_my/Lbl_num"));
+                Assert.Equal("(IRW)Berengar", Label(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_name"));
+                Assert.Equal(string.Format(I18N.T("rank_11"), "Iron Guard"), Label(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_Alliance"));
+                Assert.Equal("3,200", Label(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
+            }
+        }
     }
 }
