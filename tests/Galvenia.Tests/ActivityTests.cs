@@ -395,5 +395,36 @@ namespace Galvenia.Tests
                 Assert.Equal("3,200", Label(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
             }
         }
+
+        [Fact]
+        public void EventHallOpensTheEventCentreAndTheSevenDayGoals()
+        {
+            AsLevel5("haller", session =>
+            {
+                session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land15");
+                Assert.Equal(I18N.T("build_name_28"), Label(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/huodong", 40);
+                Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
+
+                session.Click("MainCity_2.0/CityBuild/land15");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/target", 40);
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Label(Root + "UiGameAct/panels/panelSevenDay/mid/top_Bg/title"));
+            });
+        }
+
+        [Fact]
+        public void EventHallOffersNoEventCentreBelowLordLevel5()
+        {
+            using (var session = new GameSession("youngster"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land15");
+                Transform buttons = GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot").transform;
+                string[] shown = buttons.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
+                Assert.Contains("sign_in", shown);
+                Assert.DoesNotContain("huodong", shown);
+            }
+        }
     }
 }
