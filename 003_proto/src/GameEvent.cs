@@ -21,7 +21,7 @@ public sealed class GameEvent
     public const int GAME_ACT_UPDATE = 2705;
     public const int LEAGUE_MEMBER_CANCEL = 2706;
     public const int LEAGUE_MEMBER_OPTION = 2707;
-    public const int MagicBox_AllUpdate = 2708;
+    public const int MagicBox_AllUpdate = ENG_CLIENT_EVENTCODE.E_Get_Maginc_Treasure_Info;
     public const int RSP_ADD_LIMIT_ACTIVITY = 2709;
     public const int RSP_HERO_JOBED = ECoreEventType.EID_Set_Hero_Job;
     public const int RSP_JOB_UNLOCK = 2711;

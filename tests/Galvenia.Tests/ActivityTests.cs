@@ -329,7 +329,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void MagicBoxesFromTheTowerOpenTheFreeBoxButNotAnUnfinishedLegendaryOne()
+        public void MagicBoxesFromTheTowerOpenTheFreeBoxOnceButNotAnUnfinishedLegendaryOne()
         {
             using (var session = new GameSession("boxer"))
             {
@@ -352,6 +352,11 @@ namespace Galvenia.Tests
                 UILabel[] counts = cards.GetComponentsInChildren<UILabel>(true).Where(l => l.name == "lbl_Count").ToArray();
                 Assert.Equal(new[] { "[00F600]X2[-]", "[00F600]X1[-]", "[00F600]X30[-]" }, counts.Select(l => l.text).ToArray());
                 Assert.Equal("[" + I18N.T("magic_name_1001") + "]", cards.GetComponentsInChildren<UILabel>(true).First(l => l.name == "lbl_des").text);
+
+                // The server's box update follows: no free box is left, and a second one is refused.
+                Assert.Equal("0/3", Label(Page + "Box_L/Lbl_Count"));
+                session.Click(Page + "Box_L/54001", 5);
+                Assert.True(Notified("magic_name_52"));
             }
         }
 
