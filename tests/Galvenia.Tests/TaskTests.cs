@@ -120,6 +120,24 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void EmpireTasksClaimTheDoneTaskFromTheEmpirePage()
+        {
+            using (var session = new GameSession("emperor"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/9");
+                session.Click(Root + "UITaskEnter/empire");
+                const string Panel = Root + "UITaskEmpire/TaskPanel/Grid_All/";
+                Assert.Equal(TaskName(1001), Label(Panel + "Finished/Grid/1001/lbl_Name"));
+                session.Click(Panel + "Finished/Grid/1001/1001", 40);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
+                // The server's change notify brings the next task onto the page.
+                Assert.Equal(TaskName(1004), Label(Panel + "1/Grid/1004/lbl_Name"));
+                Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
+            }
+        }
+
         private static string SourceFile([CallerFilePath] string file = "")
         {
             return file;
