@@ -361,6 +361,27 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void AnOwnedMagicBoxIsUsedFromTheBoxPage()
+        {
+            using (var session = new GameSession("boxowner"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.MagicAllBoxInfo != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
+                // The server's two boxes stand in the first row.
+                const string Row = Root + "UIMagicCards_Treasure/Mid/DragPanel_Grid/Panel/Grid/0/";
+                Assert.Equal("LV.1", Label(Row + "Box0/LV/Label"));
+                Assert.True(GameObject.Find(Row + "Box1").activeSelf);
+
+                session.Click(Row + "Box0", 10);
+                Assert.Equal(I18N.T("item_name_54003"), Label(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Lbl_title"));
+                session.Click(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Btn_Use", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
+                Assert.Equal(3, GameObject.Find(Root + "UIMagicBox/show_card").GetComponentsInChildren<UILabel>(true).Count(l => l.name == "lbl_Count"));
+            }
+        }
+
+        [Fact]
         public void DragonGiftFromLivenessOpensTheReadyGoldButNotTheMagicStillAway()
         {
             AsLevel5("dragoner", session =>
