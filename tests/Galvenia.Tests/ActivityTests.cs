@@ -11,7 +11,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Activities from the main screen's benefit and event buttons: the gift shop's sign-in,
-    /// month card and gift code pages, the activity centre and its pages, liveness.
+    /// month card and gift code pages, the activity centre and its pages, liveness; from the city:
+    /// the event hall, the casino, the magic tower's boxes; the dragon gift, the rankings.
     /// </summary>
     public class ActivityTests
     {

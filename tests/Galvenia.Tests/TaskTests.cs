@@ -10,7 +10,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Tasks from the main screen: the task line shows the server's done task, claiming it shows
-    /// the reward and brings the next task, and the task pages list the server's tasks.
+    /// the reward and brings the next task, and the task pages list the server's tasks; the daily
+    /// page's refresh and the empire page's claim.
     /// </summary>
     public class TaskTests
     {
