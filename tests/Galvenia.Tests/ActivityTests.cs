@@ -11,7 +11,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Activities from the main screen's benefit and event buttons: the gift shop's sign-in,
-    /// month card and gift code pages, the activity centre and its pages, liveness.
+    /// month card and gift code pages, the activity centre and its pages, liveness; from the city:
+    /// the event hall, the casino, the magic tower's boxes; the dragon gift, the rankings.
     /// </summary>
     public class ActivityTests
     {
@@ -290,6 +291,166 @@ namespace Galvenia.Tests
                 Assert.Equal("9,000", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_num"));
                 // My own row is framed.
                 Assert.True(GameObject.Find(Page + "Integral_ranking/Panel/Grid/2").transform.Find("BG_kuang").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void CasinoShowsTheServersWheelSpinsOnceAndRefreshes()
+        {
+            using (var session = new GameSession("gambler"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Click("MainCity_2.0/Random/Casino");
+                const string Page = Root + "UiCasino/";
+                Assert.Equal(I18N.T("gamble_02"), Label(Page + "Title/lbl_Title"));
+                Assert.Equal("5", Label(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
+                Assert.Equal(I18N.T("27"), Label(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
+                Transform history = GameObject.Find(Page + "Bottom/view/Grid").transform;
+                Assert.Equal(2, history.childCount);
+                Assert.StartsWith("[FFD46D]Berengar[-]", history.GetChild(0).Find("info").GetComponent<UILabel>().text);
+
+                // Ten spins need privilege 4: the page's own check, nothing is sent.
+                session.Click(Page + "Btn_all/Btn_ten", 5);
+                Assert.True(Notified("gamble_error_01"));
+                Assert.DoesNotContain(logged, s => s.Contains("req:MSG_ID_casino_lottory_request"));
+
+                // One spin: the wheel turns to the server's prize and then shows it.
+                session.Click(Page + "Btn_all/Btn_one", 90);
+                UIData won = UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2);
+                Assert.NotNull(won);
+                Assert.Contains(won.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("gamble_06"));
+                Assert.Contains(won.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "+3");
+
+                // The free refresh brings the server's new wheel; the next one costs gold.
+                session.Click(Page + "Btn_all/Btn_shuaxin", 20);
+                Assert.Equal("10", Label(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
+                Assert.Equal("100", Label(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
+            }
+        }
+
+        [Fact]
+        public void MagicBoxesFromTheTowerOpenTheFreeBoxOnceButNotAnUnfinishedLegendaryOne()
+        {
+            using (var session = new GameSession("boxer"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.MagicAllBoxInfo != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
+                const string Page = Root + "UIMagicCards_Treasure/Upper/";
+                Assert.Equal("1/3", Label(Page + "Box_L/Lbl_Count"));
+                Assert.Equal("3/10", Label(Page + "Box_R/Sprite/Label"));
+
+                // The legendary box is at 3 of 10: the page refuses to open it.
+                session.Click(Page + "Box_R/54002", 5);
+                Assert.True(Notified("magic_name_54"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
+
+                // The free box opens: the server's cards and dust show.
+                session.Click(Page + "Box_L/54001", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
+                Transform cards = GameObject.Find(Root + "UIMagicBox/show_card").transform;
+                UILabel[] counts = cards.GetComponentsInChildren<UILabel>(true).Where(l => l.name == "lbl_Count").ToArray();
+                Assert.Equal(new[] { "[00F600]X2[-]", "[00F600]X1[-]", "[00F600]X30[-]" }, counts.Select(l => l.text).ToArray());
+                Assert.Equal("[" + I18N.T("magic_name_1001") + "]", cards.GetComponentsInChildren<UILabel>(true).First(l => l.name == "lbl_des").text);
+
+                // The server's box update follows: no free box is left, and a second one is refused.
+                Assert.Equal("0/3", Label(Page + "Box_L/Lbl_Count"));
+                session.Click(Page + "Box_L/54001", 5);
+                Assert.True(Notified("magic_name_52"));
+            }
+        }
+
+        [Fact]
+        public void AnOwnedMagicBoxIsUsedFromTheBoxPage()
+        {
+            using (var session = new GameSession("boxowner"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.MagicAllBoxInfo != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
+                // The server's two boxes stand in the first row.
+                const string Row = Root + "UIMagicCards_Treasure/Mid/DragPanel_Grid/Panel/Grid/0/";
+                Assert.Equal("LV.1", Label(Row + "Box0/LV/Label"));
+                Assert.True(GameObject.Find(Row + "Box1").activeSelf);
+
+                session.Click(Row + "Box0", 10);
+                Assert.Equal(I18N.T("item_name_54003"), Label(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Lbl_title"));
+                session.Click(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Btn_Use", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
+                Assert.Equal(3, GameObject.Find(Root + "UIMagicBox/show_card").GetComponentsInChildren<UILabel>(true).Count(l => l.name == "lbl_Count"));
+            }
+        }
+
+        [Fact]
+        public void DragonGiftFromLivenessOpensTheReadyGoldButNotTheMagicStillAway()
+        {
+            AsLevel5("dragoner", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_LiveNess", 40);
+                session.Click(Root + "UILiveNessView/ScrollView/Panel/Grid/16/Btn_See", 30);
+                const string Grid = Root + "UIDragonGift/Mid/DragPanel/Panel/Grid/";
+                // The server's gold is back (ready to claim); the magic card is 30 minutes away.
+                Assert.Equal(I18N.T("dragon_gift_7"), Label(Grid + "Item/NumBar/lbl_num"));
+                Assert.Equal(I18N.T("item_name_10101") + " x2", Label(Grid + "Item/HeroPic/lbl_Type"));
+                Assert.Equal("00:30:00", Label(Grid + "Item2/NumBar/lbl_num"));
+                Assert.Equal(I18N.T("magic_name_1002"), Label(Grid + "Item2/CardsItem(Clone)/Lbl_Name"));
+
+                session.Click(Grid + "Item2/CardsItem(Clone)", 5);
+                Assert.True(Notified("dragon_gift_10"));
+
+                session.Click(Grid + "Item", 20);
+                Assert.Equal(I18N.T("item_name_10101") + " x2", Label("MainUICamera/UIRoot/FrontRoot/UIDragonGiftPop/show_item/HeroPic/lbl_Type"));
+            });
+        }
+
+        [Fact]
+        public void RankingsFromTheMoreMenuShowTheServersPowerRanks()
+        {
+            using (var session = new GameSession("ranker"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/14");
+                Assert.Equal(I18N.T("rank_1"), Label(Root + "UIRankingMain/Top/BuildFin/lbl_Title"));
+                session.Click(Root + "UIRankingMain/Mid/Drag_Panel/Panel/Grid/Strength/Bg_bottom");
+                const string Page = Root + "UIRankingDetails/";
+                Assert.Equal(I18N.T("rank_3"), Label(Page + "Top/BuildFin/lbl_Title"));
+                Assert.Equal("2", Label(Page + "Top/Top_my/Lbl_num"));
+                Assert.Equal("(IRW)Berengar", Label(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_name"));
+                Assert.Equal(string.Format(I18N.T("rank_11"), "Iron Guard"), Label(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_Alliance"));
+                Assert.Equal("3,200", Label(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
+            }
+        }
+
+        [Fact]
+        public void EventHallOpensTheEventCentreAndTheSevenDayGoals()
+        {
+            AsLevel5("haller", session =>
+            {
+                session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land15");
+                Assert.Equal(I18N.T("build_name_28"), Label(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/huodong", 40);
+                Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
+
+                session.Click("MainCity_2.0/CityBuild/land15");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/target", 40);
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Label(Root + "UiGameAct/panels/panelSevenDay/mid/top_Bg/title"));
+            });
+        }
+
+        [Fact]
+        public void EventHallOffersNoEventCentreBelowLordLevel5()
+        {
+            using (var session = new GameSession("youngster"))
+            {
+                session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land15");
+                Transform buttons = GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot").transform;
+                string[] shown = buttons.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
+                Assert.Contains("sign_in", shown);
+                Assert.DoesNotContain("huodong", shown);
             }
         }
     }

@@ -10,7 +10,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Tasks from the main screen: the task line shows the server's done task, claiming it shows
-    /// the reward and brings the next task, and the task pages list the server's tasks.
+    /// the reward and brings the next task, and the task pages list the server's tasks; the daily
+    /// page's refresh and the empire page's claim.
     /// </summary>
     public class TaskTests
     {
@@ -97,6 +98,44 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("item_name_14301"), reload.Find("Label_Name").GetComponent<UILabel>().text);
                 Assert.True(reload.Find("BtnPurchase").gameObject.activeSelf);
                 Assert.False(reload.Find("BtnUse").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void DailyRefreshBuysTheRefreshCardAndTheServersNewListFollows()
+        {
+            using (var session = new GameSession("refresher"))
+            {
+                session.Click(Line, 80);
+                session.Click(Line);
+                session.Click(Root + "UITaskEnter/day");
+                const string Grid = Root + "UIDailyTask/Mid1/DragPanel/Panel/Grid";
+                session.Click(Root + "UIDailyTask/bottom/BG/Btn_Start", 10);
+                // No card owned: it is bought and used; the server's refresh notify (9006) brings the new list.
+                session.Click(Root + "UIDailyTask/Pop_Reload/TopPanle/BtnPurchase", 30);
+                Transform grid = GameObject.Find(Grid).transform;
+                string[] shown = grid.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.Find("lbl_Name") != null).Select(t => t.name).ToArray();
+                Assert.Equal(new[] { "2004", "2005" }, shown);
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2004, "key_name", "task_daily_base")), Label(Grid + "/2004/lbl_Name"));
+                Assert.Equal("00:40:00", Label(Grid + "/2005/BtnStart/Time_bg/lbl_Time"));
+            }
+        }
+
+        [Fact]
+        public void EmpireTasksClaimTheDoneTaskFromTheEmpirePage()
+        {
+            using (var session = new GameSession("emperor"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/9");
+                session.Click(Root + "UITaskEnter/empire");
+                const string Panel = Root + "UITaskEmpire/TaskPanel/Grid_All/";
+                Assert.Equal(TaskName(1001), Label(Panel + "Finished/Grid/1001/lbl_Name"));
+                session.Click(Panel + "Finished/Grid/1001/1001", 40);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
+                // The server's change notify brings the next task onto the page.
+                Assert.Equal(TaskName(1004), Label(Panel + "1/Grid/1004/lbl_Name"));
+                Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
             }
         }
 
