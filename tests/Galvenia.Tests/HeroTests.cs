@@ -133,8 +133,13 @@ namespace Galvenia.Tests
             }
         }
 
+        private static bool Worn(int insId)
+        {
+            return HeroMgr.Instance.EquipmentGroupInHeroBody[1].Exists(e => e.equip.ins_id == insId);
+        }
+
         [Fact]
-        public void AHerosSlotPutsOnAnItemFromTheBag()
+        public void AHerosSlotPutsOnAnItemFromTheBagAndTakesItOff()
         {
             using (var session = new GameSession("armorer"))
             {
@@ -157,9 +162,22 @@ namespace Galvenia.Tests
                 Assert.True(Notified("hero_38"), "no message for an item above the hero's level");
 
                 session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
-                session.Click(Page + "ChangeButton", 30);
-                Assert.True(Notified("hero_36"), "the item is not reported on");
-                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
+                // Frames run faster than a loaded machine answers: each step waits for the answer's
+                // message (it shows 1.5 s), then for the hero's equipment that the screen reads,
+                // which the answer's own refresh brings.
+                session.Click(Page + "ChangeButton", 0);
+                Assert.True(session.FramesUntil(() => Notified("hero_36")), "the item is not reported on");
+                Assert.True(session.FramesUntil(() => Worn(501)), "the item is not put on");
+
+                // The answer's refresh lists the worn item first; picking it turns the button into
+                // the take-off. (The selection the page makes itself after the answer is the first
+                // entry of the list as it stood before, whose order is the forge data's.)
+                session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
+                Assert.Equal(I18N.T("hero_35"), Text("UiChangeHeroEquip/ChangeButton/Label"));
+                session.Click(Page + "ChangeButton", 0);
+                Assert.True(session.FramesUntil(() => Notified("hero_37")), "the item is not reported off");
+                Assert.True(session.FramesUntil(() => !Worn(501)), "the item is not taken off");
+                Assert.True(Worn(502), "the weapon came off too");
             }
         }
 
