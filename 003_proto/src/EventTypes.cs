@@ -9,6 +9,6 @@ public enum EventTypes
     AddTimer = EventID.HandleProgressbar,
     ChangeEquipState = 5101,
     EquipChange = ECoreEventType.EID_EquipUpdate,
-    EquipUpdate = 5102,
+    EquipUpdate = ECoreEventType.EID_NotifyUpdateGemResult,
     RefreshForgeDataMgr = 5103,
 }

@@ -21,6 +21,47 @@ namespace Galvenia.Tests
             return go.GetComponent<UILabel>().text;
         }
 
+        private static bool Notified(string key)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+        }
+
+        /// <summary>The warehouse's equipment tab, then the helmet's details.</summary>
+        private static void OpenHelmetsDetails(GameSession session)
+        {
+            session.Click("MainCity_2.0/CityBuild/land13");
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+            session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
+            session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
+        }
+
+        /// <summary>
+        /// A touch on one of same-named siblings (the filter's tabs are all "btnItem(Clone)"), with
+        /// the player's click: press, release, click.
+        /// </summary>
+        private static void Touch(GameSession session, Transform t)
+        {
+            UICamera.hoveredObject = t.gameObject;
+            UICamera.Notify(t.gameObject, "OnPress", true);
+            UICamera.Notify(t.gameObject, "OnPress", false);
+            UICamera.Notify(t.gameObject, "OnClick", null);
+            session.Host.Frames(10);
+        }
+
+        private static string[] Rows(Transform table, string label)
+        {
+            var rows = new System.Collections.Generic.List<string>();
+            foreach (Transform row in table)
+            {
+                if (row.gameObject.activeSelf)
+                {
+                    rows.Add(row.name + ":" + row.Find(label).GetComponent<UILabel>().text);
+                }
+            }
+            return rows.ToArray();
+        }
+
         private static void OpenForge(GameSession session)
         {
             session.Click("MainCity_2.0/CityBuild/land13");
@@ -149,6 +190,94 @@ namespace Galvenia.Tests
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_59"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Forging_Refining));
                 Assert.Equal(120, ForgeDataMgr.Instance.GetEquip(501).refine_property[0].value);
+            }
+        }
+
+        [Fact]
+        public void AnItemsDetailsEnchantItWithTheCrystals()
+        {
+            using (var session = new GameSession("enchanter"))
+            {
+                const string Page = Root + "UIForging_EnchantingUI/";
+                OpenHelmetsDetails(session);
+                session.Click(Root + "UIEquipDetails/bottom/btn_4", 30);
+                // One crystal for the first level, of the warehouse's four.
+                Assert.Equal(I18N.T("material_name_66001"), Text("UIForging_EnchantingUI/Title2/BG_2/View/Grid/Item(Clone)/Item_Name"));
+                Assert.Equal("1/4", Text("UIForging_EnchantingUI/Title2/BG_2/View/Grid/Item(Clone)/Item_NeedNum"));
+                Assert.True(GameObject.Find(Page + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
+
+                session.Click(Page + "bottom/btn_Switch", 0);
+                Assert.True(session.FramesUntil(() => Notified("forge_62")), "the enchanting is not reported");
+                Assert.Equal(150, ForgeDataMgr.Instance.GetEquip(501).sub_property[0].value);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Forge_Warehouse));
+            }
+        }
+
+        [Fact]
+        public void AGemHoleInlaysAGemRefusesASecondOfItsKindAndRemovesIt()
+        {
+            using (var session = new GameSession("jeweller"))
+            {
+                const string Inlay = Root + "UiInlayGem/";
+                const string Pop = Root + "UISynthesisMapPop/";
+                OpenHelmetsDetails(session);
+                session.Click(Root + "UIEquipDetails/Upper_BG/Jewel_Grid/Jewel_1/icon", 30);
+                Transform gems = GameObject.Find(Inlay + "Darg_panel/panel/Grid").transform;
+                Assert.Equal(new[] { "70001:2", "70002:1" }, Rows(gems, "num/lable"));
+
+                session.Click(Inlay + "Darg_panel/panel/Grid/70001/Icon", 30);
+                Assert.Equal(I18N.T("forge_69"), Text("UISynthesisMapPop/Btn2/Lbl"));
+                session.Click(Pop + "Btn2", 0);
+                Assert.True(session.FramesUntil(() => Notified("forge_77")), "the inlay is not reported");
+                Assert.True(session.FramesUntil(() => ForgeDataMgr.Instance.GetEquip(501).GetExtendData().Infos.Exists(g => g.Pos == 0 && g.GemId == 70001)), "the gem is not in its hole");
+
+                // A second gem of the same kind: the popup's own message, nothing sent.
+                session.Click(Inlay + "Darg_panel/panel/Grid/70002/Icon", 30);
+                session.Click(Pop + "Btn2", 10);
+                Assert.True(Notified("forge_80"), "no message for a second gem of its kind");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Item_Synthesis));
+                Assert.Equal(1, ForgeDataMgr.Instance.GetEquip(501).GetExtendData().Infos.Count);
+
+                // The filled hole offers the gem's removal.
+                session.Click(Inlay + "Mid/gem/Jewel_Grid/Jewel_1/icon", 30);
+                Assert.Equal(I18N.T("forge_70"), Text("UISynthesisMapPop/Btn2/Lbl"));
+                session.Click(Pop + "Btn2", 0);
+                Assert.True(session.FramesUntil(() => Notified("forge_76")), "the removal is not reported");
+                Assert.True(session.FramesUntil(() => ForgeDataMgr.Instance.GetEquip(501).GetExtendData().Infos.Count == 0), "the gem is still in its hole");
+            }
+        }
+
+        [Fact]
+        public void TheWarehousesFilterTabsListEachKind()
+        {
+            using (var session = new GameSession("sorter"))
+            {
+                const string Page = Root + "UIForgeWarehouse/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                Transform table = GameObject.Find(Page + "Darg_panel/panel/Grid").transform;
+                Transform tabs = GameObject.Find(Page + "Filter/Fenlei/Grid").transform;
+
+                // Materials by their type: all, then ore (30001), then crystal (66001).
+                session.Click(Page + "Top_Group/Btn_all/Btn_material", 20);
+                Assert.Equal(4, Rows(table, "num/lable").Length);
+                session.Click(Page + "Filter/Btn_Hide", 20);
+                Assert.Equal(7, tabs.childCount);
+                Assert.Equal(I18N.T("forge_1"), tabs.GetChild(1).GetComponent<UILabel>().text);
+                Touch(session, tabs.GetChild(1));
+                Assert.Equal(new[] { "Item(Clone):3" }, Rows(table, "num/lable"));
+                Touch(session, tabs.GetChild(6));
+                Assert.Equal(new[] { "Item(Clone):4" }, Rows(table, "num/lable"));
+
+                // Gems by their grade: the common one, then the rare one.
+                session.Click(Page + "Top_Group/Btn_all/Btn_gem", 20);
+                Assert.Equal(new[] { "70001:2", "70002:1" }, Rows(table, "num/lable"));
+                Assert.Equal(3, tabs.childCount);
+                Touch(session, tabs.GetChild(1));
+                Assert.Equal(new[] { "70001:2" }, Rows(table, "num/lable"));
+                Touch(session, tabs.GetChild(2));
+                Assert.Equal(new[] { "70002:1" }, Rows(table, "num/lable"));
             }
         }
     }

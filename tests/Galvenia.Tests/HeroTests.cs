@@ -25,7 +25,7 @@ namespace Galvenia.Tests
         private static bool Notified(string key)
         {
             UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
         }
 
         [Fact]
