@@ -233,7 +233,7 @@ namespace Player
             }
             if (parts.Length < 2)
             {
-                Output("player: commands are click PATH, type PATH TEXT, show PATH, frames N, quit");
+                Output("player: commands are click PATH, touch PATH, type PATH TEXT, show PATH, frames N, quit");
                 return true;
             }
             // click and show take the rest of the line, so a path may hold spaces.
@@ -260,6 +260,18 @@ namespace Player
                     UICamera.Notify(go, "OnPress", false);
                     UICamera.Notify(go, "OnClick", null);
                     Output("player: clicked " + path);
+                    break;
+                case "touch":
+                    // The engine's side of a touch, for code that reads Input rather than NGUI's events
+                    // (a tap on a 3D model): the pointer pressed on the object's screen point for a frame,
+                    // then released there.
+                    Camera cam = go.GetComponentInParent<Camera>() ?? Camera.main;
+                    Vector3 at = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+                    EngineLoop.Pointer(at, true);
+                    Frame();
+                    EngineLoop.Pointer(at, false);
+                    Frame();
+                    Output("player: touched " + path);
                     break;
                 case "type":
                     UIInput input = go.GetComponent<UIInput>();

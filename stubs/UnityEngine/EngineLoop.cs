@@ -41,6 +41,15 @@ namespace UnityEngine
 
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
 
+        /// <summary>The pointer (mouse button 0, one touch) at a screen point, pressed or released, as Input reads it in the next frame.</summary>
+        public static void Pointer(Vector3 screenPoint, bool pressed)
+        {
+            Input.s_MousePosition = screenPoint;
+            Input.s_Down[0] = pressed && !Input.s_Buttons[0];
+            Input.s_Up[0] = !pressed && Input.s_Buttons[0];
+            Input.s_Buttons[0] = pressed;
+        }
+
         /// <summary>One frame: FixedUpdate, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame waits, destroys.</summary>
         public static void RunFrame()
         {
@@ -58,6 +67,7 @@ namespace UnityEngine
             RunCoroutines(Phase.Update);
             RunStarts();
             CallAll("LateUpdate");
+            Input.s_Down[0] = Input.s_Up[0] = false;
             RunCoroutines(Phase.EndOfFrame);
             RunDestroys();
             if (s_PendingLevel != null) FinishLevelLoad();

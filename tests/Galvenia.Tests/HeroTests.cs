@@ -204,5 +204,35 @@ namespace Galvenia.Tests
                 Assert.Equal(2, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
             }
         }
+
+        [Fact]
+        public void TouchingTheHerosModelOffersTheLooksAndTheBoughtCardChangesIt()
+        {
+            using (var session = new GameSession("stylist"))
+            {
+                const string Page = Root + "UIChangeHeroModel/";
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "1/heroTop/HeroInfoButton", 60);
+                // The model is tapped as the engine sees a touch (the page polls the pointer and
+                // casts a ray at the model's collider), not through NGUI's events.
+                session.Host.Command("touch " + Root + "UIHeroParticularInfo/modelCollider");
+                session.Host.Frames(30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model));
+                Assert.Equal("Aldric", Text("UIChangeHeroModel/Heroname/NameLabel"));
+                // The hero's own look first, then the others the VIP level allows.
+                Transform looks = GameObject.Find(Page + "DragPanel/Panel/grid").transform;
+                Assert.Equal(2, looks.childCount);
+                Assert.Equal("1", looks.GetChild(0).name);
+
+                session.Click(Page + "DragPanel/Panel/grid/2", 10);
+                session.Click(Page + "Bottom_button/Btn", 30);
+                // No card in the bag: the popup offers to buy one for its gold price.
+                Assert.Equal("500", Text("UIChangeHeroModelPop/Btn_buy/GameObject/Lbl_num"));
+                session.Click(Root + "UIChangeHeroModelPop/Btn_buy", 0);
+                Assert.True(session.FramesUntil(() => HeroMgr.Instance.heroGroup.Find(h => h.heroID == 1).heroFace == 2), "the hero's look did not change");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model_Pop));
+                Assert.NotNull(GameObject.Find(Page + "modelCollider/hero_model_2(Clone)"));
+            }
+        }
     }
 }
