@@ -41,7 +41,7 @@ namespace UnityEngine
 
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
 
-        /// <summary>The pointer (mouse button 0, one touch) at a screen point, pressed or released, as Input reads it in the next frame.</summary>
+        /// <summary>The pointer (mouse button 0) at a screen point, pressed or released, as Input reads it in the next frame.</summary>
         public static void Pointer(Vector3 screenPoint, bool pressed)
         {
             Input.s_MousePosition = screenPoint;
@@ -67,7 +67,7 @@ namespace UnityEngine
             RunCoroutines(Phase.Update);
             RunStarts();
             CallAll("LateUpdate");
-            Input.s_Down[0] = Input.s_Up[0] = false;
+            Input.s_Down[0] = Input.s_Up[0] = false;   // a press or a release lasts one frame
             RunCoroutines(Phase.EndOfFrame);
             RunDestroys();
             if (s_PendingLevel != null) FinishLevelLoad();

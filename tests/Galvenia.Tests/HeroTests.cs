@@ -170,8 +170,9 @@ namespace Galvenia.Tests
                 Assert.True(session.FramesUntil(() => Worn(501)), "the item is not put on");
 
                 // The answer's refresh lists the worn item first; picking it turns the button into
-                // the take-off. (The selection the page makes itself after the answer is the first
-                // entry of the list as it stood before, whose order is the forge data's.)
+                // the take-off. (The page's own pick after the answer is the first entry of the list
+                // as it stood before the refresh, in the forge data's order: after an earlier session
+                // in the same process emptied that data, the other helmet.)
                 session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
                 Assert.Equal(I18N.T("hero_35"), Text("UiChangeHeroEquip/ChangeButton/Label"));
                 session.Click(Page + "ChangeButton", 0);
