@@ -120,6 +120,19 @@ namespace GameServer
                     _ids[t.Name] = n.Key;
                 }
             }
+            // A notify that the client reads under an id of its own outside message_id (ProtoNewID's
+            // 9023, 9035) is named in "types" by that number.
+            foreach (JProperty a in aliases != null ? aliases.Properties() : new JProperty[0])
+            {
+                int num;
+                Type t = typeof(message_id).Assembly.GetType("proto.new_message." + (string)a.Value);
+                if (int.TryParse(a.Name, out num) && t != null)
+                {
+                    _types[num] = t;
+                    _ids[t.Name] = num;
+                    _names[num] = t.Name;
+                }
+            }
             foreach (KeyValuePair<int, string[]> req in parts)
             {
                 if (req.Value[1] != "request")

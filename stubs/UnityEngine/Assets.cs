@@ -203,7 +203,8 @@ namespace UnityEngine
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
         // property is the value the prefab holds (a label's first text, "text=0"). "inactive": the
-        // part is saved inactive, as a closed sub-panel is. A behaviour's empty public field of a
+        // part is saved inactive, as a closed sub-panel is; "complete": the part holds only the children
+        // listed, so a look-up of another finds none, as in a saved prefab. A behaviour's empty public field of a
         // component type named on the same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
@@ -217,6 +218,7 @@ namespace UnityEngine
                 for (int i = 1; i < words.Length; i++)
                 {
                     if (words[i] == "inactive") { part.gameObject.SetActive(false); continue; }
+                    if (words[i] == "complete") { part.gameObject.m_Placeholder = false; continue; }
                     int eq = words[i].IndexOf('=');
                     if (eq > 0)
                     {

@@ -8,8 +8,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Marches from the kingdom map's touch panel: gathering a resource field through the march
-    /// preparation, the march in the march list, scouting another lord's castle, and recalling a
-    /// gathering march.
+    /// preparation, the march in the march list, attacking a monster with a hero until the hunting
+    /// report, scouting another lord's castle, and recalling a gathering march.
     /// </summary>
     public class KingdomMarchTests
     {
@@ -63,6 +63,63 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_marchList));
                 Assert.Equal(I18N.T("march_management_1"), KingdomMapTests.Text(Root + "UImarchList/Top/TopBg/Label"));
             }
+        }
+
+        [Fact]
+        public void AttackingAMonsterSendsTheHeroAndTheMarchsEndBringsItsHuntingReport()
+        {
+            using (var session = KingdomMapTests.OnMap("hunter"))
+            {
+                KingdomMapTests.Tap(session, 252, 251);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/attack", 60);
+
+                // The monster's panel: the default hero and the stamina the attack costs (map_boss tili).
+                const string Monster = Root + "UIMarch_Attack_Monster/";
+                Assert.Equal(string.Format(I18N.T("monster_1"), I18N.T("boss_name_1")), KingdomMapTests.Text(Monster + "lbl_Title"));
+                Assert.Equal("Aldric", KingdomMapTests.Text(Monster + "MonsterPanel/HeroItem/Hero/lbl_name"));
+                Assert.Equal("80.00%", KingdomMapTests.Text(Monster + "MonsterPanel/HeroItem/Monster/ProgressBarItem/lbl_count"));
+                Assert.Equal("50[FF2200](-5)[-]", KingdomMapTests.Text(Monster + "MonsterPanel/ProgressBarItem/lbl_count"));
+                session.Click(Monster + "MonsterPanel/Attack", 60);
+
+                Assert.Null(GameObject.Find(Root + "UIMarch_Attack_Monster"));
+                marchinfo march = Assert.Single(DataMgr.Instance.AllMarchInfos);
+                Assert.Equal(march_Type.hero_go, march.MType);
+                Assert.Equal(1, march.HeroID);
+                Assert.Equal(new Vctor2(252, 251), march.Target);
+
+                // Its line in the march list, with the time the server gave it.
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                const string Line = Root + "UImarchList/ListBg/ItemPanel/Grid/101/ItemGrid/9003/";
+                Assert.Equal(I18N.T("march_type_16"), KingdomMapTests.Text(Line + "lbl_Type"));
+                Assert.Equal(string.Format(I18N.T("march_management_3"), "K:1 X:252 Y:251"), KingdomMapTests.Text(Line + "lbl_pos"));
+                Assert.Matches("^00:00:0[0-2]$", KingdomMapTests.Text(Line + "TimBar/lbl_Time"));
+
+                // When its time is up the list asks the server, whose answer ends the march and brings the report.
+                Assert.True(session.FramesUntil(() => EmailDataMgr.Unread_Email_num > 0, 3000), "no report came");
+                session.Host.Frames(30);
+                Assert.Empty(DataMgr.Instance.AllMarchInfos);
+
+                session.Click(Root + "UImarchList/Top/Btn_Return");
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Tap(session, types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                const string Report = Root + "UIEmail_Battle_Hero/Detial_Grid/DetialPanel/Grid/Hero_Beast/";
+                Assert.Equal("Aldric", KingdomMapTests.Text(Report + "icon_Hero/lbl_name"));
+                Assert.Equal("EXP+120", KingdomMapTests.Text(Report + "icon_Hero/lbl_Exp"));
+                Assert.Equal(I18N.T("boss_name_1"), KingdomMapTests.Text(Report + "icon_Beast/Sprite/Label"));
+                Assert.Equal("[u]K:1 X:252 Y:251[/u]", KingdomMapTests.Text(Report + "icon_Beast/Btn_address"));
+            }
+        }
+
+        /// <summary>Presses and clicks a row that shares its name with its siblings.</summary>
+        internal static void Tap(GameSession session, Transform row, int frames = 30)
+        {
+            UICamera.hoveredObject = row.gameObject;
+            UICamera.Notify(row.gameObject, "OnPress", true);
+            UICamera.Notify(row.gameObject, "OnPress", false);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
         }
 
         [Fact]
