@@ -244,7 +244,9 @@ namespace UnityEngine
             if (f == null)
             {
                 var prop = comp.GetType().GetProperty(field);
-                if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                // A vector is written "x,y,z" (a transform's position, a collider's size).
+                float[] v = prop != null && prop.PropertyType == typeof(Vector3) ? Array.ConvertAll(paths.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)) : null;
+                if (prop != null) prop.SetValue(comp, v != null ? new Vector3(v[0], v[1], v[2]) : Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
                 else Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field);
                 return;
             }

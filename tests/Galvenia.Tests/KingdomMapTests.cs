@@ -7,8 +7,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The kingdom map from the main screen's map button: tapping its points opens the touch panel
-    /// with each point's details, and the coordinate search and the resource/monster search move
-    /// the map to their point.
+    /// with each point's details, the coordinate search and the resource/monster search move
+    /// the map to their point, and the castle moves with its item to the point at the map's centre.
     /// </summary>
     public class KingdomMapTests
     {
@@ -152,6 +152,62 @@ namespace Galvenia.Tests
                 // A lord in no alliance is told to join one first.
                 Assert.Equal(I18N.T("world_boss_21"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
             }
+        }
+
+        [Fact]
+        public void MovingTheCastleWithItsItemPutsItAtTheChosenPointAndAlliesTroopsInTheCityStopIt()
+        {
+            // At the start the city holds allies' troops: the move is refused with the code's message.
+            using (var session = OnMap("stayer"))
+            {
+                OpenMovePanel(session, 249, 251);
+                session.Click(Root + "UIMoveCastel/PropPanel/Info/Btn_move", 30);
+                Assert.Equal(I18N.T("move_error_1"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.True(DataMgr.Instance.LandBuildingInfo[new Vctor2(250, 250)].CastleId == DataMgr.CCastleGuid, "the castle moved");
+            }
+
+            // Another situation: no allies' troops in the city.
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile())), "stubs", "GameServer", "initial_state.json")));
+            state["responses"]["s2c_get_aid_army_response"] = new JObject();
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-move-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("mover", statePath))
+                {
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                    OpenMovePanel(session, 249, 251);
+                    session.Click(Root + "UIMoveCastel/PropPanel/Info/Btn_move", 150);
+
+                    // The check, the item's use with the point, and the server's move notifies.
+                    Assert.Null(GameObject.Find(Root + "UIMoveCastel"));
+                    PointInfo point;
+                    Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(249, 251), out point), "no castle at the new point");
+                    Assert.Equal(PointType.type_playercastle, point.Ptype);
+                    Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
+                    Assert.False(DataMgr.Instance.LandBuildingInfo.ContainsKey(new Vctor2(250, 250)), "the castle is still at its old point");
+                    Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(13002));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+
+        /// <summary>An empty tile's move button, then the item way: the move panel aimed at the map's centre.</summary>
+        static void OpenMovePanel(GameSession session, int x, int y)
+        {
+            Tap(session, x, y);
+            session.Click(Panel + "BtnRoot/teleport", 60);
+            session.Click(Root + "UITouchPanel_Moved/PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop", 60);
+            Assert.Equal("K:1  X:" + x + "  Y:" + y, Text(Root + "UIMoveCastel/PropPanel/Info/PosBg/lbl_Pos"));
+            Assert.Equal(string.Format(I18N.T("move_6"), 1), Text(Root + "UIMoveCastel/PropPanel/Info/ItemPic/lbl_count"));
+        }
+
+        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+        {
+            return file;
         }
 
         [Fact]
