@@ -8,7 +8,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// A rally on another lord's castle from the kingdom map: a lord of an alliance picks the rally's
-    /// time and troops, and the rally screen lists the leader's march with its troops and time.
+    /// time and troops, and the rally screen lists the leader's march with its troops and time; an
+    /// ally's rally from the alliance's war screen, joined with the troops it can take.
     /// </summary>
     public class RallyTests
     {
@@ -69,6 +70,46 @@ namespace Galvenia.Tests
             finally
             {
                 File.Delete(statePath);
+            }
+        }
+
+        [Fact]
+        public void JoiningAnAlliesRallyFromTheWarScreensRallyListSendsTheTroopsTheRallyCanTake()
+        {
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            using (var session = new GameSession("rallyjoiner", Path.Combine(root, "stubs", "GameServer", "alliance_member.json")))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+                session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
+                session.Click(Root + "UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_War", 60);
+
+                // The alliance's rallies: Corwin's on Brand, with the troops it holds of those it takes.
+                const string Row = Root + "UIAlliance_war/Drag_panel/Mass/Grid/8101/";
+                Assert.Equal(I18N.T("union_battle_22") + "(SLV)Corwin", KingdomMapTests.Text(Row + "Lbl_Sponsor"));
+                Assert.Equal(I18N.T("union_battle_23") + "(OAK)Brand", KingdomMapTests.Text(Row + "Lbl_Targert"));
+                Assert.Equal(I18N.T("union_battle_24") + "4,800/5,000", KingdomMapTests.Text(Row + "Bar_left/Lbl_num"));
+                session.Click(Row, 60);
+
+                // The rally: its leader's march first, then the free places to join.
+                Transform rows = GameObject.Find(Root + "UIBattleMass/Drag_panel/Grid").transform;
+                Assert.Equal("(SLV)Corwin", rows.GetChild(0).Find("massInfo/Lbl_name").GetComponent<UILabel>().text);
+                KingdomMarchTests.Tap(session, rows.GetChild(1).Find("Btn_join"), 60);
+                const string Input = Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input ";
+
+                // More than the 200 the rally can still take: the preparation holds it to 200.
+                session.Host.Command("type " + Input + "300");
+                session.Host.Frames(10);
+                Assert.Equal("200/", KingdomMapTests.Text(Root + "UImarchPrepare/Top/Number/curNum"));
+
+                session.Host.Command("type " + Input + "150");
+                session.Host.Frames(10);
+                session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
+                Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
+                // The lord's march to the leader's castle takes a march line.
+                BaseBar bar = DataMgr.Instance.AllBars.Find(b => b.Type == TimeQueueType.March && b.MarchBarInfo != null && b.MarchBarInfo.marchID == 9402);
+                Assert.True(bar != null, "no march line for the join");
+                Assert.Equal(march_Type.march_massing_go, bar.MarchBarInfo.MType);
+                Assert.Equal(150, bar.MarchBarInfo.GetArmyNum());
             }
         }
     }
