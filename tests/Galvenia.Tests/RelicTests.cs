@@ -5,7 +5,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Relics from the city's cloister: its relics button opens the worship screen with the relic the
-    /// server has in the first slot, and the worship's details screen.
+    /// server has in the first slot, the worship's details screen, and claiming the worshipped
+    /// relics' gold.
     /// </summary>
     public class RelicTests
     {
@@ -41,6 +42,39 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("relic_26"), KingdomMapTests.Text(Root + "UIRelicsDetails/Top/Titile_Thesoldiers"));
                 Assert.Equal(I18N.T("relic_17"), KingdomMapTests.Text(Root + "UIRelicsDetails/DragPanel/Panel/Grid/Info_1(Clone)/Lbl_name"));
             }
+        }
+
+        [Fact]
+        public void TheWorshippedRelicsGoldIsClaimedFromTheDetails()
+        {
+            using (var session = new GameSession("relicclaimer"))
+            {
+                OpenWorship(session);
+                session.Click(Root + "UIRelicsWorship/Bottom/Btn", 30);
+
+                // The relics' gold waiting in the city (the city's relic gold attribute) and its hourly rate.
+                const string Reward = Root + "UIRelicsDetails/DragPanel/Panel/Grid/Info_2(Clone)/";
+                Assert.Equal(string.Format(I18N.T("mail_71"), 20), KingdomMapTests.Text(Reward + "Lbl_1"));
+                Assert.Equal(string.Format(I18N.T("relic_20"), 40), KingdomMapTests.Text(Reward + "Lbl_2"));
+                session.Click(Reward + "Btn", 30);
+
+                // The server's answer shows what was claimed.
+                UIData award = UIMgr.Instance.GetPage(EUIPage.UI_Show_Obtain_Award);
+                Assert.True(award != null, "nothing was claimed");
+                Assert.Contains(award.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "+40");
+            }
+        }
+
+        /// <summary>The city's cloister, then its relics button.</summary>
+        static void OpenWorship(GameSession session)
+        {
+            for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4) == null
+                || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 4).Build == null); i++)
+            {
+                session.Host.Frame();
+            }
+            session.Click("MainCity_2.0/CityBuild/land51");
+            session.Click(Root + "UITouchPanel/Popup/BtnRoot/holy", 60);
         }
     }
 }
