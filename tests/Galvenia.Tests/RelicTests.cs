@@ -5,8 +5,8 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Relics from the city's cloister: its relics button opens the worship screen with the relic the
-    /// server has in the first slot, the worship's details screen, and claiming the worshipped
-    /// relics' gold.
+    /// server has in the first slot, the worship's details screen, claiming the worshipped relics'
+    /// gold, and changing the worshipped relic for another with the relic seal.
     /// </summary>
     public class RelicTests
     {
@@ -62,6 +62,41 @@ namespace Galvenia.Tests
                 UIData award = UIMgr.Instance.GetPage(EUIPage.UI_Show_Obtain_Award);
                 Assert.True(award != null, "nothing was claimed");
                 Assert.Contains(award.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "+40");
+            }
+        }
+
+        [Fact]
+        public void ChangingTheWorshippedRelicForAnotherTheCityHoldsBuysTheSealAndWorshipsIt()
+        {
+            using (var session = new GameSession("relicchanger"))
+            {
+                OpenWorship(session);
+                const string Worship = Root + "UIRelicsWorship/Mid/relicsWorship/relicsSun/";
+                session.Click(Worship + "circle", 60);
+
+                // The city's relics to choose from: the worshipped Sunstone and the Moonpearl.
+                Transform relics = GameObject.Find(Root + "UIChangeRelicsPreview/Pop/Panel/Grid").transform;
+                string moonpearl = ConfigMgr.Instance.getValue(302, "icon", "relic_attribute");
+                Transform choice = null;
+                foreach (Transform relic in relics)
+                {
+                    choice = relic.Find("Icon").GetComponent<UISprite>().spriteName == moonpearl ? relic : choice;
+                }
+                Assert.True(choice != null, "the Moonpearl is not offered");
+                KingdomMarchTests.Tap(session, choice.Find("Icon_bg"), 60);
+                session.Click(Root + "UIChangeRelicsPreview/Bottom/Btn", 30);
+
+                // Replacing a worshipped relic takes a seal; with none in the bag it is bought with gold.
+                const string Seal = Root + "UIUseChangeRelicsItem/";
+                Assert.Equal(I18N.T("item_name_15101"), KingdomMapTests.Text(Seal + "Mid_info/Lbl_name"));
+                Assert.Equal(I18N.T("army_details_9") + "0", KingdomMapTests.Text(Seal + "Mid_info/Icon_picture/Lbl_num"));
+                Assert.Equal("100", KingdomMapTests.Text(Seal + "Btn_buy/GameObject/Lbl_num"));
+                session.Click(Seal + "Btn_buy", 60);
+
+                // The server's worship answer: the Moonpearl in the first slot.
+                UserRelicPosInfo first = DataMgr.CurCastleInfo.RelicData.OblationRelics.Find(p => p.relic_pos == 1);
+                Assert.Equal(5002u, first.this_id);
+                Assert.Equal(moonpearl, GameObject.Find(Worship + "icon_active/relicsIcon").GetComponent<UISprite>().spriteName);
             }
         }
 
