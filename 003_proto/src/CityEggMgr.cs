@@ -10,14 +10,14 @@ public class CityEggMgr
     private static CityEggMgr _instance;
 
     private static readonly object Locker = new object();
-    private readonly SceneObjManager _objMgr;
+    // The game's current scene objects: a restart makes a new GameMgr with its own.
+    private SceneObjManager _objMgr { get { return GameMgr.Instance.SceneObjMgr; } }
     private readonly List<int> _eggIdList;
 
     private CityEggMgr()
     {
         // These Ids must match the ones LoadEggObject registers, or Dispose leaves objects behind.
         _eggIdList = new List<int> {1, 2, 3, 4, 5, 6, 7, 8, 9, 10};
-        _objMgr = GameMgr.Instance.SceneObjMgr;
     }
 
     public static CityEggMgr Instance

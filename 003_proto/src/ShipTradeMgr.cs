@@ -17,13 +17,10 @@ public class ShipTradeMgr
         _shipIdList.Add((int)SceneObjType.SHIP_OBJ1);
         _shipIdList.Add((int)SceneObjType.SHIP_OBJ2);
         _shipIdList.Add((int)SceneObjType.SHIP_OBJ3);
-
-        // Read once at construction, so a scene object manager replaced later is not seen by this
-        // instance.
-        _objMgr = GameMgr.Instance.SceneObjMgr;
 	}
 
-	private readonly SceneObjManager _objMgr;
+	// The game's current scene objects: a restart makes a new GameMgr with its own.
+	private SceneObjManager _objMgr { get { return GameMgr.Instance.SceneObjMgr; } }
 	private readonly List<int> _shipIdList;
 
 	private static ShipTradeMgr _instance;
