@@ -112,6 +112,40 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void AHeroWithTooLittleStaminaIsNotSentAgainstAMonster()
+        {
+            // Another situation: the hero's stamina (3) below the monster's cost (map_boss tili 5).
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            foreach (JObject attr in (JArray)state["responses"]["s2c_attr_response_ntf"]["attr"])
+            {
+                if ((int)attr["fieldType"] == 20)
+                {
+                    attr["stringvalue"] = "{\"res_current_value\":3,\"res_hour_output\":10,\"res_store_max\":100,\"res_store_protect\":0}";
+                }
+            }
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-stamina-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("tiredhunter", statePath))
+                {
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                    KingdomMapTests.Tap(session, 252, 251);
+                    session.Click(KingdomMapTests.Panel + "BtnRoot/attack", 60);
+                    session.Click(Root + "UIMarch_Attack_Monster/MonsterPanel/Attack", 30);
+                    Assert.Equal(I18N.T("prompt_info_76"), KingdomMapTests.Text(Tips + "lbl_Content"));
+                    Assert.NotNull(GameObject.Find(Root + "UIMarch_Attack_Monster"));
+                    Assert.Empty(DataMgr.Instance.AllMarchInfos);
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+
         /// <summary>Presses and clicks a row that shares its name with its siblings.</summary>
         internal static void Tap(GameSession session, Transform row, int frames = 30)
         {
