@@ -130,6 +130,7 @@ namespace GameServer
                 {
                     _types[num] = t;
                     _ids[t.Name] = num;
+                    _names[num] = t.Name;
                 }
             }
             foreach (KeyValuePair<int, string[]> req in parts)

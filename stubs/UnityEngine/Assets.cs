@@ -203,7 +203,8 @@ namespace UnityEngine
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
         // property or a plain field is the value the prefab holds (a label's first text, "text=0"; a
-        // position, "x,y,z"). "inactive": the part is saved inactive, as a closed sub-panel is. A space
+        // position, "x,y,z"). "inactive": the part is saved inactive, as a closed sub-panel is; "complete": the part
+        // holds only the children listed, so a look-up of another finds none, as in a saved prefab. A space
         // in a path is written %20. A behaviour's empty public field of a component type named on the
         // same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
@@ -218,6 +219,7 @@ namespace UnityEngine
                 for (int i = 1; i < words.Length; i++)
                 {
                     if (words[i] == "inactive") { part.gameObject.SetActive(false); continue; }
+                    if (words[i] == "complete") { part.gameObject.m_Placeholder = false; continue; }
                     int eq = words[i].IndexOf('=');
                     if (eq > 0)
                     {
@@ -243,7 +245,7 @@ namespace UnityEngine
             if (f == null)
             {
                 var prop = comp.GetType().GetProperty(field);
-                // A position is "x,y,z" ("Title Transform localPosition=0,300,0").
+                // A vector is "x,y,z" (a position, "Title Transform localPosition=0,300,0"; a collider's size).
                 float[] xyz = prop != null && prop.PropertyType == typeof(Vector3) ? Array.ConvertAll(paths.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)) : null;
                 if (xyz != null) prop.SetValue(comp, new Vector3(xyz[0], xyz[1], xyz[2]));
                 else if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
