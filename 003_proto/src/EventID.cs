@@ -30,7 +30,7 @@ public sealed class EventID
     public const int EVENT_UIALLIANCE_STATE_UPDATE = 2020;
     public const int EVENT_UIALLIANCE_UPDATE = 2021;
     public const int EVENT_UN_UPDATE_ZONEBUY_TIMES = 2022;
-    public const int EVENT_UN_UPDATEPOWER = 2023;
+    public const int EVENT_UN_UPDATEPOWER = ECoreEventType.EID_MainMenuRefresh;
     public const int EVENT_UPDATE_KINGINFO = 2024;
     public const int EventBuildCard = ECoreEventType.EID_SelectCard;
     public const int EventBuildCardResearch = ECoreEventType.EID_ShowUpgradeEffect;

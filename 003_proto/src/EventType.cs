@@ -19,7 +19,7 @@ public sealed class EventType
     public const int OnCloseWeb = ECoreEventType.EID_OnCloseWeb;
     public const int OnUpChatInformation = ECoreEventType.EID_Chat_Data;
     public const int OnUpdateGameActStatus = ECoreEventType.EID_OnUpdateGameActStatus;
-    public const int Refresh_MainMenu = 2606;
+    public const int Refresh_MainMenu = ECoreEventType.EID_MainMenuRefresh;
     public const int Refresh_RedPot = 2607;
     public const int SetAlert = ECoreEventType.EID_SetAlert;
     public const int SetAlert2 = ECoreEventType.EID_SetAlert2;

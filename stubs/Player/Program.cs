@@ -247,9 +247,10 @@ namespace Player
             switch (verb)
             {
                 case "click":
-                    // A touch on a world object (not under the UI root) hits no widget, so NGUI's hovered
-                    // object is its event camera, and Unity sends the mouse messages to the touched object.
-                    bool world = go.GetComponentInParent<UIRoot>() == null;
+                    // A touch on a world object (not under the UI root, or a city tag that the game places
+                    // in the city under SceneTag) hits no widget, so NGUI's hovered object is its event
+                    // camera, and Unity sends the mouse messages to the touched object.
+                    bool world = go.GetComponentInParent<UIRoot>() == null || PathOf(go.transform).Contains("/UIRoot/SceneTag/");
                     UICamera.hoveredObject = world && UICamera.mainCamera != null ? UICamera.mainCamera.gameObject : go;
                     if (world)
                     {

@@ -311,6 +311,34 @@ namespace Galvenia.Tests
             }
         }
 
+        private static string[] GatherTips()
+        {
+            Transform tags = GameObject.Find("MainUICamera/UIRoot/SceneTag/CityLvTag").transform;
+            return Enumerable.Range(0, tags.childCount).Select(i => tags.GetChild(i)).Where(t => t.name == "ResObjTip" && t.gameObject.activeInHierarchy)
+                .Select(t => t.Find("top").GetComponent<UISprite>().spriteName).ToArray();
+        }
+
+        [Fact]
+        public void TappingAResourceBuildingsGatherIconCollectsItIntoTheMainScreensCount()
+        {
+            using (var session = Start("harvester"))
+            {
+                // The farm's and the lumber mill's icons: what each gathered since the last collection.
+                const string Tip = "MainUICamera/UIRoot/SceneTag/CityLvTag/ResObjTip";
+                Assert.True(session.FramesUntil(() => GatherTips().Length == 2, 300), "no gather icons");
+                Assert.Equal(new[] { "Btn_shouqu6", "Btn_shouqu5" }, GatherTips());
+                Assert.Equal("5K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
+
+                session.Click(Tip);
+                Assert.Equal("5.3K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
+                Assert.Equal(new[] { "Btn_shouqu5" }, GatherTips());
+
+                session.Click(Tip);
+                Assert.Equal("5.6K", Text("UIMainMenu/Top/Resource/btn_Wood/lbl_Count"));
+                Assert.Empty(GatherTips());
+            }
+        }
+
         [Fact]
         public void TheCastlesCityInfoShowsTheTownHallWithTheCitysBuildings()
         {
