@@ -11,7 +11,7 @@ namespace Galvenia.Tests
     /// <summary>
     /// The city's jobs from a tap on a land: building on empty land, upgrading with the needs and
     /// their detail list, speeding a build up with an item, for free and with gold, unlocking a
-    /// locked land. The start data holds a castle, a barracks, a farm, empty lands inside and
+    /// locked land, demolishing a building, collecting what the resource buildings gathered. The start data holds a castle, a barracks, a farm, empty lands inside and
     /// outside, and two locked lands (one needs castle level 2).
     /// </summary>
     public class CityTests
@@ -160,7 +160,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void DestroyingTheBarracksStartsItsDemolitionWhichCanBeSpedUp()
+        public void DestroyingTheBarracksStartsItsDemolitionWhichASpeedUpCompletesLeavingTheLandEmpty()
         {
             using (var session = Start("wrecker"))
             {
@@ -178,6 +178,20 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+
+                // The five-minute item outlasts the demolition: asked first, then the land is cleared.
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                const string Ask = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/";
+                Assert.Equal(I18N.T("speed_up_8"), GameObject.Find(Ask + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Ask + "Btn_Speed", 60);
+                Assert.Null(GameObject.Find(Root + "UISpeedUp"));
+                Assert.Null(LandInfo(3).Build);
+                Assert.Null(LandTimer(3));
+                Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+
+                // The empty land offers building again, the barracks among the kinds.
+                session.Click(Land + "3");
+                Assert.Equal("Barracks", Text("UIBuildingList/Mid/ListPanel/ItemGrid/501/lbl_Name"));
             }
         }
 
