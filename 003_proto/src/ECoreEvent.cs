@@ -8,5 +8,5 @@ public sealed class ECoreEvent
 {
     public const int OpenBuildIconView = ECoreEventType.EID_ClickBuildIcon;
     public const int UI_CastleObj_Attacked = 5401;
-    public const int UI_LandIncObj_GetReward = 5402;
+    public const int UI_LandIncObj_GetReward = EventConstant.Show_MainUI_FX_Res;
 }

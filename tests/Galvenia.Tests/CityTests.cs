@@ -343,11 +343,13 @@ namespace Galvenia.Tests
                 Assert.Equal(new[] { "Btn_shouqu6", "Btn_shouqu5" }, GatherTips());
                 Assert.Equal("5K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
 
-                session.Click(Tip);
+                // The collection rises over the land as floating text, and the count takes the server's.
+                session.Click(Tip, 8);
+                Assert.Equal("Food:+300", GameObject.Find("MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD").GetComponent<UILabel>().text);
                 Assert.Equal("5.3K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
                 Assert.Equal(new[] { "Btn_shouqu5" }, GatherTips());
 
-                session.Click(Tip);
+                session.Click(Tip, 60);
                 Assert.Equal("5.6K", Text("UIMainMenu/Top/Resource/btn_Wood/lbl_Count"));
                 Assert.Empty(GatherTips());
             }
