@@ -196,6 +196,27 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void ADemolitionWhileABuildRunsIsRefusedAndOffersTheBuildsSpeedUp()
+        {
+            using (var session = Start("impatient"))
+            {
+                BuildAcademy(session);
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Destroy", 10);
+                session.Click(Root + "UIBuildingPop/DestoryPan/btn_Move");
+                const string Ask = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/";
+                Assert.Equal(I18N.T("prompt_info_70"), GameObject.Find(Ask + "lbl_Content").GetComponent<UILabel>().text);
+                Assert.Equal(buildState.normal, LandInfo(3).Build.State);
+
+                // Its confirmation opens the running build's speed-up.
+                session.Click(Ask + "Btn_Speed");
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal(buildState.creating, LandInfo(4).Build.State);
+            }
+        }
+
+        [Fact]
         public void ChangingTheFarmWithTheLumberMillSwapsTheirLands()
         {
             using (var session = Start("planner"))
