@@ -196,6 +196,23 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void TheDemolitionItemBoughtWithGoldClearsTheLandAtOnce()
+        {
+            using (var session = Start("razer"))
+            {
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Destroy", 10);
+                Assert.Equal("50", Text("UIBuildingPop/DestoryPan/btn_Buy/buy/lbl_GoldNum"));
+                session.Click(Root + "UIBuildingPop/DestoryPan/btn_Buy", 60);
+                Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
+                Assert.Null(LandInfo(3).Build);
+                Assert.Null(LandTimer(3));
+                Assert.Equal(450, DataMgr.Instance.UserData.Gold);
+            }
+        }
+
+        [Fact]
         public void ADemolitionWhileABuildRunsIsRefusedAndOffersTheBuildsSpeedUp()
         {
             using (var session = Start("impatient"))
