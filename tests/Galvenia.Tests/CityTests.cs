@@ -284,6 +284,26 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void ASpeedUpBoughtWithGoldCompletesTheRunningBuild()
+        {
+            using (var session = Start("spender"))
+            {
+                BuildAcademy(session);
+                session.Click(Land + "4");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
+                // The half-hour item is not in the bag: the shop's price buys and uses it.
+                Assert.Equal("0", Text("UISpeedUp/ListBg/ItemPanel/Grid/10103/Num"));
+                Assert.Equal("150", Text("UISpeedUp/ListBg/ItemPanel/Grid/10103/BuyButton/pricegold"));
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10103/BuyButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 20);
+                Assert.Null(GameObject.Find(Root + "UISpeedUp"));
+                Assert.Equal(buildState.normal, LandInfo(4).Build.State);
+                Assert.Null(LandTimer(4));
+                Assert.Equal(350, DataMgr.Instance.UserData.Gold);
+            }
+        }
+
+        [Fact]
         public void InstantBuildWithGoldCompletesTheBuildAndTakesTheGold()
         {
             using (var session = Start("goldsmith"))
