@@ -402,8 +402,11 @@ namespace Galvenia.Tests
                 Assert.Equal("5K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
 
                 // The collection rises over the land as floating text, and the count takes the server's.
-                session.Click(Tip, 8);
-                Assert.Equal("Food:+300", GameObject.Find("MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD").GetComponent<UILabel>().text);
+                const string Rising = "MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD";
+                session.Host.Command("click " + Tip);
+                Assert.True(session.FramesUntil(() => GameObject.Find(Rising) != null, 60), "nothing rises over the farm");
+                Assert.Equal("Food:+300", GameObject.Find(Rising).GetComponent<UILabel>().text);
+                session.Host.Frames(10);
                 Assert.Equal("5.3K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
                 Assert.Equal(new[] { "Btn_shouqu5" }, GatherTips());
 
