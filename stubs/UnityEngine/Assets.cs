@@ -202,16 +202,17 @@ namespace UnityEngine
         // collects its components finds them. A word "field=part/path" after a component type is that
         // component's serialized reference (the part, or its component of the field's type; a list
         // field takes paths separated by commas), paths from the prefab's root; "name=value" for a
-        // property is the value the prefab holds (a label's first text, "text=0"). "inactive": the
-        // part is saved inactive, as a closed sub-panel is. A behaviour's empty public field of a
-        // component type named on the same line gets that component, as the scene's data holds it.
+        // property or a plain field is the value the prefab holds (a label's first text, "text=0"; a
+        // position, "x,y,z"). "inactive": the part is saved inactive, as a closed sub-panel is. A space
+        // in a path is written %20. A behaviour's empty public field of a component type named on the
+        // same line gets that component, as the scene's data holds it.
         static void AddPrefabParts(GameObject go, string[] lines)
         {
             foreach (string line in lines)
             {
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
-                Transform part = go.transform.Find(words[0]);
+                Transform part = go.transform.Find(words[0].Replace("%20", " "));
                 Component last = null;
                 var parts = new List<Component>();
                 for (int i = 1; i < words.Length; i++)
@@ -242,17 +243,21 @@ namespace UnityEngine
             if (f == null)
             {
                 var prop = comp.GetType().GetProperty(field);
-                if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                // A position is "x,y,z" ("Title Transform localPosition=0,300,0").
+                float[] xyz = prop != null && prop.PropertyType == typeof(Vector3) ? Array.ConvertAll(paths.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)) : null;
+                if (xyz != null) prop.SetValue(comp, new Vector3(xyz[0], xyz[1], xyz[2]));
+                else if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
                 else Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field);
                 return;
             }
             Type ft = f.FieldType;
+            if (ft.IsPrimitive || ft == typeof(string)) { f.SetValue(comp, Convert.ChangeType(paths, ft, System.Globalization.CultureInfo.InvariantCulture)); return; }
             bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
             Type et = list ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
             var items = new List<object>();
             foreach (string path in paths.Split(','))
             {
-                Transform t = root.transform.Find(path);
+                Transform t = root.transform.Find(path.Replace("%20", " "));
                 items.Add(et == typeof(GameObject) ? (object)t.gameObject : et == typeof(Transform) ? t : t.GetComponent(et));
             }
             if (list)

@@ -74,5 +74,48 @@ namespace Galvenia.Tests
                 Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
             }
         }
+
+        [Fact]
+        public void BuyAndUseFromTheResourceListRaisesFoodAndTakesGoldAndTooLittleGoldIsRefused()
+        {
+            using (var session = new GameSession("resbuyer"))
+            {
+                const string List = Root + "UIResourceList/Mid/";
+                session.Click(Root + "UIMainMenu/Top/Resource/btn_Food");
+                Assert.Equal("0", GameObject.Find(List + "ItemPanel/ItemGrid/20102/Num").GetComponent<UILabel>().text);
+
+                // None held: the food item is bought for 400 gold and used at once; the notifies
+                // after the answer bring the gold and the food.
+                session.Click(List + "ItemPanel/ItemGrid/20102/BuyButton", 20);
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.True(Notified(I18N.T("prompt_info_25")), "no report of the buy-and-use");
+                Assert.Equal("100", GameObject.Find(List + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
+                Assert.Equal("10,000", GameObject.Find(List + "DetailView/VFood/lbl_CurNum").GetComponent<UILabel>().text);
+                Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(20102));
+
+                // The wood item costs 1,000 with 100 left: the server refuses and the code offers gold.
+                session.Click(List + "ResBtns/wood", 20);
+                session.Click(List + "ItemPanel/ItemGrid/20201/BuyButton", 20);
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(100, DataMgr.Instance.UserData.Gold);
+            }
+        }
+
+        [Fact]
+        public void UsingMoreThanTheBagHoldsIsRefusedWithoutARequest()
+        {
+            using (var session = new GameSession("overuser"))
+            {
+                // Nine of the five food items held: the item manager's own check refuses them.
+                ItemMgr.Instance.UseItem_Request(20101, 9, "{}");
+                session.Host.Frames(30);
+                UIData dialog = UIMgr.Instance.GetPage(EUIPage.UI_ShowTips);
+                Assert.NotNull(dialog);
+                Assert.Contains(dialog.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == string.Format(I18N.T("prompt_info_48"), I18N.T("prompt_info_49")));
+                Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
+                Assert.True(DataMgr.CurCastleInfo.GetResNum("food") < 7000, "the refused items were used");
+            }
+        }
     }
 }

@@ -42,6 +42,29 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void AnAllianceMemberWritesToTheAllianceFromItsScreenAndAnEmptyTextIsRefused()
+        {
+            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("allywriter", state))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+                session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
+                session.Click(Root + "UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/Btn_mail");
+
+                // The alliance is the receiver and the title, neither to be changed.
+                Assert.Equal(I18N.T("mail_3"), GameObject.Find(Write + "NameItem/TO_Input").GetComponent<UIInput>().value);
+                Assert.Equal(I18N.T("mail_3"), GameObject.Find(Write + "TitleItem/Title_Input").GetComponent<UIInput>().value);
+                session.Click(Write + "Title/btn_SendEmail", 10);
+                Assert.True(Notified(I18N.T("mail_87")), "no refusal of the empty text");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+
+                session.Host.Command("type " + Write + "BodyItem/Cont_Input Muster at the fords at dawn.");
+                session.Click(Write + "Title/btn_SendEmail", 20);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+            }
+        }
+
         /// <summary>Touches an object as the player's click does, for rows that share one name.</summary>
         private static void Tap(GameSession session, Transform row, int frames = 30)
         {
@@ -128,6 +151,95 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_delete");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_System));
                 Assert.Equal(0, Rows(grid));
+            }
+        }
+
+        /// <summary>The labels' texts of an open page.</summary>
+        private static string[] Texts(EUIPage page)
+        {
+            return System.Array.ConvertAll(UIMgr.Instance.GetPage(page).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text);
+        }
+
+        [Fact]
+        public void ABattleReportOpensWithBothSidesFiguresAndItsDetailListsTheTroops()
+        {
+            using (var session = new GameSession("warrior"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
+                Transform battle = null;
+                for (int i = 0; i < grid.childCount; i++)
+                {
+                    Transform title = grid.GetChild(i).Find("des1/lbl_Title");
+                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") battle = grid.GetChild(i);
+                }
+                Assert.NotNull(battle);
+                Tap(session, battle, 40);
+
+                // The attack on Brenna: the plunder, each side's power and its troops before and after.
+                const string Report = Root + "UIBattleReport/";
+                Assert.Equal(string.Format(I18N.T("ui_report_19"), "Brenna"), GameObject.Find(Report + "TitleReport/lbl_des").GetComponent<UILabel>().text);
+                string[] texts = Texts(EUIPage.UI_BattleReport);
+                Assert.Contains("[003d11]+2,400[-]", texts);
+                Assert.Contains(texts, t => t.Contains("4,200"));
+                Assert.Contains(texts, t => t.Contains("3,100"));
+                Assert.Equal("200", GameObject.Find(Report + "DragPanel/Panel/Grid/Army/MyArmyReport/des2/lbl_count").GetComponent<UILabel>().text);
+                Assert.Equal("700", GameObject.Find(Report + "DragPanel/Panel/Grid/Army/OtherArmyReport/des2/lbl_count").GetComponent<UILabel>().text);
+                Assert.Contains("[381600]1,200[-]", texts);
+                Assert.Contains("[381600]900[-]", texts);
+
+                // Its detail: each side's spearmen, survived, wounded and dead.
+                session.Click(Report + "DragPanel/Panel/Grid/Btns/Btn_detial");
+                string[] detail = Texts(EUIPage.UI_DetialReport);
+                Assert.Contains(I18N.T("arms_name_101"), detail);
+                Assert.Contains("1,000", detail);
+                Assert.Contains("400", detail);
+            }
+        }
+
+        [Fact]
+        public void AMonsterHuntReportShowsTheHerosExperienceAndTheBeastsHealth()
+        {
+            using (var session = new GameSession("hunter"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Tap(session, types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
+
+                // The wolf of 50,000 health lost 30,000 to the hero and has 20,000 left.
+                const string Grid = Root + "UIEmail_Battle_Hero/Detial_Grid/DetialPanel/Grid/";
+                Assert.Equal("Aldric the Bold", GameObject.Find(Grid + "Hero_Beast/icon_Hero/lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal("EXP+120", GameObject.Find(Grid + "Hero_Beast/icon_Hero/lbl_Exp").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("boss_name_1"), GameObject.Find(Grid + "Hero_Beast/icon_Beast/Sprite/Label").GetComponent<UILabel>().text);
+                Assert.Equal("20,000", GameObject.Find(Grid + "Hero_Beast/icon_Beast/ProgressBarItem/lbl_count").GetComponent<UILabel>().text);
+                Assert.Contains("60.00%", GameObject.Find(Grid + "lbl_des").GetComponent<UILabel>().text);
+                Assert.Contains("40.00%", GameObject.Find(Grid + "lbl_des").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void ClaimAllFromLevelSixClaimsTheAttachmentsAndTheListAndUnreadCountFollow()
+        {
+            // The alliance member's start: a lord of level 6, with the supply crate unclaimed.
+            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("claimer", state))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)", 40);
+                Transform crate = GameObject.Find(Enter + "EmailPanel/Grid_All").transform.GetChild(0);
+                Assert.True(crate.Find("Icon_gift").gameObject.activeSelf, "the crate's attachment is unclaimed");
+                Assert.Equal(1, EmailDataMgr.Unread_Email_num);
+
+                session.Click(Enter + "Bottom/Grid/btn_GetAll");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_CommonReWard));
+                Assert.False(crate.Find("Icon_gift").gameObject.activeSelf, "the claimed attachment still shows");
+                Assert.False(crate.Find("spr_isRead").gameObject.activeSelf, "the claimed mail is still unread");
+                Assert.Equal(0, EmailDataMgr.Unread_Email_num);
+                Assert.Null(GameObject.Find(Enter + "Bottom/Grid/btn_GetAll"));
             }
         }
 
