@@ -25,7 +25,7 @@ namespace Galvenia.Tests
         private static bool Notified(string key)
         {
             UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
         }
 
         [Fact]
@@ -133,8 +133,13 @@ namespace Galvenia.Tests
             }
         }
 
+        private static bool Worn(int insId)
+        {
+            return HeroMgr.Instance.EquipmentGroupInHeroBody[1].Exists(e => e.equip.ins_id == insId);
+        }
+
         [Fact]
-        public void AHerosSlotPutsOnAnItemFromTheBag()
+        public void AHerosSlotPutsOnAnItemFromTheBagAndTakesItOff()
         {
             using (var session = new GameSession("armorer"))
             {
@@ -157,9 +162,23 @@ namespace Galvenia.Tests
                 Assert.True(Notified("hero_38"), "no message for an item above the hero's level");
 
                 session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
-                session.Click(Page + "ChangeButton", 30);
-                Assert.True(Notified("hero_36"), "the item is not reported on");
-                Assert.Contains(HeroMgr.Instance.EquipmentGroupInHeroBody[1], e => e.equip.ins_id == 501);
+                // Frames run faster than a loaded machine answers: each step waits for the answer's
+                // message (it shows 1.5 s), then for the hero's equipment that the screen reads,
+                // which the answer's own refresh brings.
+                session.Click(Page + "ChangeButton", 0);
+                Assert.True(session.FramesUntil(() => Notified("hero_36")), "the item is not reported on");
+                Assert.True(session.FramesUntil(() => Worn(501)), "the item is not put on");
+
+                // The answer's refresh lists the worn item first; picking it turns the button into
+                // the take-off. (The page's own pick after the answer is the first entry of the list
+                // as it stood before the refresh, in the forge data's order: after an earlier session
+                // in the same process emptied that data, the other helmet.)
+                session.Click(Page + "TopPart/TopScrollView/UIGrid/20001_1", 5);
+                Assert.Equal(I18N.T("hero_35"), Text("UiChangeHeroEquip/ChangeButton/Label"));
+                session.Click(Page + "ChangeButton", 0);
+                Assert.True(session.FramesUntil(() => Notified("hero_37")), "the item is not reported off");
+                Assert.True(session.FramesUntil(() => !Worn(501)), "the item is not taken off");
+                Assert.True(Worn(502), "the weapon came off too");
             }
         }
 
@@ -184,6 +203,36 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroChangeCommon));
                 Assert.Equal("Brienne", Text("UIHeroJob/Upper/position/Label_name"));
                 Assert.Equal(2, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+            }
+        }
+
+        [Fact]
+        public void TouchingTheHerosModelOffersTheLooksAndTheBoughtCardChangesIt()
+        {
+            using (var session = new GameSession("stylist"))
+            {
+                const string Page = Root + "UIChangeHeroModel/";
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(List + "1/heroTop/HeroInfoButton", 60);
+                // The model is tapped as the engine sees a touch (the page polls the pointer and
+                // casts a ray at the model's collider), not through NGUI's events.
+                session.Host.Command("touch " + Root + "UIHeroParticularInfo/modelCollider");
+                session.Host.Frames(30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model));
+                Assert.Equal("Aldric", Text("UIChangeHeroModel/Heroname/NameLabel"));
+                // The hero's own look first, then the others the VIP level allows.
+                Transform looks = GameObject.Find(Page + "DragPanel/Panel/grid").transform;
+                Assert.Equal(2, looks.childCount);
+                Assert.Equal("1", looks.GetChild(0).name);
+
+                session.Click(Page + "DragPanel/Panel/grid/2", 10);
+                session.Click(Page + "Bottom_button/Btn", 30);
+                // No card in the bag: the popup offers to buy one for its gold price.
+                Assert.Equal("500", Text("UIChangeHeroModelPop/Btn_buy/GameObject/Lbl_num"));
+                session.Click(Root + "UIChangeHeroModelPop/Btn_buy", 0);
+                Assert.True(session.FramesUntil(() => HeroMgr.Instance.heroGroup.Find(h => h.heroID == 1).heroFace == 2), "the hero's look did not change");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model_Pop));
+                Assert.NotNull(GameObject.Find(Page + "modelCollider/hero_model_2(Clone)"));
             }
         }
     }
