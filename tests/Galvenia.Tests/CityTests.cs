@@ -11,7 +11,7 @@ namespace Galvenia.Tests
     /// <summary>
     /// The city's jobs from a tap on a land: building on empty land, upgrading with the needs and
     /// their detail list, speeding a build up with an item, for free and with gold, unlocking a
-    /// locked land. The start data holds a castle, a barracks, a farm, empty lands inside and
+    /// locked land, demolishing a building, collecting what the resource buildings gathered. The start data holds a castle, a barracks, a farm, empty lands inside and
     /// outside, and two locked lands (one needs castle level 2).
     /// </summary>
     public class CityTests
@@ -160,7 +160,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void DestroyingTheBarracksStartsItsDemolitionWhichCanBeSpedUp()
+        public void DestroyingTheBarracksStartsItsDemolitionWhichASpeedUpCompletesLeavingTheLandEmpty()
         {
             using (var session = Start("wrecker"))
             {
@@ -178,6 +178,58 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+
+                // The five-minute item outlasts the demolition: asked first, then the land is cleared.
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                const string Ask = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/";
+                Assert.Equal(I18N.T("speed_up_8"), GameObject.Find(Ask + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Ask + "Btn_Speed", 60);
+                Assert.Null(GameObject.Find(Root + "UISpeedUp"));
+                Assert.Null(LandInfo(3).Build);
+                Assert.Null(LandTimer(3));
+                Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+
+                // The empty land offers building again, the barracks among the kinds.
+                session.Click(Land + "3");
+                Assert.Equal("Barracks", Text("UIBuildingList/Mid/ListPanel/ItemGrid/501/lbl_Name"));
+            }
+        }
+
+        [Fact]
+        public void TheDemolitionItemBoughtWithGoldClearsTheLandAtOnce()
+        {
+            using (var session = Start("razer"))
+            {
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Destroy", 10);
+                Assert.Equal("50", Text("UIBuildingPop/DestoryPan/btn_Buy/buy/lbl_GoldNum"));
+                session.Click(Root + "UIBuildingPop/DestoryPan/btn_Buy", 60);
+                Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
+                Assert.Null(LandInfo(3).Build);
+                Assert.Null(LandTimer(3));
+                Assert.Equal(450, DataMgr.Instance.UserData.Gold);
+            }
+        }
+
+        [Fact]
+        public void ADemolitionWhileABuildRunsIsRefusedAndOffersTheBuildsSpeedUp()
+        {
+            using (var session = Start("impatient"))
+            {
+                BuildAcademy(session);
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Destroy", 10);
+                session.Click(Root + "UIBuildingPop/DestoryPan/btn_Move");
+                const string Ask = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/";
+                Assert.Equal(I18N.T("prompt_info_70"), GameObject.Find(Ask + "lbl_Content").GetComponent<UILabel>().text);
+                Assert.Equal(buildState.normal, LandInfo(3).Build.State);
+
+                // Its confirmation opens the running build's speed-up.
+                session.Click(Ask + "Btn_Speed");
+                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal(buildState.creating, LandInfo(4).Build.State);
             }
         }
 
@@ -228,6 +280,26 @@ namespace Galvenia.Tests
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building).IsBusy);
                 Assert.Null(LandTimer(4));
                 Assert.Equal(buildState.normal, LandInfo(4).Build.State);
+            }
+        }
+
+        [Fact]
+        public void ASpeedUpBoughtWithGoldCompletesTheRunningBuild()
+        {
+            using (var session = Start("spender"))
+            {
+                BuildAcademy(session);
+                session.Click(Land + "4");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
+                // The half-hour item is not in the bag: the shop's price buys and uses it.
+                Assert.Equal("0", Text("UISpeedUp/ListBg/ItemPanel/Grid/10103/Num"));
+                Assert.Equal("150", Text("UISpeedUp/ListBg/ItemPanel/Grid/10103/BuyButton/pricegold"));
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10103/BuyButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 20);
+                Assert.Null(GameObject.Find(Root + "UISpeedUp"));
+                Assert.Equal(buildState.normal, LandInfo(4).Build.State);
+                Assert.Null(LandTimer(4));
+                Assert.Equal(350, DataMgr.Instance.UserData.Gold);
             }
         }
 
@@ -308,6 +380,39 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Population_Pop));
                 session.Click(Root + "UIPopulationPop/Mask");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Population_Pop));
+            }
+        }
+
+        private static string[] GatherTips()
+        {
+            Transform tags = GameObject.Find("MainUICamera/UIRoot/SceneTag/CityLvTag").transform;
+            return Enumerable.Range(0, tags.childCount).Select(i => tags.GetChild(i)).Where(t => t.name == "ResObjTip" && t.gameObject.activeInHierarchy)
+                .Select(t => t.Find("top").GetComponent<UISprite>().spriteName).ToArray();
+        }
+
+        [Fact]
+        public void TappingAResourceBuildingsGatherIconCollectsItIntoTheMainScreensCount()
+        {
+            using (var session = Start("harvester"))
+            {
+                // The farm's and the lumber mill's icons: what each gathered since the last collection.
+                const string Tip = "MainUICamera/UIRoot/SceneTag/CityLvTag/ResObjTip";
+                Assert.True(session.FramesUntil(() => GatherTips().Length == 2, 300), "no gather icons");
+                Assert.Equal(new[] { "Btn_shouqu6", "Btn_shouqu5" }, GatherTips());
+                Assert.Equal("5K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
+
+                // The collection rises over the land as floating text, and the count takes the server's.
+                const string Rising = "MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD";
+                session.Host.Command("click " + Tip);
+                Assert.True(session.FramesUntil(() => GameObject.Find(Rising) != null, 60), "nothing rises over the farm");
+                Assert.Equal("Food:+300", GameObject.Find(Rising).GetComponent<UILabel>().text);
+                session.Host.Frames(10);
+                Assert.Equal("5.3K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
+                Assert.Equal(new[] { "Btn_shouqu5" }, GatherTips());
+
+                session.Click(Tip, 60);
+                Assert.Equal("5.6K", Text("UIMainMenu/Top/Resource/btn_Wood/lbl_Count"));
+                Assert.Empty(GatherTips());
             }
         }
 
