@@ -126,6 +126,15 @@ namespace Galvenia.Tests
                 Assert.True(KindomSceneMgr.Instance.LandMgr_Dic_ContainKey(new Vctor2(252, 251)), "no tiles at the monster");
                 Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(252, 251)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
                 Assert.Equal(9, DataMgr.Instance.UserData.LeftFind);
+
+                // The farm's tab: the server names the nearest field, and the map goes there.
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Find");
+                session.Click(Root + "UIFindResource/GameObject/Child2");
+                Assert.Equal(I18N.T("search_tips_3"), Text(Root + "UIFindResource/Lbl_top"));
+                session.Click(Root + "UIFindResource/Btn", 60);
+                Assert.Null(GameObject.Find(Root + "UIFindResource"));
+                Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(248, 252)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
+                Assert.Equal(8, DataMgr.Instance.UserData.LeftFind);
             }
         }
 

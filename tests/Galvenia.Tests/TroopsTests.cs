@@ -95,6 +95,13 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
                 Assert.Equal("Training Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
                 Assert.Equal("00:00:20", Text(Training + "IsTraining/ProgressBar/lbl_Time"));
+
+                // A second order while the barracks train: the code's own notice offers to speed it up.
+                session.Click(Kinds + "10001", 60);
+                session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+                UIData dialog = UIMgr.Instance.GetPage(EUIPage.UI_ShowTips);
+                Assert.NotNull(dialog);
+                Assert.Contains(dialog.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("prompt_info_71"));
             }
         }
 
