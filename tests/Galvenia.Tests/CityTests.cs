@@ -427,6 +427,19 @@ namespace Galvenia.Tests
                 Assert.Equal("mayor", Text("UITownHall/CityInfoView/CityViewItem/cityName"));
                 Assert.Equal("Level1", Text("UITownHall/CityInfoView/CityViewItem/Lvshow"));
 
+                // The city tab: the town hall's groups of troops and resources, each with its rows.
+                session.Click(Root + "UITownHall/TabGroup/Top/Btn_a");
+                Dictionary<string, string[]> groups = Groups("UITownHall/CityInfoView/Grid");
+                Assert.Equal(new[] { "Troops", "Food", "Wood", "Stone", "Iron", "Silver", "Culture" }, groups.Keys.ToArray());
+                Assert.Equal(new[] { "Held：" + DataMgr.CurCastleInfo.GetResNum("food").ToString("N0"), "Storage：20,000", "Output：600/h", "Upkeep：0/h" },
+                    groups["Food"]);
+
+                // A group's button opens its breakdown: the troops group's.
+                session.Click(Root + "UITownHall/CityInfoView/Grid/ElemeModel(Clone)/Button");
+                groups = Groups("UITownHall/SecondUI_property/Grid");
+                Assert.Equal(new[] { "Troops info", "My troops", "My reinforcements", "My hospital" }, groups.Keys.ToArray());
+                Assert.Contains("Troop capacity：" + DataMgr.CurCastleInfo.TroopMaxNum.ToString("N0"), groups["Troops info"]);
+
                 // The buildings tab: every kind the city may have, with the count of those built.
                 session.Click(Root + "UITownHall/TabGroup/Top/Btn_b");
                 Transform view = GameObject.Find(Root + "UITownHall/BuildScrollView/BuildInfoView").transform;
@@ -435,7 +448,28 @@ namespace Galvenia.Tests
                 Transform outer = view.Find("ButtonPart/Grid");
                 Assert.Equal(new[] { "Wall", "Farm", "Lumber Mill" }, Names(outer));
                 Assert.Equal("1", outer.GetChild(1).Find("NumGroup/Label").GetComponent<UILabel>().text);
+
+                // A touch on a building's icon tells how many stand and the highest level.
+                const string Tip = "MainUICamera/UIRoot/FrontRoot/UIExplainTips/Bottom2Top/Label";
+                session.Click(Root + "UITownHall/BuildScrollView/BuildInfoView/TopPart/TopGrid/BuildIcon(Clone)/Icon", 5);
+                Assert.Equal("Castle: 1 built, highest Lv.1", GameObject.Find(Tip).GetComponent<UILabel>().text);
+                session.Click(Root + "UITownHall/BuildScrollView/BuildInfoView/ButtonPart/Grid/BuildIcon(Clone)/Icon", 5);
+                Assert.Equal("Wall: 1 built, highest Lv.1", GameObject.Find(Tip).GetComponent<UILabel>().text);
             }
+        }
+
+        /// <summary>The town hall's groups under the grid: each group's title and its rows' name and value.</summary>
+        private static Dictionary<string, string[]> Groups(string grid)
+        {
+            Transform t = GameObject.Find(Root + grid).transform;
+            var groups = new Dictionary<string, string[]>();
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform rows = t.GetChild(i).Find("Grid");
+                groups[t.GetChild(i).Find("Title").GetComponent<UILabel>().text] = Enumerable.Range(0, rows.childCount).Select(r => rows.GetChild(r))
+                    .Select(r => r.Find("valueLable").GetComponent<UILabel>().text + r.Find("TitleInfoLable").GetComponent<UILabel>().text).ToArray();
+            }
+            return groups;
         }
 
         private static string[] Names(Transform grid)
