@@ -472,6 +472,58 @@ namespace Galvenia.Tests
             return groups;
         }
 
+        [Fact]
+        public void TheAllianceCitysResourceButtonsListTheAlliancesResources()
+        {
+            string state = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("treasurer", state))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+                session.Click(Root + "UIAllianceCity/Top/Resource_Grid/btn_Stone");
+                Assert.Equal("Alliance resources", Text("UIResourceListPop/Lbl_title"));
+                Transform grid = GameObject.Find(Root + "UIResourceListPop/Grid").transform;
+                string[] rows = Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i))
+                    .Select(r => r.Find("Lbl_name").GetComponent<UILabel>().text + " " + r.Find("Lbl_num").GetComponent<UILabel>().text).ToArray();
+                Assert.Equal(new[] { "Contribution 600", "Exploits 0", "Alliance Gold 1,500", "Contracts 300", "Drafts 0" }, rows);
+                session.Click(Root + "UIResourceListPop/Mask");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Resource_List_Pop));
+            }
+        }
+
+        [Fact]
+        public void TheDetailsOfTheFieldTheLordGathersAtShowWhatIsLeftAndWhatItMayBring()
+        {
+            // The start data with the lord's troops gathering at the farm field (248, 252).
+            string start = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "initial_state.json");
+            JObject state = JObject.Parse(File.ReadAllText(start));
+            JObject march = JObject.Parse(@"{ ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
+                ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
+            ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
+            state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
+            string path = Path.Combine(Path.GetTempPath(), "galvenia-field-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(path, state.ToString());
+            try
+            {
+                using (var session = new GameSession("reaper", path))
+                {
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                    KingdomMapTests.Tap(session, 248, 252);
+                    session.Click(Root + "UITouchPanel/Popup/BtnRoot/view");
+                    Assert.Equal("Farm Lv.2", Text("UIFarmPOP/Lbl_Title"));
+                    Assert.Equal("Total: 12,000", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Total"));
+                    Assert.Equal("Left: 11,800", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Left"));
+                    Assert.Equal(new[] { "Food", "Lord EXP", "1,000 Food", "5,000 Food" },
+                        Enumerable.Range(0, 4).Select(i => Text("UIFarmPOP/Bottom/Grid/Icon_item" + i + "/Lbl")).ToArray());
+                    session.Click(Root + "UIFarmPOP/Bg_mask");
+                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_FarmPOP));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         private static string[] Names(Transform grid)
         {
             return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).Find("BuildName").GetComponent<UILabel>().text).ToArray();
