@@ -243,6 +243,14 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Change");
                 Assert.True(CitySceneMgr.Instance.IsInChangeBulidings);
 
+                // A building of the inner city is no partner: the tap ends the change, no item page.
+                session.Click(Land + "3");
+                Assert.False(CitySceneMgr.Instance.IsInChangeBulidings);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_CityChangeBulid));
+                session.Click(Land + "5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Change");
+
                 // The other building of the outer city: the mover item's page, then its use.
                 session.Click(Land + "9");
                 Assert.Equal("Owned:1", Text("UIUseChangeBulidItemPop/Top_info/Lbl_name"));
@@ -365,6 +373,12 @@ namespace Galvenia.Tests
                 string[] rows = GameObject.Find(Root + "UIBuildingCheck/InfoPan/Mid/Grid").GetComponentsInChildren<UILabel>()
                     .Select(l => l.text).ToArray();
                 Assert.Equal(new[] { "Food per hour", "300", "Food held", "1,250" }, rows);
+                // Its details: the farm's levels and their needs.
+                session.Click(Root + "UIBuildingCheck/InfoPan/Mid/btn_Detail");
+                Assert.Equal("Farm", Text("UIDetialList/Title/lbl_Title"));
+                Assert.Equal(new[] { "1", "0", "0", "2", "0", "200" }, GameObject.Find(Root + "UIDetialList/Info/ScrollView/NorItem_1/Info/Grid")
+                    .GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
+                session.Click(Root + "UIDetialList/Title/btn_Close");
                 session.Click(Root + "UIBuildingCheck/Top/Btn_Return");
 
                 // The main screen's food button: the city's food output per hour and store.
