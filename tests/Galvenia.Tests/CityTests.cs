@@ -243,6 +243,14 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Change");
                 Assert.True(CitySceneMgr.Instance.IsInChangeBulidings);
 
+                // A building of the inner city is no partner: the tap ends the change, no item page.
+                session.Click(Land + "3");
+                Assert.False(CitySceneMgr.Instance.IsInChangeBulidings);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_CityChangeBulid));
+                session.Click(Land + "5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Change");
+
                 // The other building of the outer city: the mover item's page, then its use.
                 session.Click(Land + "9");
                 Assert.Equal("Owned:1", Text("UIUseChangeBulidItemPop/Top_info/Lbl_name"));
@@ -365,6 +373,12 @@ namespace Galvenia.Tests
                 string[] rows = GameObject.Find(Root + "UIBuildingCheck/InfoPan/Mid/Grid").GetComponentsInChildren<UILabel>()
                     .Select(l => l.text).ToArray();
                 Assert.Equal(new[] { "Food per hour", "300", "Food held", "1,250" }, rows);
+                // Its details: the farm's levels and their needs.
+                session.Click(Root + "UIBuildingCheck/InfoPan/Mid/btn_Detail");
+                Assert.Equal("Farm", Text("UIDetialList/Title/lbl_Title"));
+                Assert.Equal(new[] { "1", "0", "0", "2", "0", "200" }, GameObject.Find(Root + "UIDetialList/Info/ScrollView/NorItem_1/Info/Grid")
+                    .GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
+                session.Click(Root + "UIDetialList/Title/btn_Close");
                 session.Click(Root + "UIBuildingCheck/Top/Btn_Return");
 
                 // The main screen's food button: the city's food output per hour and store.
@@ -427,6 +441,19 @@ namespace Galvenia.Tests
                 Assert.Equal("mayor", Text("UITownHall/CityInfoView/CityViewItem/cityName"));
                 Assert.Equal("Level1", Text("UITownHall/CityInfoView/CityViewItem/Lvshow"));
 
+                // The city tab: the town hall's groups of troops and resources, each with its rows.
+                session.Click(Root + "UITownHall/TabGroup/Top/Btn_a");
+                Dictionary<string, string[]> groups = Groups("UITownHall/CityInfoView/Grid");
+                Assert.Equal(new[] { "Troops", "Food", "Wood", "Stone", "Iron", "Silver", "Culture" }, groups.Keys.ToArray());
+                Assert.Equal(new[] { "Held：" + DataMgr.CurCastleInfo.GetResNum("food").ToString("N0"), "Storage：20,000", "Output：600/h", "Upkeep：0/h" },
+                    groups["Food"]);
+
+                // A group's button opens its breakdown: the troops group's.
+                session.Click(Root + "UITownHall/CityInfoView/Grid/ElemeModel(Clone)/Button");
+                groups = Groups("UITownHall/SecondUI_property/Grid");
+                Assert.Equal(new[] { "Troops info", "My troops", "My reinforcements", "My hospital" }, groups.Keys.ToArray());
+                Assert.Contains("Troop capacity：" + DataMgr.CurCastleInfo.TroopMaxNum.ToString("N0"), groups["Troops info"]);
+
                 // The buildings tab: every kind the city may have, with the count of those built.
                 session.Click(Root + "UITownHall/TabGroup/Top/Btn_b");
                 Transform view = GameObject.Find(Root + "UITownHall/BuildScrollView/BuildInfoView").transform;
@@ -435,6 +462,79 @@ namespace Galvenia.Tests
                 Transform outer = view.Find("ButtonPart/Grid");
                 Assert.Equal(new[] { "Wall", "Farm", "Lumber Mill" }, Names(outer));
                 Assert.Equal("1", outer.GetChild(1).Find("NumGroup/Label").GetComponent<UILabel>().text);
+
+                // A touch on a building's icon tells how many stand and the highest level.
+                const string Tip = "MainUICamera/UIRoot/FrontRoot/UIExplainTips/Bottom2Top/Label";
+                session.Click(Root + "UITownHall/BuildScrollView/BuildInfoView/TopPart/TopGrid/BuildIcon(Clone)/Icon", 5);
+                Assert.Equal("Castle: 1 built, highest Lv.1", GameObject.Find(Tip).GetComponent<UILabel>().text);
+                session.Click(Root + "UITownHall/BuildScrollView/BuildInfoView/ButtonPart/Grid/BuildIcon(Clone)/Icon", 5);
+                Assert.Equal("Wall: 1 built, highest Lv.1", GameObject.Find(Tip).GetComponent<UILabel>().text);
+            }
+        }
+
+        /// <summary>The town hall's groups under the grid: each group's title and its rows' name and value.</summary>
+        private static Dictionary<string, string[]> Groups(string grid)
+        {
+            Transform t = GameObject.Find(Root + grid).transform;
+            var groups = new Dictionary<string, string[]>();
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform rows = t.GetChild(i).Find("Grid");
+                groups[t.GetChild(i).Find("Title").GetComponent<UILabel>().text] = Enumerable.Range(0, rows.childCount).Select(r => rows.GetChild(r))
+                    .Select(r => r.Find("valueLable").GetComponent<UILabel>().text + r.Find("TitleInfoLable").GetComponent<UILabel>().text).ToArray();
+            }
+            return groups;
+        }
+
+        [Fact]
+        public void TheAllianceCitysResourceButtonsListTheAlliancesResources()
+        {
+            string state = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("treasurer", state))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+                session.Click(Root + "UIAllianceCity/Top/Resource_Grid/btn_Stone");
+                Assert.Equal("Alliance resources", Text("UIResourceListPop/Lbl_title"));
+                Transform grid = GameObject.Find(Root + "UIResourceListPop/Grid").transform;
+                string[] rows = Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i))
+                    .Select(r => r.Find("Lbl_name").GetComponent<UILabel>().text + " " + r.Find("Lbl_num").GetComponent<UILabel>().text).ToArray();
+                Assert.Equal(new[] { "Contribution 600", "Exploits 0", "Alliance Gold 1,500", "Contracts 300", "Drafts 0" }, rows);
+                session.Click(Root + "UIResourceListPop/Mask");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Resource_List_Pop));
+            }
+        }
+
+        [Fact]
+        public void TheDetailsOfTheFieldTheLordGathersAtShowWhatIsLeftAndWhatItMayBring()
+        {
+            // The start data with the lord's troops gathering at the farm field (248, 252).
+            string start = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "initial_state.json");
+            JObject state = JObject.Parse(File.ReadAllText(start));
+            JObject march = JObject.Parse(@"{ ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
+                ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
+            ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
+            state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
+            string path = Path.Combine(Path.GetTempPath(), "galvenia-field-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(path, state.ToString());
+            try
+            {
+                using (var session = new GameSession("reaper", path))
+                {
+                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                    KingdomMapTests.Tap(session, 248, 252);
+                    session.Click(Root + "UITouchPanel/Popup/BtnRoot/view");
+                    Assert.Equal("Farm Lv.2", Text("UIFarmPOP/Lbl_Title"));
+                    Assert.Equal("Total: 12,000", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Total"));
+                    Assert.Equal("Left: 11,800", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Left"));
+                    Assert.Equal(new[] { "Food", "Lord EXP", "1,000 Food", "5,000 Food" },
+                        Enumerable.Range(0, 4).Select(i => Text("UIFarmPOP/Bottom/Grid/Icon_item" + i + "/Lbl")).ToArray());
+                    session.Click(Root + "UIFarmPOP/Bg_mask");
+                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_FarmPOP));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
 
