@@ -29,7 +29,9 @@ namespace Galvenia.Tests
 
                 // The receiver's name is looked up by the server; title without text is refused.
                 session.Host.Command("type " + Write + "NameItem/TO_Input Alaric");
-                session.Host.Frames(10);
+                UIBase page = UIMgr.Instance.GetPage(EUIPage.UI_Email_Write).UI;
+                var confirmed = typeof(UIEmail_Write).GetField("isCanSend_email", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Assert.True(session.FramesUntil(() => (bool)confirmed.GetValue(page), 300), "the receiver's name was not confirmed");
                 session.Host.Command("type " + Write + "TitleItem/Title_Input Supplies");
                 session.Click(Write + "Title/btn_SendEmail", 10);
                 Assert.True(Notified(I18N.T("mail_87")), "no refusal of the empty text");
