@@ -100,6 +100,7 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Make_Condition));
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_GetNewEquip));
                 Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipGetNewEquip/Icon_bg/Lbl_name"));
+                Assert.Equal("50", Text("UIEquipGetNewEquip/power/val1"));
                 Assert.True(DataMgr.Instance.IsSingleQueueBusy(DataMgr.CCastleGuid, TimeQueueType.Equip), "the forge queue is not busy");
             }
         }
@@ -150,6 +151,18 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
                 session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details));
+                // The helmet's main and refine attributes, and the power they weigh (attribute's power).
+                Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipDetails/Upper_BG/info/lbl_PName"));
+                var attributes = new System.Collections.Generic.List<string>();
+                foreach (Transform row in GameObject.Find(Root + "UIEquipDetails/Upper_BG/view/attributeGrid").transform)
+                {
+                    if (row.name == "attri(Clone)")
+                    {
+                        attributes.Add(row.Find("Label_2_info1").GetComponent<UILabel>().text + row.Find("Label_2_info1_1").GetComponent<UILabel>().text);
+                    }
+                }
+                Assert.Equal(new[] { "Defense:+5%", "Defense:+1%" }, attributes);
+                Assert.EndsWith("60[-]", Text("UIEquipDetails/Upper_BG/attri_Power"));
 
                 session.Click(Root + "UIEquipDetails/bottom/btn_2", 30);
                 Assert.Equal(I18N.T("equip_name_20001"), Text("UIEquipUpgrade/Upper_BG/lbl_PName"));

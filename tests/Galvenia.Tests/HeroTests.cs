@@ -24,8 +24,13 @@ namespace Galvenia.Tests
 
         private static bool Notified(string key)
         {
+            return NotifiedText(I18N.T(key));
+        }
+
+        private static bool NotifiedText(string text)
+        {
             UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
+            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
         }
 
         [Fact]
@@ -54,6 +59,8 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIHeroParticularInfo/Bottom_button/PropertyUIButton", 60);
                 Transform props = GameObject.Find(Root + "UIHeroProperty/ScrollView").transform;
                 Assert.Contains(props.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("hero_attribute_attack"));
+                // The server's attack, in hundredths of a percent.
+                Assert.Contains(props.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("d_attack") && l.transform.parent.Find("Value").GetComponent<UILabel>().text == "0.3%");
                 session.Click(Root + "UIHeroProperty/Top_bg/Btn_Return", 60);
 
                 session.Click(Root + "UIHeroParticularInfo/Bottom_button/ShowSkillUIButton", 60);
@@ -133,6 +140,30 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void AnotherLordsCastleOnTheMapListsHisCaptives()
+        {
+            using (var session = new GameSession("visitor"))
+            {
+                const string Pop = Root + "UIPrisonPop/DragPanel/Panel/Grid";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                session.Click("AreaRoot/land253_248", 20);
+                if (GameObject.Find(Root + "UIWordPop") != null)
+                {
+                    session.Click(Root + "UIWordPop/Mask", 20);
+                }
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/data");
+                session.Click(Root + "UIKingdomPop/CityPop/CityInfo/Btns/btn_SeeSlave", 60);
+                // Osric's prison, as the server answers for his castle.
+                Transform grid = GameObject.Find(Pop).transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal(string.Format(I18N.T("prison_16"), "Hakon"), grid.GetChild(0).Find("Lbl_1").GetComponent<UILabel>().text);
+                Assert.Equal("4", grid.GetChild(0).Find("IconGroup/lv_Label").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("prison_16"), "Ysolde"), grid.GetChild(1).Find("Lbl_1").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("prison_14") + ":(RDR)Raider", grid.GetChild(1).Find("Lbl_2").GetComponent<UILabel>().text);
+            }
+        }
+
         private static bool Worn(int insId)
         {
             return HeroMgr.Instance.EquipmentGroupInHeroBody[1].Exists(e => e.equip.ins_id == insId);
@@ -148,6 +179,11 @@ namespace Galvenia.Tests
                 session.Click(List + "1/heroTop/HeroInfoButton", 60);
                 // The hero wears the server's sword in the weapon slot.
                 Assert.Equal("equip_20002", GameObject.Find(Root + "UIHeroParticularInfo/Right_ItemIcon/IconItem_Right_a/Icon").GetComponent<UISprite>().spriteName);
+
+                // The fifth slot opens at a higher lord level: its own message, no page.
+                session.Click(Root + "UIHeroParticularInfo/Left_ItemIcon/IconItem_left_e", 10);
+                Assert.True(NotifiedText(string.Format(I18N.T("equip_info_2"), 10)), "no message for a locked slot");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.Ui_ChangeHeroEquip));
 
                 // The helmet slot offers the bag's two helmets.
                 session.Click(Root + "UIHeroParticularInfo/Left_ItemIcon/IconItem_left_a", 60);
@@ -195,14 +231,26 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("hero_job_unlock_2"), Text("UIHeroJob/Upper/2/nohero/Label"));
                 Assert.Equal(string.Empty, Text("UIHeroJob/Upper/position/Label_name"));
 
-                // The post offers the heroes; picking one appoints it.
+                // The post offers the heroes with their levels and power; picking one appoints it.
+                const string Picker = "UIHeroChangeCommon/DragPanel/Panel/Grid/";
                 session.Click(Root + "UIHeroJob/Upper/3", 60);
-                Assert.Equal("Brienne", Text("UIHeroChangeCommon/DragPanel/Panel/Grid/2/Lbl_name"));
-                session.Click(Root + "UIHeroChangeCommon/DragPanel/Panel/Grid/2", 30);
+                Assert.Equal("Aldric", Text(Picker + "1/Lbl_name"));
+                Assert.Equal("3", Text(Picker + "1/Icon_picture/Lbl_lv"));
+                Assert.EndsWith("340[-]", Text(Picker + "1/Lbl_LV"));
+                Assert.Equal("Brienne", Text(Picker + "2/Lbl_name"));
+                Assert.Equal("2", Text(Picker + "2/Icon_picture/Lbl_lv"));
+                Assert.EndsWith("210[-]", Text(Picker + "2/Lbl_LV"));
+                session.Click(Root + Picker + "2", 30);
                 Assert.True(Notified("prompt_info_21"), "the appointment is not reported");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroChangeCommon));
                 Assert.Equal("Brienne", Text("UIHeroJob/Upper/position/Label_name"));
                 Assert.Equal(2, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+
+                // The other hero takes the post over.
+                session.Click(Root + "UIHeroJob/Upper/3", 60);
+                session.Click(Root + Picker + "1", 30);
+                Assert.Equal("Aldric", Text("UIHeroJob/Upper/position/Label_name"));
+                Assert.Equal(1, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
             }
         }
 
