@@ -141,6 +141,32 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void AnItemsDetailsDecomposeItAloneAndListWhatItGives()
+        {
+            using (var session = new GameSession("breaker"))
+            {
+                const string Page = "UIEquipDecomposite/Upper_BG/ScrollView/Jewel_Grid/";
+                session.Click("MainCity_2.0/CityBuild/land13");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
+                session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
+                session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Icon", 30);
+                session.Click(Root + "UIEquipDetails/Btn_details", 30);
+                // The spare helmet's row of suit_decompose: 2 ore, 1 leather, 1 whetstone.
+                Assert.Equal(I18N.T("equip_name_20003"), Text("UIEquipDecomposite/Upper_BG/lbl_PName"));
+                Assert.Equal(string.Format(I18N.T("forge_42"), 5), Text("UIEquipDecomposite/Upper_BG/lbl_Info"));
+                Assert.Equal(I18N.T("material_name_30001"), Text(Page + "Child0/Item_Name"));
+                Assert.Equal("2", Text(Page + "Child0/Item_Info"));
+                Assert.Equal("1", Text(Page + "Child2/Item_Info"));
+
+                session.Click(Root + "UIEquipDecomposite/bottom/btn_4", 30);
+                Assert.True(Notified("forge_52"), "the decomposition is not reported");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Decomposite));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details));
+            }
+        }
+
+        [Fact]
         public void AnItemsDetailsUpgradeItWithTheWarehousesMaterials()
         {
             using (var session = new GameSession("upgrader"))

@@ -80,7 +80,10 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("herolord2"))
             {
-                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                // The more menu's heroes open the same list.
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/3", 60);
+                Assert.Equal("Brienne", Text("UIHeroList/ScrollView/UIGrid(Clone)/2/heroTop/NameGroup/Name"));
                 session.Click(List + "2/heroTop/ShowSkillUIButton", 60);
                 Assert.Equal("0", Text("UIHeroSkill/TopInfo/Label_num"));
                 session.Click(Root + "UIHeroSkill/UIGrid/HeroSkillEle(Clone)/AddPointButton", 20);
