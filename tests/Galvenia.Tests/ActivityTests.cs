@@ -125,6 +125,15 @@ namespace Galvenia.Tests
                 Assert.Equal(string.Format(I18N.T("time_limited_event_8"), "1,200"), Label(Root + "UILimitActivites/details/currentScore/score"));
                 Transform ways = GameObject.Find(Root + "UILimitActivites/details/getScore/view/Grid").transform;
                 Assert.Equal(2, ways.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+
+                // The score bar's three stages; the first one's box lists its rewards.
+                Transform stages = GameObject.Find(Root + "UILimitActivites/details/showScore/view/grid/progress/list").transform;
+                Assert.Equal(new[] { "500", "1,000", "2,000" }, stages.Cast<Transform>().Select(t => t.Find("email").GetComponent<UILabel>().text).ToArray());
+                session.Click(Root + "UILimitActivites/details/showScore/view/grid/progress/list/display(Clone)/box");
+                const string Rewards = Root + "UIUseItemResponse/Par/";
+                Assert.Equal(string.Format(I18N.T("time_limited_event_10"), 1), Label(Rewards + "Title"));
+                Assert.Equal(I18N.T("item_name_10101"), Label(Rewards + "ScrollView/UIGrid/Item(Clone)/Name"));
+                Assert.Equal("X2", Label(Rewards + "ScrollView/UIGrid/Item(Clone)/Num"));
             });
         }
 
@@ -148,6 +157,26 @@ namespace Galvenia.Tests
                 session.Click(Page + "Btn_Gift", 20);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
             });
+        }
+
+        [Fact]
+        public void GiftShopsGiftCodeTabSendsTheTypedCode()
+        {
+            using (var session = new GameSession("shopcoder"))
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_GiftShop", 60);
+                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
+                Assert.Equal(I18N.T("event_name_205"), tabs.GetChild(2).Find("Lbl_name").GetComponent<UILabel>().text);
+                Touch(session, tabs.GetChild(2));
+                const string Page = Root + "UiGameAct/panels/panelCdKey/bottom/";
+                session.Click(Page + "Btn_Gift", 20);
+                Assert.Equal(I18N.T("error_jihuoma_1"), Label("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+
+                session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
+                session.Click(Page + "Btn_Gift", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+            }
         }
 
         [Fact]
@@ -175,6 +204,32 @@ namespace Galvenia.Tests
                 session.Click(Page + "BG_title/Icon_box2", 20);
                 Assert.Equal(string.Format(I18N.T("day_task_tips_1"), 70), Label(Root + "UIUseItemResponse/Par/Title"));
                 Assert.DoesNotContain(2, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
+            });
+        }
+
+        [Fact]
+        public void LivenessSignGoalOpensTheSignInPageWhichSignsTodayOnce()
+        {
+            AsLevel5("livesigner", session =>
+            {
+                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                session.Click(Benefits + "btn_LiveNess", 40);
+                // Today's sign-in goal is not yet done: its button leads to the sign-in page.
+                session.Click(Root + "UILiveNessView/ScrollView/Panel/Grid/14/Btn_See", 40);
+                const string Page = Root + "UIActivitySign/";
+                Assert.Equal("2/3", Label(Page + "bottom/bg_black/bg_Flag/lbl_number"));
+                string today = Page + "Mid/DragPanel_Grid/Panel/Grid/Item(Clone)/item2";
+                session.Click(today, 20);
+                Assert.True(Notified("signin_info_6"));
+                Assert.Equal("3/3", Label(Page + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.Equal(I18N.T("signin_info_3"), Label(Page + "Upper/lbl_Upper"));
+
+                session.Host.Frames(60);
+                session.Click(today, 10);
+                Assert.True(Notified("signin_info_5"));
+            }, state =>
+            {
+                state["responses"]["s2c_liveness_info_response"]["liveness_list"][0]["liveness_value"] = 0;
             });
         }
 

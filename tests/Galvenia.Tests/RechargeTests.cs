@@ -43,5 +43,43 @@ namespace Galvenia.Tests
                 Assert.True(GameObject.Find(pack + "bg").activeSelf);
             }
         }
+
+        [Fact]
+        public void TooLittleGoldForAMagicBoxOffersTheServersPackWhosePurchaseIsAnsweredUnpaid()
+        {
+            using (var session = new GameSession("packer"))
+            {
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.FramesUntil(() => DataMgr.Instance.MagicAllBoxInfo != null, 500);
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
+                int speedUps = ItemMgr.Instance.GetHaveCountByItemID_Bag(10101);
+                // A box for 1,000 gold with 500: the buy button offers the pack the server lists instead.
+                session.Click(Root + "UIMagicCards_Treasure/bottom/DragPanel/Panel/Grid/54003", 10);
+                session.Click(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Btn_Buy");
+                Assert.DoesNotContain(logged, s => s.Contains("req:MSG_ID_buyitem_use_request"));
+                const string Pop = Root + "UIfirstchargepacks_pop/";
+                Assert.Equal(I18N.T("gift_name_301"), Label(Pop + "Lbl_title"));
+                Assert.Equal("$4.99", Label(Pop + "Top_info/Btn_buy/Lbi_num"));
+
+                // The pop leads to the gold shop's packs, where its buy is answered unpaid.
+                session.Click(Pop + "Bottom_info/Btn_");
+                session.Click(Root + "UIChargeGiftList/Btn1", 20);
+                const string Pack = Root + "UIChargeGiftList/panel1/Panel/Grid/301/Mid/";
+                Assert.Equal(I18N.T("gift_name_301"), Label(Pack + "Label_name"));
+                Assert.Equal("x5", Label(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des"));
+                session.Click(Pack + "Btn_new");
+                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
+                Assert.Contains("OnBuyGoldResp error id is 1", logged);
+                Assert.Equal(500, DataMgr.Instance.UserData.Gold);
+                Assert.Equal(speedUps, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+            }
+        }
+
+        private static string Label(string path)
+        {
+            return GameObject.Find(path).GetComponent<UILabel>().text;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -38,7 +39,8 @@ namespace Galvenia.Tests
                 Assert.True(shop.gameObject.activeSelf, "the shop tab did not show the shop");
                 Transform goods = shop.Find("Function_panel/Panel/Grid");
                 List<int> shopIds = ConfigMgr.Instance.get_All_key("item_shop");
-                Assert.Equal(shopIds.Count, goods.childCount);
+                // The shop's first tab holds its function goods (type 1); the magic boxes (type 6) are sold in the magic tower.
+                Assert.Equal(shopIds.Count(id => ConfigMgr.Instance.getValue(id, "type", "item_shop") == "1"), goods.childCount);
                 Transform row = goods.Find(itemId.ToString());
                 Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"),
                     row.Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);

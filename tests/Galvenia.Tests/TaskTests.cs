@@ -58,6 +58,11 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/1/Grid/1002");
                 Assert.Equal("1/3", Label(Root + "UITaskDetial/Task/TaskItem/lbl_Count"));
                 Assert.Equal(I18N.T("task_15"), Label(Root + "UITaskDetial/Btn_Start/lbl_name"));
+                // It leads to the castle, whose upgrade is the way there.
+                session.Click(Root + "UITaskDetial/Btn_Start", 90);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TaskDetial));
+                Assert.StartsWith(I18N.T("build_name_1"), Label(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                Assert.True(GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot/upgrade").activeSelf);
             }
         }
 
@@ -136,6 +141,29 @@ namespace Galvenia.Tests
                 // The server's change notify brings the next task onto the page.
                 Assert.Equal(TaskName(1004), Label(Panel + "1/Grid/1004/lbl_Name"));
                 Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
+            }
+        }
+
+        [Fact]
+        public void ADoneTasksDetailsListItsRewardsAndClaimThem()
+        {
+            using (var session = new GameSession("detailer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/9");
+                session.Click(Root + "UITaskEnter/empire");
+                session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/Finished/Grid/1001");
+                const string Page = Root + "UITaskDetial/";
+                Assert.Equal("1/1", Label(Page + "Task/TaskItem/lbl_Count"));
+                string[] rewards = GameObject.Find(Page + "RewardGrid/DragPanel/Grid").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
+                Assert.Contains(I18N.T("item_name_10101") + " X 2", rewards);
+                Assert.Contains(I18N.T("res_name_food") + " : 500", rewards);
+                // The done task's button claims it.
+                Assert.Equal(I18N.T("task_11"), Label(Page + "Btn_Start/lbl_name"));
+                session.Click(Page + "Btn_Start", 40);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
+                Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
+                Assert.False(GameObject.Find(Root + "UITaskEmpire/TaskPanel/Grid_All").transform.Find("Finished").gameObject.activeSelf);
             }
         }
 
