@@ -93,6 +93,35 @@ namespace Galvenia.Tests
                 // The finished bar leaves the academy's land: its tap opens the panel again.
                 OpenTree(session);
                 Assert.Equal("2/3", Text(Tree + "10101/main_bg/lbl_Lv"));
+
+                // Hull Armour's need is met now: its details no longer refuse it.
+                session.Click(Tree + "10201/main_bg");
+                Assert.Equal("Hull Armour", Text(Details + "Top/lbl_Title"));
+                Assert.False(GameObject.Find(Details + "Upper_bg").transform.Find("Lbl_warning").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void MoreMenuOpensThePoliciesWithTheirExplanationAndTheTechnologyTree()
+        {
+            using (var session = new GameSession("scholar"))
+            {
+                const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
+                session.FramesUntil(() => SystemDataMgr.Instance.systemData != null, 500);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "10", 60);
+                Assert.Equal(I18N.T("system_12"), Text(Root + "UISystemResearch/Top/Titile/lbl_Titile"));
+                session.Click(Root + "UISystemResearch/Top/explain", 60);
+                Assert.Equal("About Policies", Text(Root + "UISystemExplain/Title/lbl_Title"));
+                Assert.StartsWith("1、" + I18N.T("help_zhidu_06"), Text(Root + "UISystemExplain/Detial_Grid/DetialPanel/Grid/bottom/Label"));
+                session.Click(Root + "UISystemExplain/Title/btn_Back", 10);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Explain));
+                session.Click(Root + "UISystemResearch/Top/Btn_Return", 10);
+
+                // The research row opens the academy's tree with the server's levels.
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "8", 60);
+                Assert.Equal("1/3", Text(Tree + "10101/main_bg/lbl_Lv"));
             }
         }
     
