@@ -211,5 +211,26 @@ namespace Galvenia.Tests
                 Assert.False(GameObject.Find(Root + "UISystemSchool/Bottom").transform.Find("Left_info/Btn_l").gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void MainMenusOnlineChestShowsItsRewardWhichATapClaimsAndTheNextCountdownStarts()
+        {
+            using (var session = new GameSession("onliner"))
+            {
+                const string Pop = Root + "UISystemOnLine/panel/Icon_item/";
+                // The server's chest is ready: the main menu offers it.
+                Assert.Equal(I18N.T("dragon_gift_7"), Text(Root + "UIMainMenu/Top/Treasure_Line/lbl_Time"));
+                session.Click(Root + "UIMainMenu/Top/Treasure_Line");
+                Assert.Equal(I18N.T("item_name_10101"), Text(Pop + "Lbl"));
+                Assert.Equal("x2", Text(Pop + "Lbl2"));
+
+                // The tap claims it; the popup closes and the server's next chest counts down on the main menu.
+                session.Click(Root + "UISystemOnLine/bg", 90);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_OnLine));
+                Assert.Equal(1, TickMgr.Instance.onLineBox.itemcount);
+                Assert.Null(GameObject.Find(Root + "UIMainMenu/Top/Treasure_Line"));
+                Assert.StartsWith(UIUsefulTool.FormatTimeStr(3599).Substring(0, 5), Text(Root + "UIMainMenu/Top/Treasure_Line2/lbl_Time"));
+            }
+        }
     }
 }
