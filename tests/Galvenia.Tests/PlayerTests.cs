@@ -44,6 +44,17 @@ namespace Galvenia.Tests
                 Assert.True(GameObject.Find(Root + "UIUseItemReName/UseButton").GetComponent<UIButton>().isEnabled);
                 Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
 
+                // A taken name: the server's error shows in the code's dialog, the name stays.
+                const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
+                session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Mordred");
+                session.Click(Root + "UIUseItemReName/UseButton", 40);
+                Assert.Equal(I18N.T("error_132"), GameObject.Find(Dialog + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Dialog + "Btn_Confirm", 10);
+                Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
+                // The failed use leaves the page's button spent: the page is opened again.
+                session.Click(Root + "UIUseItemReName/Bg", 10);
+                session.Click(Root + "UIPlayerInfo/Top/btn_ChangeName");
+
                 session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Galahad");
                 session.Click(Root + "UIUseItemReName/UseButton", 40);
                 // The server's name notify renames the lord and closes the rename page.
@@ -60,6 +71,30 @@ namespace Galvenia.Tests
                 session.Click(Head + "ReplaceAvatarConfirm/Btn_Employing", 40);
                 Assert.Equal(2, DataMgr.Instance.UserData.HeadId);
                 Assert.Equal("head_2", GameObject.Find(Root + "UIPlayerInfo/Top/spr_Head").GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        [Fact]
+        public void TheCityIsRenamedWithTheCityRenameItemFromTheTownHall()
+        {
+            using (var session = new GameSession("mayor"))
+            {
+                const string Rename = Root + "UITownHall/CityInfoView/CityViewItem/RenameUI/";
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_info");
+                session.Click(Root + "UITownHall/CityInfoView/CityViewItem/ReNameButton", 10);
+                Assert.Equal("1", Text("UITownHall/CityInfoView/CityViewItem/RenameUI/ItemNum"));
+                // A name over 20 bytes is refused by the panel's own check with its message.
+                session.Host.Command("type " + Rename + "ReNameInput Camelot-upon-the-Marsh");
+                session.Click(Rename + "UseButton", 10);
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("change_name_11"));
+                Assert.Equal("mayor", DataMgr.CurCastleInfo.Name);
+
+                // The item's use renames the city; the city list opens in place of the town hall.
+                session.Host.Command("type " + Rename + "ReNameInput Camelot");
+                session.Click(Rename + "UseButton", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
+                Assert.Equal(I18N.T("city_info_1") + "Camelot", Text("UICityOverview/CityInfoPanel/CityGrid/101/TopView/lbl_Name"));
             }
         }
 
