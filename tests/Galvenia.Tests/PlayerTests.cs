@@ -166,6 +166,13 @@ namespace Galvenia.Tests
                 // The Russian tab is saved; the game's restart reads it when it loads its texts.
                 Assert.Equal(3, PlayerPrefs.GetInt("gameLan", 0));
                 Assert.Null(GameObject.Find(Root + "UIChoice_language"));
+
+                // The page's close restarts the game, which loads the Russian texts.
+                session.Host.Frames(5);
+                session.EnterCity();
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "23");
+                Assert.Equal("Язык", Text("UIChoice_language/Top_title/Bg/lbl_Title"));
             }
         }
 
