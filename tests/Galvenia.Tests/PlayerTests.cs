@@ -115,6 +115,24 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void PrivilegeDetailsFromTheGoldShopListTheLooksOfTheLevelAndOfTheNext()
+        {
+            // The server's attributes for this role hold privilege level 2 and 1500 of its exp.
+            using (var session = new GameSession("noble"))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/btn_PayActiv");
+                session.Click(Root + "UIFirstRechargePOP/POP_bg/Btn_Charge");
+                Assert.Equal(string.Format(I18N.T("shop_3"), "3,500", 3), Text("UIChargeGiftList/Upper_Bg/Label_Strength"));
+                session.Click(Root + "UIChargeGiftList/Upper_Bg");
+                Assert.Equal(I18N.T("shop_2") + "Lv.2", Text("UIPrivilegeDetails/Top_title/Bg/lbl_Title"));
+                // Level 1 gives a hero look, level 2 none; the next page adds level 3's.
+                string look = I18N.T("shop_6");
+                Assert.Equal(new[] { string.Format(look, "Knight") }, Texts("UIPrivilegeDetails/CurrentPanel/Panel/Grid"));
+                Assert.Equal(new[] { string.Format(look, "Knight"), string.Format(look, "Sorceress") }, Texts("UIPrivilegeDetails/NextPanel/Panel/Grid"));
+            }
+        }
+
+        [Fact]
         public void CityBuffsListTheServersBuffsWithTheirTimeLeft()
         {
             using (var session = new GameSession("buffed"))
