@@ -75,6 +75,21 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void LordDetailsInAnAllianceShowItsTagAndItsButtonOpensIt()
+        {
+            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("lordly", state))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
+                // The alliance's tag before the name, the kingdom's number after it.
+                Assert.Equal("(SLV)lordly#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                Assert.True(GameObject.Find(Root + "UIPlayerInfo/Top/Btns/btn_Alli").GetComponent<UIButton>().isEnabled);
+                session.Click(Root + "UIPlayerInfo/Top/Btns/btn_Alli", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain));
+            }
+        }
+
+        [Fact]
         public void TheCityIsRenamedWithTheCityRenameItemFromTheTownHall()
         {
             using (var session = new GameSession("mayor"))
