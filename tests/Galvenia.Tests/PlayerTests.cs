@@ -6,8 +6,9 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The player's own screens from the main screen: the lord's details and rename with the rename
-    /// item, the VIP page, the city's buffs with their time left, the settings from the more menu,
-    /// and the account bind that its task opens.
+    /// item, the city's rename, the castle's appearance, the VIP page, the privilege details, the
+    /// city's buffs with their time left, the settings and language from the more menu, and the
+    /// account bind that its task opens.
     /// </summary>
     public class PlayerTests
     {
@@ -110,6 +111,25 @@ namespace Galvenia.Tests
                 session.Click(Rename + "UseButton", 60);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
                 Assert.Equal(I18N.T("city_info_1") + "Camelot", Text("UICityOverview/CityInfoPanel/CityGrid/101/TopView/lbl_Name"));
+            }
+        }
+
+        [Fact]
+        public void TheCastlesAppearancePageListsItsLooksAndOneNotOwnedTellsWhereItComesFrom()
+        {
+            using (var session = new GameSession("dresser"))
+            {
+                const string Dress = "UiCityDressedUp/";
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_zhuangban", 10);
+                Assert.Equal(new[] { "Stone Keep", "0", "Golden Spire", "0" }, Texts(Dress + "Center/Scroll/itemGrid"));
+                Assert.Equal(string.Format(I18N.T("city_face_4"), "Stone Keep"), Text(Dress + "Bottom/desc_bg/desc"));
+                Assert.Equal(string.Format(I18N.T("city_face_5"), UIUsefulTool.FormatTimeStr(86400)), Text(Dress + "Bottom/limit_bg/limit"));
+                Assert.Equal(new[] { "Troop attack", "" }, Texts(Dress + "Bottom/PropGrid"));
+
+                // None owned: the code's dialog tells where the look comes from.
+                session.Click(Root + Dress + "Bottom/Btn_jihuo", 10);
+                Assert.Equal(I18N.T("zhuangban_laiyuan_1"), GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
             }
         }
 
