@@ -6,8 +6,9 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The player's own screens from the main screen: the lord's details and rename with the rename
-    /// item, the VIP page, the city's buffs with their time left, the settings from the more menu,
-    /// and the account bind that its task opens.
+    /// item, the city's rename, the castle's appearance, the VIP page, the privilege details, the
+    /// city's buffs with their time left, the settings and language from the more menu, and the
+    /// account bind that its task opens.
     /// </summary>
     public class PlayerTests
     {
@@ -44,6 +45,17 @@ namespace Galvenia.Tests
                 Assert.True(GameObject.Find(Root + "UIUseItemReName/UseButton").GetComponent<UIButton>().isEnabled);
                 Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
 
+                // A taken name: the server's error shows in the code's dialog, the name stays.
+                const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
+                session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Mordred");
+                session.Click(Root + "UIUseItemReName/UseButton", 40);
+                Assert.Equal(I18N.T("error_132"), GameObject.Find(Dialog + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Dialog + "Btn_Confirm", 10);
+                Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
+                // The failed use leaves the page's button spent: the page is opened again.
+                session.Click(Root + "UIUseItemReName/Bg", 10);
+                session.Click(Root + "UIPlayerInfo/Top/btn_ChangeName");
+
                 session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Galahad");
                 session.Click(Root + "UIUseItemReName/UseButton", 40);
                 // The server's name notify renames the lord and closes the rename page.
@@ -64,6 +76,64 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void LordDetailsInAnAllianceShowItsTagAndItsButtonOpensIt()
+        {
+            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
+            using (var session = new GameSession("lordly", state))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
+                // The alliance's tag before the name, the kingdom's number after it.
+                Assert.Equal("(SLV)lordly#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                Assert.True(GameObject.Find(Root + "UIPlayerInfo/Top/Btns/btn_Alli").GetComponent<UIButton>().isEnabled);
+                session.Click(Root + "UIPlayerInfo/Top/Btns/btn_Alli", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain));
+            }
+        }
+
+        [Fact]
+        public void TheCityIsRenamedWithTheCityRenameItemFromTheTownHall()
+        {
+            using (var session = new GameSession("mayor"))
+            {
+                const string Rename = Root + "UITownHall/CityInfoView/CityViewItem/RenameUI/";
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_info");
+                session.Click(Root + "UITownHall/CityInfoView/CityViewItem/ReNameButton", 10);
+                Assert.Equal("1", Text("UITownHall/CityInfoView/CityViewItem/RenameUI/ItemNum"));
+                // A name over 20 bytes is refused by the panel's own check with its message.
+                session.Host.Command("type " + Rename + "ReNameInput Camelot-upon-the-Marsh");
+                session.Click(Rename + "UseButton", 10);
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("change_name_11"));
+                Assert.Equal("mayor", DataMgr.CurCastleInfo.Name);
+
+                // The item's use renames the city; the city list opens in place of the town hall.
+                session.Host.Command("type " + Rename + "ReNameInput Camelot");
+                session.Click(Rename + "UseButton", 60);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
+                Assert.Equal(I18N.T("city_info_1") + "Camelot", Text("UICityOverview/CityInfoPanel/CityGrid/101/TopView/lbl_Name"));
+            }
+        }
+
+        [Fact]
+        public void TheCastlesAppearancePageListsItsLooksAndOneNotOwnedTellsWhereItComesFrom()
+        {
+            using (var session = new GameSession("dresser"))
+            {
+                const string Dress = "UiCityDressedUp/";
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_zhuangban", 10);
+                Assert.Equal(new[] { "Stone Keep", "0", "Golden Spire", "0" }, Texts(Dress + "Center/Scroll/itemGrid"));
+                Assert.Equal(string.Format(I18N.T("city_face_4"), "Stone Keep"), Text(Dress + "Bottom/desc_bg/desc"));
+                Assert.Equal(string.Format(I18N.T("city_face_5"), UIUsefulTool.FormatTimeStr(86400)), Text(Dress + "Bottom/limit_bg/limit"));
+                Assert.Equal(new[] { "Troop attack", "" }, Texts(Dress + "Bottom/PropGrid"));
+
+                // None owned: the code's dialog tells where the look comes from.
+                session.Click(Root + Dress + "Bottom/Btn_jihuo", 10);
+                Assert.Equal(I18N.T("zhuangban_laiyuan_1"), GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
         public void VipPageShowsLevelPointsAndThePrivilegesOfTheLevel()
         {
             using (var session = new GameSession("vip"))
@@ -76,6 +146,24 @@ namespace Galvenia.Tests
                 string[] privileges = Texts("UIVipInterface/vipView/bg/view/1");
                 Assert.Contains(I18N.T("b_Free_speed_Up"), privileges);
                 Assert.Contains("+5%", privileges);
+            }
+        }
+
+        [Fact]
+        public void PrivilegeDetailsFromTheGoldShopListTheLooksOfTheLevelAndOfTheNext()
+        {
+            // The server's attributes for this role hold privilege level 2 and 1500 of its exp.
+            using (var session = new GameSession("noble"))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/btn_PayActiv");
+                session.Click(Root + "UIFirstRechargePOP/POP_bg/Btn_Charge");
+                Assert.Equal(string.Format(I18N.T("shop_3"), "3,500", 3), Text("UIChargeGiftList/Upper_Bg/Label_Strength"));
+                session.Click(Root + "UIChargeGiftList/Upper_Bg");
+                Assert.Equal(I18N.T("shop_2") + "Lv.2", Text("UIPrivilegeDetails/Top_title/Bg/lbl_Title"));
+                // Level 1 gives a hero look, level 2 none; the next page adds level 3's.
+                string look = I18N.T("shop_6");
+                Assert.Equal(new[] { string.Format(look, "Knight") }, Texts("UIPrivilegeDetails/CurrentPanel/Panel/Grid"));
+                Assert.Equal(new[] { string.Format(look, "Knight"), string.Format(look, "Sorceress") }, Texts("UIPrivilegeDetails/NextPanel/Panel/Grid"));
             }
         }
 
@@ -131,6 +219,13 @@ namespace Galvenia.Tests
                 // The Russian tab is saved; the game's restart reads it when it loads its texts.
                 Assert.Equal(3, PlayerPrefs.GetInt("gameLan", 0));
                 Assert.Null(GameObject.Find(Root + "UIChoice_language"));
+
+                // The page's close restarts the game, which loads the Russian texts.
+                session.Host.Frames(5);
+                session.EnterCity();
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "23");
+                Assert.Equal("Язык", Text("UIChoice_language/Top_title/Bg/lbl_Title"));
             }
         }
 
