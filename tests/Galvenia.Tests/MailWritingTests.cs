@@ -5,7 +5,7 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Mail beyond reading: writing a mail to a player by name from the mail box, with the code's
-    /// own refusal of an empty text.
+    /// own refusal of an empty receiver or text.
     /// </summary>
     public class MailWritingTests
     {
@@ -19,13 +19,21 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void WritingAMailToAPlayerByNameSendsItAndAnEmptyTextIsRefused()
+        public void WritingAMailToAPlayerByNameSendsItAndAnEmptyReceiverOrTextIsRefused()
         {
             using (var session = new GameSession("writer"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 session.Click(Root + "UIEmail_Total/Title/btn_WriteEmail");
                 Assert.Equal(I18N.T("mail_writing"), GameObject.Find(Write + "Title/lbl_Title").GetComponent<UILabel>().text);
+
+                // No receiver yet: the code asks for one and sends nothing.
+                session.Host.Command("type " + Write + "TitleItem/Title_Input Supplies");
+                session.Click(Write + "Title/btn_SendEmail", 10);
+                UIData tips = UIMgr.Instance.GetPage(EUIPage.UI_ShowTips);
+                Assert.NotNull(tips);
+                Assert.Contains(tips.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("mail_17"));
+                UIMgr.Instance.Close(EUIPage.UI_ShowTips);
 
                 // The receiver's name is looked up by the server; title without text is refused.
                 session.Host.Command("type " + Write + "NameItem/TO_Input Alaric");
@@ -151,6 +159,59 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_delete");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_System));
                 Assert.Equal(0, Rows(grid));
+            }
+        }
+
+        [Fact]
+        public void DeletingOneUnreadMailTakesItFromTheListAndTheUnreadCount()
+        {
+            using (var session = new GameSession("pruner"))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Tap(session, GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform.GetChild(1), 60);
+                Transform grid = GameObject.Find(Enter + "EmailPanel/Grid_All").transform;
+                Assert.Equal(2, Rows(grid));
+                int unread = EmailDataMgr.Unread_Email_num;
+
+                // The unread trade offer chosen alone and deleted: the border news stays.
+                session.Click(Enter + "Title/btn_EditorEmail", 5);
+                Tap(session, grid.GetChild(0), 5);
+                session.Click(Enter + "Bottom/Edit_btn/btn_Delete");
+                Assert.True(Notified(I18N.T("mail_del_tips")), "no report of the deletion");
+                Assert.Equal(1, Rows(grid));
+                Assert.Equal("Border news", grid.GetChild(0).Find("des1/lbl_Title").GetComponent<UILabel>().text);
+                Assert.Equal(unread - 1, EmailDataMgr.Unread_Email_num);
+            }
+        }
+
+        [Fact]
+        public void AnAllianceNoticeAndATransportReportOpenInTheirOwnScreens()
+        {
+            using (var session = new GameSession("notified"))
+            {
+                const string Enter = Root + "UIEmail_ReadEnter/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+
+                // The alliance's notice of a new member.
+                Tap(session, types.GetChild((int)EmailType.league_notice - 1), 60);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                Assert.Equal(string.Format(I18N.T("mail_7_1"), "Brenna"),
+                    GameObject.Find(Root + "UIEmail_Lea_Notify/Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text);
+
+                // The transport report: Alaric's food and wood.
+                session.Click(Root + "UIEmail_Lea_Notify/Btn_panel/Btn_Back", 10);
+                session.Click(Enter + "Title/btn_Back", 10);
+                Tap(session, types.GetChild((int)EmailType.trans_notify - 1), 60);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
+                const string Trans = Root + "UIEmail_TransRes/";
+                Assert.Equal("Alaric", GameObject.Find(Trans + "type_private/lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("mail_11_1"), "Alaric"), GameObject.Find(Trans + "type_private/lbl_des").GetComponent<UILabel>().text);
+                string[] texts = Texts(EUIPage.UI_Email_TransRes);
+                Assert.Contains("[003d11]+5,000[-]", texts);
+                Assert.Contains("[003d11]+3,000[-]", texts);
+                Assert.Contains(I18N.T("item_name_20201"), texts);
             }
         }
 
