@@ -227,8 +227,8 @@ namespace GameServer
 
         /// <summary>
         /// The data file's key for this response: "NAME?FIELD=VALUE" where the request's field has that
-        /// value, "NAME?after=REQUEST" once this session sent that request, else "NAME"; in the
-        /// responses or the notifies.
+        /// value, "NAME?after=REQUEST" once this session sent that request (several joined by "&":
+        /// all of them), else "NAME"; in the responses or the notifies.
         /// </summary>
         private string Choose(string name, object req, Session session)
         {
@@ -241,8 +241,14 @@ namespace GameServer
                     {
                         continue;
                     }
-                    string[] cond = e.Name.Substring(name.Length + 1).Split(new[] { '=' }, 2);
-                    if (cond[0] == "after" ? session.Requests.ContainsKey(cond[1]) : cond[1] == Field(req, cond[0]))
+                    // "NAME?FIELD=VALUE&FIELD=VALUE": each condition holds.
+                    bool all = true;
+                    foreach (string c in e.Name.Substring(name.Length + 1).Split('&'))
+                    {
+                        string[] cond = c.Split(new[] { '=' }, 2);
+                        all &= cond[0] == "after" ? session.Requests.ContainsKey(cond[1]) : cond[1] == Field(req, cond[0]);
+                    }
+                    if (all)
                     {
                         return e.Name;
                     }

@@ -6,7 +6,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The bag's items in use: a resource item used many at once through the count pop (which
     /// holds the count to what the bag has), and a speed-up item used once; the server's update
-    /// notifies lower the bag's counts and raise the city's food.
+    /// notifies lower the bag's counts and raise the city's food; speed-up items used many from
+    /// the speed-up page's suggestion.
     /// </summary>
     public class ItemUseTests
     {
@@ -46,6 +47,40 @@ namespace Galvenia.Tests
                 session.Click(Bag + "Item(Clone)/10101", 5);
                 session.Click(Bag + "Item_look/Btn_use", 30);
                 Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+            }
+        }
+
+        [Fact]
+        public void SpeedUpItemsUsedManyFromTheSpeedUpPagesSuggestionShortenTheTraining()
+        {
+            using (var session = new GameSession("hastydrill"))
+            {
+                const string Training = Root + "UITraining/Mid/";
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Training + "InfoPan_Train/PanelBg/TypeView/Normal/table/10003", 60);
+                session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 4");
+                session.Host.Frames(5);
+                session.Click(Training + "Training/ResInfo/Btn_Train", 30);
+                session.Click("MainCity_2.0/CityBuild/land3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Training + "IsTraining/Btn_Speed", 60);
+
+                // Two and a half minutes left: the page suggests two of the three one-minute items.
+                const string Suggest = Root + "UISpeedUp/freeItemOnspeed2UI/";
+                Assert.Equal(I18N.T("item_name_10102"), GameObject.Find(Suggest + "ItemName").GetComponent<UILabel>().text);
+                Assert.Equal("3", GameObject.Find(Suggest + "ItemCount").GetComponent<UILabel>().text);
+                Assert.Equal("2", GameObject.Find(Suggest + "SliderGroup/InputPart/Input").GetComponent<UIInput>().value);
+                session.Click(Suggest + "BTN", 30);
+
+                Assert.Equal(1, ItemMgr.Instance.GetHaveCountByItemID_Bag(10102));
+                Assert.Equal("1", GameObject.Find(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10102/Num").GetComponent<UILabel>().text);
+                // The server's notify leaves the training half a minute.
+                Assert.True(session.FramesUntil(() =>
+                {
+                    BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop);
+                    return bar.Seconds - bar.PassSeds <= 30;
+                }, 60), "the training was not shortened");
             }
         }
 
