@@ -25,7 +25,7 @@ public sealed class Events
         ItemCard = 3510,
         ItemUseSuccess = 3511,
         NotifyAnyItemInfoChanged = ECoreEventType.EID_ItemInfoUpdate,
-        OpenBox = 3513,
+        OpenBox = ECoreEventType.EID_ShowItemUseResponse,
         ShopRefresh = 3514,
     }
 }

@@ -51,6 +51,29 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void AChestUsedFromTheBagShowsWhatItHeldInTheUseResultScreen()
+        {
+            using (var session = new GameSession("chestopener"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
+                session.Click(Root + "UIItemBackpackAndShop/TabGroup/Bottom/Btn_box", 5);
+                session.Click(Bag + "Item(Clone)/15201", 5);
+                Assert.Equal(I18N.T("item_name_15201"), GameObject.Find(Bag + "Item_look/Lbl_name").GetComponent<UILabel>().text);
+                session.Click(Bag + "Item_look/Btn_use", 30);
+
+                // The server's answer lists two speed-ups and a food item.
+                UIData result = UIMgr.Instance.GetPage(EUIPage.UI_Use_Item_Response);
+                Assert.NotNull(result);
+                string[] texts = System.Array.ConvertAll(result.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text);
+                Assert.Contains(I18N.T("item_info_10"), texts);
+                Assert.Contains(I18N.T("item_name_10101"), texts);
+                Assert.Contains("X2", texts);
+                Assert.Contains(I18N.T("item_name_20101"), texts);
+                Assert.Contains("X1", texts);
+            }
+        }
+
+        [Fact]
         public void SpeedUpItemsUsedManyFromTheSpeedUpPagesSuggestionShortenTheTraining()
         {
             using (var session = new GameSession("hastydrill"))
