@@ -107,7 +107,7 @@ public class UIAllianceMain : UIBase
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_ShowLeagueInfo, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainLeaguePanel));
-        EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_ShowApplyPanel, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainOtherPanel));
+        EventMgr.Instance.AddEventListener(EventArg.NearByAllianceUIApplySuccess, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainOtherPanel));
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_ShowLeagueMemberPanel, new EventMgr.CoreEventDelegate<bool>(OnSetMemberPanel));
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_DeleteMember, new EventMgr.CoreEventDelegate<bool>(Delete_Member_Update));
         EventMgr.Instance.AddEventListener(CoreEvent.UIAlliance_HelpPanel, new EventMgr.CoreEventDelegate<int>(OnSetMemeberPopup));
@@ -353,7 +353,7 @@ public class UIAllianceMain : UIBase
     protected override void removeEventListener()
     {
         EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_ShowLeagueInfo, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainLeaguePanel));
-        EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_ShowApplyPanel, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainOtherPanel));
+        EventMgr.Instance.RemoveEventListener(EventArg.NearByAllianceUIApplySuccess, new EventMgr.CoreEventDelegate<bool>(OnRefreshMainOtherPanel));
         EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_ShowLeagueMemberPanel, new EventMgr.CoreEventDelegate<bool>(OnSetMemberPanel));
         EventMgr.Instance.RemoveEventListener(CoreEvent.UIAlliance_DeleteMember, new EventMgr.CoreEventDelegate<bool>(Delete_Member_Update));
         EventMgr.Instance.RemoveEventListener<List<UserCastleInfo>>(CoreEvent.REINFORCEMENT_LEAGUE, OnGetPlayerCastleInfo);

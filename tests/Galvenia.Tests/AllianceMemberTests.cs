@@ -82,6 +82,14 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Join + "Ipt_Search Oakshield");
                 session.Click(Join + "Ipt_Search/Btn_Search");
                 Assert.Equal("[OAK]Oakshield", Text(Join + "ScrollView/Grid/7002/lbl_Name"));
+                // Oakshield takes applications: the apply is sent, the player stays outside and
+                // the alliance's join button says he applied.
+                session.Click(Join + "ScrollView/Grid/7002", 60);
+                Assert.Equal("Join", Text(Main + "Panels/UsualPanel/Other/Btn_Join/Label"));
+                session.Click(Main + "Panels/UsualPanel/Other/Btn_Join", 60);
+                Assert.Equal("Applied", Text(Main + "Panels/UsualPanel/Other/Btn_Join/Label"));
+                Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
+                session.Click(Root + "UIAllianceMain/Top/BuildFin/Btn_Return");
                 session.Host.Command("type " + Join + "Ipt_Search Iron Guard");
                 session.Click(Join + "Ipt_Search/Btn_Search");
                 Assert.Null(GameObject.Find(Join + "ScrollView/Grid/7002"));
