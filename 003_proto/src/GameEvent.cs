@@ -19,8 +19,8 @@ public sealed class GameEvent
     public const int EVT_CmdReqUser = 2703;
     public const int EVT_Refresh_Army_Loss = 2704;
     public const int GAME_ACT_UPDATE = 2705;
-    public const int LEAGUE_MEMBER_CANCEL = 2706;
-    public const int LEAGUE_MEMBER_OPTION = 2707;
+    public const int LEAGUE_MEMBER_CANCEL = ECoreEventType.EID_RevokeInite;
+    public const int LEAGUE_MEMBER_OPTION = ECoreEventType.EID_SendIniteSuc;
     public const int MagicBox_AllUpdate = ENG_CLIENT_EVENTCODE.E_Get_Maginc_Treasure_Info;
     public const int RSP_ADD_LIMIT_ACTIVITY = 2709;
     public const int RSP_HERO_JOBED = ECoreEventType.EID_Set_Hero_Job;
@@ -29,5 +29,5 @@ public sealed class GameEvent
     public const int S2C_GET_WONDFUL_REWARD_RESPONSE = ECoreEventType.EID_OnGetActReward;
     public const int UI_ReWard = ECoreEventType.EID_Common_Reward_Items;
     public const int Update_DailyTask = ECoreEventType.EID_Update_Daily_Task;
-    public const int ViewJoinRecordNotice = 2713;
+    public const int ViewJoinRecordNotice = ECoreEventType.EID_DeleteInvitorItem;
 }

@@ -451,6 +451,43 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void TheLeaderInvitesAFoundPlayerAnswersTheApplicantsAndRevokesAnInvitation()
+        {
+            using (var session = Member("allyrecruiter"))
+            {
+                const string Tabs = Root + "UIAllianceInvitMgr/TotalPanel/";
+                const string Rows = Tabs + "InfoPanel/ScrollView/Grid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/1");
+                session.Click(Tabs + "Send_Invit", 5);
+                session.Host.Command("type " + Tabs + "Ipt_Search Ald");
+                session.Click(Tabs + "Ipt_Search/Btn_Search");
+                Assert.Equal("Aldric", Text(Rows + "20010/lbl_name"));
+                Assert.Equal("Aldwin", Text(Rows + "20011/lbl_name"));
+                session.Click(Rows + "20010/Btn_invite");
+                Assert.True(Notified("union_info_5"));
+                Assert.Null(GameObject.Find(Rows + "20010"));
+                Assert.NotNull(GameObject.Find(Rows + "20011"));
+
+                session.Click(Tabs + "Invitor");
+                session.Click(Rows + "20012/Btn_permit");
+                Assert.True(NotifiedText("Brynja joins the alliance."));
+                Assert.Null(GameObject.Find(Rows + "20012"));
+                session.Click(Rows + "20013/Btn_refuse");
+                Assert.True(NotifiedText("Cedric's application is refused."));
+                Assert.Null(GameObject.Find(Rows + "20013"));
+
+                session.Click(Tabs + "Invit_record");
+                Assert.Equal("Dagny", Text(Rows + "20014/lbl_name"));
+                session.Click(Rows + "20014/Btn_invited");
+                Assert.True(Notified("union_info_4"));
+                Assert.Null(GameObject.Find(Rows + "20014"));
+                Assert.Equal("Egil", Text(Rows + "20015/lbl_name"));
+            }
+        }
+
+        [Fact]
         public void ABuildOfAPlayerOutsideAnAllianceOffersNoHelpAndItsLandOpensItsPanel()
         {
             using (var session = new GameSession("loner"))
