@@ -112,6 +112,36 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void TheServersRecommendedAllianceShowsOnTheMainScreenAndItsButtonJoinsIt()
+        {
+            // The server recommends Iron Guard once the city is in (after the mill's answer, which the city asks once).
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            JObject offered = (JObject)state["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
+            state["notifies"]["s2c_get_mill_info_response"] = new JObject { { "s2c_recommend_league_ntf", new JObject {
+                { "league_id", offered["league_id"] }, { "league_name", offered["league_name"] }, { "league_tag", offered["league_tag"] }, { "league_flag", offered["league_emblem"] } } } };
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-recommend-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("allyrecommended", statePath))
+                {
+                    Assert.Equal(string.Format("[{0}]{1}", offered["league_tag"], offered["league_name"]), Text(Root + "UIJoinAlliance/Lbl_Name"));
+                    Assert.Equal("Join", Text(Root + "UIJoinAlliance/Btn_Join/Label"));
+                    session.Click(Root + "UIJoinAlliance/Btn_Join", 0);
+                    Assert.True(session.FramesUntil(() => DataMgr.Instance.LeagueData.SelfLeagueID == (int)offered["league_id"], 60));
+                    session.Host.Frames(5);
+                    Assert.True(Notified("union_info_3"));
+                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_JoinAlliance_pop));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
+            }
+        }
+
+        [Fact]
         public void TheLeaderSeesTheMembersByRankPromotesOneAndExpelsAnother()
         {
             using (var session = Member("allyleader"))
