@@ -65,6 +65,44 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void ABattleReportSharedWithACommentGoesToTheAllianceChannelAndTheCommentToTheChat()
+        {
+            using (var session = new GameSession("sharer"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
+                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
+                for (int i = 0; i < grid.childCount; i++)
+                {
+                    Transform title = grid.GetChild(i).Find("des1/lbl_Title");
+                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") Tap(session, grid.GetChild(i), 40);
+                }
+                session.Click(Root + "UIBattleReport/DragPanel/Panel/Grid/Btns/Btn_share");
+                Assert.Equal("Share a battle report", GameObject.Find(Root + "UIChatShare/Top/Title").GetComponent<UILabel>().text);
+                Assert.Equal("Battle at Eastwatch\n", GameObject.Find(Root + "UIChatShare/Info/Lbl_coordinate").GetComponent<UILabel>().text);
+                session.Host.Command("type " + Root + "UIChatShare/Input Look!");
+                session.Click(Root + "UIChatShare/Btn_determine", 60);
+
+                // The report goes to the alliance's channel as a report line; the comment follows it
+                // and shows on the main screen's chat lines.
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_ChatShare));
+                Assert.Contains(ChatSytemData.Instance.ChatMessageList, m => m.chatType == ChatMessageType.Alliance
+                    && m.chatInfo.Contains("\"flagType\":" + (int)ChatFlagType.WarCommunique) && m.chatInfo.Contains("Battle at Eastwatch"));
+                Assert.Equal("sharer:Look!", GameObject.Find(Root + "UIMainMenu/Chat/BlockArea/lbl_Content03").GetComponent<UILabel>().text);
+            }
+        }
+
+        static void Tap(GameSession session, Transform row, int frames)
+        {
+            UICamera.hoveredObject = row.gameObject;
+            UICamera.Notify(row.gameObject, "OnPress", true);
+            UICamera.Notify(row.gameObject, "OnPress", false);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
+        [Fact]
         public void TheFriendListDeletesAFriendAndSendsAPrivateLineToAnother()
         {
             using (var session = new GameSession("befriender"))
