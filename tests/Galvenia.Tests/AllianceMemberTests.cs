@@ -518,6 +518,30 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void TheLeaderSetsTheRecruitingConditionsAndATooHighLevelIsHeldAtTheHighest()
+        {
+            using (var session = Member("allyrecruiting"))
+            {
+                const string Page = Root + "UIAllianceRequeMgr/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/2");
+                Assert.True(DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept);
+                session.Host.Command("type " + Page + "Bottom/Item_1/Kuang 30");
+                session.Host.Command("type " + Page + "Bottom/Item_2/Kuang 5000");
+                session.Host.Frames(5);
+                Assert.Equal("21", GameObject.Find(Page + "Bottom/Item_1/Kuang").GetComponent<UIInput>().value);
+                session.Click(Page + "Top/Btn_Return", 0);
+                session.FramesUntil(() => DataMgr.Instance.LeagueData.UserLeagueInfo.JoinAllianceNeedLevel == 21, 60);
+                session.Host.Frames(5);
+                Assert.Equal(21, DataMgr.Instance.LeagueData.UserLeagueInfo.JoinAllianceNeedLevel);
+                Assert.Equal(5000, DataMgr.Instance.LeagueData.UserLeagueInfo.JoinAllianceNeedPower);
+                Assert.True(Notified("union_zhaomu_05"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceRequMgr));
+            }
+        }
+
+        [Fact]
         public void ABuildOfAPlayerOutsideAnAllianceOffersNoHelpAndItsLandOpensItsPanel()
         {
             using (var session = new GameSession("loner"))

@@ -90,6 +90,9 @@ namespace Galvenia.Tests
                 Assert.Contains(ChatSytemData.Instance.ChatMessageList, m => m.chatType == ChatMessageType.Alliance
                     && m.chatInfo.Contains("\"flagType\":" + (int)ChatFlagType.WarCommunique) && m.chatInfo.Contains("Battle at Eastwatch"));
                 Assert.Equal("sharer:Look!", GameObject.Find(Root + "UIMainMenu/Chat/BlockArea/lbl_Content03").GetComponent<UILabel>().text);
+                // The chat's send limit (3 lines in 10 s) outlives the session in this process while
+                // the engine's time starts again: the next session starts with no lines counted.
+                ChatSytemData.Instance.chatLimit.send_count = 0;
             }
         }
 
