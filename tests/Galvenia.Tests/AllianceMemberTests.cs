@@ -82,6 +82,14 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Join + "Ipt_Search Oakshield");
                 session.Click(Join + "Ipt_Search/Btn_Search");
                 Assert.Equal("[OAK]Oakshield", Text(Join + "ScrollView/Grid/7002/lbl_Name"));
+                // Oakshield takes applications: the apply is sent, the player stays outside and
+                // the alliance's join button says he applied.
+                session.Click(Join + "ScrollView/Grid/7002", 60);
+                Assert.Equal("Join", Text(Main + "Panels/UsualPanel/Other/Btn_Join/Label"));
+                session.Click(Main + "Panels/UsualPanel/Other/Btn_Join", 60);
+                Assert.Equal("Applied", Text(Main + "Panels/UsualPanel/Other/Btn_Join/Label"));
+                Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
+                session.Click(Root + "UIAllianceMain/Top/BuildFin/Btn_Return");
                 session.Host.Command("type " + Join + "Ipt_Search Iron Guard");
                 session.Click(Join + "Ipt_Search/Btn_Search");
                 Assert.Null(GameObject.Find(Join + "ScrollView/Grid/7002"));
@@ -100,6 +108,36 @@ namespace Galvenia.Tests
                 session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
                 Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
                 Assert.Equal(Scene_Type.Scene_City, SceneMgr.Instance.Cur_Scene);
+            }
+        }
+
+        [Fact]
+        public void TheServersRecommendedAllianceShowsOnTheMainScreenAndItsButtonJoinsIt()
+        {
+            // The server recommends Iron Guard once the city is in (after the mill's answer, which the city asks once).
+            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
+            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
+            JObject offered = (JObject)state["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
+            state["notifies"]["s2c_get_mill_info_response"] = new JObject { { "s2c_recommend_league_ntf", new JObject {
+                { "league_id", offered["league_id"] }, { "league_name", offered["league_name"] }, { "league_tag", offered["league_tag"] }, { "league_flag", offered["league_emblem"] } } } };
+            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-recommend-" + System.Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(statePath, state.ToString());
+            try
+            {
+                using (var session = new GameSession("allyrecommended", statePath))
+                {
+                    Assert.Equal(string.Format("[{0}]{1}", offered["league_tag"], offered["league_name"]), Text(Root + "UIJoinAlliance/Lbl_Name"));
+                    Assert.Equal("Join", Text(Root + "UIJoinAlliance/Btn_Join/Label"));
+                    session.Click(Root + "UIJoinAlliance/Btn_Join", 0);
+                    Assert.True(session.FramesUntil(() => DataMgr.Instance.LeagueData.SelfLeagueID == (int)offered["league_id"], 60));
+                    session.Host.Frames(5);
+                    Assert.True(Notified("union_info_3"));
+                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_JoinAlliance_pop));
+                }
+            }
+            finally
+            {
+                File.Delete(statePath);
             }
         }
 
@@ -439,6 +477,67 @@ namespace Galvenia.Tests
                 Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
                 Assert.True(Notified("union_flag_6"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement));
+            }
+        }
+
+        [Fact]
+        public void TheLeaderInvitesAFoundPlayerAnswersTheApplicantsAndRevokesAnInvitation()
+        {
+            using (var session = Member("allyrecruiter"))
+            {
+                const string Tabs = Root + "UIAllianceInvitMgr/TotalPanel/";
+                const string Rows = Tabs + "InfoPanel/ScrollView/Grid/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/1");
+                session.Click(Tabs + "Send_Invit", 5);
+                session.Host.Command("type " + Tabs + "Ipt_Search Ald");
+                session.Click(Tabs + "Ipt_Search/Btn_Search");
+                Assert.Equal("Aldric", Text(Rows + "20010/lbl_name"));
+                Assert.Equal("Aldwin", Text(Rows + "20011/lbl_name"));
+                session.Click(Rows + "20010/Btn_invite");
+                Assert.True(Notified("union_info_5"));
+                Assert.Null(GameObject.Find(Rows + "20010"));
+                Assert.NotNull(GameObject.Find(Rows + "20011"));
+
+                session.Click(Tabs + "Invitor");
+                session.Click(Rows + "20012/Btn_permit");
+                Assert.True(NotifiedText("Brynja joins the alliance."));
+                Assert.Null(GameObject.Find(Rows + "20012"));
+                session.Click(Rows + "20013/Btn_refuse");
+                Assert.True(NotifiedText("Cedric's application is refused."));
+                Assert.Null(GameObject.Find(Rows + "20013"));
+
+                session.Click(Tabs + "Invit_record");
+                Assert.Equal("Dagny", Text(Rows + "20014/lbl_name"));
+                session.Click(Rows + "20014/Btn_invited");
+                Assert.True(Notified("union_info_4"));
+                Assert.Null(GameObject.Find(Rows + "20014"));
+                Assert.Equal("Egil", Text(Rows + "20015/lbl_name"));
+            }
+        }
+
+        [Fact]
+        public void TheLeaderSetsTheRecruitingConditionsAndATooHighLevelIsHeldAtTheHighest()
+        {
+            using (var session = Member("allyrecruiting"))
+            {
+                const string Page = Root + "UIAllianceRequeMgr/";
+                OpenAllianceMain(session);
+                session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
+                session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/2");
+                Assert.True(DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept);
+                session.Host.Command("type " + Page + "Bottom/Item_1/Kuang 30");
+                session.Host.Command("type " + Page + "Bottom/Item_2/Kuang 5000");
+                session.Host.Frames(5);
+                Assert.Equal("21", GameObject.Find(Page + "Bottom/Item_1/Kuang").GetComponent<UIInput>().value);
+                session.Click(Page + "Top/Btn_Return", 0);
+                session.FramesUntil(() => DataMgr.Instance.LeagueData.UserLeagueInfo.JoinAllianceNeedLevel == 21, 60);
+                session.Host.Frames(5);
+                Assert.Equal(21, DataMgr.Instance.LeagueData.UserLeagueInfo.JoinAllianceNeedLevel);
+                Assert.Equal(5000, DataMgr.Instance.LeagueData.UserLeagueInfo.JoinAllianceNeedPower);
+                Assert.True(Notified("union_zhaomu_05"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceRequMgr));
             }
         }
 
