@@ -68,6 +68,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIChargeGiftList/Btn1", 20);
                 const string Pack = Root + "UIChargeGiftList/panel1/Panel/Grid/301/Mid/";
                 Assert.Equal(I18N.T("gift_name_301"), Label(Pack + "Label_name"));
+                Assert.True(session.FramesUntil(() => GameObject.Find(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des") != null, 300), "the pack lists no items");
                 Assert.Equal("x5", Label(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des"));
                 session.Click(Pack + "Btn_new");
                 Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
