@@ -47,6 +47,9 @@ namespace Galvenia.Tests
         [Fact]
         public void TooLittleGoldForAMagicBoxOffersTheServersPackWhosePurchaseIsAnsweredUnpaid()
         {
+            // A fresh start holds no pack backgrounds: the test host keeps an earlier session's, parented
+            // to its destroyed root (nothing in the code reloads them at login: NetMgr.DelayPro is uncalled).
+            ChargeGiftListMsg.Release();
             using (var session = new GameSession("packer"))
             {
                 var logged = new List<string>();
@@ -67,8 +70,9 @@ namespace Galvenia.Tests
                 session.Click(Pop + "Bottom_info/Btn_");
                 session.Click(Root + "UIChargeGiftList/Btn1", 20);
                 const string Pack = Root + "UIChargeGiftList/panel1/Panel/Grid/301/Mid/";
+                // The packs' rows are made once their prefabs have loaded, some frames later on a loaded machine.
+                Assert.True(session.FramesUntil(() => GameObject.Find(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des") != null, 300), "the pack and its items are not listed");
                 Assert.Equal(I18N.T("gift_name_301"), Label(Pack + "Label_name"));
-                Assert.True(session.FramesUntil(() => GameObject.Find(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des") != null, 300), "the pack lists no items");
                 Assert.Equal("x5", Label(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des"));
                 session.Click(Pack + "Btn_new");
                 Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
