@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -24,58 +23,20 @@ namespace Galvenia.Tests
         private const string Events = Root + "UIMainMenu/Top/tips_Activity/btnPanel/bg/";
         private const string Centre = Root + "UIActiviteCenter/ActivitiesView/ActivitiDargPanel/DargPanel/Grid/";
 
-        private static string SourceFile([CallerFilePath] string file = "")
-        {
-            return file;
-        }
-
         /// <summary>Runs the body in a session of a lord of level 5, who has the event centre and liveness.</summary>
         private static void AsLevel5(string account, Action<GameSession> body, Action<JObject> change = null)
         {
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 5;
-            if (change != null)
+            using (var session = new GameSession(account, state =>
             {
-                change(state);
-            }
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-level5-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
-            {
-                using (var session = new GameSession(account, statePath))
+                state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 5;
+                if (change != null)
                 {
-                    body(session);
+                    change(state);
                 }
-            }
-            finally
+            }))
             {
-                File.Delete(statePath);
+                body(session);
             }
-        }
-
-        /// <summary>
-        /// The player's click on an object its path can't single out (like-named tabs): the same
-        /// touch the click command sends.
-        /// </summary>
-        private static void Touch(GameSession session, Transform t, int frames = 30)
-        {
-            UICamera.hoveredObject = t.gameObject;
-            UICamera.Notify(t.gameObject, "OnPress", true);
-            UICamera.Notify(t.gameObject, "OnPress", false);
-            UICamera.Notify(t.gameObject, "OnClick", null);
-            session.Host.Frames(frames);
-        }
-
-        private static string Label(string path)
-        {
-            return GameObject.Find(path).GetComponent<UILabel>().text;
-        }
-
-        private static bool Notified(string key)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && notify.UIGo.GetComponentsInChildren<UILabel>(true).Any(l => l.text == I18N.T(key));
         }
 
         [Fact]
@@ -87,7 +48,7 @@ namespace Galvenia.Tests
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Game_Act));
                 // The server's sign-in state: two signs of the three the first reward needs.
-                Assert.Equal("2/3", Label(Sign + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.Equal("2/3", Text(Sign + "bottom/bg_black/bg_Flag/lbl_number"));
                 Assert.False(GameObject.Find(Sign + "bottom/Btn_Gift").GetComponent<UIButton>().isEnabled);
 
                 // Day 3 is today: the first column's third cell.
@@ -97,7 +58,7 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_CommonReWard));
                 Assert.True(Notified("signin_info_6"));
                 Assert.True(GameObject.Find(today).transform.Find("Finished").gameObject.activeSelf);
-                Assert.Equal("3/3", Label(Sign + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.Equal("3/3", Text(Sign + "bottom/bg_black/bg_Flag/lbl_number"));
                 Assert.True(GameObject.Find(Sign + "bottom/Btn_Gift").GetComponent<UIButton>().isEnabled);
 
                 // A second sign the same day is refused by the page itself.
@@ -115,14 +76,14 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMainMenu/Top/tips_Activity/btnPanel/btn_limitActivit", 10);
                 session.Click(Events + "btn_Limit", 40);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Activites_Center));
-                Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
-                Assert.StartsWith("[FF2200]" + string.Format(I18N.T("time_event_tips_2"), "23:59:"), Label(Centre + "1001/lbl_time"));
-                Assert.StartsWith("[00F600]" + string.Format(I18N.T("time_event_tips_1"), "01:59:"), Label(Centre + "1002/lbl_time"));
-                Assert.Equal("[FF2200]" + I18N.T("activity_jihuoma_01") + "[-]", Label(Centre + "99/lbl_time"));
+                Assert.Equal(I18N.T("event_word_1001"), Text(Centre + "1001/lbl_name"));
+                Assert.StartsWith("[FF2200]" + string.Format(I18N.T("time_event_tips_2"), "23:59:"), Text(Centre + "1001/lbl_time"));
+                Assert.StartsWith("[00F600]" + string.Format(I18N.T("time_event_tips_1"), "01:59:"), Text(Centre + "1002/lbl_time"));
+                Assert.Equal("[FF2200]" + I18N.T("activity_jihuoma_01") + "[-]", Text(Centre + "99/lbl_time"));
 
                 session.Click(Centre + "1001");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Open_Limit_Activites));
-                Assert.Equal(string.Format(I18N.T("time_limited_event_8"), "1,200"), Label(Root + "UILimitActivites/details/currentScore/score"));
+                Assert.Equal(string.Format(I18N.T("time_limited_event_8"), "1,200"), Text(Root + "UILimitActivites/details/currentScore/score"));
                 Transform ways = GameObject.Find(Root + "UILimitActivites/details/getScore/view/Grid").transform;
                 Assert.Equal(2, ways.Cast<Transform>().Count(t => t.gameObject.activeSelf));
 
@@ -131,9 +92,9 @@ namespace Galvenia.Tests
                 Assert.Equal(new[] { "500", "1,000", "2,000" }, stages.Cast<Transform>().Select(t => t.Find("email").GetComponent<UILabel>().text).ToArray());
                 session.Click(Root + "UILimitActivites/details/showScore/view/grid/progress/list/display(Clone)/box");
                 const string Rewards = Root + "UIUseItemResponse/Par/";
-                Assert.Equal(string.Format(I18N.T("time_limited_event_10"), 1), Label(Rewards + "Title"));
-                Assert.Equal(I18N.T("item_name_10101"), Label(Rewards + "ScrollView/UIGrid/Item(Clone)/Name"));
-                Assert.Equal("X2", Label(Rewards + "ScrollView/UIGrid/Item(Clone)/Num"));
+                Assert.Equal(string.Format(I18N.T("time_limited_event_10"), 1), Text(Rewards + "Title"));
+                Assert.Equal(I18N.T("item_name_10101"), Text(Rewards + "ScrollView/UIGrid/Item(Clone)/Name"));
+                Assert.Equal("X2", Text(Rewards + "ScrollView/UIGrid/Item(Clone)/Num"));
             });
         }
 
@@ -150,7 +111,7 @@ namespace Galvenia.Tests
 
                 // No code typed: the server refuses it and the page shows its own message.
                 session.Click(Page + "Btn_Gift", 20);
-                Assert.Equal(I18N.T("error_jihuoma_1"), Label("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Equal(I18N.T("error_jihuoma_1"), Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
 
                 session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
@@ -168,10 +129,10 @@ namespace Galvenia.Tests
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_205"), tabs.GetChild(2).Find("Lbl_name").GetComponent<UILabel>().text);
-                Touch(session, tabs.GetChild(2));
+                session.Tap(tabs.GetChild(2));
                 const string Page = Root + "UiGameAct/panels/panelCdKey/bottom/";
                 session.Click(Page + "Btn_Gift", 20);
-                Assert.Equal(I18N.T("error_jihuoma_1"), Label("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Equal(I18N.T("error_jihuoma_1"), Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
 
                 session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
                 session.Click(Page + "Btn_Gift", 20);
@@ -187,9 +148,9 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_LiveNess", 40);
                 const string Page = Root + "UILiveNessView/";
-                Assert.Equal("45", Label(Page + "BG_title/Icon_huoyueNUM/Lbl_num"));
-                Assert.Equal("1/3", Label(Page + "ScrollView/Panel/Grid/16/Power/lbl_power"));
-                Assert.Equal(I18N.T("liveness_cond_16"), Label(Page + "ScrollView/Panel/Grid/16/lbl"));
+                Assert.Equal("45", Text(Page + "BG_title/Icon_huoyueNUM/Lbl_num"));
+                Assert.Equal("1/3", Text(Page + "ScrollView/Panel/Grid/16/Power/lbl_power"));
+                Assert.Equal(I18N.T("liveness_cond_16"), Text(Page + "ScrollView/Panel/Grid/16/lbl"));
                 // A done goal shows its tick instead of its way there.
                 Assert.True(GameObject.Find(Page + "ScrollView/Panel/Grid/14").transform.Find("Icon_green").gameObject.activeSelf);
                 Assert.False(GameObject.Find(Page + "ScrollView/Panel/Grid/14").transform.Find("Btn_See").gameObject.activeSelf);
@@ -202,7 +163,7 @@ namespace Galvenia.Tests
 
                 // The second box (70) is out of reach: only its rewards show, with what it needs.
                 session.Click(Page + "BG_title/Icon_box2", 20);
-                Assert.Equal(string.Format(I18N.T("day_task_tips_1"), 70), Label(Root + "UIUseItemResponse/Par/Title"));
+                Assert.Equal(string.Format(I18N.T("day_task_tips_1"), 70), Text(Root + "UIUseItemResponse/Par/Title"));
                 Assert.DoesNotContain(2, GameMgr.Instance.LiveNessController.meditor.DayRewardList);
             });
         }
@@ -217,12 +178,12 @@ namespace Galvenia.Tests
                 // Today's sign-in goal is not yet done: its button leads to the sign-in page.
                 session.Click(Root + "UILiveNessView/ScrollView/Panel/Grid/14/Btn_See", 40);
                 const string Page = Root + "UIActivitySign/";
-                Assert.Equal("2/3", Label(Page + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.Equal("2/3", Text(Page + "bottom/bg_black/bg_Flag/lbl_number"));
                 string today = Page + "Mid/DragPanel_Grid/Panel/Grid/Item(Clone)/item2";
                 session.Click(today, 20);
                 Assert.True(Notified("signin_info_6"));
-                Assert.Equal("3/3", Label(Page + "bottom/bg_black/bg_Flag/lbl_number"));
-                Assert.Equal(I18N.T("signin_info_3"), Label(Page + "Upper/lbl_Upper"));
+                Assert.Equal("3/3", Text(Page + "bottom/bg_black/bg_Flag/lbl_number"));
+                Assert.Equal(I18N.T("signin_info_3"), Text(Page + "Upper/lbl_Upper"));
 
                 session.Host.Frames(60);
                 session.Click(today, 10);
@@ -242,7 +203,7 @@ namespace Galvenia.Tests
                 session.Click(Events + "btn_NewServer", 40);
                 const string Page = Root + "UiGameAct/panels/panelSevenDay/mid/";
                 // The server counts two login days: day 2's goals show, the done one ready to claim.
-                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Label(Page + "top_Bg/title"));
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Text(Page + "top_Bg/title"));
                 Transform goals = GameObject.Find(Page + "sevenView/bg/view/grid").transform;
                 Transform done = goals.GetChild(0), open = goals.GetChild(1);
                 Assert.Equal(string.Format(I18N.T("sevenday_goal_1201"), 5, 5), done.Find("name").GetComponent<UILabel>().text);
@@ -256,7 +217,7 @@ namespace Galvenia.Tests
                 Assert.Equal(2u, SevenDayData.Instance.SevenDayGoalList[1][1201].State);
 
                 session.Click(Page + "grid/1", 20);
-                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 1), Label(Page + "top_Bg/title"));
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 1), Text(Page + "top_Bg/title"));
             }, state =>
             {
                 // The event runs for seven login days.
@@ -280,7 +241,7 @@ namespace Galvenia.Tests
                 Transform funds = GameObject.Find(Grid.TrimEnd('/')).transform;
                 Assert.Equal(I18N.T("huodong_jijin_01"), funds.GetChild(0).Find("Lbl_name").GetComponent<UILabel>().text);
                 Assert.Equal(I18N.T("huodong_jijin_02"), funds.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
-                Assert.Equal("$4.99", Label(Grid + "Item1(Clone)/BtnBuy/Lbl"));
+                Assert.Equal("$4.99", Text(Grid + "Item1(Clone)/BtnBuy/Lbl"));
 
                 // The first fund's buy goes to the server off the SDK and is answered unpaid.
                 session.Click(Grid + "Item1(Clone)/BtnBuy");
@@ -308,7 +269,7 @@ namespace Galvenia.Tests
                 // The gift shop's second tab is the month card.
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_204"), tabs.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
-                Touch(session, tabs.GetChild(1));
+                session.Tap(tabs.GetChild(1));
                 Transform cards = GameObject.Find(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid").transform;
                 Assert.Equal(2, cards.childCount);
                 Transform owned = cards.GetChild(0), other = cards.GetChild(1);
@@ -318,11 +279,11 @@ namespace Galvenia.Tests
                 Assert.False(owned.Find("BtnBuy").gameObject.activeSelf);
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
 
-                Touch(session, owned.Find("BtnGet"));
+                session.Tap(owned.Find("BtnGet"));
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
                 Assert.False(owned.Find("BtnGet").GetComponent<UIButton>().isEnabled);
 
-                Touch(session, other.Find("BtnBuy"));
+                session.Tap(other.Find("BtnBuy"));
                 Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
                 Assert.Contains("OnBuyGoldResp error id is 1", logged);
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
@@ -338,12 +299,12 @@ namespace Galvenia.Tests
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_206"), tabs.GetChild(3).Find("Lbl_name").GetComponent<UILabel>().text);
-                Touch(session, tabs.GetChild(3));
+                session.Tap(tabs.GetChild(3));
                 const string Page = Root + "UiGameAct/panels/Activity_rankings/";
-                Assert.Equal("2", Label(Page + "Top_my/Lbl_rankingnum"));
-                Assert.Equal("3200", Label(Page + "Top_my/Lbl_num"));
-                Assert.Equal("(IRW)Berengar", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_name"));
-                Assert.Equal("9,000", Label(Page + "Integral_ranking/Panel/Grid/1/Lbl_num"));
+                Assert.Equal("2", Text(Page + "Top_my/Lbl_rankingnum"));
+                Assert.Equal("3200", Text(Page + "Top_my/Lbl_num"));
+                Assert.Equal("(IRW)Berengar", Text(Page + "Integral_ranking/Panel/Grid/1/Lbl_name"));
+                Assert.Equal("9,000", Text(Page + "Integral_ranking/Panel/Grid/1/Lbl_num"));
                 // My own row is framed.
                 Assert.True(GameObject.Find(Page + "Integral_ranking/Panel/Grid/2").transform.Find("BG_kuang").gameObject.activeSelf);
             }
@@ -358,9 +319,9 @@ namespace Galvenia.Tests
                 Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                 session.Click("MainCity_2.0/Random/Casino");
                 const string Page = Root + "UiCasino/";
-                Assert.Equal(I18N.T("gamble_02"), Label(Page + "Title/lbl_Title"));
-                Assert.Equal("5", Label(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
-                Assert.Equal(I18N.T("27"), Label(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
+                Assert.Equal(I18N.T("gamble_02"), Text(Page + "Title/lbl_Title"));
+                Assert.Equal("5", Text(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
+                Assert.Equal(I18N.T("27"), Text(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
                 Transform history = GameObject.Find(Page + "Bottom/view/Grid").transform;
                 Assert.Equal(2, history.childCount);
                 Assert.StartsWith("[FFD46D]Berengar[-]", history.GetChild(0).Find("info").GetComponent<UILabel>().text);
@@ -379,8 +340,8 @@ namespace Galvenia.Tests
 
                 // The free refresh brings the server's new wheel; the next one costs gold.
                 session.Click(Page + "Btn_all/Btn_shuaxin", 20);
-                Assert.Equal("10", Label(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
-                Assert.Equal("100", Label(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
+                Assert.Equal("10", Text(Page + "Mid_info/zhuanpan/Icon_item/item1/Lbl_num"));
+                Assert.Equal("100", Text(Page + "Btn_all/Btn_shuaxin/Lbl_num"));
             }
         }
 
@@ -393,8 +354,8 @@ namespace Galvenia.Tests
                 session.Click("MainCity_2.0/CityBuild/land41");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
                 const string Page = Root + "UIMagicCards_Treasure/Upper/";
-                Assert.Equal("1/3", Label(Page + "Box_L/Lbl_Count"));
-                Assert.Equal("3/10", Label(Page + "Box_R/Sprite/Label"));
+                Assert.Equal("1/3", Text(Page + "Box_L/Lbl_Count"));
+                Assert.Equal("3/10", Text(Page + "Box_R/Sprite/Label"));
 
                 // The legendary box is at 3 of 10: the page refuses to open it.
                 session.Click(Page + "Box_R/54002", 5);
@@ -410,7 +371,7 @@ namespace Galvenia.Tests
                 Assert.Equal("[" + I18N.T("magic_name_1001") + "]", cards.GetComponentsInChildren<UILabel>(true).First(l => l.name == "lbl_des").text);
 
                 // The server's box update follows: no free box is left, and a second one is refused.
-                Assert.Equal("0/3", Label(Page + "Box_L/Lbl_Count"));
+                Assert.Equal("0/3", Text(Page + "Box_L/Lbl_Count"));
                 session.Click(Page + "Box_L/54001", 5);
                 Assert.True(Notified("magic_name_52"));
             }
@@ -426,11 +387,11 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
                 // The server's two boxes stand in the first row.
                 const string Row = Root + "UIMagicCards_Treasure/Mid/DragPanel_Grid/Panel/Grid/0/";
-                Assert.Equal("LV.1", Label(Row + "Box0/LV/Label"));
+                Assert.Equal("LV.1", Text(Row + "Box0/LV/Label"));
                 Assert.True(GameObject.Find(Row + "Box1").activeSelf);
 
                 session.Click(Row + "Box0", 10);
-                Assert.Equal(I18N.T("item_name_54003"), Label(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Lbl_title"));
+                Assert.Equal(I18N.T("item_name_54003"), Text(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Lbl_title"));
                 session.Click(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Btn_Use", 60);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox));
                 Assert.Equal(3, GameObject.Find(Root + "UIMagicBox/show_card").GetComponentsInChildren<UILabel>(true).Count(l => l.name == "lbl_Count"));
@@ -447,16 +408,16 @@ namespace Galvenia.Tests
                 session.Click(Root + "UILiveNessView/ScrollView/Panel/Grid/16/Btn_See", 30);
                 const string Grid = Root + "UIDragonGift/Mid/DragPanel/Panel/Grid/";
                 // The server's gold is back (ready to claim); the magic card is 30 minutes away.
-                Assert.Equal(I18N.T("dragon_gift_7"), Label(Grid + "Item/NumBar/lbl_num"));
-                Assert.Equal(I18N.T("item_name_10101") + " x2", Label(Grid + "Item/HeroPic/lbl_Type"));
-                Assert.Equal("00:30:00", Label(Grid + "Item2/NumBar/lbl_num"));
-                Assert.Equal(I18N.T("magic_name_1002"), Label(Grid + "Item2/CardsItem(Clone)/Lbl_Name"));
+                Assert.Equal(I18N.T("dragon_gift_7"), Text(Grid + "Item/NumBar/lbl_num"));
+                Assert.Equal(I18N.T("item_name_10101") + " x2", Text(Grid + "Item/HeroPic/lbl_Type"));
+                Assert.Equal("00:30:00", Text(Grid + "Item2/NumBar/lbl_num"));
+                Assert.Equal(I18N.T("magic_name_1002"), Text(Grid + "Item2/CardsItem(Clone)/Lbl_Name"));
 
                 session.Click(Grid + "Item2/CardsItem(Clone)", 5);
                 Assert.True(Notified("dragon_gift_10"));
 
                 session.Click(Grid + "Item", 20);
-                Assert.Equal(I18N.T("item_name_10101") + " x2", Label("MainUICamera/UIRoot/FrontRoot/UIDragonGiftPop/show_item/HeroPic/lbl_Type"));
+                Assert.Equal(I18N.T("item_name_10101") + " x2", Text("MainUICamera/UIRoot/FrontRoot/UIDragonGiftPop/show_item/HeroPic/lbl_Type"));
             });
         }
 
@@ -467,14 +428,14 @@ namespace Galvenia.Tests
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
                 session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/14");
-                Assert.Equal(I18N.T("rank_1"), Label(Root + "UIRankingMain/Top/BuildFin/lbl_Title"));
+                Assert.Equal(I18N.T("rank_1"), Text(Root + "UIRankingMain/Top/BuildFin/lbl_Title"));
                 session.Click(Root + "UIRankingMain/Mid/Drag_Panel/Panel/Grid/Strength/Bg_bottom");
                 const string Page = Root + "UIRankingDetails/";
-                Assert.Equal(I18N.T("rank_3"), Label(Page + "Top/BuildFin/lbl_Title"));
-                Assert.Equal("2", Label(Page + "Top/Top_my/Lbl_num"));
-                Assert.Equal("(IRW)Berengar", Label(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_name"));
-                Assert.Equal(string.Format(I18N.T("rank_11"), "Iron Guard"), Label(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_Alliance"));
-                Assert.Equal("3,200", Label(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
+                Assert.Equal(I18N.T("rank_3"), Text(Page + "Top/BuildFin/lbl_Title"));
+                Assert.Equal("2", Text(Page + "Top/Top_my/Lbl_num"));
+                Assert.Equal("(IRW)Berengar", Text(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_name"));
+                Assert.Equal(string.Format(I18N.T("rank_11"), "Iron Guard"), Text(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_Alliance"));
+                Assert.Equal("3,200", Text(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
             }
         }
 
@@ -485,13 +446,13 @@ namespace Galvenia.Tests
             {
                 session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
                 session.Click("MainCity_2.0/CityBuild/land15");
-                Assert.Equal(I18N.T("build_name_28"), Label(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                Assert.Equal(I18N.T("build_name_28"), Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/huodong", 40);
-                Assert.Equal(I18N.T("event_word_1001"), Label(Centre + "1001/lbl_name"));
+                Assert.Equal(I18N.T("event_word_1001"), Text(Centre + "1001/lbl_name"));
 
                 session.Click("MainCity_2.0/CityBuild/land15");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/target", 40);
-                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Label(Root + "UiGameAct/panels/panelSevenDay/mid/top_Bg/title"));
+                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Text(Root + "UiGameAct/panels/panelSevenDay/mid/top_Bg/title"));
             });
         }
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -18,16 +18,10 @@ namespace Galvenia.Tests
 
         static GameSession Member(string account)
         {
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            return new GameSession(account, Path.Combine(root, "stubs", "GameServer", "alliance_member.json"));
+            return new GameSession(account, "alliance_member.json");
         }
 
-        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
-        {
-            return file;
-        }
-
-        /// <summary>The label at the path, shown or not (a folded list's rows are hidden).</summary>
+        /// <summary>The label at the path, shown or not (a folded list's rows are hidden): unlike GameSession.Text, which reads a shown one.</summary>
         static string Text(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 5);
@@ -51,7 +45,7 @@ namespace Galvenia.Tests
         {
             using (var session = Member("allymember"))
             {
-                JObject league = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"]["s2c_league_info_response_ex"]["league_base"]["base_info"];
+                JObject league = (JObject)session.State["responses"]["s2c_league_info_response_ex"]["league_base"]["base_info"];
                 OpenAllianceMain(session);
                 string panel = Main + "Panels/UsualPanel/Main/";
                 Assert.Equal(string.Format("[{0}]{1}", league["league_tag"], league["league_name"]), Text(panel + "AllName/lbl_AName"));
@@ -60,12 +54,6 @@ namespace Galvenia.Tests
                 Assert.Equal(string.Format("Power: {0:0,0}", (long)league["league_power"]), Text(panel + "AllStrNum/lbl_lv"));
                 Assert.Equal("Level: " + league["league_level"], Text(panel + "lbl_AllLv"));
             }
-        }
-
-        static bool Notified(string key)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
         }
 
         [Fact]
@@ -115,29 +103,21 @@ namespace Galvenia.Tests
         public void TheServersRecommendedAllianceShowsOnTheMainScreenAndItsButtonJoinsIt()
         {
             // The server recommends Iron Guard once the city is in (after the mill's answer, which the city asks once).
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            JObject offered = (JObject)state["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
-            state["notifies"]["s2c_get_mill_info_response"] = new JObject { { "s2c_recommend_league_ntf", new JObject {
-                { "league_id", offered["league_id"] }, { "league_name", offered["league_name"] }, { "league_tag", offered["league_tag"] }, { "league_flag", offered["league_emblem"] } } } };
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-recommend-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            JObject offered = null;
+            using (var session = new GameSession("allyrecommended", state =>
             {
-                using (var session = new GameSession("allyrecommended", statePath))
-                {
-                    Assert.Equal(string.Format("[{0}]{1}", offered["league_tag"], offered["league_name"]), Text(Root + "UIJoinAlliance/Lbl_Name"));
-                    Assert.Equal("Join", Text(Root + "UIJoinAlliance/Btn_Join/Label"));
-                    session.Click(Root + "UIJoinAlliance/Btn_Join", 0);
-                    Assert.True(session.FramesUntil(() => DataMgr.Instance.LeagueData.SelfLeagueID == (int)offered["league_id"], 60));
-                    session.Host.Frames(5);
-                    Assert.True(Notified("union_info_3"));
-                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_JoinAlliance_pop));
-                }
-            }
-            finally
+                offered = (JObject)state["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
+                state["notifies"]["s2c_get_mill_info_response"] = new JObject { { "s2c_recommend_league_ntf", new JObject {
+                    { "league_id", offered["league_id"] }, { "league_name", offered["league_name"] }, { "league_tag", offered["league_tag"] }, { "league_flag", offered["league_emblem"] } } } };
+            }))
             {
-                File.Delete(statePath);
+                Assert.Equal(string.Format("[{0}]{1}", offered["league_tag"], offered["league_name"]), Text(Root + "UIJoinAlliance/Lbl_Name"));
+                Assert.Equal("Join", Text(Root + "UIJoinAlliance/Btn_Join/Label"));
+                session.Click(Root + "UIJoinAlliance/Btn_Join", 0);
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.LeagueData.SelfLeagueID == (int)offered["league_id"], 60));
+                session.Host.Frames(5);
+                Assert.True(Notified("union_info_3"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_JoinAlliance_pop));
             }
         }
 
@@ -190,12 +170,6 @@ namespace Galvenia.Tests
                 Assert.Empty(GameObject.Find(Help + "Mid/ScrollView/Grid").GetComponentsInChildren<UILabel>());
                 Assert.True(NotifiedText("You helped: +40 contribution and +20 prosperity."));
             }
-        }
-
-        static bool NotifiedText(string text)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
         }
 
         [Fact]

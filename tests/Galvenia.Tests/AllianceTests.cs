@@ -1,5 +1,3 @@
-using System.IO;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,58 +13,41 @@ namespace Galvenia.Tests
         const string Screen = "MainUICamera/UIRoot/Root/UIAllianceNew";
         const string Form = Screen + "/Panels/CreatePanel/DragScrollView/Grid";
 
-        static string SourceFile([CallerFilePath] string file = "")
-        {
-            return file;
-        }
-
         [Fact]
         public void AllianceButtonListsTheServersAlliancesAndCreatingOneMakesThePlayerItsMember()
         {
             // Creating needs a lord of level 6; the rest of the start data stays as it is.
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6;
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-alliance-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            using (var session = new GameSession("allylord", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
             {
-                using (var session = new GameSession("allylord", statePath))
-                {
-                    Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
-                    session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
+                session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 60);
 
-                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
-                    JObject offered = (JObject)state["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
-                    GameObject row = GameObject.Find(Screen + "/Panels/JoinPanel/ScrollView/Grid/" + (int)offered["league_id"]);
-                    Assert.NotNull(row);
-                    Assert.Equal(string.Format("[{0}]{1}", offered["league_tag"], offered["league_name"]),
-                        row.transform.Find("lbl_Name").GetComponent<UILabel>().text);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
+                JObject offered = (JObject)session.State["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
+                GameObject row = GameObject.Find(Screen + "/Panels/JoinPanel/ScrollView/Grid/" + (int)offered["league_id"]);
+                Assert.NotNull(row);
+                Assert.Equal(string.Format("[{0}]{1}", offered["league_tag"], offered["league_name"]),
+                    row.transform.Find("lbl_Name").GetComponent<UILabel>().text);
 
-                    session.Click(Screen + "/Create", 10);
-                    session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
-                    session.Host.Frames(20);
-                    session.Host.Command("type " + Form + "/Ipt_Flag MNW");
-                    session.Host.Frames(20);
-                    // The server's name check answers "free": both ticks show the yes icon.
-                    string yes = ConfigMgr.Instance.getValue("YesIcon", "name", "appkeyicon");
-                    Assert.Equal(yes, GameObject.Find(Form + "/Ipt_Name/spr_Comfirm").GetComponent<UISprite>().spriteName);
-                    Assert.Equal(yes, GameObject.Find(Form + "/Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName);
-                    session.Click(Form + "/btn_OK", 60);
+                session.Click(Screen + "/Create", 10);
+                session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
+                session.Host.Frames(20);
+                session.Host.Command("type " + Form + "/Ipt_Flag MNW");
+                session.Host.Frames(20);
+                // The server's name check answers "free": both ticks show the yes icon.
+                string yes = ConfigMgr.Instance.getValue("YesIcon", "name", "appkeyicon");
+                Assert.Equal(yes, GameObject.Find(Form + "/Ipt_Name/spr_Comfirm").GetComponent<UISprite>().spriteName);
+                Assert.Equal(yes, GameObject.Find(Form + "/Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName);
+                session.Click(Form + "/btn_OK", 60);
 
-                    UserLeague mine = DataMgr.Instance.LeagueData.UserLeagueInfo;
-                    Assert.Equal((int)state["responses"]["s2c_league_create_response"]["league_info"]["league_id"], DataMgr.Instance.LeagueData.SelfLeagueID);
-                    Assert.Equal("Moonwatch", mine.LeagueName);
-                    Assert.Equal("MNW", mine.LeagueTag);
-                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
-                    // The new alliance's main screen opens with the league info the server answers for it.
-                    Assert.Equal("[MNW]Moonwatch", GameObject.Find(
-                        "MainUICamera/UIRoot/Root/UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName").GetComponent<UILabel>().text);
-                }
-            }
-            finally
-            {
-                File.Delete(statePath);
+                UserLeague mine = DataMgr.Instance.LeagueData.UserLeagueInfo;
+                Assert.Equal((int)session.State["responses"]["s2c_league_create_response"]["league_info"]["league_id"], DataMgr.Instance.LeagueData.SelfLeagueID);
+                Assert.Equal("Moonwatch", mine.LeagueName);
+                Assert.Equal("MNW", mine.LeagueTag);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
+                // The new alliance's main screen opens with the league info the server answers for it.
+                Assert.Equal("[MNW]Moonwatch", GameObject.Find(
+                    "MainUICamera/UIRoot/Root/UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName").GetComponent<UILabel>().text);
             }
         }
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,11 +13,6 @@ namespace Galvenia.Tests
     {
         const string Root = "MainUICamera/UIRoot/Root/";
         const string Chat = Root + "UIChatSystem/";
-
-        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
-        {
-            return file;
-        }
 
         static List<string> Lines(string grid)
         {
@@ -36,8 +30,7 @@ namespace Galvenia.Tests
         [Fact]
         public void TheChatAreaShowsTheChannelsHistoryAndSendsATypedLine()
         {
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            using (var session = new GameSession("chatter", Path.Combine(root, "stubs", "GameServer", "alliance_member.json")))
+            using (var session = new GameSession("chatter", "alliance_member.json"))
             {
                 const string Grid = Chat + "Mid/DragPanel/Panel/Grid";
                 session.Click(Root + "UIMainMenu/Chat");
@@ -71,12 +64,12 @@ namespace Galvenia.Tests
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.battle_email - 1), 60);
                 Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
                 for (int i = 0; i < grid.childCount; i++)
                 {
                     Transform title = grid.GetChild(i).Find("des1/lbl_Title");
-                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") Tap(session, grid.GetChild(i), 40);
+                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") session.Tap(grid.GetChild(i), 40);
                 }
                 session.Click(Root + "UIBattleReport/DragPanel/Panel/Grid/Btns/Btn_share");
                 Assert.Equal("Share a battle report", GameObject.Find(Root + "UIChatShare/Top/Title").GetComponent<UILabel>().text);
@@ -94,15 +87,6 @@ namespace Galvenia.Tests
                 // the engine's time starts again: the next session starts with no lines counted.
                 ChatSytemData.Instance.chatLimit.send_count = 0;
             }
-        }
-
-        static void Tap(GameSession session, Transform row, int frames)
-        {
-            UICamera.hoveredObject = row.gameObject;
-            UICamera.Notify(row.gameObject, "OnPress", true);
-            UICamera.Notify(row.gameObject, "OnPress", false);
-            UICamera.Notify(row.gameObject, "OnClick", null);
-            session.Host.Frames(frames);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -10,13 +11,6 @@ namespace Galvenia.Tests
     public class CityBuildingTests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
-
-        private static UILabel Label(string path)
-        {
-            GameObject go = GameObject.Find(Root + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>();
-        }
 
         [Fact]
         public void TappingTheCastleAndUpgradingStartsItsBuildTimer()
@@ -35,15 +29,15 @@ namespace Galvenia.Tests
 
                 // The tap on the land opens the building's pop-up with its name, level and upgrade.
                 session.Click("MainCity_2.0/CityBuild/land1");
-                Assert.Equal("Castle Lv.1", Label("UITouchPanel/Popup/bm_Build/lbl_Name").text);
-                Assert.Equal("Upgrade", Label("UITouchPanel/Popup/BtnRoot/upgrade/lbl_Name").text);
+                Assert.Equal("Castle Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
+                Assert.Equal("Upgrade", Text("UITouchPanel/Popup/BtnRoot/upgrade/lbl_Name"));
 
                 // The upgrade page: level of max level, the next level's time.
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
                 Assert.Null(GameObject.Find(Root + "UITouchPanel"));
-                Assert.Equal("1/2", Label("UIBuildingPop/Build/Lab_BuildLV").text);
-                Assert.Equal("Upgrade", Label("UIBuildingPop/Build/CanBuild/btn_Build/Label").text);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), Label("UIBuildingPop/Build/CanBuild/TimeView/lbl_OrgTNum").text);
+                Assert.Equal("1/2", Text("UIBuildingPop/Build/Lab_BuildLV"));
+                Assert.Equal("Upgrade", Text("UIBuildingPop/Build/CanBuild/btn_Build/Label"));
+                Assert.Equal(UIUsefulTool.FormatTimeStr(60), Text("UIBuildingPop/Build/CanBuild/TimeView/lbl_OrgTNum"));
 
                 // The upgrade request's answer: the castle is upgrading to level 2 on the build timer.
                 session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);

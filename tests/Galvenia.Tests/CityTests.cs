@@ -1,10 +1,9 @@
-using System;
-using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -19,27 +18,20 @@ namespace Galvenia.Tests
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Land = "MainCity_2.0/CityBuild/land";
 
-        private static readonly Lazy<string> CityState = new Lazy<string>(() =>
+        private static GameSession Start(string account)
         {
             // The start data with the city's own lands alone (1 to 9): the buildings that the other
             // parts' jobs put on their lands would leave nothing to build here.
-            string start = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "initial_state.json");
-            JObject state = JObject.Parse(File.ReadAllText(start));
-            foreach (JArray list in state["responses"]["s2c_tile_build_response"].Children<JProperty>().Select(p => p.Value).OfType<JArray>())
+            var session = new GameSession(account, state =>
             {
-                foreach (JToken tile in list.Where(t => (int)t["tile_id"] > 9).ToList())
+                foreach (JArray list in state["responses"]["s2c_tile_build_response"].Children<JProperty>().Select(p => p.Value).OfType<JArray>())
                 {
-                    tile.Remove();
+                    foreach (JToken tile in list.Where(t => (int)t["tile_id"] > 9).ToList())
+                    {
+                        tile.Remove();
+                    }
                 }
-            }
-            string path = Path.Combine(Path.GetTempPath(), "galvenia-city-state-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(path, state.ToString());
-            return path;
-        });
-
-        private static GameSession Start(string account)
-        {
-            var session = new GameSession(account, CityState.Value);
+            });
             // The city's lands come with the server's buildings.
             for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 8) == null
                 || DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 3).Build == null); i++)
@@ -47,13 +39,6 @@ namespace Galvenia.Tests
                 session.Host.Frame();
             }
             return session;
-        }
-
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(Root + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
         }
 
         private static bool Shows(string path, string text)
@@ -489,8 +474,7 @@ namespace Galvenia.Tests
         [Fact]
         public void TheAllianceCitysResourceButtonsListTheAlliancesResources()
         {
-            string state = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
-            using (var session = new GameSession("treasurer", state))
+            using (var session = new GameSession("treasurer", "alliance_member.json"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
                 session.Click(Root + "UIAllianceCity/Top/Resource_Grid/btn_Stone");
@@ -508,33 +492,24 @@ namespace Galvenia.Tests
         public void TheDetailsOfTheFieldTheLordGathersAtShowWhatIsLeftAndWhatItMayBring()
         {
             // The start data with the lord's troops gathering at the farm field (248, 252).
-            string start = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "initial_state.json");
-            JObject state = JObject.Parse(File.ReadAllText(start));
-            JObject march = JObject.Parse(@"{ ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
-                ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
-            ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
-            state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
-            string path = Path.Combine(Path.GetTempPath(), "galvenia-field-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(path, state.ToString());
-            try
+            using (var session = new GameSession("reaper", state =>
             {
-                using (var session = new GameSession("reaper", path))
-                {
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
-                    KingdomMapTests.Tap(session, 248, 252);
-                    session.Click(Root + "UITouchPanel/Popup/BtnRoot/view");
-                    Assert.Equal("Farm Lv.2", Text("UIFarmPOP/Lbl_Title"));
-                    Assert.Equal("Total: 12,000", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Total"));
-                    Assert.Equal("Left: 11,800", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Left"));
-                    Assert.Equal(new[] { "Food", "Lord EXP", "1,000 Food", "5,000 Food" },
-                        Enumerable.Range(0, 4).Select(i => Text("UIFarmPOP/Bottom/Grid/Icon_item" + i + "/Lbl")).ToArray());
-                    session.Click(Root + "UIFarmPOP/Bg_mask");
-                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_FarmPOP));
-                }
-            }
-            finally
+                JObject march = JObject.Parse(@"{ ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
+                    ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
+                ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
+                state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
+            }))
             {
-                File.Delete(path);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                KingdomMapTests.Tap(session, 248, 252);
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/view");
+                Assert.Equal("Farm Lv.2", Text("UIFarmPOP/Lbl_Title"));
+                Assert.Equal("Total: 12,000", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Total"));
+                Assert.Equal("Left: 11,800", Text("UIFarmPOP/Mid/Lbl_info/Lbl_Left"));
+                Assert.Equal(new[] { "Food", "Lord EXP", "1,000 Food", "5,000 Food" },
+                    Enumerable.Range(0, 4).Select(i => Text("UIFarmPOP/Bottom/Grid/Icon_item" + i + "/Lbl")).ToArray());
+                session.Click(Root + "UIFarmPOP/Bg_mask");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_FarmPOP));
             }
         }
 

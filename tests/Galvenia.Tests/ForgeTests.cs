@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -14,19 +15,6 @@ namespace Galvenia.Tests
         private const string Make = Root + "UIEquipForgeMake/DragPanel/Panel/Grid/";
         private const string Condition = Root + "UIEquipMakeCondition/";
 
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(Root + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
-
-        private static bool Notified(string key)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T(key));
-        }
-
         /// <summary>The warehouse's equipment tab, then the helmet's details.</summary>
         private static void OpenHelmetsDetails(GameSession session)
         {
@@ -34,19 +22,6 @@ namespace Galvenia.Tests
             session.Click(Root + "UITouchPanel/Popup/BtnRoot/ForgeWarehouse", 60);
             session.Click(Root + "UIForgeWarehouse/Top_Group/Btn_all/Btn_equip", 20);
             session.Click(Root + "UIForgeWarehouse/Darg_panel/panel/Grid/Item_Top(Clone)/table/20001/Icon", 30);
-        }
-
-        /// <summary>
-        /// A touch on one of same-named siblings (the filter's tabs are all "btnItem(Clone)"), with
-        /// the player's click: press, release, click.
-        /// </summary>
-        private static void Touch(GameSession session, Transform t)
-        {
-            UICamera.hoveredObject = t.gameObject;
-            UICamera.Notify(t.gameObject, "OnPress", true);
-            UICamera.Notify(t.gameObject, "OnPress", false);
-            UICamera.Notify(t.gameObject, "OnClick", null);
-            session.Host.Frames(10);
         }
 
         private static string[] Rows(Transform table, string label)
@@ -126,9 +101,7 @@ namespace Galvenia.Tests
                 session.Click(Page + "Darg_panel/panel/Grid/Item_Top(Clone)/table/20003/Icon", 10);
                 Assert.Equal("1", Text("UIForgeWarehouse/decompose/btnResolve/Tips/Lbl"));
                 session.Click(Page + "decompose/btnResolve", 30);
-                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-                Assert.NotNull(notify);
-                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_81"));
+                Assert.True(Notified("forge_81"));
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
                 // What the helmet alone gives (suit_decompose): 2 ore, 1 leather, 1 whetstone.
                 var gives = new System.Collections.Generic.List<string>();
@@ -197,9 +170,7 @@ namespace Galvenia.Tests
 
                 // The upgrade goes out; the forge queue takes it and the forge screen opens.
                 session.Click(Upgrade + "bottom/btn_Switch", 30);
-                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-                Assert.NotNull(notify);
-                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_60"));
+                Assert.True(Notified("forge_60"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Upgrade));
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Forge));
                 Assert.Equal(20003, (int)ForgeDataMgr.Instance.GetEquip(501).item_id);
@@ -224,9 +195,7 @@ namespace Galvenia.Tests
                 Assert.True(GameObject.Find(Refine + "bottom/btn_Switch").GetComponent<UIButton>().isEnabled);
 
                 session.Click(Refine + "bottom/btn_Switch", 30);
-                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-                Assert.NotNull(notify);
-                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("forge_59"));
+                Assert.True(Notified("forge_59"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Forging_Refining));
                 Assert.Equal(120, ForgeDataMgr.Instance.GetEquip(501).refine_property[0].value);
             }
@@ -304,18 +273,18 @@ namespace Galvenia.Tests
                 session.Click(Page + "Filter/Btn_Hide", 20);
                 Assert.Equal(7, tabs.childCount);
                 Assert.Equal(I18N.T("forge_1"), tabs.GetChild(1).GetComponent<UILabel>().text);
-                Touch(session, tabs.GetChild(1));
+                session.Tap(tabs.GetChild(1), 10);
                 Assert.Equal(new[] { "Item(Clone):3" }, Rows(table, "num/lable"));
-                Touch(session, tabs.GetChild(6));
+                session.Tap(tabs.GetChild(6), 10);
                 Assert.Equal(new[] { "Item(Clone):4" }, Rows(table, "num/lable"));
 
                 // Gems by their grade: the common one, then the rare one.
                 session.Click(Page + "Top_Group/Btn_all/Btn_gem", 20);
                 Assert.Equal(new[] { "70001:2", "70002:1" }, Rows(table, "num/lable"));
                 Assert.Equal(3, tabs.childCount);
-                Touch(session, tabs.GetChild(1));
+                session.Tap(tabs.GetChild(1), 10);
                 Assert.Equal(new[] { "70001:2" }, Rows(table, "num/lable"));
-                Touch(session, tabs.GetChild(2));
+                session.Tap(tabs.GetChild(2), 10);
                 Assert.Equal(new[] { "70002:1" }, Rows(table, "num/lable"));
             }
         }

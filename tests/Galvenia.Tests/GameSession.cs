@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
+using Xunit;
 
 namespace Galvenia.Tests
 {
@@ -16,10 +18,23 @@ namespace Galvenia.Tests
         public readonly GameServer.Server Server;
         public readonly Player.Host Host;
         private readonly string _persistent;
+        // The changed copy of the start data that the server reads; deleted at the end.
+        private readonly string _changed;
 
-        /// <param name="statePath">the server's data file; by default stubs/GameServer/initial_state.json</param>
+        /// <param name="statePath">the server's data file, a name in stubs/GameServer or a full path; by default initial_state.json</param>
         /// <param name="enterCity">false for a login that is not answered with the city (maintenance, an error)</param>
         public GameSession(string account = "tester", string statePath = null, bool enterCity = true, [CallerFilePath] string file = "")
+            : this(account, statePath, null, enterCity, file)
+        {
+        }
+
+        /// <summary>A session whose server reads a copy of the start data (initial_state.json) with the change made; the copy is deleted at the end.</summary>
+        public GameSession(string account, Action<JObject> change, bool enterCity = true, [CallerFilePath] string file = "")
+            : this(account, null, change, enterCity, file)
+        {
+        }
+
+        private GameSession(string account, string statePath, Action<JObject> change, bool enterCity, string file)
         {
             // A new start in the same process: the game's own reset between scenes (TurnScene)
             // clears what its managers hold beyond the engine's objects.
@@ -27,7 +42,14 @@ namespace Galvenia.Tests
             new GameObject("TurnScene").AddComponent<TurnScene>();
             EngineLoop.RunFrame();
             Root = Player.Host.FindCheckout(Path.GetDirectoryName(file));
-            StatePath = statePath ?? Path.Combine(Root, "stubs", "GameServer", "initial_state.json");
+            StatePath = Path.Combine(Root, "stubs", "GameServer", statePath ?? "initial_state.json");
+            if (change != null)
+            {
+                JObject state = JObject.Parse(File.ReadAllText(StatePath));
+                change(state);
+                StatePath = _changed = Path.Combine(Path.GetTempPath(), "galvenia-state-" + Guid.NewGuid().ToString("N") + ".json");
+                File.WriteAllText(StatePath, state.ToString());
+            }
             Server = new GameServer.Server(0, StatePath);
             Server.Output = s => { };
             Server.Start();
@@ -52,6 +74,12 @@ namespace Galvenia.Tests
             Host.Frames(150);
         }
 
+        /// <summary>The server's data, as its file holds it.</summary>
+        public JObject State
+        {
+            get { return JObject.Parse(File.ReadAllText(StatePath)); }
+        }
+
         /// <summary>Runs frames until the condition holds, at most the given number; whether it holds.</summary>
         public bool FramesUntil(Func<bool> condition, int most = 1500)
         {
@@ -69,6 +97,40 @@ namespace Galvenia.Tests
             Host.Frames(frames);
         }
 
+        /// <summary>
+        /// Presses and clicks the object as the click command does, for one that its path can't single
+        /// out (like-named rows or tabs), then runs frames.
+        /// </summary>
+        public void Tap(Transform row, int frames = 30)
+        {
+            UICamera.hoveredObject = row.gameObject;
+            UICamera.Notify(row.gameObject, "OnPress", true);
+            UICamera.Notify(row.gameObject, "OnPress", false);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            Host.Frames(frames);
+        }
+
+        /// <summary>The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when nothing shows there.</summary>
+        public static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path.StartsWith("MainUICamera/") ? path : "MainUICamera/UIRoot/Root/" + path);
+            Assert.True(go != null, "nothing shown at " + path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>Whether the notice shows the text of the key.</summary>
+        public static bool Notified(string key)
+        {
+            return NotifiedText(I18N.T(key));
+        }
+
+        /// <summary>Whether the notice shows the text.</summary>
+        public static bool NotifiedText(string text)
+        {
+            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
+            return notify != null && notify.UIGo != null && Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
+        }
+
         public void Dispose()
         {
             // The server goes first, and the client meets its closed connections while its managers
@@ -79,6 +141,10 @@ namespace Galvenia.Tests
             Host.Game.RestartGame();
             EngineLoop.Reset();
             Directory.Delete(_persistent, true);
+            if (_changed != null)
+            {
+                File.Delete(_changed);
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -15,30 +15,12 @@ namespace Galvenia.Tests
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string List = Root + "UIHeroList/ScrollView/UIGrid(Clone)/";
 
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(Root + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
-
-        private static bool Notified(string key)
-        {
-            return NotifiedText(I18N.T(key));
-        }
-
-        private static bool NotifiedText(string text)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && notify.UIGo != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
-        }
-
         [Fact]
         public void HeadOpensTheServersHeroesAndTheSkillPageAddsAPoint()
         {
             using (var session = new GameSession("herolord"))
             {
-                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JObject responses = (JObject)session.State["responses"];
                 JArray heroes = (JArray)responses["s2c_get_hero_response"]["heroList"];
 
                 session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
@@ -121,7 +103,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("jailer"))
             {
-                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JObject responses = (JObject)session.State["responses"];
                 JArray captives = (JArray)responses["s2c_prison_hero_info_response"]["hero_list"];
                 const string Grid = Root + "UIPrison/DragPanel/Panel/Grid";
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -14,12 +15,6 @@ namespace Galvenia.Tests
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Bag = Root + "UIItemBackpackAndShop/Backpack/Function_panel/Panel/Grid/";
         private const string Pop = Root + "UIUseItemPop/pop/";
-
-        private static bool Notified(string text)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
-        }
 
         [Fact]
         public void ResourceItemsUsedManyAndASpeedUpUsedOnceLowerTheBagsCounts()
@@ -38,7 +33,7 @@ namespace Galvenia.Tests
                 Assert.Equal("5", GameObject.Find(Pop + "SliderGroup/InputPart/Input").GetComponent<UIInput>().value);
                 session.Host.Command("type " + Pop + "SliderGroup/InputPart/Input 2");
                 session.Click(Pop + "Button", 30);
-                Assert.True(Notified(I18N.T("item_info_9")), "no report of the use");
+                Assert.True(Notified("item_info_9"), "no report of the use");
                 Assert.Equal(3, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
                 Assert.Equal(7000, DataMgr.CurCastleInfo.GetResNum("food"));
 
@@ -146,7 +141,7 @@ namespace Galvenia.Tests
                 // after the answer bring the gold and the food.
                 session.Click(List + "ItemPanel/ItemGrid/20102/BuyButton", 20);
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
-                Assert.True(Notified(I18N.T("prompt_info_25")), "no report of the buy-and-use");
+                Assert.True(Notified("prompt_info_25"), "no report of the buy-and-use");
                 Assert.Equal("100", GameObject.Find(List + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
                 Assert.Equal("10,000", GameObject.Find(List + "DetailView/VFood/lbl_CurNum").GetComponent<UILabel>().text);
                 Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(20102));

@@ -1,7 +1,7 @@
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -21,13 +21,6 @@ namespace Galvenia.Tests
             var session = new GameSession(account);
             session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
             return session;
-        }
-
-        internal static string Text(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            Assert.True(go != null, "nothing shows at " + path);
-            return go.GetComponent<UILabel>().text;
         }
 
         /// <summary>Taps the map tile at the grid; a first tap on a kind of point shows its tip, closed to see the panel.</summary>
@@ -176,31 +169,20 @@ namespace Galvenia.Tests
             }
 
             // Another situation: no allies' troops in the city.
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile())), "stubs", "GameServer", "initial_state.json")));
-            state["responses"]["s2c_get_aid_army_response"] = new JObject();
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-move-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            using (var session = new GameSession("mover", state => state["responses"]["s2c_get_aid_army_response"] = new JObject()))
             {
-                using (var session = new GameSession("mover", statePath))
-                {
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
-                    OpenMovePanel(session, 249, 251);
-                    session.Click(Root + "UIMoveCastel/PropPanel/Info/Btn_move", 150);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                OpenMovePanel(session, 249, 251);
+                session.Click(Root + "UIMoveCastel/PropPanel/Info/Btn_move", 150);
 
-                    // The check, the item's use with the point, and the server's move notifies.
-                    Assert.Null(GameObject.Find(Root + "UIMoveCastel"));
-                    PointInfo point;
-                    Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(249, 251), out point), "no castle at the new point");
-                    Assert.Equal(PointType.type_playercastle, point.Ptype);
-                    Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
-                    Assert.False(DataMgr.Instance.LandBuildingInfo.ContainsKey(new Vctor2(250, 250)), "the castle is still at its old point");
-                    Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(13002));
-                }
-            }
-            finally
-            {
-                File.Delete(statePath);
+                // The check, the item's use with the point, and the server's move notifies.
+                Assert.Null(GameObject.Find(Root + "UIMoveCastel"));
+                PointInfo point;
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(249, 251), out point), "no castle at the new point");
+                Assert.Equal(PointType.type_playercastle, point.Ptype);
+                Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
+                Assert.False(DataMgr.Instance.LandBuildingInfo.ContainsKey(new Vctor2(250, 250)), "the castle is still at its old point");
+                Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(13002));
             }
         }
 
@@ -212,11 +194,6 @@ namespace Galvenia.Tests
             session.Click(Root + "UITouchPanel_Moved/PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop", 60);
             Assert.Equal("K:1  X:" + x + "  Y:" + y, Text(Root + "UIMoveCastel/PropPanel/Info/PosBg/lbl_Pos"));
             Assert.Equal(string.Format(I18N.T("move_6"), 1), Text(Root + "UIMoveCastel/PropPanel/Info/ItemPic/lbl_count"));
-        }
-
-        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "")
-        {
-            return file;
         }
 
         [Fact]

@@ -1,8 +1,7 @@
-using System.IO;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -17,11 +16,6 @@ namespace Galvenia.Tests
         const string Prepare = Root + "UImarchPrepare/";
         const string Tips = KingdomMapTests.Front + "UIShowTips/Confirm/Warning/";
 
-        static string SourceFile([CallerFilePath] string file = "")
-        {
-            return file;
-        }
-
         [Fact]
         public void GatheringSendsTheChosenTroopsAndTheMarchShowsInTheMarchList()
         {
@@ -32,19 +26,19 @@ namespace Galvenia.Tests
 
                 // The troops at home, one row each, as the army answer lists them.
                 const string Grid = Prepare + "Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/";
-                Assert.Equal(I18N.T("arms_name_101"), KingdomMapTests.Text(Grid + "101/lbl_Name"));
-                Assert.Equal(I18N.T("arms_name_201"), KingdomMapTests.Text(Grid + "201/lbl_Name"));
-                Assert.Equal(I18N.T("march_type_31"), KingdomMapTests.Text(Prepare + "Top/Titile/lbl_Titile"));
+                Assert.Equal(I18N.T("arms_name_101"), Text(Grid + "101/lbl_Name"));
+                Assert.Equal(I18N.T("arms_name_201"), Text(Grid + "201/lbl_Name"));
+                Assert.Equal(I18N.T("march_type_31"), Text(Prepare + "Top/Titile/lbl_Titile"));
 
                 // None chosen: the code's own message, and nothing is sent.
                 session.Click(Prepare + "Mid/Btn_March", 20);
-                Assert.Equal(I18N.T("prompt_info_59"), KingdomMapTests.Text(Tips + "lbl_Content"));
+                Assert.Equal(I18N.T("prompt_info_59"), Text(Tips + "lbl_Content"));
                 session.Click(Tips + "Btn_Confirm", 10);
                 Assert.Empty(DataMgr.Instance.AllMarchInfos);
 
                 session.Host.Command("type " + Grid + "101/NumSlider/spr_Input 200");
                 session.Host.Frames(10);
-                Assert.Equal("200/", KingdomMapTests.Text(Prepare + "Top/Number/curNum"));
+                Assert.Equal("200/", Text(Prepare + "Top/Number/curNum"));
                 session.Click(Prepare + "Mid/Btn_March", 60);
 
                 Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
@@ -61,7 +55,7 @@ namespace Galvenia.Tests
                 Assert.Equal("1", troops.transform.Find("lbl_Num").GetComponent<UILabel>().text);
                 session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_marchList));
-                Assert.Equal(I18N.T("march_management_1"), KingdomMapTests.Text(Root + "UImarchList/Top/TopBg/Label"));
+                Assert.Equal(I18N.T("march_management_1"), Text(Root + "UImarchList/Top/TopBg/Label"));
             }
         }
 
@@ -75,10 +69,10 @@ namespace Galvenia.Tests
 
                 // The monster's panel: the default hero and the stamina the attack costs (map_boss tili).
                 const string Monster = Root + "UIMarch_Attack_Monster/";
-                Assert.Equal(string.Format(I18N.T("monster_1"), I18N.T("boss_name_1")), KingdomMapTests.Text(Monster + "lbl_Title"));
-                Assert.Equal("Aldric", KingdomMapTests.Text(Monster + "MonsterPanel/HeroItem/Hero/lbl_name"));
-                Assert.Equal("80.00%", KingdomMapTests.Text(Monster + "MonsterPanel/HeroItem/Monster/ProgressBarItem/lbl_count"));
-                Assert.Equal("50[FF2200](-5)[-]", KingdomMapTests.Text(Monster + "MonsterPanel/ProgressBarItem/lbl_count"));
+                Assert.Equal(string.Format(I18N.T("monster_1"), I18N.T("boss_name_1")), Text(Monster + "lbl_Title"));
+                Assert.Equal("Aldric", Text(Monster + "MonsterPanel/HeroItem/Hero/lbl_name"));
+                Assert.Equal("80.00%", Text(Monster + "MonsterPanel/HeroItem/Monster/ProgressBarItem/lbl_count"));
+                Assert.Equal("50[FF2200](-5)[-]", Text(Monster + "MonsterPanel/ProgressBarItem/lbl_count"));
                 session.Click(Monster + "MonsterPanel/Attack", 60);
 
                 Assert.Null(GameObject.Find(Root + "UIMarch_Attack_Monster"));
@@ -90,9 +84,9 @@ namespace Galvenia.Tests
                 // Its line in the march list, with the time the server gave it.
                 session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
                 const string Line = Root + "UImarchList/ListBg/ItemPanel/Grid/101/ItemGrid/9003/";
-                Assert.Equal(I18N.T("march_type_16"), KingdomMapTests.Text(Line + "lbl_Type"));
-                Assert.Equal(string.Format(I18N.T("march_management_3"), "K:1 X:252 Y:251"), KingdomMapTests.Text(Line + "lbl_pos"));
-                Assert.Matches("^00:00:0[0-2]$", KingdomMapTests.Text(Line + "TimBar/lbl_Time"));
+                Assert.Equal(I18N.T("march_type_16"), Text(Line + "lbl_Type"));
+                Assert.Equal(string.Format(I18N.T("march_management_3"), "K:1 X:252 Y:251"), Text(Line + "lbl_pos"));
+                Assert.Matches("^00:00:0[0-2]$", Text(Line + "TimBar/lbl_Time"));
 
                 // When its time is up the list asks the server, whose answer ends the march and brings the report.
                 Assert.True(session.FramesUntil(() => EmailDataMgr.Unread_Email_num > 0, 3000), "no report came");
@@ -102,13 +96,13 @@ namespace Galvenia.Tests
                 session.Click(Root + "UImarchList/Top/Btn_Return");
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                Tap(session, types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.monster_report - 1), 60);
                 session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 const string Report = Root + "UIEmail_Battle_Hero/Detial_Grid/DetialPanel/Grid/Hero_Beast/";
-                Assert.Equal("Aldric the Bold", KingdomMapTests.Text(Report + "icon_Hero/lbl_name"));
-                Assert.Equal("EXP+120", KingdomMapTests.Text(Report + "icon_Hero/lbl_Exp"));
-                Assert.Equal(I18N.T("boss_name_1"), KingdomMapTests.Text(Report + "icon_Beast/Sprite/Label"));
-                Assert.Equal("[u]K:1 X:252 Y:251[/u]", KingdomMapTests.Text(Report + "icon_Beast/Btn_address"));
+                Assert.Equal("Aldric the Bold", Text(Report + "icon_Hero/lbl_name"));
+                Assert.Equal("EXP+120", Text(Report + "icon_Hero/lbl_Exp"));
+                Assert.Equal(I18N.T("boss_name_1"), Text(Report + "icon_Beast/Sprite/Label"));
+                Assert.Equal("[u]K:1 X:252 Y:251[/u]", Text(Report + "icon_Beast/Btn_address"));
             }
         }
 
@@ -116,44 +110,25 @@ namespace Galvenia.Tests
         public void AHeroWithTooLittleStaminaIsNotSentAgainstAMonster()
         {
             // Another situation: the hero's stamina (3) below the monster's cost (map_boss tili 5).
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            foreach (JObject attr in (JArray)state["responses"]["s2c_attr_response_ntf"]["attr"])
+            using (var session = new GameSession("tiredhunter", state =>
             {
-                if ((int)attr["fieldType"] == 20)
+                foreach (JObject attr in (JArray)state["responses"]["s2c_attr_response_ntf"]["attr"])
                 {
-                    attr["stringvalue"] = "{\"res_current_value\":3,\"res_hour_output\":10,\"res_store_max\":100,\"res_store_protect\":0}";
+                    if ((int)attr["fieldType"] == 20)
+                    {
+                        attr["stringvalue"] = "{\"res_current_value\":3,\"res_hour_output\":10,\"res_store_max\":100,\"res_store_protect\":0}";
+                    }
                 }
-            }
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-stamina-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            }))
             {
-                using (var session = new GameSession("tiredhunter", statePath))
-                {
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
-                    KingdomMapTests.Tap(session, 252, 251);
-                    session.Click(KingdomMapTests.Panel + "BtnRoot/attack", 60);
-                    session.Click(Root + "UIMarch_Attack_Monster/MonsterPanel/Attack", 30);
-                    Assert.Equal(I18N.T("prompt_info_76"), KingdomMapTests.Text(Tips + "lbl_Content"));
-                    Assert.NotNull(GameObject.Find(Root + "UIMarch_Attack_Monster"));
-                    Assert.Empty(DataMgr.Instance.AllMarchInfos);
-                }
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                KingdomMapTests.Tap(session, 252, 251);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/attack", 60);
+                session.Click(Root + "UIMarch_Attack_Monster/MonsterPanel/Attack", 30);
+                Assert.Equal(I18N.T("prompt_info_76"), Text(Tips + "lbl_Content"));
+                Assert.NotNull(GameObject.Find(Root + "UIMarch_Attack_Monster"));
+                Assert.Empty(DataMgr.Instance.AllMarchInfos);
             }
-            finally
-            {
-                File.Delete(statePath);
-            }
-        }
-
-        /// <summary>Presses and clicks a row that shares its name with its siblings.</summary>
-        internal static void Tap(GameSession session, Transform row, int frames = 30)
-        {
-            UICamera.hoveredObject = row.gameObject;
-            UICamera.Notify(row.gameObject, "OnPress", true);
-            UICamera.Notify(row.gameObject, "OnPress", false);
-            UICamera.Notify(row.gameObject, "OnClick", null);
-            session.Host.Frames(frames);
         }
 
         [Fact]
@@ -165,9 +140,9 @@ namespace Galvenia.Tests
                 session.Click(KingdomMapTests.Panel + "BtnRoot/scout", 30);
 
                 const string Recon = Root + "UIRecon_Request/";
-                Assert.Equal(I18N.T("union_25") + ":Osric", KingdomMapTests.Text(Recon + "Info/lbl_name"));
-                Assert.Equal(I18N.T("btn_city_management_4") + ":Osric's Hold", KingdomMapTests.Text(Recon + "Info/lbl_city"));
-                Assert.Contains("K:1 X:253 Y:248", KingdomMapTests.Text(Recon + "Info/lbl_point"));
+                Assert.Equal(I18N.T("union_25") + ":Osric", Text(Recon + "Info/lbl_name"));
+                Assert.Equal(I18N.T("btn_city_management_4") + ":Osric's Hold", Text(Recon + "Info/lbl_city"));
+                Assert.Contains("K:1 X:253 Y:248", Text(Recon + "Info/lbl_point"));
 
                 session.Click(Recon + "Btn_Recon", 30);
                 Assert.Null(GameObject.Find(Root + "UIRecon_Request"));
@@ -182,36 +157,27 @@ namespace Galvenia.Tests
         public void RecallingAGatheringMarchFromItsFieldSendsItHome()
         {
             // Another situation: the start data with the lord's troops already gathering at the field.
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            JObject march = JObject.Parse(@"{
-                ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""league_id"": 0, ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
-                ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""targert_userID"": 0, ""targert_league_id"": 0,
-                ""total_time"": 0, ""left_time"": 0, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
-            ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
-            state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-recall-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            using (var session = new GameSession("recaller", state =>
             {
-                using (var session = new GameSession("recaller", statePath))
-                {
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
-                    KingdomMapTests.Tap(session, 248, 252);
-                    Assert.Equal("recaller", KingdomMapTests.Text(KingdomMapTests.Panel + "bm_Res/PlayerInfo/lbl_Name"));
-                    session.Click(KingdomMapTests.Panel + "BtnRoot/retreat", 30);
+                JObject march = JObject.Parse(@"{
+                    ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""league_id"": 0, ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
+                    ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""targert_userID"": 0, ""targert_league_id"": 0,
+                    ""total_time"": 0, ""left_time"": 0, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
+                ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
+                state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
+            }))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                KingdomMapTests.Tap(session, 248, 252);
+                Assert.Equal("recaller", Text(KingdomMapTests.Panel + "bm_Res/PlayerInfo/lbl_Name"));
+                session.Click(KingdomMapTests.Panel + "BtnRoot/retreat", 30);
 
-                    // The server's march event turns it home: from the field back to the castle.
-                    Assert.Null(GameObject.Find(Root + "UITouchPanel"));
-                    marchinfo home = DataMgr.Instance.marchingInfoDictionary[9101];
-                    Assert.Equal(march_Type.resource_back, home.MType);
-                    Assert.Equal(new Vctor2(248, 252), home.Source);
-                    Assert.Equal(new Vctor2(250, 250), home.Target);
-                }
-            }
-            finally
-            {
-                File.Delete(statePath);
+                // The server's march event turns it home: from the field back to the castle.
+                Assert.Null(GameObject.Find(Root + "UITouchPanel"));
+                marchinfo home = DataMgr.Instance.marchingInfoDictionary[9101];
+                Assert.Equal(march_Type.resource_back, home.MType);
+                Assert.Equal(new Vctor2(248, 252), home.Source);
+                Assert.Equal(new Vctor2(250, 250), home.Target);
             }
         }
     }

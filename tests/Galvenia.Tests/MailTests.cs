@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,7 +19,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("mailer"))
             {
-                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JObject responses = (JObject)session.State["responses"];
                 JArray mails = (JArray)responses["s2c_get_mail_ex_response"]["mail"];
                 var titles = new List<string>();
                 foreach (JToken mail in mails)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -11,12 +12,6 @@ namespace Galvenia.Tests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Write = Root + "UIEmail_Write/";
-
-        private static bool Notified(string text)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
-        }
 
         [Fact]
         public void WritingAMailToAPlayerByNameSendsItAndAnEmptyReceiverOrTextIsRefused()
@@ -42,7 +37,7 @@ namespace Galvenia.Tests
                 Assert.True(session.FramesUntil(() => (bool)confirmed.GetValue(page), 300), "the receiver's name was not confirmed");
                 session.Host.Command("type " + Write + "TitleItem/Title_Input Supplies");
                 session.Click(Write + "Title/btn_SendEmail", 10);
-                Assert.True(Notified(I18N.T("mail_87")), "no refusal of the empty text");
+                Assert.True(Notified("mail_87"), "no refusal of the empty text");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
 
                 // With its text the mail goes out; the server's answer closes the page.
@@ -55,8 +50,7 @@ namespace Galvenia.Tests
         [Fact]
         public void AnAllianceMemberWritesToTheAllianceFromItsScreenAndAnEmptyTextIsRefused()
         {
-            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
-            using (var session = new GameSession("allywriter", state))
+            using (var session = new GameSession("allywriter", "alliance_member.json"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
                 session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
@@ -66,23 +60,13 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("mail_3"), GameObject.Find(Write + "NameItem/TO_Input").GetComponent<UIInput>().value);
                 Assert.Equal(I18N.T("mail_3"), GameObject.Find(Write + "TitleItem/Title_Input").GetComponent<UIInput>().value);
                 session.Click(Write + "Title/btn_SendEmail", 10);
-                Assert.True(Notified(I18N.T("mail_87")), "no refusal of the empty text");
+                Assert.True(Notified("mail_87"), "no refusal of the empty text");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
 
                 session.Host.Command("type " + Write + "BodyItem/Cont_Input Muster at the fords at dawn.");
                 session.Click(Write + "Title/btn_SendEmail", 20);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
             }
-        }
-
-        /// <summary>Touches an object as the player's click does, for rows that share one name.</summary>
-        private static void Tap(GameSession session, Transform row, int frames = 30)
-        {
-            UICamera.hoveredObject = row.gameObject;
-            UICamera.Notify(row.gameObject, "OnPress", true);
-            UICamera.Notify(row.gameObject, "OnPress", false);
-            UICamera.Notify(row.gameObject, "OnClick", null);
-            session.Host.Frames(frames);
         }
 
         [Fact]
@@ -93,7 +77,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
                 Assert.Equal(I18N.T("mail_type_2"), types.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
-                Tap(session, types.GetChild(1), 60);
+                session.Tap(types.GetChild(1), 60);
 
                 Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
                 Assert.Equal(2, grid.childCount);
@@ -147,7 +131,7 @@ namespace Galvenia.Tests
                 session.Click(Enter + "Title/btn_EditorEmail", 5);
                 session.Click(Enter + "Bottom/Edit_btn/btn_ChoiceAll", 5);
                 session.Click(Enter + "Bottom/Edit_btn/btn_Delete", 10);
-                Assert.True(Notified(I18N.T("mail_26")), "no refusal to delete a mail with its attachment");
+                Assert.True(Notified("mail_26"), "no refusal to delete a mail with its attachment");
                 Assert.Equal(1, Rows(grid));
 
                 // Claim all is offered from level 6 only; the crate's own reader claims it and
@@ -171,16 +155,16 @@ namespace Galvenia.Tests
             {
                 const string Enter = Root + "UIEmail_ReadEnter/";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Tap(session, GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform.GetChild(1), 60);
+                session.Tap(GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform.GetChild(1), 60);
                 Transform grid = GameObject.Find(Enter + "EmailPanel/Grid_All").transform;
                 Assert.Equal(2, Rows(grid));
                 int unread = EmailDataMgr.Unread_Email_num;
 
                 // The unread trade offer chosen alone and deleted: the border news stays.
                 session.Click(Enter + "Title/btn_EditorEmail", 5);
-                Tap(session, grid.GetChild(0), 5);
+                session.Tap(grid.GetChild(0), 5);
                 session.Click(Enter + "Bottom/Edit_btn/btn_Delete");
-                Assert.True(Notified(I18N.T("mail_del_tips")), "no report of the deletion");
+                Assert.True(Notified("mail_del_tips"), "no report of the deletion");
                 Assert.Equal(1, Rows(grid));
                 Assert.Equal("Border news", grid.GetChild(0).Find("des1/lbl_Title").GetComponent<UILabel>().text);
                 Assert.Equal(unread - 1, EmailDataMgr.Unread_Email_num);
@@ -197,7 +181,7 @@ namespace Galvenia.Tests
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
 
                 // The alliance's notice of a new member.
-                Tap(session, types.GetChild((int)EmailType.league_notice - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.league_notice - 1), 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 Assert.Equal(string.Format(I18N.T("mail_7_1"), "Brenna"),
                     GameObject.Find(Root + "UIEmail_Lea_Notify/Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text);
@@ -205,7 +189,7 @@ namespace Galvenia.Tests
                 // The transport report: Alaric's food and wood.
                 session.Click(Root + "UIEmail_Lea_Notify/Btn_panel/Btn_Back", 10);
                 session.Click(Enter + "Title/btn_Back", 10);
-                Tap(session, types.GetChild((int)EmailType.trans_notify - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.trans_notify - 1), 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 const string Trans = Root + "UIEmail_TransRes/";
                 Assert.Equal("Alaric", GameObject.Find(Trans + "type_private/lbl_name").GetComponent<UILabel>().text);
@@ -230,7 +214,7 @@ namespace Galvenia.Tests
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.battle_email - 1), 60);
                 Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
                 Transform battle = null;
                 for (int i = 0; i < grid.childCount; i++)
@@ -239,7 +223,7 @@ namespace Galvenia.Tests
                     if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") battle = grid.GetChild(i);
                 }
                 Assert.NotNull(battle);
-                Tap(session, battle, 40);
+                session.Tap(battle, 40);
 
                 // The attack on Brenna: the plunder, each side's power and its troops before and after.
                 const string Report = Root + "UIBattleReport/";
@@ -269,7 +253,7 @@ namespace Galvenia.Tests
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                Tap(session, types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.monster_report - 1), 60);
                 session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
 
                 // The wolf of 50,000 health lost 30,000 to the hero and has 20,000 left.
@@ -287,8 +271,7 @@ namespace Galvenia.Tests
         public void ClaimAllFromLevelSixClaimsTheAttachmentsAndTheListAndUnreadCountFollow()
         {
             // The alliance member's start: a lord of level 6, with the supply crate unclaimed.
-            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
-            using (var session = new GameSession("claimer", state))
+            using (var session = new GameSession("claimer", "alliance_member.json"))
             {
                 const string Enter = Root + "UIEmail_ReadEnter/";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
@@ -316,7 +299,7 @@ namespace Galvenia.Tests
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
 
                 // The reports' type: the scout report of Eastwatch opens the scouting screen.
-                Tap(session, types.GetChild((int)EmailType.battle_email - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.battle_email - 1), 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 Assert.Equal("Brenna", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
                 Assert.Contains("K:1 X:262 Y:248", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/Btn_address").GetComponent<UILabel>().text);
@@ -324,7 +307,7 @@ namespace Galvenia.Tests
                 // Back to the types: the gathering report lists what was gathered.
                 session.Click(Root + "UIRecon_Response_Email/Top/Btn_Back", 10);
                 session.Click(Enter + "Title/btn_Back", 10);
-                Tap(session, types.GetChild((int)EmailType.gather_email - 1), 60);
+                session.Tap(types.GetChild((int)EmailType.gather_email - 1), 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 UIData collect = UIMgr.Instance.GetPage(EUIPage.UI_Email_Collect);
                 Assert.NotNull(collect);

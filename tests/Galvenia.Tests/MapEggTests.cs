@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -39,13 +40,13 @@ namespace Galvenia.Tests
                 session.Click("MainCity_2.0/Chuan/Chuan_01", 30);
 
                 const string Trade = Root + "UiShipTrade/";
-                Assert.Equal(I18N.T("random_event_trade_01"), KingdomMapTests.Text(Trade + "bg/Lbl_title"));
-                Assert.Equal(I18N.T("item_name_10101"), KingdomMapTests.Text(Trade + "IconLeft/Lbl_name"));
-                Assert.Equal(I18N.T("item_name_12001"), KingdomMapTests.Text(Trade + "IconRight/Lbl_name"));
+                Assert.Equal(I18N.T("random_event_trade_01"), Text(Trade + "bg/Lbl_title"));
+                Assert.Equal(I18N.T("item_name_10101"), Text(Trade + "IconLeft/Lbl_name"));
+                Assert.Equal(I18N.T("item_name_12001"), Text(Trade + "IconRight/Lbl_name"));
                 // The silver offer costs more than the castle's 3,000 silver: red and held back.
-                Assert.Equal("[FF2200]5000[-]", KingdomMapTests.Text(Trade + "ProductProcess/btnLeft/Lbl"));
+                Assert.Equal("[FF2200]5000[-]", Text(Trade + "ProductProcess/btnLeft/Lbl"));
                 Assert.False(GameObject.Find(Trade + "ProductProcess/btnLeft/Btn").GetComponent<UIButton>().isEnabled);
-                Assert.Equal("50", KingdomMapTests.Text(Trade + "ProductProcess/btnRight/Lbl"));
+                Assert.Equal("50", Text(Trade + "ProductProcess/btnRight/Lbl"));
 
                 session.Click(Trade + "ProductProcess/btnRight/Btn", 30);
                 Assert.Null(GameObject.Find(Root + "UiShipTrade"));

@@ -1,8 +1,6 @@
-using System.IO;
-using System.Runtime.CompilerServices;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -15,69 +13,51 @@ namespace Galvenia.Tests
     {
         const string Root = KingdomMapTests.Root;
 
-        static string SourceFile([CallerFilePath] string file = "")
-        {
-            return file;
-        }
-
         [Fact]
         public void RallyOnACastleShowsTheLeadersMarchInTheRallyScreen()
         {
             // A lord of level 6, who can found an alliance; the rest of the start data as it is.
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6;
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-rally-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            using (var session = new GameSession("rallier", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
             {
-                using (var session = new GameSession("rallier", statePath))
-                {
-                    const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid";
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
-                    session.Click(Root + "UIAllianceNew/Create", 10);
-                    session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
-                    session.Host.Frames(20);
-                    session.Host.Command("type " + Form + "/Ipt_Flag MNW");
-                    session.Host.Frames(20);
-                    session.Click(Form + "/btn_OK", 60);
-                    Assert.True(DataMgr.Instance.LeagueData.SelfLeagueID > 0, "no alliance");
+                const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                session.Click(Root + "UIAllianceNew/Create", 10);
+                session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
+                session.Host.Frames(20);
+                session.Host.Command("type " + Form + "/Ipt_Flag MNW");
+                session.Host.Frames(20);
+                session.Click(Form + "/btn_OK", 60);
+                Assert.True(DataMgr.Instance.LeagueData.SelfLeagueID > 0, "no alliance");
 
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
-                    KingdomMapTests.Tap(session, 253, 248);
-                    session.Click(KingdomMapTests.Panel + "BtnRoot/buildup", 30);
-                    Assert.Equal(string.Format(I18N.T("mass_3"), 5), KingdomMapTests.Text(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5/Label"));
-                    session.Click(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5", 60);
-                    Assert.Equal(300, BattleMassDataMgr.Instance.MassLastTimer);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                KingdomMapTests.Tap(session, 253, 248);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/buildup", 30);
+                Assert.Equal(string.Format(I18N.T("mass_3"), 5), Text(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5/Label"));
+                session.Click(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5", 60);
+                Assert.Equal(300, BattleMassDataMgr.Instance.MassLastTimer);
 
-                    session.Host.Command("type " + Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 200");
-                    session.Host.Frames(10);
-                    session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
+                session.Host.Command("type " + Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 200");
+                session.Host.Frames(10);
+                session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
 
-                    Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
-                    const string Mass = Root + "UIBattleMass/";
-                    Assert.Equal("rallier", KingdomMapTests.Text(Mass + "Top_info/Info/Top/Lbl_name"));
-                    Assert.Equal("Osric", KingdomMapTests.Text(Mass + "Top_info/Info/Lbl_targetName"));
-                    Assert.Equal("Osric's Hold", KingdomMapTests.Text(Mass + "Top_info/Info/Lbl_cityname"));
-                    Assert.Equal("200/5,000", KingdomMapTests.Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
-                    // The rally's list: the leader's march first, with the alliance's tag and its troops.
-                    const string First = Mass + "Drag_panel/Grid/Item(Clone)/massInfo/";
-                    Assert.Equal("1", KingdomMapTests.Text(First + "Lbl_order"));
-                    Assert.Equal("(MNW)rallier", KingdomMapTests.Text(First + "Lbl_name"));
-                    Assert.Equal(I18N.T("mass_23") + ":200", KingdomMapTests.Text(First + "Lbl_Dispatch"));
-                }
-            }
-            finally
-            {
-                File.Delete(statePath);
+                Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
+                const string Mass = Root + "UIBattleMass/";
+                Assert.Equal("rallier", Text(Mass + "Top_info/Info/Top/Lbl_name"));
+                Assert.Equal("Osric", Text(Mass + "Top_info/Info/Lbl_targetName"));
+                Assert.Equal("Osric's Hold", Text(Mass + "Top_info/Info/Lbl_cityname"));
+                Assert.Equal("200/5,000", Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
+                // The rally's list: the leader's march first, with the alliance's tag and its troops.
+                const string First = Mass + "Drag_panel/Grid/Item(Clone)/massInfo/";
+                Assert.Equal("1", Text(First + "Lbl_order"));
+                Assert.Equal("(MNW)rallier", Text(First + "Lbl_name"));
+                Assert.Equal(I18N.T("mass_23") + ":200", Text(First + "Lbl_Dispatch"));
             }
         }
 
         [Fact]
         public void JoiningAnAlliesRallyFromTheWarScreensRallyListSendsTheTroopsTheRallyCanTake()
         {
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            using (var session = new GameSession("rallyjoiner", Path.Combine(root, "stubs", "GameServer", "alliance_member.json")))
+            using (var session = new GameSession("rallyjoiner", "alliance_member.json"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
                 session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
@@ -85,21 +65,21 @@ namespace Galvenia.Tests
 
                 // The alliance's rallies: Corwin's on Brand, with the troops it holds of those it takes.
                 const string Row = Root + "UIAlliance_war/Drag_panel/Mass/Grid/8101/";
-                Assert.Equal(I18N.T("union_battle_22") + "(SLV)Corwin", KingdomMapTests.Text(Row + "Lbl_Sponsor"));
-                Assert.Equal(I18N.T("union_battle_23") + "(OAK)Brand", KingdomMapTests.Text(Row + "Lbl_Targert"));
-                Assert.Equal(I18N.T("union_battle_24") + "4,800/5,000", KingdomMapTests.Text(Row + "Bar_left/Lbl_num"));
+                Assert.Equal(I18N.T("union_battle_22") + "(SLV)Corwin", Text(Row + "Lbl_Sponsor"));
+                Assert.Equal(I18N.T("union_battle_23") + "(OAK)Brand", Text(Row + "Lbl_Targert"));
+                Assert.Equal(I18N.T("union_battle_24") + "4,800/5,000", Text(Row + "Bar_left/Lbl_num"));
                 session.Click(Row, 60);
 
                 // The rally: its leader's march first, then the free places to join.
                 Transform rows = GameObject.Find(Root + "UIBattleMass/Drag_panel/Grid").transform;
                 Assert.Equal("(SLV)Corwin", rows.GetChild(0).Find("massInfo/Lbl_name").GetComponent<UILabel>().text);
-                KingdomMarchTests.Tap(session, rows.GetChild(1).Find("Btn_join"), 60);
+                session.Tap(rows.GetChild(1).Find("Btn_join"), 60);
                 const string Input = Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input ";
 
                 // More than the 200 the rally can still take: the preparation holds it to 200.
                 session.Host.Command("type " + Input + "300");
                 session.Host.Frames(10);
-                Assert.Equal("200/", KingdomMapTests.Text(Root + "UImarchPrepare/Top/Number/curNum"));
+                Assert.Equal("200/", Text(Root + "UImarchPrepare/Top/Number/curNum"));
 
                 session.Host.Command("type " + Input + "150");
                 session.Host.Frames(10);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -63,8 +64,8 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Btn_Buy");
                 Assert.DoesNotContain(logged, s => s.Contains("req:MSG_ID_buyitem_use_request"));
                 const string Pop = Root + "UIfirstchargepacks_pop/";
-                Assert.Equal(I18N.T("gift_name_301"), Label(Pop + "Lbl_title"));
-                Assert.Equal("$4.99", Label(Pop + "Top_info/Btn_buy/Lbi_num"));
+                Assert.Equal(I18N.T("gift_name_301"), Text(Pop + "Lbl_title"));
+                Assert.Equal("$4.99", Text(Pop + "Top_info/Btn_buy/Lbi_num"));
 
                 // The pop leads to the gold shop's packs, where its buy is answered unpaid.
                 session.Click(Pop + "Bottom_info/Btn_");
@@ -72,19 +73,14 @@ namespace Galvenia.Tests
                 const string Pack = Root + "UIChargeGiftList/panel1/Panel/Grid/301/Mid/";
                 // The packs' rows are made once their prefabs have loaded, some frames later on a loaded machine.
                 Assert.True(session.FramesUntil(() => GameObject.Find(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des") != null, 300), "the pack and its items are not listed");
-                Assert.Equal(I18N.T("gift_name_301"), Label(Pack + "Label_name"));
-                Assert.Equal("x5", Label(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des"));
+                Assert.Equal(I18N.T("gift_name_301"), Text(Pack + "Label_name"));
+                Assert.Equal("x5", Text(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des"));
                 session.Click(Pack + "Btn_new");
                 Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
                 Assert.Contains("OnBuyGoldResp error id is 1", logged);
                 Assert.Equal(500, DataMgr.Instance.UserData.Gold);
                 Assert.Equal(speedUps, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
             }
-        }
-
-        private static string Label(string path)
-        {
-            return GameObject.Find(path).GetComponent<UILabel>().text;
         }
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -23,11 +24,11 @@ namespace Galvenia.Tests
                     session.Host.Frame();
                 }
                 session.Click("MainCity_2.0/CityBuild/land51");
-                Assert.Equal(I18N.T("build_name_10") + " Lv.5", KingdomMapTests.Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                Assert.Equal(I18N.T("build_name_10") + " Lv.5", Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/holy", 60);
 
                 const string Worship = Root + "UIRelicsWorship/";
-                Assert.Equal(I18N.T("relic_34"), KingdomMapTests.Text(Worship + "Top/Titile_Thesoldiers"));
+                Assert.Equal(I18N.T("relic_34"), Text(Worship + "Top/Titile_Thesoldiers"));
                 // The first slot (open from cloister level 5) holds relic 301: its icon and quality.
                 Transform sun = GameObject.Find(Worship + "Mid/relicsWorship/relicsSun").transform;
                 Assert.True(sun.Find("icon_active").gameObject.activeSelf, "the first slot shows no relic");
@@ -39,8 +40,8 @@ namespace Galvenia.Tests
 
                 session.Click(Worship + "Bottom/Btn", 30);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Relics_Worship));
-                Assert.Equal(I18N.T("relic_26"), KingdomMapTests.Text(Root + "UIRelicsDetails/Top/Titile_Thesoldiers"));
-                Assert.Equal(I18N.T("relic_17"), KingdomMapTests.Text(Root + "UIRelicsDetails/DragPanel/Panel/Grid/Info_1(Clone)/Lbl_name"));
+                Assert.Equal(I18N.T("relic_26"), Text(Root + "UIRelicsDetails/Top/Titile_Thesoldiers"));
+                Assert.Equal(I18N.T("relic_17"), Text(Root + "UIRelicsDetails/DragPanel/Panel/Grid/Info_1(Clone)/Lbl_name"));
             }
         }
 
@@ -54,8 +55,8 @@ namespace Galvenia.Tests
 
                 // The relics' gold waiting in the city (the city's relic gold attribute) and its hourly rate.
                 const string Reward = Root + "UIRelicsDetails/DragPanel/Panel/Grid/Info_2(Clone)/";
-                Assert.Equal(string.Format(I18N.T("mail_71"), 20), KingdomMapTests.Text(Reward + "Lbl_1"));
-                Assert.Equal(string.Format(I18N.T("relic_20"), 40), KingdomMapTests.Text(Reward + "Lbl_2"));
+                Assert.Equal(string.Format(I18N.T("mail_71"), 20), Text(Reward + "Lbl_1"));
+                Assert.Equal(string.Format(I18N.T("relic_20"), 40), Text(Reward + "Lbl_2"));
                 session.Click(Reward + "Btn", 30);
 
                 // The server's answer shows what was claimed.
@@ -83,14 +84,14 @@ namespace Galvenia.Tests
                     choice = relic.Find("Icon").GetComponent<UISprite>().spriteName == moonpearl ? relic : choice;
                 }
                 Assert.True(choice != null, "the Moonpearl is not offered");
-                KingdomMarchTests.Tap(session, choice.Find("Icon_bg"), 60);
+                session.Tap(choice.Find("Icon_bg"), 60);
                 session.Click(Root + "UIChangeRelicsPreview/Bottom/Btn", 30);
 
                 // Replacing a worshipped relic takes a seal; with none in the bag it is bought with gold.
                 const string Seal = Root + "UIUseChangeRelicsItem/";
-                Assert.Equal(I18N.T("item_name_15101"), KingdomMapTests.Text(Seal + "Mid_info/Lbl_name"));
-                Assert.Equal(I18N.T("army_details_9") + "0", KingdomMapTests.Text(Seal + "Mid_info/Icon_picture/Lbl_num"));
-                Assert.Equal("100", KingdomMapTests.Text(Seal + "Btn_buy/GameObject/Lbl_num"));
+                Assert.Equal(I18N.T("item_name_15101"), Text(Seal + "Mid_info/Lbl_name"));
+                Assert.Equal(I18N.T("army_details_9") + "0", Text(Seal + "Mid_info/Icon_picture/Lbl_num"));
+                Assert.Equal("100", Text(Seal + "Btn_buy/GameObject/Lbl_num"));
                 session.Click(Seal + "Btn_buy", 60);
 
                 // The server's worship answer: the Moonpearl in the first slot.

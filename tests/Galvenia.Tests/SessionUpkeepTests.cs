@@ -1,9 +1,9 @@
-using System.IO;
 using System.Net.Sockets;
 using Newtonsoft.Json.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -17,13 +17,6 @@ namespace Galvenia.Tests
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Front = "MainUICamera/UIRoot/FrontRoot/";
         private const string Dialog = Front + "UIShowTips/Confirm/Warning/";
-
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
 
         /// <summary>A second player's login to the game server, as the client sends it.</summary>
         private static TcpClient LoginElsewhere(int port, string account)
@@ -40,7 +33,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("starter"))
             {
-                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JObject responses = (JObject)session.State["responses"];
                 JToken role = responses["s2c_playerinfo_response"]["role_info"];
                 Assert.Equal("starter", DataMgr.Instance.UserData.UserName);
                 Assert.Equal(((int)role["gold"]).ToString("N0"), Text(Root + "UIMainMenu/Top/HidePartail/Gold/lbl_Num"));
@@ -64,26 +57,15 @@ namespace Galvenia.Tests
         [Fact]
         public void HeartbeatSetsTheServerTimeThatTheMoreMenusClockShows()
         {
-            string state = Path.Combine(Path.GetTempPath(), "galvenia-heartbeat-" + System.Guid.NewGuid().ToString("N") + ".json");
-            JObject data = JObject.Parse(File.ReadAllText(Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "initial_state.json")));
-            data["responses"]["s2c_heartbeat_response"]["server_time"] = 1800000000;
-            File.WriteAllText(state, data.ToString());
-            try
+            using (var session = new GameSession("ticker", data => data["responses"]["s2c_heartbeat_response"]["server_time"] = 1800000000))
             {
-                using (var session = new GameSession("ticker", state))
-                {
-                    // The client's clock is the heartbeat's server time plus the game time since its reply.
-                    Assert.InRange((long)DateTimeUtil.ServerTime, 1800000000L, 1800000000L + (long)Time.time);
-                    session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More", 5);
-                    string shown = Text(Root + "UIMoreMenu/Lab_Time");
-                    Assert.StartsWith("UTC:2027-01-15 08:00:", shown);
-                    session.Host.Frames(70);
-                    Assert.True(string.CompareOrdinal(Text(Root + "UIMoreMenu/Lab_Time"), shown) > 0, "the server clock does not run");
-                }
-            }
-            finally
-            {
-                File.Delete(state);
+                // The client's clock is the heartbeat's server time plus the game time since its reply.
+                Assert.InRange((long)DateTimeUtil.ServerTime, 1800000000L, 1800000000L + (long)Time.time);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More", 5);
+                string shown = Text(Root + "UIMoreMenu/Lab_Time");
+                Assert.StartsWith("UTC:2027-01-15 08:00:", shown);
+                session.Host.Frames(70);
+                Assert.True(string.CompareOrdinal(Text(Root + "UIMoreMenu/Lab_Time"), shown) > 0, "the server clock does not run");
             }
         }
 
@@ -118,10 +100,9 @@ namespace Galvenia.Tests
         [Fact]
         public void MaintenanceAtLoginShowsItsTextAndCountdown()
         {
-            string path = Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "maintenance_state.json");
-            using (var session = new GameSession("waiter", path, false))
+            using (var session = new GameSession("waiter", "maintenance_state.json", false))
             {
-                JObject reserve = JObject.Parse((string)JObject.Parse(File.ReadAllText(path))["responses"]["s2c_login_responseEx"]["reserve"]);
+                JObject reserve = JObject.Parse((string)session.State["responses"]["s2c_login_responseEx"]["reserve"]);
                 long next = (long)reserve["next_start_time"];
                 long left = next - (long)reserve["now"];
                 Assert.True(session.FramesUntil(() => GameObject.Find(Front + "UIMaintenance/LblTime") != null
@@ -139,8 +120,7 @@ namespace Galvenia.Tests
         [Fact]
         public void AnotherLoginErrorShowsTheServerErrorDialog()
         {
-            string path = Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "maintenance_state.json");
-            using (var session = new GameSession("locked", path, false))
+            using (var session = new GameSession("locked", "maintenance_state.json", false))
             {
                 Assert.True(session.FramesUntil(() => GameObject.Find(Dialog + "lbl_Content") != null, 600), "no error dialog");
                 Assert.Equal(I18N.T("error_3"), Text(Dialog + "lbl_Content"));

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -22,7 +22,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("shopper"))
             {
-                JObject responses = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"];
+                JObject responses = (JObject)session.State["responses"];
                 int itemId = (int)responses["s2c_getplayeritem_response"]["ItemGroup"][0]["Item_Id"];
 
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
@@ -52,9 +52,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 20);
                 // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
-                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-                Assert.NotNull(notify);
-                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("prompt_info_24"));
+                Assert.True(Notified("prompt_info_24"));
             }
         }
     }

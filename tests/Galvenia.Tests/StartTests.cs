@@ -1,4 +1,3 @@
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,7 +20,7 @@ namespace Galvenia.Tests
                 Assert.NotNull(GameObject.Find("MainCity_2.0"));
                 Assert.Equal("tester", DataMgr.Instance.UserData.UserName);
 
-                JObject state = JObject.Parse(File.ReadAllText(session.StatePath));
+                JObject state = session.State;
                 JArray builds = (JArray)state["responses"]["s2c_tile_build_response"]["build_info"];
                 UserCastleInfo castle = DataMgr.CurCastleInfo;
                 Assert.NotNull(castle);

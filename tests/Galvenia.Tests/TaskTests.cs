@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -17,11 +16,6 @@ namespace Galvenia.Tests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Line = Root + "UIMainMenu/Top/HidePartail/Task";
-
-        private static string Label(string path)
-        {
-            return GameObject.Find(path).GetComponent<UILabel>().text;
-        }
 
         private static GameObject Row(string grid, string row, string part)
         {
@@ -39,12 +33,12 @@ namespace Galvenia.Tests
             using (var session = new GameSession("tasker"))
             {
                 // The server's done task stands on the task line, ready to claim.
-                Assert.Equal(TaskName(1001), Label(Line + "/1001/lbl_Cont"));
+                Assert.Equal(TaskName(1001), Text(Line + "/1001/lbl_Cont"));
                 session.Click(Line, 20);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
                 Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
                 // The server's change notify brings the next task, which the line now shows.
-                Assert.Equal(TaskName(1004), Label(Line + "/1004/lbl_Cont"));
+                Assert.Equal(TaskName(1004), Text(Line + "/1004/lbl_Cont"));
 
                 session.Host.Frames(60);
                 session.Click(Line);
@@ -56,12 +50,12 @@ namespace Galvenia.Tests
 
                 // A task not yet done: its page shows the progress and a button that guides, not claims.
                 session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/1/Grid/1002");
-                Assert.Equal("1/3", Label(Root + "UITaskDetial/Task/TaskItem/lbl_Count"));
-                Assert.Equal(I18N.T("task_15"), Label(Root + "UITaskDetial/Btn_Start/lbl_name"));
+                Assert.Equal("1/3", Text(Root + "UITaskDetial/Task/TaskItem/lbl_Count"));
+                Assert.Equal(I18N.T("task_15"), Text(Root + "UITaskDetial/Btn_Start/lbl_name"));
                 // It leads to the castle, whose upgrade is the way there.
                 session.Click(Root + "UITaskDetial/Btn_Start", 90);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TaskDetial));
-                Assert.StartsWith(I18N.T("build_name_1"), Label(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
+                Assert.StartsWith(I18N.T("build_name_1"), Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
                 Assert.True(GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot/upgrade").activeSelf);
             }
         }
@@ -77,7 +71,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITaskEnter/day");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Daily_Task));
                 const string Grid = Root + "UIDailyTask/Mid1/DragPanel/Panel/Grid/";
-                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")), Label(Grid + "2001/lbl_Name"));
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")), Text(Grid + "2001/lbl_Name"));
                 // Only the done task offers its reward; the others have no claim button.
                 Assert.True(Row(Grid, "2002", "BtnReward").activeSelf);
                 Assert.False(Row(Grid, "2001", "BtnReward").activeSelf);
@@ -92,7 +86,7 @@ namespace Galvenia.Tests
 
                 session.Click(Grid + "2001/BtnStart");
                 Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2001, "key_name", "task_daily_base")),
-                    Label(Root + "UIDailyTask/Mid1/Panel/Upper_BG/ProgressBar/lbl_Name"));
+                    Text(Root + "UIDailyTask/Mid1/Panel/Upper_BG/ProgressBar/lbl_Name"));
                 Assert.True(Row(Grid, "2001", "lbl_ING").activeSelf);
                 // One task runs at a time: the other's start button is off.
                 Assert.False(GameObject.Find(Grid + "2003/BtnStart").GetComponent<UIButton>().isEnabled);
@@ -121,8 +115,8 @@ namespace Galvenia.Tests
                 Transform grid = GameObject.Find(Grid).transform;
                 string[] shown = grid.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.Find("lbl_Name") != null).Select(t => t.name).ToArray();
                 Assert.Equal(new[] { "2004", "2005" }, shown);
-                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2004, "key_name", "task_daily_base")), Label(Grid + "/2004/lbl_Name"));
-                Assert.Equal("00:40:00", Label(Grid + "/2005/BtnStart/Time_bg/lbl_Time"));
+                Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(2004, "key_name", "task_daily_base")), Text(Grid + "/2004/lbl_Name"));
+                Assert.Equal("00:40:00", Text(Grid + "/2005/BtnStart/Time_bg/lbl_Time"));
             }
         }
 
@@ -135,11 +129,11 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/9");
                 session.Click(Root + "UITaskEnter/empire");
                 const string Panel = Root + "UITaskEmpire/TaskPanel/Grid_All/";
-                Assert.Equal(TaskName(1001), Label(Panel + "Finished/Grid/1001/lbl_Name"));
+                Assert.Equal(TaskName(1001), Text(Panel + "Finished/Grid/1001/lbl_Name"));
                 session.Click(Panel + "Finished/Grid/1001/1001", 40);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
                 // The server's change notify brings the next task onto the page.
-                Assert.Equal(TaskName(1004), Label(Panel + "1/Grid/1004/lbl_Name"));
+                Assert.Equal(TaskName(1004), Text(Panel + "1/Grid/1004/lbl_Name"));
                 Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
             }
         }
@@ -154,12 +148,12 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITaskEnter/empire");
                 session.Click(Root + "UITaskEmpire/TaskPanel/Grid_All/Finished/Grid/1001");
                 const string Page = Root + "UITaskDetial/";
-                Assert.Equal("1/1", Label(Page + "Task/TaskItem/lbl_Count"));
+                Assert.Equal("1/1", Text(Page + "Task/TaskItem/lbl_Count"));
                 string[] rewards = GameObject.Find(Page + "RewardGrid/DragPanel/Grid").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
                 Assert.Contains(I18N.T("item_name_10101") + " X 2", rewards);
                 Assert.Contains(I18N.T("res_name_food") + " : 500", rewards);
                 // The done task's button claims it.
-                Assert.Equal(I18N.T("task_11"), Label(Page + "Btn_Start/lbl_name"));
+                Assert.Equal(I18N.T("task_11"), Text(Page + "Btn_Start/lbl_name"));
                 session.Click(Page + "Btn_Start", 40);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard));
                 Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
@@ -167,43 +161,26 @@ namespace Galvenia.Tests
             }
         }
 
-        private static string SourceFile([CallerFilePath] string file = "")
-        {
-            return file;
-        }
-
         [Fact]
         public void ChapterButtonShowsTheChaptersGoalsAndClaimsItsReward()
         {
             // A lord past the first guide (lesson step 410): the chapter button shows.
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(new JObject { { "fieldType", 600 }, { "int32value", 410 } });
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-chapter-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            using (var session = new GameSession("chapterer", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(new JObject { { "fieldType", 600 }, { "int32value", 410 } })))
             {
-                using (var session = new GameSession("chapterer", statePath))
-                {
-                    session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
-                    const string Page = Root + "UiChapterReward/NoSuo/";
-                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
-                    Assert.Equal(string.Format("{0} {1}", string.Format(I18N.T("chapter_key_1"), 5), I18N.T("chapter_name_5")), Label(Page + "Lbl"));
-                    // The server's goals: one done and claimed, one at 3 of 5.
-                    Assert.Contains("3", Label(Page + "chapterTarget/view/Grid/502/Lbl_info"));
-                    Assert.Contains(I18N.T("chapter_cond_502"), Label(Page + "chapterTarget/view/Grid/502/LblName"));
-                    // The chapter's reward: 5 of the first item, 1 of the second.
-                    Assert.Equal("5", Label(Page + "Grid_button/Icon1/lBL"));
-                    Assert.True(GameObject.Find(Page + "Btn_lingqu").GetComponent<UIButton>().isEnabled);
+                session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
+                const string Page = Root + "UiChapterReward/NoSuo/";
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
+                Assert.Equal(string.Format("{0} {1}", string.Format(I18N.T("chapter_key_1"), 5), I18N.T("chapter_name_5")), Text(Page + "Lbl"));
+                // The server's goals: one done and claimed, one at 3 of 5.
+                Assert.Contains("3", Text(Page + "chapterTarget/view/Grid/502/Lbl_info"));
+                Assert.Contains(I18N.T("chapter_cond_502"), Text(Page + "chapterTarget/view/Grid/502/LblName"));
+                // The chapter's reward: 5 of the first item, 1 of the second.
+                Assert.Equal("5", Text(Page + "Grid_button/Icon1/lBL"));
+                Assert.True(GameObject.Find(Page + "Btn_lingqu").GetComponent<UIButton>().isEnabled);
 
-                    session.Click(Page + "Btn_lingqu");
-                    Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
-                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
-                }
-            }
-            finally
-            {
-                File.Delete(statePath);
+                session.Click(Page + "Btn_lingqu");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.Ui_Chapter_Reward));
             }
         }
 
@@ -211,25 +188,13 @@ namespace Galvenia.Tests
         public void AnEmptyTaskAnswerIsNotAskedAgainAndAgain()
         {
             // A lord with no task: the task line asks the server once, and an empty answer ends it.
-            string root = Player.Host.FindCheckout(Path.GetDirectoryName(SourceFile()));
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "initial_state.json")));
-            ((JObject)state["responses"]).Remove("s2c_task_response");
-            string statePath = Path.Combine(Path.GetTempPath(), "galvenia-notask-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(statePath, state.ToString());
-            try
+            var logged = new List<string>();
+            using (var session = new GameSession("idler", state => ((JObject)state["responses"]).Remove("s2c_task_response")))
             {
-                var logged = new List<string>();
-                using (var session = new GameSession("idler", statePath))
-                {
-                    Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
-                    session.Host.Frames(200);
-                    Assert.Equal(0, DataMgr.Instance.TaskMgr.GetFirstTask());
-                    Assert.True(logged.Count(l => l.Contains("req:MSG_ID_task_request")) <= 1, "the task list was asked again after an empty answer");
-                }
-            }
-            finally
-            {
-                File.Delete(statePath);
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Host.Frames(200);
+                Assert.Equal(0, DataMgr.Instance.TaskMgr.GetFirstTask());
+                Assert.True(logged.Count(l => l.Contains("req:MSG_ID_task_request")) <= 1, "the task list was asked again after an empty answer");
             }
         }
     }

@@ -1,7 +1,6 @@
-using System.IO;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -18,13 +17,6 @@ namespace Galvenia.Tests
         private const string Training = Root + "UITraining/Mid/";
         private const string Kinds = Training + "InfoPan_Train/PanelBg/TypeView/Normal/table/";
 
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
-
         private static string Input(string path)
         {
             return GameObject.Find(path).GetComponent<UIInput>().value;
@@ -40,13 +32,6 @@ namespace Galvenia.Tests
                 s += cell.Find("lbl_CurNum").GetComponent<UILabel>().text + "/" + cell.Find("lbl_PerNum").GetComponent<UILabel>().text + " ";
             }
             return s.Trim();
-        }
-
-        private static bool Notified(string text)
-        {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && notify.UIGo != null
-                && System.Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
         }
 
         [Fact]
@@ -128,7 +113,7 @@ namespace Galvenia.Tests
                 session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 1);
 
                 // The completion is told, the queue is free, and the city's army holds the five knights.
-                Assert.True(session.FramesUntil(() => Notified("Training Knight x5"), 30), "no notice of the completed training");
+                Assert.True(session.FramesUntil(() => NotifiedText("Training Knight x5"), 30), "no notice of the completed training");
                 session.Host.Frames(50);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
@@ -240,9 +225,7 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + detail + "BG/NumSlider/spr_Input 20");
                 session.Click(detail + "BG/Btn_Train", 20);
                 // The server's answer: the notice, and the kind's panel closes on the barracks' list.
-                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-                Assert.NotNull(notify);
-                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Troops dismissed.");
+                Assert.True(NotifiedText("Troops dismissed."));
                 Assert.Null(GameObject.Find(Training + "Training"));
                 Assert.NotNull(GameObject.Find(Kinds + "10002"));
             }
@@ -279,9 +262,7 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + pop + "NumSlider/spr_Input 20");
                 session.Click(pop + "Btn_Train", 20);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Firing_Troops_POP));
-                UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-                Assert.NotNull(notify);
-                Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "Troops dismissed.");
+                Assert.True(NotifiedText("Troops dismissed."));
             }
         }
 
@@ -383,7 +364,7 @@ namespace Galvenia.Tests
                 Assert.Equal(2, costs.childCount);
                 Assert.StartsWith("[FF2200]15,000[-]", costs.GetChild(0).Find("lbl_Content").GetComponent<UILabel>().text);
                 session.Click(page + "Mid/btn_Employ", 10);
-                Assert.True(Notified("Not enough resources."), "no notice of the missing resources");
+                Assert.True(NotifiedText("Not enough resources."), "no notice of the missing resources");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian));
 
                 // A hundred cost 5,000 of each: the hire is sent, the screen closes and they march home from the camp.
@@ -403,8 +384,7 @@ namespace Galvenia.Tests
         [Fact]
         public void GarrisonOfTheAlliancesNodeListsItsTroopsAndStationsSomeOfTheCitys()
         {
-            string state = Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "alliance_member.json");
-            using (var session = new GameSession("warden", state))
+            using (var session = new GameSession("warden", "alliance_member.json"))
             {
                 // The alliance's node on the kingdom map: its pop-up offers the garrison.
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
@@ -479,25 +459,14 @@ namespace Galvenia.Tests
         public void HospitalSharesScarceFoodAmongTheWoundedHighestKindFirst()
         {
             // A city with 600 food: archers (the higher kind) take 400 for their 20, swordsmen get 8 of 30.
-            JObject state = JObject.Parse(File.ReadAllText(Path.Combine(Player.Host.FindCheckout(Directory.GetCurrentDirectory()), "stubs", "GameServer", "initial_state.json")));
-            state["responses"]["s2c_castle_resourece_response"]["food"]["res_current_value"] = 600;
-            string path = Path.Combine(Path.GetTempPath(), "galvenia-hungry-" + System.Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(path, state.ToString());
-            try
+            using (var session = new GameSession("hungry", state => state["responses"]["s2c_castle_resourece_response"]["food"]["res_current_value"] = 600))
             {
-                using (var session = new GameSession("hungry", path))
-                {
-                    session.Click("MainCity_2.0/CityBuild/land21");
-                    session.Click(Root + "UITouchPanel/Popup/BtnRoot/heal", 60);
-                    string grid = Root + "UITreatArmy/Mid/InfoPanel/View/Grid/";
-                    Assert.Equal("20", Input(grid + "10002/NumSlider/spr_Input"));
-                    Assert.Equal("8", Input(grid + "10001/NumSlider/spr_Input"));
-                    Assert.Equal("Wounded 28/1000", Text(Root + "UITreatArmy/Mid/InfoPanel/lbl_MaxNum"));
-                }
-            }
-            finally
-            {
-                File.Delete(path);
+                session.Click("MainCity_2.0/CityBuild/land21");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/heal", 60);
+                string grid = Root + "UITreatArmy/Mid/InfoPanel/View/Grid/";
+                Assert.Equal("20", Input(grid + "10002/NumSlider/spr_Input"));
+                Assert.Equal("8", Input(grid + "10001/NumSlider/spr_Input"));
+                Assert.Equal("Wounded 28/1000", Text(Root + "UITreatArmy/Mid/InfoPanel/lbl_MaxNum"));
             }
         }
     }

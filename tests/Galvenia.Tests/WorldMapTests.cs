@@ -1,4 +1,3 @@
-using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,7 +17,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("mapper"))
             {
-                JObject castle = (JObject)JObject.Parse(File.ReadAllText(session.StatePath))["responses"]["s2c_castleinfo_response"]["castle_info"][0];
+                JObject castle = (JObject)session.State["responses"]["s2c_castleinfo_response"]["castle_info"][0];
                 Vctor2 grid = new Vctor2((int)castle["grid_x"], (int)castle["grid_y"]);
 
                 session.Click(MapButton, 150);
