@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class EventType
 {
-    public const int AddFace = 2600;
+    public const int AddFace = ECoreEventType.EID_CurrentCastleFaceIdChanged;
     public const int Alliance_Send_Single_Help = 2601;
     public const int ChangeMap_Event = ECoreEventType.EID_ChangMap_Event;
     public const int ChangeMap_Link = ECoreEventType.EID_ChangeMap_Link;
@@ -28,7 +28,7 @@ public sealed class EventType
     public const int TimeBarReset = ECoreEventType.EID_OnBarFinished;
     public const int UnlockLandEnd = ECoreEventType.EID_UnlockLandFinished;
     public const int UpCityTech = ECoreEventType.EID_UpdateTechPanel;
-    public const int UpdateCastleFace = 2612;
+    public const int UpdateCastleFace = ECoreEventType.EID_CastleFaceLeftTimeChanged;
     public const int UpdateTroopNum = 2613;
     public const int UserLevelChanged = ECoreEventType.EID_UserLevelChanged;
 }

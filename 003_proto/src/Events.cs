@@ -23,7 +23,7 @@ public sealed class Events
     {
         ButtonNewCount = 3509,
         ItemCard = 3510,
-        ItemUseSuccess = 3511,
+        ItemUseSuccess = ECoreEventType.EID_CityFaceItemChanged,
         NotifyAnyItemInfoChanged = ECoreEventType.EID_ItemInfoUpdate,
         OpenBox = ECoreEventType.EID_ShowItemUseResponse,
         ShopRefresh = 3514,

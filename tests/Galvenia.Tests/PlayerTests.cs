@@ -114,22 +114,52 @@ namespace Galvenia.Tests
             }
         }
 
+        /// <summary>What the player's click does, on a row that a path cannot tell from its like-named siblings.</summary>
+        private static void Touch(GameSession session, Transform t, int frames = 10)
+        {
+            UICamera.hoveredObject = t.gameObject;
+            UICamera.Notify(t.gameObject, "OnPress", true);
+            UICamera.Notify(t.gameObject, "OnPress", false);
+            UICamera.Notify(t.gameObject, "OnClick", null);
+            session.Host.Frames(frames);
+        }
+
         [Fact]
-        public void TheCastlesAppearancePageListsItsLooksAndOneNotOwnedTellsWhereItComesFrom()
+        public void TheCastlesAppearancePageActivatesTheOwnedLookAndOneNotOwnedTellsWhereItComesFrom()
         {
             using (var session = new GameSession("dresser"))
             {
                 const string Dress = "UiCityDressedUp/";
                 session.Click("MainCity_2.0/CityBuild/land1");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_zhuangban", 10);
-                Assert.Equal(new[] { "Stone Keep", "0", "Golden Spire", "0" }, Texts(Dress + "Center/Scroll/itemGrid"));
+                Assert.Equal(new[] { "Stone Keep", "1", "Golden Spire", "0" }, Texts(Dress + "Center/Scroll/itemGrid"));
                 Assert.Equal(string.Format(I18N.T("city_face_4"), "Stone Keep"), Text(Dress + "Bottom/desc_bg/desc"));
                 Assert.Equal(string.Format(I18N.T("city_face_5"), UIUsefulTool.FormatTimeStr(86400)), Text(Dress + "Bottom/limit_bg/limit"));
                 Assert.Equal(new[] { "Troop attack", "" }, Texts(Dress + "Bottom/PropGrid"));
 
-                // None owned: the code's dialog tells where the look comes from.
+                // The look not owned: the code's dialog tells where it comes from, nothing is sent.
+                Transform rows = GameObject.Find(Root + Dress + "Center/Scroll/itemGrid").transform;
+                Touch(session, rows.GetChild(1).Find("item"));
+                Assert.Equal(string.Format(I18N.T("city_face_4"), "Golden Spire"), Text(Dress + "Bottom/desc_bg/desc"));
                 session.Click(Root + Dress + "Bottom/Btn_jihuo", 10);
-                Assert.Equal(I18N.T("zhuangban_laiyuan_1"), GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
+                const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
+                Assert.Equal(I18N.T("zhuangban_laiyuan_2"), GameObject.Find(Dialog + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Dialog + "Btn_Confirm", 10);
+                Assert.Equal(0, DataMgr.CurCastleInfo.FaceId);
+
+                // The owned look's use: the answer marks its row active and spends the button, the
+                // castle's look notify makes it the castle's, and its time counts down on the page
+                // while the main screen's city head wears its art.
+                session.Click(Root + Dress + "Center/Scroll/itemGrid/item2(Clone)/item", 10);
+                session.Click(Root + Dress + "Bottom/Btn_jihuo", 40);
+                Assert.True(rows.GetChild(0).GetComponent<UIToggle>().value);
+                Assert.False(rows.GetChild(1).GetComponent<UIToggle>().value);
+                Assert.False(GameObject.Find(Root + Dress + "Bottom/Btn_jihuo").GetComponent<UIButton>().isEnabled);
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("city_face_7"));
+                Assert.Equal(1, DataMgr.CurCastleInfo.FaceId);
+                Assert.StartsWith(string.Format(I18N.T("city_face_5"), "23:59:5"), Text(Dress + "Bottom/limit_bg/limit"));
+                Assert.Equal("city_face_1", GameObject.Find(Root + "UIMainMenu/Top/LeftTopFunction/WildHead/spr_Head").GetComponent<UISprite>().spriteName);
+                Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(15001));
             }
         }
 
