@@ -53,7 +53,7 @@ public sealed class EventID
     public const int On_Updata_ResearchView = ECoreEventType.EID_SetTechPanel;
     public const int OnMarchGo = 2038;
     public const int OnSendReqGuide = ECoreEventType.EID_REAL_START_GUIDE_DRAMA;
-    public const int OpenGuideSelectUI = 2040;
+    public const int OpenGuideSelectUI = ECoreEventType.EID_Guide_Drama_Refresh_Kind_Map_Info;
     public const int PLAYER_LEVEL_UP = 2041;
     public const int ReceiveEnemyCityInfo = 2042;
     public const int ReceiveEnemyCityInfo_Immig = 2043;

@@ -6,9 +6,9 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The player's own screens from the main screen: the lord's details and rename with the rename
-    /// item, the city's rename, the castle's appearance, the VIP page, the privilege details, the
-    /// city's buffs with their time left, the settings and language from the more menu, and the
-    /// account bind that its task opens.
+    /// item, the city's rename, the castle's appearance and its owned look's activation, the VIP
+    /// page, the privilege details, the city's buffs with their time left, the settings and
+    /// language from the more menu, and the account bind that its task opens.
     /// </summary>
     public class PlayerTests
     {
