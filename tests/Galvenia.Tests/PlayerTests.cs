@@ -160,6 +160,14 @@ namespace Galvenia.Tests
                 Assert.StartsWith(string.Format(I18N.T("city_face_5"), "23:59:5"), Text(Dress + "Bottom/limit_bg/limit"));
                 Assert.Equal("city_face_1", GameObject.Find(Root + "UIMainMenu/Top/LeftTopFunction/WildHead/spr_Head").GetComponent<UISprite>().spriteName);
                 Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(15001));
+
+                // Opened again, the page shows the spent item and the active look's time left.
+                session.Click(Root + Dress + "Title/btn_Return", 10);
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_zhuangban", 10);
+                Assert.Equal(new[] { "Stone Keep", "0", "Golden Spire", "0" }, Texts(Dress + "Center/Scroll/itemGrid"));
+                Assert.StartsWith(I18N.T("btn_city_management_30") + ":23:59:5", Text(Dress + "Bottom/limit_bg/limit"));
+                Assert.True(GameObject.Find(Root + Dress + "Center/Scroll/itemGrid").transform.GetChild(0).GetComponent<UIToggle>().value);
             }
         }
 
