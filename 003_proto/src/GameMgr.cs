@@ -111,9 +111,19 @@ public class GameMgr : MonoBehaviour
     }
  
     // Every new time bar (building, land, the login's time queue, marches) is raised under
-    // HandleProgressbar; it joins its city's time queue.
+    // HandleProgressbar; it joins its city's time queue. A queue keeps one bar (a finished one
+    // is reset to idle): a new bar for a queue the city holds passes its data to the held bar
+    // (BarShow, as the march replies refresh theirs) and is dropped.
     void OnHandleProgressbar(CoreEvent<BaseBar> e)
     {
+        BaseBar held = e.Data == null ? null : DataMgr.Instance.GetCityBarByGuid(e.Data.BarId);
+        if (held != null && !DataMgr.Instance.AllBars.Contains(e.Data))
+        {
+            EventMgr.Instance.DispatchEvent(new CoreEvent<BaseBar>(CoreEvent.BarShow, e.Data));
+            e.Data.Dispose();
+            DataMgr.Instance.AddCityTimeQueue(held);
+            return;
+        }
         DataMgr.Instance.AddCityTimeQueue(e.Data);
     }
 

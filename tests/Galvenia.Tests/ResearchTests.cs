@@ -98,6 +98,23 @@ namespace Galvenia.Tests
                 session.Click(Tree + "10201/main_bg");
                 Assert.Equal("Hull Armour", Text(Details + "Top/lbl_Title"));
                 Assert.False(GameObject.Find(Details + "Upper_bg").transform.Find("Lbl_warning").gameObject.activeSelf);
+
+                // The second research runs on the academy's land in place of the finished one.
+                session.Click(Details + "Upper_bg/Btn_Item1/btn_develop");
+                bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Develop);
+                Assert.True(bar.IsBusy);
+                Assert.Equal(1020101, bar.TechInfo.ID);
+                Assert.Equal(31, bar.BuildInfos[0].LandID);
+
+                // Its speed-up finishes it too: Hull Armour's first level, the academy's land idle again.
+                OpenTree(session);
+                Assert.Equal("Hull Armour", Text(Root + "UITechnology/Upper/BarUpper_BG/ProgressBar/lbl_Name"));
+                session.Click(Tree + "10201/main_bg");
+                session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
+                Assert.Equal(1, DataMgr.Instance.TechMgr.GetCityTechInfo(10201).Level);
+                Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Develop).IsBusy);
             }
         }
 
