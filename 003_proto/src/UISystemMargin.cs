@@ -23,10 +23,12 @@ public class UISystemMargin : UIBase
     protected override void fillContent()
     {
         _data = GetArgData<s2c_system_announcement_ntf>();
-        // The text is set through a translation callback, so _width below is read from the
-        // untranslated label and the scroll distance may not match the final text length.
+        // The announcement shows as sent until its translation (a web service's callback, which
+        // may never come) replaces it, so _width below is read from the untranslated text and the
+        // scroll distance may not match the translated text's length.
         _bg = getChild("TopBg");
         _content = getElement<UILabel>("TopBg/lbl_Title");
+        _content.text = _data.content;
         TranslationApi.Translation(_data.content, (s, language) =>
         {
             DisposeTranslate(s, language);

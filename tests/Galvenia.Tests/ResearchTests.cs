@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -247,6 +249,31 @@ namespace Galvenia.Tests
                 Assert.Equal(1, TickMgr.Instance.onLineBox.itemcount);
                 Assert.Null(GameObject.Find(Root + "UIMainMenu/Top/Treasure_Line"));
                 Assert.StartsWith(UIUsefulTool.FormatTimeStr(3599).Substring(0, 5), Text(Root + "UIMainMenu/Top/Treasure_Line2/lbl_Time"));
+            }
+        }
+
+        [Fact]
+        public void ServersAnnouncementScrollsOnTheBannerForItsPassesAndTheWorldBossNoticeFollows()
+        {
+            string state = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "announcement_state.json");
+            using (var session = new GameSession("herald", state))
+            {
+                const string Banner = Root + "UISystemMargin/TopBg";
+                // The server pushes its announcement after the city's buildings: the banner scrolls it.
+                Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) != null, 300));
+                Assert.Equal("The harvest festival starts at noon.", Text(Banner + "/lbl_Title"));
+                Transform label = GameObject.Find(Banner + "/lbl_Title").transform;
+                float x = label.localPosition.x;
+                session.Host.Frames(10);
+                Assert.True(label.localPosition.x < x);
+
+                // It hides between its two passes, then closes; the world boss's notice, queued
+                // behind it, takes the banner and closes after its one pass.
+                Transform bg = label.parent;
+                Assert.True(session.FramesUntil(() => !bg.gameObject.activeSelf, 400));
+                Assert.True(session.FramesUntil(() => GameObject.Find(Banner + "/lbl_Title") != null
+                    && Text(Banner + "/lbl_Title") == I18N.T("world_boss_notice_1"), 400));
+                Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) == null, 300));
             }
         }
     }
