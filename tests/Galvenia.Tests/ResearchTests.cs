@@ -274,6 +274,9 @@ namespace Galvenia.Tests
                 Assert.True(session.FramesUntil(() => GameObject.Find(Banner + "/lbl_Title") != null
                     && Text(Banner + "/lbl_Title") == I18N.T("world_boss_notice_1"), 400));
                 Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) == null, 300));
+                // The notice also stands in the kingdom's chat under the world boss's name.
+                Assert.Contains(ChatSytemData.Instance.ChatMessageList,
+                    c => c.role_name == I18N.T("world_boss_20") && c.chatInfo == I18N.T("world_boss_notice_1"));
             }
         }
     }
