@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -98,6 +100,23 @@ namespace Galvenia.Tests
                 session.Click(Tree + "10201/main_bg");
                 Assert.Equal("Hull Armour", Text(Details + "Top/lbl_Title"));
                 Assert.False(GameObject.Find(Details + "Upper_bg").transform.Find("Lbl_warning").gameObject.activeSelf);
+
+                // The second research runs on the academy's land in place of the finished one.
+                session.Click(Details + "Upper_bg/Btn_Item1/btn_develop");
+                bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Develop);
+                Assert.True(bar.IsBusy);
+                Assert.Equal(1020101, bar.TechInfo.ID);
+                Assert.Equal(31, bar.BuildInfos[0].LandID);
+
+                // Its speed-up finishes it too: Hull Armour's first level, the academy's land idle again.
+                OpenTree(session);
+                Assert.Equal("Hull Armour", Text(Root + "UITechnology/Upper/BarUpper_BG/ProgressBar/lbl_Name"));
+                session.Click(Tree + "10201/main_bg");
+                session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
+                Assert.Equal(1, DataMgr.Instance.TechMgr.GetCityTechInfo(10201).Level);
+                Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Develop).IsBusy);
             }
         }
 
@@ -230,6 +249,34 @@ namespace Galvenia.Tests
                 Assert.Equal(1, TickMgr.Instance.onLineBox.itemcount);
                 Assert.Null(GameObject.Find(Root + "UIMainMenu/Top/Treasure_Line"));
                 Assert.StartsWith(UIUsefulTool.FormatTimeStr(3599).Substring(0, 5), Text(Root + "UIMainMenu/Top/Treasure_Line2/lbl_Time"));
+            }
+        }
+
+        [Fact]
+        public void ServersAnnouncementScrollsOnTheBannerForItsPassesAndTheWorldBossNoticeFollows()
+        {
+            string state = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "announcement_state.json");
+            using (var session = new GameSession("herald", state))
+            {
+                const string Banner = Root + "UISystemMargin/TopBg";
+                // The server pushes its announcement after the city's buildings: the banner scrolls it.
+                Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) != null, 300));
+                Assert.Equal("The harvest festival starts at noon.", Text(Banner + "/lbl_Title"));
+                Transform label = GameObject.Find(Banner + "/lbl_Title").transform;
+                float x = label.localPosition.x;
+                session.Host.Frames(10);
+                Assert.True(label.localPosition.x < x);
+
+                // It hides between its two passes, then closes; the world boss's notice, queued
+                // behind it, takes the banner and closes after its one pass.
+                Transform bg = label.parent;
+                Assert.True(session.FramesUntil(() => !bg.gameObject.activeSelf, 400));
+                Assert.True(session.FramesUntil(() => GameObject.Find(Banner + "/lbl_Title") != null
+                    && Text(Banner + "/lbl_Title") == I18N.T("world_boss_notice_1"), 400));
+                Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) == null, 300));
+                // The notice also stands in the kingdom's chat under the world boss's name.
+                Assert.Contains(ChatSytemData.Instance.ChatMessageList,
+                    c => c.role_name == I18N.T("world_boss_20") && c.chatInfo == I18N.T("world_boss_notice_1"));
             }
         }
     }
