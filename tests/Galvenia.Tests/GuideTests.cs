@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -15,13 +16,6 @@ namespace Galvenia.Tests
         private const string UiRoot = "MainUICamera/UIRoot/";
         private const string Talk = UiRoot + "GuideRoot/GuideTalk/";
         private const string TalkLabel = Talk + "npc_03(Clone)/newplayer_npc_03/Label";
-
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            Assert.True(go != null && go.activeInHierarchy, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static bool Shows(string path, string text)
         {

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -14,13 +15,6 @@ namespace Galvenia.Tests
         private const string Front = "MainUICamera/UIRoot/FrontRoot/";
         private const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
         private const string Cards = Root + "UIMagicCards/CardGrid/CardPanel/Grid_All/SearchItem0/";
-
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(path.StartsWith("MainUICamera") ? path : Root + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
 
         /// <summary>The path of a card in the page's grid (the grid orders them by state).</summary>
         private static string Card(int id)
@@ -71,7 +65,7 @@ namespace Galvenia.Tests
                 session.Click(Root + Ready + "Btn_Ready1");
                 // A locked card is refused by the page's own check.
                 session.Click(Card(1003));
-                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("magic_name_49"));
+                Assert.True(Notified("magic_name_49"));
                 Assert.Null(GameObject.Find(Root + Slots + "1003"));
 
                 // The ready card asks before it leaves its slot; the server's answer takes it out.
@@ -209,7 +203,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic", 90);
                 session.Host.Command("drag " + Play + "myCard/1001 " + Play + "Title");
                 session.Host.Frames(10);
-                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("magic_prompt_1"));
+                Assert.True(Notified("magic_prompt_1"));
                 session.Host.Frames(30);
                 Assert.Equal(0f, GameObject.Find(Play + "myCard/1001").transform.localPosition.y);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay));

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -14,13 +15,6 @@ namespace Galvenia.Tests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
-
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(Root + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static string[] Texts(string path)
         {
@@ -78,8 +72,7 @@ namespace Galvenia.Tests
         [Fact]
         public void LordDetailsInAnAllianceShowItsTagAndItsButtonOpensIt()
         {
-            string state = System.IO.Path.Combine(Player.Host.FindCheckout(System.AppContext.BaseDirectory), "stubs", "GameServer", "alliance_member.json");
-            using (var session = new GameSession("lordly", state))
+            using (var session = new GameSession("lordly", "alliance_member.json"))
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
                 // The alliance's tag before the name, the kingdom's number after it.
@@ -103,7 +96,7 @@ namespace Galvenia.Tests
                 // A name over 20 bytes is refused by the panel's own check with its message.
                 session.Host.Command("type " + Rename + "ReNameInput Camelot-upon-the-Marsh");
                 session.Click(Rename + "UseButton", 10);
-                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("change_name_11"));
+                Assert.True(Notified("change_name_11"));
                 Assert.Equal("mayor", DataMgr.CurCastleInfo.Name);
 
                 // The item's use renames the city; the city list opens in place of the town hall.
@@ -112,16 +105,6 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
                 Assert.Equal(I18N.T("city_info_1") + "Camelot", Text("UICityOverview/CityInfoPanel/CityGrid/101/TopView/lbl_Name"));
             }
-        }
-
-        /// <summary>What the player's click does, on a row that a path cannot tell from its like-named siblings.</summary>
-        private static void Touch(GameSession session, Transform t, int frames = 10)
-        {
-            UICamera.hoveredObject = t.gameObject;
-            UICamera.Notify(t.gameObject, "OnPress", true);
-            UICamera.Notify(t.gameObject, "OnPress", false);
-            UICamera.Notify(t.gameObject, "OnClick", null);
-            session.Host.Frames(frames);
         }
 
         [Fact]
@@ -139,7 +122,7 @@ namespace Galvenia.Tests
 
                 // The look not owned: the code's dialog tells where it comes from, nothing is sent.
                 Transform rows = GameObject.Find(Root + Dress + "Center/Scroll/itemGrid").transform;
-                Touch(session, rows.GetChild(1).Find("item"));
+                session.Tap(rows.GetChild(1).Find("item"), 10);
                 Assert.Equal(string.Format(I18N.T("city_face_4"), "Golden Spire"), Text(Dress + "Bottom/desc_bg/desc"));
                 session.Click(Root + Dress + "Bottom/Btn_jihuo", 10);
                 const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
@@ -155,7 +138,7 @@ namespace Galvenia.Tests
                 Assert.True(rows.GetChild(0).GetComponent<UIToggle>().value);
                 Assert.False(rows.GetChild(1).GetComponent<UIToggle>().value);
                 Assert.False(GameObject.Find(Root + Dress + "Bottom/Btn_jihuo").GetComponent<UIButton>().isEnabled);
-                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("city_face_7"));
+                Assert.True(Notified("city_face_7"));
                 Assert.Equal(1, DataMgr.CurCastleInfo.FaceId);
                 Assert.StartsWith(string.Format(I18N.T("city_face_5"), "23:59:5"), Text(Dress + "Bottom/limit_bg/limit"));
                 Assert.Equal("city_face_1", GameObject.Find(Root + "UIMainMenu/Top/LeftTopFunction/WildHead/spr_Head").GetComponent<UISprite>().spriteName);

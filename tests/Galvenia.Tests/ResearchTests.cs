@@ -1,7 +1,7 @@
-using System;
-using System.IO;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -16,13 +16,6 @@ namespace Galvenia.Tests
         private const string Tree = Root + "UITechnology/Mid/DragPanel/Panel/Grid/";
         private const string Details = Root + "UITechnologyDetails/";
 
-        private static string Text(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
-        }
-
         private static void OpenTree(GameSession session)
         {
             for (int i = 0; i < 500 && (DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 31) == null
@@ -33,19 +26,6 @@ namespace Galvenia.Tests
             session.Click("MainCity_2.0/CityBuild/land31");
             Assert.Equal("Academy Lv.1", Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
             session.Click(Root + "UITouchPanel/Popup/BtnRoot/research", 60);
-        }
-
-        /// <summary>
-        /// The player's click on a row that its path can't single out (the list's rows share a
-        /// name): the same touch the click command sends.
-        /// </summary>
-        private static void Touch(GameSession session, Transform t, int frames = 30)
-        {
-            UICamera.hoveredObject = t.gameObject;
-            UICamera.Notify(t.gameObject, "OnPress", true);
-            UICamera.Notify(t.gameObject, "OnPress", false);
-            UICamera.Notify(t.gameObject, "OnClick", null);
-            session.Host.Frames(frames);
         }
 
         [Fact]
@@ -216,7 +196,7 @@ namespace Galvenia.Tests
                 Assert.False(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
                 Assert.Equal(I18N.T("policies_name_42"), rows.GetChild(1).Find("Label_Title").GetComponent<UILabel>().text);
                 Assert.Equal(I18N.T("system_btn_1"), rows.GetChild(1).Find("Btn_Research/Lbl_NEW").GetComponent<UILabel>().text);
-                Touch(session, rows.GetChild(1).Find("Btn_Research"));
+                session.Tap(rows.GetChild(1).Find("Btn_Research"));
                 Assert.Equal(string.Format(I18N.T("system_24"), 24), Text(Root + "UIReformSystemPop/Bg_pop/Lbl_info"));
 
                 // The server's answer starts the reform: the pages close, the notice shows and
@@ -224,7 +204,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIReformSystemPop/Bg_pop/Btn_right", 20);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Reform));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Country));
-                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("policies_tips_3"));
+                Assert.True(Notified("policies_tips_3"));
                 Assert.Equal(2, SystemDataMgr.Instance.systemData.interiorDatas.Find(d => d.system_id == 4201).system_active);
                 Assert.Equal(UIUsefulTool.FormatTimeStr(3600), Text(School + "Lbl"));
                 Assert.False(GameObject.Find(Root + "UISystemSchool/Bottom").transform.Find("Left_info/Btn_l").gameObject.activeSelf);
@@ -255,11 +235,13 @@ namespace Galvenia.Tests
         [Fact]
         public void ServersAnnouncementScrollsOnTheBannerForItsPassesAndTheWorldBossNoticeFollows()
         {
-            string state = Path.Combine(Player.Host.FindCheckout(AppContext.BaseDirectory), "stubs", "GameServer", "announcement_state.json");
-            using (var session = new GameSession("herald", state))
+            // The server pushes an announcement and a world boss's notice after the city's buildings.
+            using (var session = new GameSession("herald", state => state["notifies"]["s2c_tile_build_response"] = JObject.Parse(
+                "{'s2c_system_announcement_ntf': {'content': 'The harvest festival starts at noon.', 'speed': 6000, 'times': 2, 'interval': 1000},"
+                + " 's2c_WorldBoss_Notify': {'notify_type': 1, 'key': 'world_boss_notice_1', 'speed': 3, 'times': 1, 'interval': 1}}")))
             {
                 const string Banner = Root + "UISystemMargin/TopBg";
-                // The server pushes its announcement after the city's buildings: the banner scrolls it.
+                // The banner scrolls the announcement.
                 Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) != null, 300));
                 Assert.Equal("The harvest festival starts at noon.", Text(Banner + "/lbl_Title"));
                 Transform label = GameObject.Find(Banner + "/lbl_Title").transform;
