@@ -175,6 +175,13 @@ namespace Galvenia.Tests
                 UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
                 Assert.Contains(notify.UIGo.GetComponentsInChildren<UILabel>(true),
                     l => l.text == string.Format(I18N.T("policies_tips_1"), I18N.T("policies_name_13")));
+
+                // Its adoption, open to the client, the server refuses for too little culture:
+                // the code's own message, and Town Charters stays unadopted.
+                session.Click(Pop + "Bottom/Btn_right");
+                Assert.True(Notified("policies_tips_4"));
+                Assert.Equal("0/1", Text(Policies + "102/Icon_box/Lbl_num"));
+                Assert.DoesNotContain(1301, SystemDataMgr.Instance.systemData.systemDatas);
             }
         }
     
