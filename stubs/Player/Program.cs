@@ -153,7 +153,10 @@ namespace Player
         private void BuildScene()
         {
             GameObject uiCamera = Blank("MainUICamera", null);
-            uiCamera.AddComponent<Camera>();
+            // NGUI's camera is orthographic: a screen point maps to the UI's plane (a tap left or right of a part).
+            Camera uiView = uiCamera.AddComponent<Camera>();
+            uiView.orthographic = true;
+            uiView.orthographicSize = Screen.height / 2f;
             uiCamera.AddComponent<UICamera>();
             Blank("MostFrontUICamera", uiCamera).AddComponent<Camera>();
             GameObject uiRoot = Blank("UIRoot", uiCamera);

@@ -266,6 +266,61 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void RaceChangeFromTheCityOverviewSendsTheChosenRaceAndTheCityRowShowsIt()
+        {
+            // Enough gold for the change's price in the server's config (1,000).
+            using (var session = new GameSession("tribal", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["gold"] = 5000))
+            {
+                const string City = "UICityOverview/CityInfoPanel/CityGrid/101/TopView/";
+                const string Race = "UIRaceSelect/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "2", 40);
+                session.Click(Root + City + "btn_ChangeRace", 60);
+                // The city's own race is marked and can't be chosen.
+                TurnRaceCardsTo(session, I18N.T("race_name_1"));
+                Assert.Equal(I18N.T("race_name_1") + " " + I18N.T("race_info_15"), Text(Race + "Bottom/lbl_rName"));
+                Assert.False(GameObject.Find(Root + Race + "Bottom/Btn_RSelect").GetComponent<UIButton>().isEnabled);
+
+                TurnRaceCardsTo(session, I18N.T("race_name_3"));
+                Assert.Equal(I18N.T("race_info_3"), Text(Race + "Bottom/lbl_RaceExp"));
+                session.Click(Root + Race + "Bottom/Btn_RSelect", 10);
+                Assert.Equal(I18N.T("race_name_1"), Text(Race + "ConfirmPanel/Info/lbl_RNameOld"));
+                Assert.Equal(I18N.T("race_name_3"), Text(Race + "ConfirmPanel/Info/lbl_RNameNew"));
+                Assert.Equal("1,000", Text(Race + "ConfirmPanel/Btn_Confrim/lbl_GoldNum"));
+                session.Click(Root + Race + "ConfirmPanel/Btn_Confrim", 30);
+                Assert.Equal(RaceType.Cealti, DataMgr.Instance.GetCastleInfoByGuid(101).Race);
+
+                // The overview closed with the request; opened again, the city's row shows the new race.
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "2", 40);
+                Assert.Equal(I18N.T("city_info_3") + I18N.T("race_name_3"), Text(City + "lbl_Race"));
+            }
+        }
+
+        /// <summary>
+        /// Taps the race card left of the middle (the pointer there, then the cards' click) until
+        /// the race's card has turned to the middle.
+        /// </summary>
+        private static void TurnRaceCardsTo(GameSession session, string raceName)
+        {
+            const string Cards = Root + "UIRaceSelect/SelectPanel/CamContainer";
+            Transform cards = GameObject.Find(Cards).transform;
+            for (int turns = 0; turns < 3 && !Text("UIRaceSelect/Bottom/lbl_rName").StartsWith(raceName); turns++)
+            {
+                for (int i = 0; i < cards.childCount; i++)
+                {
+                    if (cards.GetChild(i).localPosition.x < 0)
+                    {
+                        session.Host.Command("touch " + Cards + "/" + cards.GetChild(i).name);
+                        break;
+                    }
+                }
+                session.Click(Cards, 45);
+            }
+            Assert.StartsWith(raceName, Text("UIRaceSelect/Bottom/lbl_rName"));
+        }
+
+        [Fact]
         public void MagicFromTheMoreMenuListsTheTowersCardsAndTheReadySlot()
         {
             using (var session = new GameSession("mage"))
