@@ -175,6 +175,8 @@ namespace Player
             {
                 Blank(cam, null).AddComponent<Camera>();
             }
+            // A scene's own camera carries the MainCamera tag (Camera.main).
+            GameObject.Find("Main Camera").tag = "MainCamera";
             // The scene's roots that the managers find by name.
             foreach (string root in new[] { "HUDObj", "EffectRoot", "TreeRoot", "RoadRoot", "LandRoot", "AreaRoot" })
             {
