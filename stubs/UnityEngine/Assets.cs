@@ -245,15 +245,12 @@ namespace UnityEngine
             if (f == null)
             {
                 var prop = comp.GetType().GetProperty(field);
-                // A vector is "x,y,z" (a position, "Title Transform localPosition=0,300,0"; a collider's size).
-                float[] xyz = prop != null && prop.PropertyType == typeof(Vector3) ? Array.ConvertAll(paths.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)) : null;
-                if (xyz != null) prop.SetValue(comp, new Vector3(xyz[0], xyz[1], xyz[2]));
-                else if (prop != null) prop.SetValue(comp, Convert.ChangeType(paths, prop.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                if (prop != null) prop.SetValue(comp, Value(paths, prop.PropertyType));
                 else Debug.LogError("prefab " + root.name + ": " + comp.GetType().Name + " has no field " + field);
                 return;
             }
             Type ft = f.FieldType;
-            if (ft.IsPrimitive || ft == typeof(string)) { f.SetValue(comp, Convert.ChangeType(paths, ft, System.Globalization.CultureInfo.InvariantCulture)); return; }
+            if (ft.IsPrimitive || ft == typeof(string) || ft == typeof(Vector3)) { f.SetValue(comp, Value(paths, ft)); return; }
             bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
             Type et = list ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
             var items = new List<object>();
@@ -275,6 +272,15 @@ namespace UnityEngine
                 f.SetValue(comp, a);
             }
             else f.SetValue(comp, items[0]);
+        }
+
+        // A value the prefab holds, for a property or a plain field: a vector is "x,y,z" (a position,
+        // "Title Transform localPosition=0,300,0"; a collider's size).
+        static object Value(string text, Type type)
+        {
+            if (type != typeof(Vector3)) return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+            float[] xyz = Array.ConvertAll(text.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+            return new Vector3(xyz[0], xyz[1], xyz[2]);
         }
 
         static Type ComponentType(string name)
