@@ -501,6 +501,12 @@ namespace Galvenia.Tests
                 session.Click(Main + "Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage");
                 session.Click(Root + "UIAllianceManger/BtnPanel/Grid_All/2");
                 Assert.True(DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept);
+                // The switch turns the automatic acceptance off and on again, each turn sent.
+                session.Click(Page + "Mid/ConPanel/SwitchBtn");
+                Assert.False(DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept);
+                Assert.True(GameObject.Find(Page + "Mid/ConPanel/SwitchBtn/fill").transform.localPosition.x < 0, "the switch's knob stays on");
+                session.Click(Page + "Mid/ConPanel/SwitchBtn");
+                Assert.True(DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept);
                 session.Host.Command("type " + Page + "Bottom/Item_1/Kuang 30");
                 session.Host.Command("type " + Page + "Bottom/Item_2/Kuang 5000");
                 session.Host.Frames(5);

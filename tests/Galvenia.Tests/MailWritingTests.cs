@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -303,6 +304,15 @@ namespace Galvenia.Tests
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 Assert.Equal("Brenna", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
                 Assert.Contains("K:1 X:262 Y:248", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/Btn_address").GetComponent<UILabel>().text);
+                // The scouted figures: the resources' section under its title, a row each.
+                Transform section = GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/ReconInfo/ElemeModel(Clone)").transform;
+                Assert.Equal(I18N.T("player_info_15"), section.Find("Title").GetComponent<UILabel>().text);
+                var rows = new List<string>();
+                foreach (ReconInfoItem_icon row in section.Find("Grid").GetComponentsInChildren<ReconInfoItem_icon>())
+                {
+                    rows.Add(row.Title.text + " " + row.Value.text);
+                }
+                Assert.Equal(new List<string> { "Food 12,000", "Wood 8,000", "Stone 4,000", "Iron 2,000", "Silver 6,000" }, rows);
 
                 // Back to the types: the gathering report lists what was gathered.
                 session.Click(Root + "UIRecon_Response_Email/Top/Btn_Back", 10);

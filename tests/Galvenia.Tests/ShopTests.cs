@@ -49,6 +49,9 @@ namespace Galvenia.Tests
 
                 session.Click(Page + "Shopping_MallUI /Function_panel/Panel/Grid/" + itemId + "/BuyButton");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
+                // The quantity starts at one (the prefab's slider starts at 0), not at what the gold allows.
+                Assert.Equal("1", GameObject.Find(Root + "UIShopItemPop/bg/top/Bottom_info/Input_Num").GetComponent<UIInput>().value);
+                Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"), Text(Root + "UIShopItemPop/bg/top/Btn/Lbl_num"));
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 20);
                 // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
