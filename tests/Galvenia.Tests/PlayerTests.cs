@@ -8,8 +8,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The player's own screens from the main screen: the lord's details and rename with the rename
     /// item, the city's rename, the castle's appearance and its owned look's activation, the VIP
-    /// page, the privilege details, the city's buffs with their time left, the settings and
-    /// language from the more menu, the account bind that its task opens, and the city's race
+    /// page, the privilege details, the city's buffs with their time left, the settings, push
+    /// messages and language from the more menu, the account bind that its task opens, and the city's race
     /// change from the city overview.
     /// </summary>
     public class PlayerTests
@@ -225,6 +225,32 @@ namespace Galvenia.Tests
                 session.Click(More + "21");
                 taskTip = GameObject.Find(Root + "UISysteamSet/DragPanel/Panel/Item2/Item3/SwitchBtn").GetComponent<mSwitchButton>();
                 Assert.Equal(!before, taskTip.value);
+            }
+        }
+
+        [Fact]
+        public void PushMessagesListTheSwitchesAsTheServerKeepsThemAndATurnedOneStaysAfterReopening()
+        {
+            using (var session = new GameSession("pusher"))
+            {
+                const string Rows = Root + "UIPushMessage/ScrollView/Grid/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "22");
+                Assert.Equal("Building complete", Text(Rows + "101/Lbl_name"));
+                Assert.Equal("Training complete", Text(Rows + "102/Lbl_name"));
+                // The server's push_cfg has training's pushes off ("1"); the others are on.
+                Assert.True(GameObject.Find(Rows + "101/SwitchBtn").GetComponent<mSwitchButton>().value);
+                Assert.False(GameObject.Find(Rows + "102/SwitchBtn").GetComponent<mSwitchButton>().value);
+
+                session.Click(Rows + "101/SwitchBtn", 10);
+                Assert.False(DataShortcut.Instance.PushConfig[PushMessageType.BuildComplete]);
+                session.Click(Root + "UIPushMessage/Mask", 30);
+                Assert.Null(GameObject.Find(Root + "UIPushMessage"));
+
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(More + "22");
+                Assert.False(GameObject.Find(Rows + "101/SwitchBtn").GetComponent<mSwitchButton>().value);
+                Assert.True(GameObject.Find(Rows + "104/SwitchBtn").GetComponent<mSwitchButton>().value);
             }
         }
 
