@@ -9,8 +9,8 @@ namespace Galvenia.Tests
     /// The player's own screens from the main screen: the lord's details and rename with the rename
     /// item, the city's rename, the castle's appearance and its owned look's activation, the VIP
     /// page, the privilege details, the city's buffs with their time left, the settings, push
-    /// messages and language from the more menu, the account bind that its task opens, and the city's race
-    /// change from the city overview.
+    /// messages and language from the more menu, the account bind that its task opens, and the
+    /// city's race change from the city overview.
     /// </summary>
     public class PlayerTests
     {
