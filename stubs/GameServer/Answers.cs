@@ -30,7 +30,7 @@ namespace GameServer
             public byte[] Body;
         }
 
-        private static readonly Regex ReqField = new Regex(@"\{(\w+)\.(\w+)(?:\.(\w+))?\}");
+        private static readonly Regex ReqField = new Regex(@"\{(\w+)((?:\.\w+)+)\}");
         private static readonly Regex RoleName = new Regex(@"^(.*)_(request|response|respone|reponse|respons|req|resp)(_?ex|_notify|_ntf)?$", RegexOptions.IgnoreCase);
 
         // Purchases are answered unpaid: their result fields carry a failure.
@@ -246,7 +246,12 @@ namespace GameServer
                     foreach (string c in e.Name.Substring(name.Length + 1).Split('&'))
                     {
                         string[] cond = c.Split(new[] { '=' }, 2);
-                        all &= cond[0] == "after" ? session.Requests.ContainsKey(cond[1]) : cond[1] == Field(req, cond[0]);
+                        // "REQUEST.FIELD=VALUE": a field of this session's last request of that kind.
+                        string[] from = cond[0].Split(new[] { '.' }, 2);
+                        object last;
+                        all &= cond[0] == "after" ? session.Requests.ContainsKey(cond[1])
+                            : from[0].StartsWith("c2s_", StringComparison.Ordinal) ? session.Requests.TryGetValue(from[0], out last) && cond[1] == Field(last, from[1])
+                            : cond[1] == Field(req, cond[0]);
                     }
                     if (all)
                     {
@@ -257,10 +262,29 @@ namespace GameServer
             return name;
         }
 
-        private static string Field(object msg, string field)
+        /// <summary>A field of the message by its path: each step a field of a message, a key of the JSON text a field holds, or an element of a list ("army_list.army_list.0.ACount").</summary>
+        private static string Field(object msg, string path)
         {
-            PropertyInfo p = msg != null ? msg.GetType().GetProperty(field) : null;
-            object v = p != null ? p.GetValue(msg) : null;
+            object v = msg;
+            foreach (string step in path.Split('.'))
+            {
+                string text = v as string;
+                int i;
+                if (text != null)
+                {
+                    // A key of the JSON text that the field holds (a use request's param).
+                    v = text.StartsWith("{") ? (string)JObject.Parse(text)[step] : null;
+                }
+                else if (v is IList && int.TryParse(step, out i))
+                {
+                    v = i < ((IList)v).Count ? ((IList)v)[i] : null;
+                }
+                else
+                {
+                    PropertyInfo p = v != null ? v.GetType().GetProperty(step) : null;
+                    v = p != null ? p.GetValue(v) : null;
+                }
+            }
             return Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
         }
 
@@ -422,13 +446,7 @@ namespace GameServer
                 {
                     return m.Value;
                 }
-                string value = Field(from, m.Groups[2].Value) ?? string.Empty;
-                if (m.Groups[3].Success)
-                {
-                    // A key of the JSON text that the field holds (a use request's param).
-                    JObject inner = value.StartsWith("{") ? JObject.Parse(value) : new JObject();
-                    value = (string)inner[m.Groups[3].Value] ?? string.Empty;
-                }
+                string value = Field(from, m.Groups[2].Value.Substring(1)) ?? string.Empty;
                 string quoted = JsonConvert.ToString(value);
                 return quoted.Substring(1, quoted.Length - 2);
             });

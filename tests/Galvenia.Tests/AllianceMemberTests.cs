@@ -135,19 +135,20 @@ namespace Galvenia.Tests
                 Assert.Equal("allyleader", Text(Tabs + "Tab_5/infoPanel/itemGrid/" + DataMgr.Instance.UserData.UserId + "/lbl_Name"));
                 Assert.Equal("Members:1", Text(Tabs + "Tab_2/lbl_num"));
 
-                session.Click(Tabs + "Tab_2/Btn_Bg", 10);
-                session.Click(Tabs + "Tab_2/infoPanel/itemGrid/30001/Btn_Oper", 10);
-                Assert.Equal("R2   Aelis", Text(Pop + "temp_BG/PosName"));
-                session.Click(Pop + "Grid/Btn_Up");
-                // The list asked again after the change shows her under the next rank.
-                Assert.Equal("Aelis", Text(Tabs + "Tab_3/infoPanel/itemGrid/30001/lbl_Name"));
-                Assert.Null(GameObject.Find(Tabs + "Tab_2/infoPanel/itemGrid/30001"));
-
                 session.Click(Tabs + "Tab_1/Btn_Bg", 10);
                 session.Click(Tabs + "Tab_1/infoPanel/itemGrid/30002/Btn_Oper", 10);
-                session.Click(Pop + "Grid/Btn_Out");
+                Assert.Equal("R1   Corwin", Text(Pop + "temp_BG/PosName"));
+                session.Click(Pop + "Grid/Btn_Up");
+                // The list asked again after the change shows him under the next rank, and Aelis where she was.
+                Assert.Equal("Corwin", Text(Tabs + "Tab_2/infoPanel/itemGrid/30002/lbl_Name"));
                 Assert.Null(GameObject.Find(Tabs + "Tab_1/infoPanel/itemGrid/30002"));
-                Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.UserId == 30002);
+                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name"));
+
+                session.Click(Tabs + "Tab_4/Btn_Bg", 10);
+                session.Click(Tabs + "Tab_4/infoPanel/itemGrid/30003/Btn_Oper", 10);
+                session.Click(Pop + "Grid/Btn_Out");
+                Assert.Null(GameObject.Find(Tabs + "Tab_4/infoPanel/itemGrid/30003"));
+                Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.UserId == 30003);
             }
         }
 

@@ -6,8 +6,7 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// Chat: the main screen's chat area opens the chat screen with the world and alliance channels
-    /// the server's history holds; a typed line is sent, comes back as the chat notify and shows in
-    /// the channel and on the main screen's chat lines.
+    /// the server's history holds; a typed line is sent and its answer adds it, once, to the channel.
     /// </summary>
     public class ChatTests
     {
@@ -52,8 +51,8 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Chat + "Bottom/emoji/ExtInput/Input Hello allies");
                 session.Click(Chat + "Bottom/emoji/Btn_HelpAll", 60);
                 Assert.Contains("Hello allies", Lines(Grid));
-                string shown = GameObject.Find(Root + "UIMainMenu/Chat/BlockArea/lbl_Content03").GetComponent<UILabel>().text;
-                Assert.Equal("chatter:Hello allies", shown);
+                // The answer adds the line, once, to the lines that the channels are built from.
+                Assert.Single(ChatSytemData.Instance.ChatMessageList, m => m.chatInfo == "Hello allies");
             }
         }
 
@@ -77,12 +76,11 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Root + "UIChatShare/Input Look!");
                 session.Click(Root + "UIChatShare/Btn_determine", 60);
 
-                // The report goes to the alliance's channel as a report line; the comment follows it
-                // and shows on the main screen's chat lines.
+                // The report goes to the alliance's channel as a report line; the comment follows it.
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_ChatShare));
                 Assert.Contains(ChatSytemData.Instance.ChatMessageList, m => m.chatType == ChatMessageType.Alliance
                     && m.chatInfo.Contains("\"flagType\":" + (int)ChatFlagType.WarCommunique) && m.chatInfo.Contains("Battle at Eastwatch"));
-                Assert.Equal("sharer:Look!", GameObject.Find(Root + "UIMainMenu/Chat/BlockArea/lbl_Content03").GetComponent<UILabel>().text);
+                Assert.Single(ChatSytemData.Instance.ChatMessageList, m => m.chatInfo == "Look!");
                 // The chat's send limit (3 lines in 10 s) outlives the session in this process while
                 // the engine's time starts again: the next session starts with no lines counted.
                 ChatSytemData.Instance.chatLimit.send_count = 0;

@@ -85,6 +85,21 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void AnotherPlayersDetailsFromTheFriendListShowThatPlayer()
+        {
+            using (var session = new GameSession("lordly"))
+            {
+                const string Tab = Root + "UIPrivateFriends/AllMain/MumberPanel/ScrollView/TabGrid/Tab_1/";
+                session.Click(Root + "UIMainMenu/Chat/FirendsNum");
+                session.Click(Tab + "Btn_Bg", 10);
+                session.Click(Tab + "infoPanel/itemGrid/20002/Btn_Oper", 10);
+                session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
+                Assert.Equal("Hilde#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                Assert.Equal("Power: 5,000", Text("UIPlayerInfo/Top/lbl_Power"));
+            }
+        }
+
+        [Fact]
         public void TheCityIsRenamedWithTheCityRenameItemFromTheTownHall()
         {
             using (var session = new GameSession("mayor"))

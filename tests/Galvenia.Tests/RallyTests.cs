@@ -32,11 +32,11 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
                 KingdomMapTests.Tap(session, 253, 248);
                 session.Click(KingdomMapTests.Panel + "BtnRoot/buildup", 30);
-                Assert.Equal(string.Format(I18N.T("mass_3"), 5), Text(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5/Label"));
-                session.Click(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/5", 60);
-                Assert.Equal(300, BattleMassDataMgr.Instance.MassLastTimer);
+                Assert.Equal(string.Format(I18N.T("mass_3"), 30), Text(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/30/Label"));
+                session.Click(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/30", 60);
+                Assert.Equal(1800, BattleMassDataMgr.Instance.MassLastTimer);
 
-                session.Host.Command("type " + Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 200");
+                session.Host.Command("type " + Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 150");
                 session.Host.Frames(10);
                 session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
 
@@ -45,12 +45,14 @@ namespace Galvenia.Tests
                 Assert.Equal("rallier", Text(Mass + "Top_info/Info/Top/Lbl_name"));
                 Assert.Equal("Osric", Text(Mass + "Top_info/Info/Lbl_targetName"));
                 Assert.Equal("Osric's Hold", Text(Mass + "Top_info/Info/Lbl_cityname"));
-                Assert.Equal("200/5,000", Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
+                // The rally's answer holds the time and the troops chosen.
+                Assert.Equal(1800, BattleMassDataMgr.Instance.JoinBattleMassTimer.totalTimer);
+                Assert.Equal("150/5,000", Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
                 // The rally's list: the leader's march first, with the alliance's tag and its troops.
                 const string First = Mass + "Drag_panel/Grid/Item(Clone)/massInfo/";
                 Assert.Equal("1", Text(First + "Lbl_order"));
                 Assert.Equal("(MNW)rallier", Text(First + "Lbl_name"));
-                Assert.Equal(I18N.T("mass_23") + ":200", Text(First + "Lbl_Dispatch"));
+                Assert.Equal(I18N.T("mass_23") + ":150", Text(First + "Lbl_Dispatch"));
             }
         }
 

@@ -430,6 +430,8 @@ namespace Galvenia.Tests
                 Assert.Equal(march_Type.zone_army_go, march.MType);
                 Assert.Equal(node, march.Target);
                 Assert.Equal(130, march.GetArmyNum());
+                // The answer's speeds draw its line on the map, and the march takes a march line.
+                Assert.Contains(DataMgr.Instance.AllBars, b => b.Type == TimeQueueType.March && b.MarchBarInfo != null && b.MarchBarInfo.marchID == 9501);
             }
         }
 
