@@ -10,7 +10,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The bag and shop: the main screen's bag button opens the items screen with the items the
     /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
-    /// gold prices, and buying one sends the purchase and reports it done.
+    /// gold prices, and buying one sends the purchase and reports it done; the mystical store from the
+    /// city's store building at lord level 6, its goods and a buy for gold.
     /// </summary>
     public class ShopTests
     {
@@ -53,6 +54,45 @@ namespace Galvenia.Tests
                 // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
                 Assert.True(Notified("prompt_info_24"));
+            }
+        }
+
+        [Fact]
+        public void TheMysticalStoreOpensAtLordLevelSixAndSellsItsGoodsForGoldButNotOneDearerThanTheGold()
+        {
+            const string Store = Root + "UIMystical_store/";
+            const string Goods = Store + "ShopContent/Darg_panel/ScrollView/GroupGrid/";
+            const string Pop = Root + "UIMysticalStoreItemPop/bg/top/";
+            // Below lord level 6 the store's building only tells when it opens.
+            using (var session = new GameSession("browser"))
+            {
+                session.Click("MainCity_2.0/Random/SecretStore22", 5);
+                Assert.True(NotifiedText(string.Format(I18N.T("stical_store_11"), 6)));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Mystical_store));
+            }
+            using (var session = new GameSession("merchantfriend", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
+            {
+                session.Click("MainCity_2.0/Random/SecretStore22", 60);
+                Assert.Equal("Merchant level 1", Text(Store + "MiddleInfo/Lbl"));
+                Assert.Equal("Golden Spire", Text(Goods + "15002/Lbl_name"));
+                Assert.Equal("-25%", Text(Goods + "15002/zhekou/Lbl"));
+                Assert.Equal("900", Text(Goods + "15002/Btn/Icons/Prices/Lbl_NowPrice"));
+                Assert.Equal("300", Text(Goods + "12001/Btn/Lbl"));
+
+                // The speed-up for 100 of the 500 gold: the row is sold out and the merchant's interest grows.
+                session.Click(Goods + "10101/Btn", 60);
+                Assert.Equal("5-Minute Speed-up", Text(Pop + "Bg_pop/lbl_Title"));
+                session.Click(Pop + "Btn", 30);
+                Assert.True(Notified("prompt_info_24"));
+                Assert.Equal(I18N.T("stical_store_6"), Text(Goods + "10101/Btn/Lbl"));
+                Assert.Equal("150/600", Text(Store + "MiddleInfo/Fore/Text"));
+
+                // The spire costs more than the gold: its price shows red, and the server's refusal offers gold.
+                session.Click(Goods + "15002/Btn", 60);
+                Assert.Equal(Color.red, GameObject.Find(Pop + "Btn/Lbl_num").GetComponent<UILabel>().color);
+                session.Click(Pop + "Btn", 30);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.NotEqual(I18N.T("stical_store_6"), Text(Goods + "15002/Btn/Lbl"));
             }
         }
     }
