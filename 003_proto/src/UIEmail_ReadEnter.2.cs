@@ -304,9 +304,6 @@ public class UIEmail_ReadEnter : UIBase
         }
     }
 
-    /// <summary>
-    /// Clears the static list and map, because a fresh open would otherwise append to stale items.
-    /// </summary>
     protected override void OnDestroy()
     {
         base.OnDestroy();
@@ -318,6 +315,9 @@ public class UIEmail_ReadEnter : UIBase
         curKey = string.Empty;
     }
 
+    /// <summary>
+    /// Clears the static list and map, because a fresh open would otherwise append to stale items.
+    /// </summary>
     public override void Dispose()
     {
         MEnterEmailList.Clear();

@@ -120,7 +120,7 @@ namespace GameServer
                     _ids[t.Name] = n.Key;
                 }
             }
-            // A number names an id that message_id lacks (the client's ProtoNewID numbers): its
+            // A number names an id that message_id lacks (ProtoNewID's numbers, given here): its
             // notifies, named by their class, are sent under that id.
             foreach (JProperty a in aliases != null ? aliases.Properties() : new JProperty[0])
             {

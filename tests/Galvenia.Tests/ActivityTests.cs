@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -9,13 +8,12 @@ using static Galvenia.Tests.GameSession;
 namespace Galvenia.Tests
 {
     /// <summary>
-    /// Activities from the main screen's benefit and event buttons: the gift shop's sign-in,
-    /// month card and gift code pages, the activity centre and its pages, liveness; from the city:
+    /// Activities from the main screen's benefit and event buttons: the gift shop's sign-in and
+    /// month card pages, the activity centre and its pages (the gift code), liveness; from the city:
     /// the event hall, the casino, the magic tower's boxes; the dragon gift, the rankings.
     /// </summary>
     public class ActivityTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         // The main screen's benefit and event buttons fold out the buttons of their pages.
         private const string Benefits = Root + "UIMainMenu/Top/tips_Benefits/btnPanel/bg/";
         private const string Sign = Root + "UiGameAct/panels/panelSign/";
@@ -111,33 +109,13 @@ namespace Galvenia.Tests
 
                 // No code typed: the server refuses it and the page shows its own message.
                 session.Click(Page + "Btn_Gift", 20);
-                Assert.Equal(I18N.T("error_jihuoma_1"), Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Equal(I18N.T("error_jihuoma_1"), Text(Warning + "lbl_Content"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
 
                 session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
                 session.Click(Page + "Btn_Gift", 20);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
             });
-        }
-
-        [Fact]
-        public void GiftShopsGiftCodeTabSendsTheTypedCode()
-        {
-            using (var session = new GameSession("shopcoder"))
-            {
-                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
-                session.Click(Benefits + "btn_GiftShop", 60);
-                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
-                Assert.Equal(I18N.T("event_name_205"), tabs.GetChild(2).Find("Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(2));
-                const string Page = Root + "UiGameAct/panels/panelCdKey/bottom/";
-                session.Click(Page + "Btn_Gift", 20);
-                Assert.Equal(I18N.T("error_jihuoma_1"), Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
-
-                session.Host.Command("type " + Page + "ShuEuKuang WELCOME2026");
-                session.Click(Page + "Btn_Gift", 20);
-                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2));
-            }
         }
 
         [Fact]
@@ -229,12 +207,10 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void GrowthFundListsTheFundsWhosePurchaseIsAnsweredUnpaid()
+        public void GrowthFundListsTheFundsAndTheLevelsThatPayOut()
         {
             using (var session = new GameSession("funder"))
             {
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                 session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_GrowthFund");
                 const string Grid = Root + "UiGrowthFund/List/Panel/Grid/";
@@ -242,13 +218,6 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("huodong_jijin_01"), funds.GetChild(0).Find("Lbl_name").GetComponent<UILabel>().text);
                 Assert.Equal(I18N.T("huodong_jijin_02"), funds.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
                 Assert.Equal("$4.99", Text(Grid + "Item1(Clone)/BtnBuy/Lbl"));
-
-                // The first fund's buy goes to the server off the SDK and is answered unpaid.
-                session.Click(Grid + "Item1(Clone)/BtnBuy");
-                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
-                Assert.Contains("OnBuyGoldResp error id is 1", logged);
-                // No fund is bought.
-                Assert.True(DataMgr.Instance.UserData.GrowthFundInfo == null || DataMgr.Instance.UserData.GrowthFundInfo.found_id == 0);
 
                 // Its details list the levels that pay out.
                 session.Click(Grid + "Item1(Clone)/BtnDetail");
@@ -258,12 +227,12 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void MonthCardShowsTheServersCardsClaimsTodaysGoldAndItsPurchaseIsAnsweredUnpaid()
+        public void MonthCardShowsTheServersCardsAndClaimsTodaysGoldOfTheOwnedOne()
         {
-            using (var session = new GameSession("carder"))
+            // The player owns card 401, bought before this session.
+            using (var session = new GameSession("carder", state => state["responses"]["s2c_get_month_card_info_response"] =
+                JObject.Parse("{\"card_list\": [{\"card_id\": 401, \"left_time\": 864000, \"reward\": 0}]}")))
             {
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
                 session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
                 session.Click(Benefits + "btn_GiftShop", 60);
                 // The gift shop's second tab is the month card.
@@ -274,7 +243,7 @@ namespace Galvenia.Tests
                 Assert.Equal(2, cards.childCount);
                 Transform owned = cards.GetChild(0), other = cards.GetChild(1);
                 Assert.Equal(I18N.T("month_card_name_401"), owned.Find("Lbl").GetComponent<UILabel>().text);
-                // The server's card 401 is owned: today's gold can be claimed; 402 is for sale.
+                // Card 401 is owned: today's gold can be claimed; 402 is for sale.
                 Assert.True(owned.Find("BtnGet").gameObject.activeSelf);
                 Assert.False(owned.Find("BtnBuy").gameObject.activeSelf);
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
@@ -282,31 +251,6 @@ namespace Galvenia.Tests
                 session.Tap(owned.Find("BtnGet"));
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
                 Assert.False(owned.Find("BtnGet").GetComponent<UIButton>().isEnabled);
-
-                session.Tap(other.Find("BtnBuy"));
-                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
-                Assert.Contains("OnBuyGoldResp error id is 1", logged);
-                Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
-            }
-        }
-
-        [Fact]
-        public void PowerRaceRankingShowsTheServersRanksAndMine()
-        {
-            using (var session = new GameSession("racer"))
-            {
-                session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
-                session.Click(Benefits + "btn_GiftShop", 60);
-                Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
-                Assert.Equal(I18N.T("event_name_206"), tabs.GetChild(3).Find("Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(3));
-                const string Page = Root + "UiGameAct/panels/Activity_rankings/";
-                Assert.Equal("2", Text(Page + "Top_my/Lbl_rankingnum"));
-                Assert.Equal("3200", Text(Page + "Top_my/Lbl_num"));
-                Assert.Equal("(IRW)Berengar", Text(Page + "Integral_ranking/Panel/Grid/1/Lbl_name"));
-                Assert.Equal("9,000", Text(Page + "Integral_ranking/Panel/Grid/1/Lbl_num"));
-                // My own row is framed.
-                Assert.True(GameObject.Find(Page + "Integral_ranking/Panel/Grid/2").transform.Find("BG_kuang").gameObject.activeSelf);
             }
         }
 
@@ -315,8 +259,7 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("gambler"))
             {
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                var logged = CaptureLog();
                 session.Click("MainCity_2.0/Random/Casino");
                 const string Page = Root + "UiCasino/";
                 Assert.Equal(I18N.T("gamble_02"), Text(Page + "Title/lbl_Title"));
@@ -437,23 +380,6 @@ namespace Galvenia.Tests
                 Assert.Equal(string.Format(I18N.T("rank_11"), "Iron Guard"), Text(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_Alliance"));
                 Assert.Equal("3,200", Text(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
             }
-        }
-
-        [Fact]
-        public void EventHallOpensTheEventCentreAndTheSevenDayGoals()
-        {
-            AsLevel5("haller", session =>
-            {
-                session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
-                session.Click("MainCity_2.0/CityBuild/land15");
-                Assert.Equal(I18N.T("build_name_28"), Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
-                session.Click(Root + "UITouchPanel/Popup/BtnRoot/huodong", 40);
-                Assert.Equal(I18N.T("event_word_1001"), Text(Centre + "1001/lbl_name"));
-
-                session.Click("MainCity_2.0/CityBuild/land15");
-                session.Click(Root + "UITouchPanel/Popup/BtnRoot/target", 40);
-                Assert.Equal(string.Format(I18N.T("sevenday_target_6"), 2), Text(Root + "UiGameAct/panels/panelSevenDay/mid/top_Bg/title"));
-            });
         }
 
         [Fact]

@@ -13,7 +13,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class AllianceMemberTests
     {
-        const string Root = "MainUICamera/UIRoot/Root/";
         const string Main = Root + "UIAllianceMain/AllMain/Mid/";
 
         static GameSession Member(string account)
@@ -22,15 +21,6 @@ namespace Galvenia.Tests
         }
 
         /// <summary>The label at the path, shown or not (a folded list's rows are hidden): unlike GameSession.Text, which reads a shown one.</summary>
-        static string Text(string path)
-        {
-            string[] parts = path.Split(new[] { '/' }, 5);
-            GameObject page = GameObject.Find(string.Join("/", parts, 0, 4));
-            Transform t = page != null ? page.transform.Find(parts[4]) : null;
-            Assert.True(t != null, "nothing at " + path);
-            return t.GetComponent<UILabel>().text;
-        }
-
         /// <summary>The alliance button, then the alliance scene's flag: the alliance's main screen.</summary>
         static void OpenAllianceMain(GameSession session)
         {
@@ -130,9 +120,9 @@ namespace Galvenia.Tests
                 const string Pop = Root + "UIAllianceMain/Popup/MemberPop/";
                 OpenAllianceMain(session);
                 session.Click(Main + "Btn_member");
-                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name"));
-                Assert.Equal("Corwin", Text(Tabs + "Tab_1/infoPanel/itemGrid/30002/lbl_Name"));
-                Assert.Equal("allyleader", Text(Tabs + "Tab_5/infoPanel/itemGrid/" + DataMgr.Instance.UserData.UserId + "/lbl_Name"));
+                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name", true));
+                Assert.Equal("Corwin", Text(Tabs + "Tab_1/infoPanel/itemGrid/30002/lbl_Name", true));
+                Assert.Equal("allyleader", Text(Tabs + "Tab_5/infoPanel/itemGrid/" + DataMgr.Instance.UserData.UserId + "/lbl_Name", true));
                 Assert.Equal("Members:1", Text(Tabs + "Tab_2/lbl_num"));
 
                 session.Click(Tabs + "Tab_2/Btn_Bg", 10);
@@ -140,7 +130,7 @@ namespace Galvenia.Tests
                 Assert.Equal("R2   Aelis", Text(Pop + "temp_BG/PosName"));
                 session.Click(Pop + "Grid/Btn_Up");
                 // The list asked again after the change shows her under the next rank.
-                Assert.Equal("Aelis", Text(Tabs + "Tab_3/infoPanel/itemGrid/30001/lbl_Name"));
+                Assert.Equal("Aelis", Text(Tabs + "Tab_3/infoPanel/itemGrid/30001/lbl_Name", true));
                 Assert.Null(GameObject.Find(Tabs + "Tab_2/infoPanel/itemGrid/30001"));
 
                 session.Click(Tabs + "Tab_1/Btn_Bg", 10);
@@ -191,8 +181,8 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Names + "Tab_2/input/spr_Input ...");
                 session.Click(Names + "Tab_2/btn_Confirm", 10);
                 Assert.Equal(I18N.T("prompt_info_62"),
-                    GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                    GameObject.Find(Warning + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Warning + "Btn_Confirm", 10);
                 Assert.Equal(I18N.T("union_rank_2"), DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[1]);
 
                 session.Click(Root + "UIAllianceEditName/Top/BuildFin/Btn_Return", 20);
@@ -293,15 +283,15 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search wrong");
                 session.Click(Pop + "Btn_all/Btn_Ok", 10);
                 Assert.Equal("验证码输入错误",
-                    GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content").GetComponent<UILabel>().text);
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                    GameObject.Find(Warning + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Warning + "Btn_Confirm", 10);
                 Assert.Equal(5, DataMgr.Instance.UserData.LeagueRank);
 
                 session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search " + Text(Pop + "Bottom_info/Lbl_info"));
                 session.Click(Pop + "Btn_all/Btn_Ok", 60);
                 Assert.Equal(4, DataMgr.Instance.UserData.LeagueRank);
                 Assert.Equal(30003, DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID);
-                Assert.Equal("Dunstan", Text(Tabs + "Tab_5/infoPanel/itemGrid/30003/lbl_Name"));
+                Assert.Equal("Dunstan", Text(Tabs + "Tab_5/infoPanel/itemGrid/30003/lbl_Name", true));
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -11,7 +12,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class ChatTests
     {
-        const string Root = "MainUICamera/UIRoot/Root/";
         const string Chat = Root + "UIChatSystem/";
 
         static List<string> Lines(string grid)

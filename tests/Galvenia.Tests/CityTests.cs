@@ -15,7 +15,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class CityTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Land = "MainCity_2.0/CityBuild/land";
 
         private static GameSession Start(string account)
@@ -39,18 +38,6 @@ namespace Galvenia.Tests
                 session.Host.Frame();
             }
             return session;
-        }
-
-        private static bool Shows(string path, string text)
-        {
-            GameObject go = GameObject.Find(Root + path);
-            return go != null && go.GetComponentsInChildren<UILabel>(true).Any(l => l.text == text);
-        }
-
-        private static bool PageShows(EUIPage page, string text)
-        {
-            UIData data = UIMgr.Instance.GetPage(page);
-            return data != null && data.UIGo != null && data.UIGo.GetComponentsInChildren<UILabel>(true).Any(l => l.text == text);
         }
 
         private static CityLandInfo LandInfo(int land)
@@ -111,7 +98,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2201");
                 Assert.Equal("Lumber Mill", Text("UIBuildingPop/Build/Title/lbl_Title"));
                 session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
-                Assert.True(PageShows(EUIPage.UI_ShowTips, I18N.T("build_info_10")), "no busy-queue message");
+                Assert.True(Texts(EUIPage.UI_ShowTips).Contains(I18N.T("build_info_10")), "no busy-queue message");
                 Assert.Null(LandInfo(6).Build);
             }
         }
@@ -125,8 +112,8 @@ namespace Galvenia.Tests
                 Assert.Equal("Barracks Lv.1", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
                 Assert.Equal("1/2", Text("UIBuildingPop/Build/Lab_BuildLV"));
-                Assert.True(Shows("UIBuildingPop/Build/ScrollView/Grid", "Food:"));
-                Assert.True(Shows("UIBuildingPop/Build/ScrollView/Grid", "[361C00]" + DataMgr.CurCastleInfo.GetResNum("food").ToString("N0") + "/300[-]"));
+                Assert.True(Texts("UIBuildingPop/Build/ScrollView/Grid").Contains("Food:"));
+                Assert.True(Texts("UIBuildingPop/Build/ScrollView/Grid").Contains("[361C00]" + DataMgr.CurCastleInfo.GetResNum("food").ToString("N0") + "/300[-]"));
 
                 // The details: each level's needs, from the building's level rows.
                 session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ButtonItem/btn_Detail");
@@ -309,7 +296,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.normal, academy.State);
-                Assert.True(PageShows(EUIPage.UI_Notify, "Academy Lv.1 built!"), "no built notice");
+                Assert.True(Texts(EUIPage.UI_Notify).Contains("Academy Lv.1 built!"), "no built notice");
                 Assert.Equal(470, DataMgr.Instance.UserData.Gold);
             }
         }

@@ -11,7 +11,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class ForgeTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Make = Root + "UIEquipForgeMake/DragPanel/Panel/Grid/";
         private const string Condition = Root + "UIEquipMakeCondition/";
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
@@ -13,7 +14,11 @@ namespace Galvenia.Tests
     /// </summary>
     public sealed class GameSession : IDisposable
     {
-        public readonly string Root;
+        /// <summary>The UI root that the screens' pages stand under.</summary>
+        public const string Root = "MainUICamera/UIRoot/Root/";
+        /// <summary>The warning dialog (a question, a refusal, an error) in front of the screens.</summary>
+        public const string Warning = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
+        public readonly string Checkout;
         public readonly string StatePath;
         public readonly GameServer.Server Server;
         public readonly Player.Host Host;
@@ -41,8 +46,8 @@ namespace Galvenia.Tests
             EngineLoop.Reset();
             new GameObject("TurnScene").AddComponent<TurnScene>();
             EngineLoop.RunFrame();
-            Root = Player.Host.FindCheckout(Path.GetDirectoryName(file));
-            StatePath = Path.Combine(Root, "stubs", "GameServer", statePath ?? "initial_state.json");
+            Checkout = Player.Host.FindCheckout(Path.GetDirectoryName(file));
+            StatePath = Path.Combine(Checkout, "stubs", "GameServer", statePath ?? "initial_state.json");
             if (change != null)
             {
                 JObject state = JObject.Parse(File.ReadAllText(StatePath));
@@ -56,7 +61,7 @@ namespace Galvenia.Tests
             _persistent = Path.Combine(Path.GetTempPath(), "galvenia-test-" + Guid.NewGuid().ToString("N"));
             Host = new Player.Host();
             Host.Output = s => { };
-            Host.Start("127.0.0.1:" + Server.Port, account, Path.Combine(Root, "Assets"), _persistent);
+            Host.Start("127.0.0.1:" + Server.Port, account, Path.Combine(Checkout, "Assets"), _persistent);
             if (enterCity)
             {
                 EnterCity();
@@ -110,12 +115,31 @@ namespace Galvenia.Tests
             Host.Frames(frames);
         }
 
-        /// <summary>The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when nothing shows there.</summary>
-        public static string Text(string path)
+        /// <summary>
+        /// The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when nothing shows there,
+        /// or with hidden, when the page (the whole path's fourth part) does not show (the label may be in a folded list).
+        /// </summary>
+        public static string Text(string path, bool hidden = false)
         {
-            GameObject go = GameObject.Find(path.StartsWith("MainUICamera/") ? path : "MainUICamera/UIRoot/Root/" + path);
-            Assert.True(go != null, "nothing shown at " + path);
-            return go.GetComponent<UILabel>().text;
+            string[] parts = (path.StartsWith("MainUICamera/") ? path : Root + path).Split(new[] { '/' }, 5);
+            GameObject go = GameObject.Find(string.Join("/", parts, 0, hidden ? 4 : parts.Length));
+            Transform t = go != null && hidden ? go.transform.Find(parts[4]) : go != null ? go.transform : null;
+            Assert.True(t != null, "nothing shown at " + path);
+            return t.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>The texts of the labels at and under the path (as Text's path), hidden ones too; none when nothing shows there.</summary>
+        public static string[] Texts(string path)
+        {
+            GameObject go = GameObject.Find(path.StartsWith("MainUICamera/") ? path : Root + path);
+            return go != null ? Array.ConvertAll(go.GetComponentsInChildren<UILabel>(true), l => l.text) : new string[0];
+        }
+
+        /// <summary>The texts of the page's labels, hidden ones too; none when the page does not show.</summary>
+        public static string[] Texts(EUIPage page)
+        {
+            UIData data = UIMgr.Instance.GetPage(page);
+            return data != null && data.UIGo != null ? Array.ConvertAll(data.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text) : new string[0];
         }
 
         /// <summary>Whether the notice shows the text of the key.</summary>
@@ -127,8 +151,15 @@ namespace Galvenia.Tests
         /// <summary>Whether the notice shows the text.</summary>
         public static bool NotifiedText(string text)
         {
-            UIData notify = UIMgr.Instance.GetPage(EUIPage.UI_Notify);
-            return notify != null && notify.UIGo != null && Array.Exists(notify.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == text);
+            return Array.IndexOf(Texts(EUIPage.UI_Notify), text) >= 0;
+        }
+
+        /// <summary>The lines that the game logs from now on (the requests it sends, its messages).</summary>
+        public static List<string> CaptureLog()
+        {
+            var logged = new List<string>();
+            Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+            return logged;
         }
 
         public void Dispose()

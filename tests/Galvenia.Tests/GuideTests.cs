@@ -17,12 +17,6 @@ namespace Galvenia.Tests
         private const string Talk = UiRoot + "GuideRoot/GuideTalk/";
         private const string TalkLabel = Talk + "npc_03(Clone)/newplayer_npc_03/Label";
 
-        private static bool Shows(string path, string text)
-        {
-            GameObject go = GameObject.Find(path);
-            return go != null && go.activeInHierarchy && go.GetComponent<UILabel>().text == text;
-        }
-
         private static int Saved
         {
             get { return DataMgr.Instance.UserData.LessonStep; }
@@ -35,7 +29,7 @@ namespace Galvenia.Tests
             using (var session = new GameSession("novice"))
             {
                 // The start's camera play opens the first step: the guide's talk.
-                Assert.True(session.FramesUntil(() => GuideMgr.Instance.IsGuideing && Shows(TalkLabel, I18N.T("guide_talk_1"))), "the guide did not start");
+                Assert.True(session.FramesUntil(() => GuideMgr.Instance.IsGuideing && Texts(TalkLabel).Contains(I18N.T("guide_talk_1"))), "the guide did not start");
                 session.Click(Talk + "collider", 5);
                 Assert.Equal(I18N.T("guide_talk_2"), Text(TalkLabel));
                 Assert.Equal(0, Saved);
@@ -43,7 +37,7 @@ namespace Galvenia.Tests
 
                 // The castle's land: the camera moves to it and the mask tells what to tap.
                 Assert.True(session.FramesUntil(() => Saved == 2), "the talk's step was not saved");
-                Assert.True(session.FramesUntil(() => Shows(UiRoot + "GuideCityMask/bottomLeft", I18N.T("guide_tip_castle")), 300), "the castle's land is not pointed at");
+                Assert.True(session.FramesUntil(() => Texts(UiRoot + "GuideCityMask/bottomLeft").Contains(I18N.T("guide_tip_castle")), 300), "the castle's land is not pointed at");
                 // A tap on another land is not the step's: the guide stays on the castle.
                 session.Click("MainCity_2.0/CityBuild/land3", 10);
                 Assert.Equal(2, Saved);
@@ -57,7 +51,7 @@ namespace Galvenia.Tests
                 session.Click(UiRoot + "GuideRoot/btn_Task", 5);
                 Assert.True(session.FramesUntil(() => Saved == 4), "the button's step was not saved");
                 Assert.NotNull(GameObject.Find(UiRoot + "Root/UIMainMenu/Bottom/Btns/btn_Task"));
-                Assert.True(session.FramesUntil(() => Shows(TalkLabel, I18N.T("guide_talk_3")), 30), "the reward talk did not follow");
+                Assert.True(session.FramesUntil(() => Texts(TalkLabel).Contains(I18N.T("guide_talk_3")), 30), "the reward talk did not follow");
             }
         }
 
@@ -67,7 +61,7 @@ namespace Galvenia.Tests
             // The server's attributes for this role hold the saved step 4.
             using (var session = new GameSession("resumer"))
             {
-                Assert.True(session.FramesUntil(() => GuideMgr.Instance.IsGuideing && Shows(TalkLabel, I18N.T("guide_talk_3"))), "the guide did not resume after step 4");
+                Assert.True(session.FramesUntil(() => GuideMgr.Instance.IsGuideing && Texts(TalkLabel).Contains(I18N.T("guide_talk_3"))), "the guide did not resume after step 4");
                 session.Click(Talk + "collider", 1);
 
                 Assert.True(session.FramesUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward) != null
@@ -77,7 +71,7 @@ namespace Galvenia.Tests
                 Assert.Contains("+2", shown);
 
                 // The reward closes by itself and the last talk follows; its click ends the guide.
-                Assert.True(session.FramesUntil(() => Saved == 5 && Shows(TalkLabel, I18N.T("guide_talk_4"))), "the last talk did not follow the reward");
+                Assert.True(session.FramesUntil(() => Saved == 5 && Texts(TalkLabel).Contains(I18N.T("guide_talk_4"))), "the last talk did not follow the reward");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Show_Guide_Reward));
                 session.Click(Talk + "collider", 5);
                 Assert.True(session.FramesUntil(() => Saved == GuideConstants.LastStep), "the last step was not saved");

@@ -12,7 +12,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class HeroTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string List = Root + "UIHeroList/ScrollView/UIGrid(Clone)/";
 
         [Fact]

@@ -12,7 +12,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class ItemUseTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Bag = Root + "UIItemBackpackAndShop/Backpack/Function_panel/Panel/Grid/";
         private const string Pop = Root + "UIUseItemPop/pop/";
 

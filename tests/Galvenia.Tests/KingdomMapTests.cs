@@ -12,7 +12,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class KingdomMapTests
     {
-        internal const string Root = "MainUICamera/UIRoot/Root/";
         internal const string Front = "MainUICamera/UIRoot/FrontRoot/";
         internal const string Panel = Root + "UITouchPanel/Popup/";
 
@@ -100,9 +99,9 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIKingdom/Wild/Coord/Click");
                 session.Host.Command("type " + Pop + "XInput -4");
                 session.Click(Pop + "btnSearch");
-                Assert.Equal(I18N.T("prompt_info_63"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Equal(I18N.T("prompt_info_63"), Text(Warning + "lbl_Content"));
                 Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
-                session.Click(Front + "UIShowTips/Confirm/Warning/Btn_Confirm");
+                session.Click(Warning + "Btn_Confirm");
 
                 session.Host.Command("type " + Pop + "XInput 300");
                 session.Host.Command("type " + Pop + "YInput 320");
@@ -152,7 +151,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("boss_name_2"), Text(Panel + "bm_Boss/lbl_Name"));
                 session.Click(Panel + "BtnRoot/attack", 20);
                 // A lord in no alliance is told to join one first.
-                Assert.Equal(I18N.T("world_boss_21"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Equal(I18N.T("world_boss_21"), Text(Warning + "lbl_Content"));
             }
         }
 
@@ -164,7 +163,7 @@ namespace Galvenia.Tests
             {
                 OpenMovePanel(session, 249, 251);
                 session.Click(Root + "UIMoveCastel/PropPanel/Info/Btn_move", 30);
-                Assert.Equal(I18N.T("move_error_1"), Text(Front + "UIShowTips/Confirm/Warning/lbl_Content"));
+                Assert.Equal(I18N.T("move_error_1"), Text(Warning + "lbl_Content"));
                 Assert.True(DataMgr.Instance.LandBuildingInfo[new Vctor2(250, 250)].CastleId == DataMgr.CCastleGuid, "the castle moved");
             }
 

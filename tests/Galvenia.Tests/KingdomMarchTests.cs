@@ -12,9 +12,7 @@ namespace Galvenia.Tests
     /// </summary>
     public class KingdomMarchTests
     {
-        const string Root = KingdomMapTests.Root;
         const string Prepare = Root + "UImarchPrepare/";
-        const string Tips = KingdomMapTests.Front + "UIShowTips/Confirm/Warning/";
 
         [Fact]
         public void GatheringSendsTheChosenTroopsAndTheMarchShowsInTheMarchList()
@@ -32,8 +30,8 @@ namespace Galvenia.Tests
 
                 // None chosen: the code's own message, and nothing is sent.
                 session.Click(Prepare + "Mid/Btn_March", 20);
-                Assert.Equal(I18N.T("prompt_info_59"), Text(Tips + "lbl_Content"));
-                session.Click(Tips + "Btn_Confirm", 10);
+                Assert.Equal(I18N.T("prompt_info_59"), Text(Warning + "lbl_Content"));
+                session.Click(Warning + "Btn_Confirm", 10);
                 Assert.Empty(DataMgr.Instance.AllMarchInfos);
 
                 session.Host.Command("type " + Grid + "101/NumSlider/spr_Input 200");
@@ -125,7 +123,7 @@ namespace Galvenia.Tests
                 KingdomMapTests.Tap(session, 252, 251);
                 session.Click(KingdomMapTests.Panel + "BtnRoot/attack", 60);
                 session.Click(Root + "UIMarch_Attack_Monster/MonsterPanel/Attack", 30);
-                Assert.Equal(I18N.T("prompt_info_76"), Text(Tips + "lbl_Content"));
+                Assert.Equal(I18N.T("prompt_info_76"), Text(Warning + "lbl_Content"));
                 Assert.NotNull(GameObject.Find(Root + "UIMarch_Attack_Monster"));
                 Assert.Empty(DataMgr.Instance.AllMarchInfos);
             }

@@ -11,7 +11,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class MagicTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Front = "MainUICamera/UIRoot/FrontRoot/";
         private const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
         private const string Cards = Root + "UIMagicCards/CardGrid/CardPanel/Grid_All/SearchItem0/";

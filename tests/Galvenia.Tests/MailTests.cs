@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -12,8 +13,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class MailTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
-
         [Fact]
         public void MailButtonListsTheServersMailsAndOpeningOneShowsItAndClaimsItsAttachment()
         {

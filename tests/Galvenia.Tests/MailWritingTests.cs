@@ -10,7 +10,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class MailWritingTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Write = Root + "UIEmail_Write/";
 
         [Fact]
@@ -202,11 +201,6 @@ namespace Galvenia.Tests
         }
 
         /// <summary>The labels' texts of an open page.</summary>
-        private static string[] Texts(EUIPage page)
-        {
-            return System.Array.ConvertAll(UIMgr.Instance.GetPage(page).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text);
-        }
-
         [Fact]
         public void ABattleReportOpensWithBothSidesFiguresAndItsDetailListsTheTroops()
         {

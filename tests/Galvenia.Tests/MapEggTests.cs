@@ -11,8 +11,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class MapEggTests
     {
-        const string Root = KingdomMapTests.Root;
-
         [Fact]
         public void AnEggTheServerListsShowsInTheCityAndTappingItGivesItsReward()
         {

@@ -14,13 +14,7 @@ namespace Galvenia.Tests
     /// </summary>
     public class PlayerTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string More = Root + "UIMoreMenu/ToolsPanel/ScrollView/ToolsGrid/btnTypeItem(Clone)/table/";
-
-        private static string[] Texts(string path)
-        {
-            return GameObject.Find(Root + path).GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
-        }
 
         [Fact]
         public void LordDetailsShowTheRoleAndTheRenameItemRenamesIt()
@@ -41,11 +35,10 @@ namespace Galvenia.Tests
                 Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
 
                 // A taken name: the server's error shows in the code's dialog, the name stays.
-                const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
                 session.Host.Command("type " + Root + "UIUseItemReName/TopInfo/ReNameInfo/Input Mordred");
                 session.Click(Root + "UIUseItemReName/UseButton", 40);
-                Assert.Equal(I18N.T("error_132"), GameObject.Find(Dialog + "lbl_Content").GetComponent<UILabel>().text);
-                session.Click(Dialog + "Btn_Confirm", 10);
+                Assert.Equal(I18N.T("error_132"), GameObject.Find(Warning + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Warning + "Btn_Confirm", 10);
                 Assert.Equal("lordly", DataMgr.Instance.UserData.UserName);
                 // The failed use leaves the page's button spent: the page is opened again.
                 session.Click(Root + "UIUseItemReName/Bg", 10);
@@ -126,9 +119,8 @@ namespace Galvenia.Tests
                 session.Tap(rows.GetChild(1).Find("item"), 10);
                 Assert.Equal(string.Format(I18N.T("city_face_4"), "Golden Spire"), Text(Dress + "Bottom/desc_bg/desc"));
                 session.Click(Root + Dress + "Bottom/Btn_jihuo", 10);
-                const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";
-                Assert.Equal(I18N.T("zhuangban_laiyuan_2"), GameObject.Find(Dialog + "lbl_Content").GetComponent<UILabel>().text);
-                session.Click(Dialog + "Btn_Confirm", 10);
+                Assert.Equal(I18N.T("zhuangban_laiyuan_2"), GameObject.Find(Warning + "lbl_Content").GetComponent<UILabel>().text);
+                session.Click(Warning + "Btn_Confirm", 10);
                 Assert.Equal(0, DataMgr.CurCastleInfo.FaceId);
 
                 // The owned look's use: the answer marks its row active and spends the button, the

@@ -11,8 +11,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class RallyTests
     {
-        const string Root = KingdomMapTests.Root;
-
         [Fact]
         public void RallyOnACastleShowsTheLeadersMarchInTheRallyScreen()
         {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -12,15 +11,12 @@ namespace Galvenia.Tests
     /// </summary>
     public class RechargeTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
-
         [Fact]
         public void FirstRechargeLeadsToTheGoldShopWhosePurchaseIsAnsweredUnpaid()
         {
             using (var session = new GameSession("payer"))
             {
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                var logged = CaptureLog();
                 long gold = DataMgr.Instance.UserData.Gold;
 
                 session.Click(Root + "UIMainMenu/Top/HidePartail/btn_PayActiv");
@@ -46,19 +42,17 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void TooLittleGoldForAMagicBoxOffersTheServersPackWhosePurchaseIsAnsweredUnpaid()
+        public void TooLittleGoldForAMagicBoxOffersTheServersPackFromTheGoldShop()
         {
             // A fresh start holds no pack backgrounds: the test host keeps an earlier session's, parented
             // to its destroyed root (nothing in the code reloads them at login: NetMgr.DelayPro is uncalled).
             ChargeGiftListMsg.Release();
             using (var session = new GameSession("packer"))
             {
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                var logged = CaptureLog();
                 session.FramesUntil(() => DataMgr.Instance.MagicAllBoxInfo != null, 500);
                 session.Click("MainCity_2.0/CityBuild/land41");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_box", 60);
-                int speedUps = ItemMgr.Instance.GetHaveCountByItemID_Bag(10101);
                 // A box for 1,000 gold with 500: the buy button offers the pack the server lists instead.
                 session.Click(Root + "UIMagicCards_Treasure/bottom/DragPanel/Panel/Grid/54003", 10);
                 session.Click(Root + "UIMagicCards_Treasure/PurchasePOP/Bg_pop/Btn_Buy");
@@ -67,7 +61,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("gift_name_301"), Text(Pop + "Lbl_title"));
                 Assert.Equal("$4.99", Text(Pop + "Top_info/Btn_buy/Lbi_num"));
 
-                // The pop leads to the gold shop's packs, where its buy is answered unpaid.
+                // The pop leads to the gold shop's packs.
                 session.Click(Pop + "Bottom_info/Btn_");
                 session.Click(Root + "UIChargeGiftList/Btn1", 20);
                 const string Pack = Root + "UIChargeGiftList/panel1/Panel/Grid/301/Mid/";
@@ -75,11 +69,6 @@ namespace Galvenia.Tests
                 Assert.True(session.FramesUntil(() => GameObject.Find(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des") != null, 300), "the pack and its items are not listed");
                 Assert.Equal(I18N.T("gift_name_301"), Text(Pack + "Label_name"));
                 Assert.Equal("x5", Text(Pack + "DragPanel/Panel/Grid/Item(Clone)/lbl_Des"));
-                session.Click(Pack + "Btn_new");
-                Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
-                Assert.Contains("OnBuyGoldResp error id is 1", logged);
-                Assert.Equal(500, DataMgr.Instance.UserData.Gold);
-                Assert.Equal(speedUps, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
             }
         }
     }

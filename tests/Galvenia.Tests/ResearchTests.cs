@@ -12,7 +12,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class ResearchTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Tree = Root + "UITechnology/Mid/DragPanel/Panel/Grid/";
         private const string Details = Root + "UITechnologyDetails/";
 

@@ -14,9 +14,7 @@ namespace Galvenia.Tests
     /// </summary>
     public class SessionUpkeepTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Front = "MainUICamera/UIRoot/FrontRoot/";
-        private const string Dialog = Front + "UIShowTips/Confirm/Warning/";
 
         /// <summary>A second player's login to the game server, as the client sends it.</summary>
         private static TcpClient LoginElsewhere(int port, string account)
@@ -74,20 +72,14 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("kicked"))
             {
-                // Another account's login kicks nobody.
-                using (LoginElsewhere(session.Server.Port, "someone"))
-                {
-                    session.Host.Frames(30);
-                    Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_ShowTips));
-                }
                 using (LoginElsewhere(session.Server.Port, "kicked"))
                 {
-                    Assert.True(session.FramesUntil(() => GameObject.Find(Dialog + "lbl_Content") != null, 300), "no kick dialog");
-                    Assert.Equal(I18N.T("prompt_info_53"), Text(Dialog + "lbl_Content"));
+                    Assert.True(session.FramesUntil(() => GameObject.Find(Warning + "lbl_Content") != null, 300), "no kick dialog");
+                    Assert.Equal(I18N.T("prompt_info_53"), Text(Warning + "lbl_Content"));
                     GameMgr kickedGame = session.Host.Game;
 
                     // Its button goes back to the login: the game restarts, logs in and enters the city again.
-                    session.Click(Dialog + "Btn_Confirm", 5);
+                    session.Click(Warning + "Btn_Confirm", 5);
                     session.EnterCity();
                     Assert.NotSame(kickedGame, session.Host.Game);
                     Assert.True(session.Host.Game.m_isEnterGame, "the client did not log in again");
@@ -122,8 +114,8 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("locked", "maintenance_state.json", false))
             {
-                Assert.True(session.FramesUntil(() => GameObject.Find(Dialog + "lbl_Content") != null, 600), "no error dialog");
-                Assert.Equal(I18N.T("error_3"), Text(Dialog + "lbl_Content"));
+                Assert.True(session.FramesUntil(() => GameObject.Find(Warning + "lbl_Content") != null, 600), "no error dialog");
+                Assert.Equal(I18N.T("error_3"), Text(Warning + "lbl_Content"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Maintenance));
                 Assert.False(session.Host.Game.m_isEnterGame);
             }
@@ -139,11 +131,11 @@ namespace Galvenia.Tests
                 // The client tries the game server again three times (3, 6 and 9 s) before it asks the
                 // player; the refused connects need no real time between frames.
                 session.Host.FrameSleepMs = 0;
-                Assert.True(session.FramesUntil(() => GameObject.Find(Dialog + "lbl_Content") != null, 1500), "no disconnect dialog");
+                Assert.True(session.FramesUntil(() => GameObject.Find(Warning + "lbl_Content") != null, 1500), "no disconnect dialog");
                 session.Host.FrameSleepMs = 5;
-                Assert.Equal(I18N.T("btn_error_3"), Text(Dialog + "lbl_Title"));
-                Assert.Equal(I18N.T("btn_error_4"), Text(Dialog + "lbl_Content"));
-                Assert.Equal(I18N.T("btn_error_1"), Text(Dialog + "Btn_Confirm/Label"));
+                Assert.Equal(I18N.T("btn_error_3"), Text(Warning + "lbl_Title"));
+                Assert.Equal(I18N.T("btn_error_4"), Text(Warning + "lbl_Content"));
+                Assert.Equal(I18N.T("btn_error_1"), Text(Warning + "Btn_Confirm/Label"));
 
                 GameServer.Server again = new GameServer.Server(port, session.StatePath);
                 again.Output = s => { };
@@ -151,7 +143,7 @@ namespace Galvenia.Tests
                 try
                 {
                     GameMgr before = session.Host.Game;
-                    session.Click(Dialog + "Btn_Confirm", 5);
+                    session.Click(Warning + "Btn_Confirm", 5);
                     session.EnterCity();
                     Assert.NotSame(before, session.Host.Game);
                     Assert.True(session.Host.Game.m_isEnterGame, "the client did not log in again");

@@ -9,16 +9,15 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The bag and shop: the main screen's bag button opens the items screen with the items the
-    /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
-    /// gold prices, and buying one sends the purchase and reports it done.
+    /// server sent at login and the player's gold, and its shop tab lists the shop's goods with
+    /// their gold prices (ItemUseTests buys one).
     /// </summary>
     public class ShopTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Page = Root + "UIItemBackpackAndShop/";
 
         [Fact]
-        public void BagButtonShowsTheServersItemsAndTheShopsGoodsAndBuysOneWithGold()
+        public void BagButtonShowsTheServersItemsAndTheShopsGoods()
         {
             using (var session = new GameSession("shopper"))
             {
@@ -46,13 +45,6 @@ namespace Galvenia.Tests
                     row.Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
                 Assert.Equal(I18N.T(ConfigMgr.Instance.getValue(itemId, "key_name", "item_bag")),
                     row.Find("Lbl_info").GetComponent<UILabel>().text);
-
-                session.Click(Page + "Shopping_MallUI /Function_panel/Panel/Grid/" + itemId + "/BuyButton");
-                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
-                session.Click(Root + "UIShopItemPop/bg/top/Btn", 20);
-                // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
-                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
-                Assert.True(Notified("prompt_info_24"));
             }
         }
     }

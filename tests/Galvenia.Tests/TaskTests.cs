@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -14,7 +13,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class TaskTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Line = Root + "UIMainMenu/Top/HidePartail/Task";
 
         private static GameObject Row(string grid, string row, string part)
@@ -188,10 +186,9 @@ namespace Galvenia.Tests
         public void AnEmptyTaskAnswerIsNotAskedAgainAndAgain()
         {
             // A lord with no task: the task line asks the server once, and an empty answer ends it.
-            var logged = new List<string>();
             using (var session = new GameSession("idler", state => ((JObject)state["responses"]).Remove("s2c_task_response")))
             {
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                var logged = CaptureLog();
                 session.Host.Frames(200);
                 Assert.Equal(0, DataMgr.Instance.TaskMgr.GetFirstTask());
                 Assert.True(logged.Count(l => l.Contains("req:MSG_ID_task_request")) <= 1, "the task list was asked again after an empty answer");

@@ -13,7 +13,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class TroopsTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Training = Root + "UITraining/Mid/";
         private const string Kinds = Training + "InfoPan_Train/PanelBg/TypeView/Normal/table/";
 
@@ -415,8 +414,8 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + grid + "10001/Kuang2 0");
                 session.Host.Command("type " + grid + "10002/Kuang2 0");
                 session.Click(page + "Mid_2/Bottom/Btn", 20);
-                Assert.Equal("Choose the troops to send first.", Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/Btn_Confirm", 10);
+                Assert.Equal("Choose the troops to send first.", Text(Warning + "lbl_Content"));
+                session.Click(Warning + "Btn_Confirm", 10);
 
                 // Eighty swordsmen and the archers' 50 (no more than the city holds) march to the node.
                 session.Host.Command("type " + grid + "10001/Kuang2 80");
