@@ -116,8 +116,9 @@ namespace Galvenia.Tests
         }
 
         /// <summary>
-        /// The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when nothing shows there,
-        /// or with hidden, when the page (the whole path's fourth part) does not show (the label may be in a folded list).
+        /// The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when
+        /// nothing shows there. With hidden, the label may stand in a hidden part (a folded list) of the page
+        /// that shows, the whole path's fourth part.
         /// </summary>
         public static string Text(string path, bool hidden = false)
         {
