@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Galvenia.Tests.GameSession;
 
 namespace Galvenia.Tests
 {
@@ -10,7 +11,6 @@ namespace Galvenia.Tests
     /// </summary>
     public class ChatTests
     {
-        const string Root = "MainUICamera/UIRoot/Root/";
         const string Chat = Root + "UIChatSystem/";
 
         static List<string> Lines(string grid)

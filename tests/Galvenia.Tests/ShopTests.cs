@@ -10,16 +10,15 @@ namespace Galvenia.Tests
     /// <summary>
     /// The bag and shop: the main screen's bag button opens the items screen with the items the
     /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
-    /// gold prices, and buying one sends the purchase and reports it done; the mystical store from the
+    /// gold prices and its buy pop starts at one (ItemUseTests buys one); the mystical store from the
     /// city's store building at lord level 6, its goods and a buy for gold.
     /// </summary>
     public class ShopTests
     {
-        private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Page = Root + "UIItemBackpackAndShop/";
 
         [Fact]
-        public void BagButtonShowsTheServersItemsAndTheShopsGoodsAndBuysOneWithGold()
+        public void BagButtonShowsTheServersItemsAndTheShopsGoods()
         {
             using (var session = new GameSession("shopper"))
             {
@@ -53,10 +52,6 @@ namespace Galvenia.Tests
                 // The quantity starts at one (the prefab's slider starts at 0), not at what the gold allows.
                 Assert.Equal("1", GameObject.Find(Root + "UIShopItemPop/bg/top/Bottom_info/Input_Num").GetComponent<UIInput>().value);
                 Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"), Text(Root + "UIShopItemPop/bg/top/Btn/Lbl_num"));
-                session.Click(Root + "UIShopItemPop/bg/top/Btn", 20);
-                // The server's answer closes the quantity pop and reports the purchase (the report shows 1.5 s).
-                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Item_Pop));
-                Assert.True(Notified("prompt_info_24"));
             }
         }
 
