@@ -6,6 +6,6 @@
 /// </summary>
 public sealed class EVENT
 {
-    public const int SYSTEM_CHANGLIST = 6300;
+    public const int SYSTEM_CHANGLIST = ECoreEventType.EID_Up_System_Research;
     public const int SYSTEM_UPTARGET = 6301;
 }

@@ -31,7 +31,7 @@ public sealed class EventEnum
     public const int Evt_AddMainUINotify = ECoreEventType.EID_AddNotify;
     public const int Evt_AddShowAward = ECoreEventType.EID_Up_Show_Award;
     public const int Evt_AddTipsUINotify = 2217;
-    public const int Evt_ChangeGold = 2218;
+    public const int Evt_ChangeGold = ECoreEventType.EID_MainMenuRefresh;
     public const int Evt_ClickBarracksGuide = 2219;
     public const int Evt_CloseUIPage = ECoreEventType.EID_OnUiClosed;
     public const int Evt_KL_ClearLandLight = 2220;

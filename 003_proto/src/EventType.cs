@@ -7,7 +7,7 @@
 public sealed class EventType
 {
     public const int AddFace = ECoreEventType.EID_CurrentCastleFaceIdChanged;
-    public const int Alliance_Send_Single_Help = 2601;
+    public const int Alliance_Send_Single_Help = EventConst.ALLIANCE_UPDATE_SINGLE_HELP;
     public const int ChangeMap_Event = ECoreEventType.EID_ChangMap_Event;
     public const int ChangeMap_Link = ECoreEventType.EID_ChangeMap_Link;
     public const int CityLoadDone = ECoreEventType.EID_CityLoadDone;

@@ -152,7 +152,7 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void HelpListsTheMembersRequestsAndHelpingAllSendsTheHelpAndEmptiesIt()
+        public void HelpListsTheMembersRequestsAndARowsHelpOrHelpingAllSendsTheHelpAndEmptiesIt()
         {
             using (var session = Member("allyhelper"))
             {
@@ -164,6 +164,12 @@ namespace Galvenia.Tests
                 Assert.Equal("Aelis", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
                 Assert.Equal("Lv 1 Castle: building", grid.GetChild(0).Find("lbl_HelpInfo").GetComponent<UILabel>().text);
                 Assert.Equal("Corwin", grid.GetChild(1).Find("lbl_PName").GetComponent<UILabel>().text);
+
+                // Aelis's own Help button sends her help alone: her row leaves, Corwin's stays.
+                session.Tap(grid.GetChild(0).Find("Btn_Help"));
+                Assert.Equal(1, grid.childCount);
+                Assert.Equal("Corwin", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
+                Assert.True(NotifiedText("You helped: +40 contribution and +20 prosperity."));
 
                 session.Click(Help + "Bottom/Btn_HelpAll");
                 // The helped rows leave the list.

@@ -42,6 +42,8 @@ namespace Galvenia.Tests
 
                 UserLeague mine = DataMgr.Instance.LeagueData.UserLeagueInfo;
                 Assert.Equal((int)session.State["responses"]["s2c_league_create_response"]["league_info"]["league_id"], DataMgr.Instance.LeagueData.SelfLeagueID);
+                // The server's attribute notify after the answer makes the player a member (the world boss reads it).
+                Assert.Equal(DataMgr.Instance.LeagueData.SelfLeagueID, DataMgr.Instance.UserData.LeagueId);
                 Assert.Equal("Moonwatch", mine.LeagueName);
                 Assert.Equal("MNW", mine.LeagueTag);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));

@@ -293,6 +293,7 @@ namespace Galvenia.Tests
                 Assert.Equal(buildState.normal, LandInfo(4).Build.State);
                 Assert.Null(LandTimer(4));
                 Assert.Equal(350, DataMgr.Instance.UserData.Gold);
+                Assert.Equal("350", Text("UIMainMenu/Top/HidePartail/Gold/lbl_Num"));
             }
         }
 

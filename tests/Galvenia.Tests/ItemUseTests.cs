@@ -118,6 +118,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
                 Assert.Equal("300", GameObject.Find(Page + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
                 Assert.Equal(300, DataMgr.Instance.UserData.Gold);
+                Assert.Equal("300", Text(Root + "UIMainMenu/Top/HidePartail/Gold/lbl_Num"));
                 Assert.Equal(3, ItemMgr.Instance.GetHaveCountByItemID_Bag(12001));
 
                 // 1,000 gold with 300: the server refuses and the code offers gold instead.

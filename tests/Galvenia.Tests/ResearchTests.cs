@@ -147,6 +147,14 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("policies_name_51"), rows.GetChild(0).Find("Label_Title").GetComponent<UILabel>().text);
                 Assert.True(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
                 Assert.False(rows.GetChild(1).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
+                // The standing army is adopted from its row: on the server's answer the list shows it adopted.
+                session.Tap(rows.GetChild(0).Find("Btn_Research"));
+                session.Click(Pop + "Bottom/Btn_right");
+                Assert.Equal(3, rows.childCount);
+                Transform army = rows.GetChild(2);
+                Assert.Equal(I18N.T("policies_name_51"), army.Find("Label_Title").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("system_22"), army.Find("Btn_Research/Lbl_NEW").GetComponent<UILabel>().text);
+                Assert.False(army.Find("Btn_Research").GetComponent<UIButton>().isEnabled);
                 session.Click(Root + "UISystemCountry/Top/Btn_Return", 10);
 
                 // The freedom tree with the server's levels.
