@@ -186,6 +186,31 @@ namespace Galvenia.Tests
             }
         }
 
+        [Fact]
+        public void TheCastleMovesItemsButtonFollowsThePreviewAndRefusesAPointBesideAnotherCastle()
+        {
+            using (var session = OnMap("nearmover"))
+            {
+                const string Move = Root + "UITouchPanel_Moved/PlayerBuild/";
+                Tap(session, 249, 251);
+                session.Click(Panel + "BtnRoot/teleport", 60);
+                session.Click(Move + "Btn_Panel/Tweenpos/Top/Btn_Move", 30);
+                UIButton items = GameObject.Find(Move + "Btn_Panel/Tweenpos/bottom/Btn_Prop").GetComponent<UIButton>();
+
+                // The map's drag reads the finger through FingerGestures, which the player's drag
+                // doesn't feed: the camera moves the preview as the map's own GotoTargetPosition does.
+                KindomSceneMgr.Instance.GotoTargetPosition(DataMgr.CKingID, new Vctor2(245, 255), false);
+                session.Host.Frames(60);
+                Assert.True(items.isEnabled);
+
+                // Beside Osric's castle: the items button turns off; the tip tells the green places.
+                KindomSceneMgr.Instance.GotoTargetPosition(DataMgr.CKingID, new Vctor2(252, 249), false);
+                session.Host.Frames(60);
+                Assert.False(items.isEnabled);
+                Assert.Equal(I18N.T("map_tips_04"), Text(Move + "lbl_Tip"));
+            }
+        }
+
         /// <summary>An empty tile's move button, then the item way: the move panel aimed at the map's centre.</summary>
         static void OpenMovePanel(GameSession session, int x, int y)
         {
