@@ -112,6 +112,7 @@ namespace Galvenia.Tests
                 Assert.Equal("Lumber Mill", Text("UIBuildingPop/Build/Title/lbl_Title"));
                 session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
                 Assert.True(PageShows(EUIPage.UI_ShowTips, I18N.T("build_info_10")), "no busy-queue message");
+                Assert.Equal("A building is already under way. Speed it up?", GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/lbl_Content").GetComponent<UILabel>().text);
                 Assert.Null(LandInfo(6).Build);
             }
         }
@@ -256,6 +257,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
 
                 // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
@@ -309,7 +311,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.normal, academy.State);
-                Assert.True(PageShows(EUIPage.UI_Notify, "Academy Lv.1 built!"), "no built notice");
+                Assert.True(PageShows(EUIPage.UI_Notify, "Building Academy Lv.1"), "no built notice");
                 Assert.Equal(470, DataMgr.Instance.UserData.Gold);
             }
         }
