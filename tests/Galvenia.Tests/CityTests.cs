@@ -99,6 +99,7 @@ namespace Galvenia.Tests
                 Assert.Equal("Lumber Mill", Text("UIBuildingPop/Build/Title/lbl_Title"));
                 session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
                 Assert.True(Texts(EUIPage.UI_ShowTips).Contains(I18N.T("build_info_10")), "no busy-queue message");
+                Assert.Equal("A building is already under way. Speed it up?", GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/lbl_Content").GetComponent<UILabel>().text);
                 Assert.Null(LandInfo(6).Build);
             }
         }
@@ -243,6 +244,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
 
                 // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
@@ -297,7 +299,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.normal, academy.State);
-                Assert.True(Texts(EUIPage.UI_Notify).Contains("Academy Lv.1 built!"), "no built notice");
+                Assert.True(Texts(EUIPage.UI_Notify).Contains("Building Academy Lv.1"), "no built notice");
                 Assert.Equal(470, DataMgr.Instance.UserData.Gold);
             }
         }
