@@ -13,7 +13,7 @@ public sealed class Events
     public const int ACT_FAV_REWARD_RESP = 3502;
     public const int ACT_MONTH_CARD_REWARD_RESP = ECoreEventType.EID_OnGetMonthCardReward;
     public const int ACTIVITY_LIST_RESP = ECoreEventType.EID_ActivityListChanged;
-    public const int ATTR_INFO_UPDATED = 3504;
+    public const int ATTR_INFO_UPDATED = EventID.EVENT_UI_PLAYERATT_UPDATE;
     public const int DevelopUpgrade = ECoreEventType.EID_SetTechPanel;
     public const int RefreshProgressBar = 3506;
     public const int SHOW_FUND_UI = 3507;

@@ -71,6 +71,23 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void LordDetailsListTheFiguresOfEachTabAndAnotherPlayersDetailsOnlyThoseShownToAll()
+        {
+            using (var session = new GameSession("veteran"))
+            {
+                const string Bottom = "UIPlayerInfo/Mid/ScrollView/BottomInfo";
+                session.Click(Root + "UIMainMenu/Top/HidePartail/Strength", 60);
+                Assert.Equal(new[] { "Battles won：", "12", "Battles lost：", "3", "Enemy troops destroyed：", "1,450", "Battles", "Honor：", "200", "Renown" }, Texts(Bottom));
+
+                // Berengar, of another alliance, from his chat line: the rows for all players only, with his figures.
+                session.Click(Root + "UIPlayerInfo/Title/btn_Close", 10);
+                session.Click(Root + "UIMainMenu/Chat");
+                session.Click(Root + "UIChatSystem/Mid/DragPanel/Panel/Grid/otherInfo(Clone)/head", 60);
+                Assert.Equal(new[] { "Battles won：", "40", "Battles lost：", "7", "Battles" }, Texts(Bottom));
+            }
+        }
+
+        [Fact]
         public void LordDetailsInAnAllianceShowItsTagAndItsButtonOpensIt()
         {
             using (var session = new GameSession("lordly", "alliance_member.json"))
