@@ -101,6 +101,32 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void FishingFleetsFinishedAtItsLastLevelStillOpensTheAcademyAndItsDetailsShowItsBonus()
+        {
+            // Food enough for Fishing Fleets (9,000).
+            using (var session = new GameSession("fisher", state => state["responses"]["s2c_castle_resourece_response"]["food"]["res_current_value"] = 10000))
+            {
+                OpenTree(session);
+                session.Click(Tree + "10202/main_bg");
+                Assert.Equal("--", Text(Details + "Mid/BG1/Lbl_Info2"));
+                Assert.Equal("5%", Text(Details + "Mid/BG2/Lbl_Info4"));
+                session.Click(Details + "Upper_bg/Btn_Item1/btn_develop");
+                OpenTree(session);
+                session.Click(Tree + "10202/main_bg");
+                session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
+                session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
+                Assert.Equal(1, DataMgr.Instance.TechMgr.GetCityTechInfo(10202).Level);
+
+                OpenTree(session);
+                Assert.Equal("1/1", Text(Tree + "10202/main_bg/lbl_Lv"));
+                session.Click(Tree + "10202/main_bg");
+                Assert.Equal("5%", Text(Details + "Mid/BG1/Lbl_Info2"));
+                Assert.Equal("--", Text(Details + "Mid/BG2/Lbl_Info4"));
+            }
+        }
+
+        [Fact]
         public void MoreMenuOpensThePoliciesWithTheirExplanationAndTheTechnologyTree()
         {
             using (var session = new GameSession("scholar"))
