@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -107,6 +108,29 @@ namespace Galvenia.Tests
                 Assert.Equal(1, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[1003].card_State);
                 Assert.False(GameObject.Find(Card(1003)).transform.Find("spr_Lock").gameObject.activeSelf);
                 Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_CardItem(1003));
+            }
+        }
+
+        [Fact]
+        public void HolyShieldsPageShowsItsUnlockAndItsNextLevelOnceTheAnswerUnlocksIt()
+        {
+            // The player holds Holy Shield's piece.
+            using (var session = new GameSession("paladin", state => ((JArray)state["responses"]["s2c_getplayeritem_response?type=6"]["ItemGroup"]).Add(JObject.Parse("{\"Item_Id\": 10001, \"Item_count\": 1}"))))
+            {
+                const string Up = Front + "UICardsUpGrade/";
+                string power = I18N.T("magic_tips_01");
+                OpenCards(session);
+                session.Click(Card(10001), 60);
+                Assert.Equal("[D4AC8C]" + power + " 0[-] [00F600](+10)[-]", Text(Up + "MagicLevel/cardPower"));
+                Assert.Equal("[00F600]1/1[-]", Text(Up + "MagicLevel/ResCount/lbl_Count"));
+                session.Click(Up + "btn_Upgrade0", 150);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_CardsUpGrade));
+                Assert.Equal(1, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[10001].level);
+
+                // Opened again: level 2's power over level 1's.
+                session.Click(Card(10001), 60);
+                session.Click(Up + "btn_Upgrade0");
+                Assert.Equal("[D4AC8C]" + power + " 10[-] [00F600](+10)[-]", Text(Up + "UpdateInfo/cardPower"));
             }
         }
 
