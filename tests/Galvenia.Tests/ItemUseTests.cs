@@ -120,7 +120,8 @@ namespace Galvenia.Tests
                 Assert.Equal(300, DataMgr.Instance.UserData.Gold);
                 Assert.Equal(3, ItemMgr.Instance.GetHaveCountByItemID_Bag(12001));
 
-                // 1,000 gold with 300: the server refuses and the code offers gold instead.
+                // 1,000 gold with 300 on the resources tab: the server refuses and the code offers gold instead.
+                session.Click(Page + "TabGroup/Bottom/Btn_resource", 10);
                 session.Click(Shop + "20101/BuyButton", 20);
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));

@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -183,6 +184,34 @@ namespace Galvenia.Tests
                 Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
                 Assert.False(DataMgr.Instance.LandBuildingInfo.ContainsKey(new Vctor2(250, 250)), "the castle is still at its old point");
                 Assert.Equal(0, ItemMgr.Instance.GetHaveCountByItemID_Bag(13002));
+            }
+        }
+
+        [Fact]
+        public void WithoutTheMoveItemThePanelBuysAndUsesItForItsPrice()
+        {
+            // No move item in the bag and no allies' troops in the city.
+            using (var session = new GameSession("buyingmover", state =>
+            {
+                state["responses"]["s2c_get_aid_army_response"] = new JObject();
+                ((JArray)state["responses"]["s2c_getplayeritem_response"]["ItemGroup"]).Where(i => (int)i["Item_Id"] == 13002).ToList().ForEach(i => i.Remove());
+            }))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                Tap(session, 249, 251);
+                session.Click(Panel + "BtnRoot/teleport", 60);
+                session.Click(Root + "UITouchPanel_Moved/PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop", 60);
+                const string Info = "UIMoveCastel/PropPanel/Info/";
+                Assert.Equal(string.Format(I18N.T("move_6"), 0), Text(Info + "ItemPic/lbl_count"));
+                Assert.Equal(I18N.T("item_des_13002"), Text(Info + "lbl_des"));
+                Assert.Equal(I18N.T("btn_buyandsue"), Text(Info + "Btn_move/Label"));
+                Assert.Equal("300", Text(Info + "Btn_move/lbl_count"));
+
+                session.Click(Root + Info + "Btn_move", 150);
+                PointInfo point;
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(249, 251), out point), "no castle at the new point");
+                Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
+                Assert.Equal(200, DataMgr.Instance.UserData.Gold);
             }
         }
 

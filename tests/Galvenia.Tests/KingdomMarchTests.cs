@@ -180,5 +180,33 @@ namespace Galvenia.Tests
                 Assert.Equal(new Vctor2(250, 250), home.Target);
             }
         }
+
+        [Fact]
+        public void AMarchIsRecalledWithTheRecallItemBoughtFromItsSpeedUpPage()
+        {
+            using (var session = KingdomMapTests.OnMap("caller"))
+            {
+                KingdomMapTests.Tap(session, 248, 252);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/occupation", 60);
+                session.Host.Command("type " + Prepare + "Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 200");
+                session.Click(Prepare + "Mid/Btn_March", 60);
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                session.Click(Root + "UImarchList/ListBg/ItemPanel/Grid/101/ItemGrid/9001/Btns/Btn_1");
+
+                // The recall page lists the recall item, none held, for its price.
+                const string Item = "UISpeedUp/ListBg/ItemPanel/Grid/43201/";
+                Assert.Equal(I18N.T("item_43201"), Text("UISpeedUp/Top/TopBg/Label"));
+                Assert.Equal(I18N.T("item_name_43201"), Text(Item + "NameLable"));
+                Assert.Equal("200", Text(Item + "BuyButton/pricegold"));
+                session.Click(Root + Item + "BuyButton", 30);
+
+                // The server's march event turns it home; the page closes.
+                Assert.Null(GameObject.Find(Root + "UISpeedUp"));
+                marchinfo home = DataMgr.Instance.marchingInfoDictionary[9001];
+                Assert.Equal(march_Type.resource_back, home.MType);
+                Assert.Equal(new Vctor2(250, 250), home.Target);
+                Assert.Equal(300, DataMgr.Instance.UserData.Gold);
+            }
+        }
     }
 }

@@ -172,7 +172,7 @@ namespace Galvenia.Tests
                 Assert.Equal(2, grid.childCount);
                 Assert.Equal(string.Format(I18N.T("item_name_13001"), 1), grid.GetChild(0).Find("Lbl_info").GetComponent<UILabel>().text);
                 Assert.Equal("00:08:20", grid.GetChild(0).Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
-                Assert.Equal(string.Format(I18N.T("item_name_13002"), 2), grid.GetChild(1).Find("Lbl_info").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("item_name_13011"), 2), grid.GetChild(1).Find("Lbl_info").GetComponent<UILabel>().text);
                 Assert.Equal("[FF2200]" + string.Format(I18N.T("magic_produce_07"), 5) + "[-]", grid.GetChild(1).Find("lblLock").GetComponent<UILabel>().text);
                 Assert.False(grid.GetChild(1).Find("BuyButton").gameObject.activeSelf);
 

@@ -55,5 +55,20 @@ namespace Galvenia.Tests
                 Assert.True(Notified("prompt_info_24"));
             }
         }
+
+        [Fact]
+        public void TheShopsResourcesTabListsTheResourceGoodsWithTheirPrices()
+        {
+            using (var session = new GameSession("stocker"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
+                session.Click(Page + "TabGroup/Top/Btn_Shop");
+                session.Click(Page + "TabGroup/Bottom/Btn_resource", 10);
+                Transform goods = GameObject.Find(Page + "Shopping_MallUI /Function_panel/Panel/Grid").transform;
+                Assert.Equal(new[] { "20101", "20102", "20201" }, goods.Cast<Transform>().Select(t => t.name).ToArray());
+                Assert.Equal("400", goods.Find("20102/BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("item_name_20201"), goods.Find("20201/Lbl_info").GetComponent<UILabel>().text);
+            }
+        }
     }
 }

@@ -97,6 +97,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("item_name_14301"), reload.Find("Label_Name").GetComponent<UILabel>().text);
                 Assert.True(reload.Find("BtnPurchase").gameObject.activeSelf);
                 Assert.False(reload.Find("BtnUse").gameObject.activeSelf);
+                Assert.Equal("100", reload.Find("BtnPurchase/Bg_Black/Label_Price").GetComponent<UILabel>().text);
             }
         }
 
