@@ -8,6 +8,6 @@ public enum EventConstans
 {
     Event_Chapter_Change_Task = 4700,
     Event_Chapter_Receive_Prize = ECoreEventType.EID_GetChapterGift,
-    Event_Chapter_Task_Completed = 4701,
+    Event_Chapter_Task_Completed = ECoreEventType.EID_CloseChapterUI,
     Event_Task_Chapter_Complete = 4702,
 }

@@ -8,6 +8,6 @@ public sealed class NotifyTypes
 {
     public const int ChapterGuide = 6100;
     public const int ChapterMouldeAutoShow = 6101;
-    public const int ChapterMouldeClose = 6102;
+    public const int ChapterMouldeClose = ECoreEventType.EID_CloseChapterUI;
     public const int TouchPanel = 6103;
 }

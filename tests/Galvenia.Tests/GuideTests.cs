@@ -9,7 +9,8 @@ namespace Galvenia.Tests
     /// The new role's guide (player_guide): its talk, the castle land and the items button that the
     /// steps point at, each moved on by the user's click and saved (the server tells the saved step
     /// back as the lesson-step attribute); the reward talk shows the guide's reward; a role resumes
-    /// after its saved step, and a role whose saved step is the last gets no guide.
+    /// after its saved step, and a role whose saved step is the last gets no guide; a claimed
+    /// chapter's reward starts the chapter's guide, its page, which a tap ends.
     /// </summary>
     public class GuideTests
     {
@@ -99,6 +100,23 @@ namespace Galvenia.Tests
                 // Out of the guide every land answers its tap: the castle's opens its panel.
                 session.Click("MainCity_2.0/CityBuild/land1");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
+            }
+        }
+
+        [Fact]
+        public void AClaimedChaptersRewardOpensTheChapterPageWhoseTapEndsItsGuide()
+        {
+            using (var session = new GameSession("chaptered"))
+            {
+                const string Root = UiRoot + "Root/";
+                session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
+                session.Click(Root + "UiChapterReward/NoSuo/Btn_lingqu");
+                session.Click(Root + "UiShowRewardListEx2/SmallPop/Panel/btn_Get");
+                Assert.Equal(string.Format(I18N.T("chapter_key_1"), 5), Text(Root + "UiChapter/title/chapter"));
+
+                session.Click(Root + "UiChapter/bg1");
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Chapter));
+                Assert.True(session.FramesUntil(() => Saved == 105001, 30), "the chapter's guide was not saved");
             }
         }
     }
