@@ -236,6 +236,10 @@ namespace Galvenia.Tests
                 session.Click(Root + Picker + "1", 30);
                 Assert.Equal("Aldric", Text("UIHeroJob/Upper/position/Label_name"));
                 Assert.Equal(1, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+
+                // The hero list names his post.
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                Assert.Equal("Governor", Text(List + "1/heroTop/CoatofarmsGroup/Title"));
             }
         }
 
