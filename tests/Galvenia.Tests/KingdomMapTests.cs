@@ -203,7 +203,9 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel_Moved/PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop", 60);
                 const string Info = "UIMoveCastel/PropPanel/Info/";
                 Assert.Equal(string.Format(I18N.T("move_6"), 0), Text(Info + "ItemPic/lbl_count"));
-                Assert.Equal(I18N.T("item_des_13002"), Text(Info + "lbl_des"));
+                // The item is the castle move's, named and described as such.
+                Assert.Equal(string.Format(I18N.T("move_2"), "Castle Relocation"), Text("UIMoveCastel/PropPanel/lbl_Content"));
+                Assert.Equal("Moves your castle to the chosen point on the map.", Text(Info + "lbl_des"));
                 Assert.Equal(I18N.T("btn_buyandsue"), Text(Info + "Btn_move/Label"));
                 Assert.Equal("300", Text(Info + "Btn_move/lbl_count"));
 
