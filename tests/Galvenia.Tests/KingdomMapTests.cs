@@ -9,7 +9,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The kingdom map from the main screen's map button: tapping its points opens the touch panel
     /// with each point's details, the coordinate search and the resource/monster search move
-    /// the map to their point, and the castle moves with its item to the point at the map's centre.
+    /// the map to their point, and the castle moves with its item (or the item bought and used) to
+    /// the point at the map's centre.
     /// </summary>
     public class KingdomMapTests
     {

@@ -8,7 +8,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// Marches from the kingdom map's touch panel: gathering a resource field through the march
     /// preparation, the march in the march list, attacking a monster with a hero until the hunting
-    /// report, scouting another lord's castle, and recalling a gathering march.
+    /// report, scouting another lord's castle, and recalling a gathering march (from its field, or
+    /// on its way with the recall item).
     /// </summary>
     public class KingdomMarchTests
     {

@@ -10,7 +10,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The bag and shop: the main screen's bag button opens the items screen with the items the
     /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
-    /// gold prices, and buying one sends the purchase and reports it done.
+    /// gold prices (the resource goods on their own tab), and buying one sends the purchase and
+    /// reports it done.
     /// </summary>
     public class ShopTests
     {
