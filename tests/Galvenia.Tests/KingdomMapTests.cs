@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,7 +9,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The kingdom map from the main screen's map button: tapping its points opens the touch panel
     /// with each point's details, the coordinate search and the resource/monster search move
-    /// the map to their point, and the castle moves with its item to the point at the map's centre.
+    /// the map to their point, and the castle moves with its item (or the item bought and used) to
+    /// the point at the map's centre.
     /// </summary>
     public class KingdomMapTests
     {
@@ -207,6 +209,36 @@ namespace Galvenia.Tests
                 session.Host.Frames(60);
                 Assert.False(items.isEnabled);
                 Assert.Equal(I18N.T("map_tips_04"), Text(Move + "lbl_Tip"));
+            }
+        }
+
+        [Fact]
+        public void WithoutTheMoveItemThePanelBuysAndUsesItForItsPrice()
+        {
+            // No move item in the bag and no allies' troops in the city.
+            using (var session = new GameSession("buyingmover", state =>
+            {
+                state["responses"]["s2c_get_aid_army_response"] = new JObject();
+                ((JArray)state["responses"]["s2c_getplayeritem_response"]["ItemGroup"]).Where(i => (int)i["Item_Id"] == 13002).ToList().ForEach(i => i.Remove());
+            }))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                Tap(session, 249, 251);
+                session.Click(Panel + "BtnRoot/teleport", 60);
+                session.Click(Root + "UITouchPanel_Moved/PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop", 60);
+                const string Info = "UIMoveCastel/PropPanel/Info/";
+                Assert.Equal(string.Format(I18N.T("move_6"), 0), Text(Info + "ItemPic/lbl_count"));
+                // The item is the castle move's, named and described as such.
+                Assert.Equal(string.Format(I18N.T("move_2"), "Castle Relocation"), Text("UIMoveCastel/PropPanel/lbl_Content"));
+                Assert.Equal("Moves your castle to the chosen point on the map.", Text(Info + "lbl_des"));
+                Assert.Equal(I18N.T("btn_buyandsue"), Text(Info + "Btn_move/Label"));
+                Assert.Equal("300", Text(Info + "Btn_move/lbl_count"));
+
+                session.Click(Root + Info + "Btn_move", 150);
+                PointInfo point;
+                Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(249, 251), out point), "no castle at the new point");
+                Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
+                Assert.Equal(200, DataMgr.Instance.UserData.Gold);
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -110,6 +111,29 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void HolyShieldsPageShowsItsUnlockAndItsNextLevelOnceTheAnswerUnlocksIt()
+        {
+            // The player holds Holy Shield's piece.
+            using (var session = new GameSession("paladin", state => ((JArray)state["responses"]["s2c_getplayeritem_response?type=6"]["ItemGroup"]).Add(JObject.Parse("{\"Item_Id\": 10001, \"Item_count\": 1}"))))
+            {
+                const string Up = Front + "UICardsUpGrade/";
+                string power = I18N.T("magic_tips_01");
+                OpenCards(session);
+                session.Click(Card(10001), 60);
+                Assert.Equal("[D4AC8C]" + power + " 0[-] [00F600](+10)[-]", Text(Up + "MagicLevel/cardPower"));
+                Assert.Equal("[00F600]1/1[-]", Text(Up + "MagicLevel/ResCount/lbl_Count"));
+                session.Click(Up + "btn_Upgrade0", 150);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_CardsUpGrade));
+                Assert.Equal(1, DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards[10001].level);
+
+                // Opened again: level 2's power over level 1's.
+                session.Click(Card(10001), 60);
+                session.Click(Up + "btn_Upgrade0");
+                Assert.Equal("[D4AC8C]" + power + " 10[-] [00F600](+10)[-]", Text(Up + "UpdateInfo/cardPower"));
+            }
+        }
+
+        [Fact]
         public void MagicBuffsFromTheMainScreen()
         {
             using (var session = new GameSession("mage"))
@@ -147,7 +171,7 @@ namespace Galvenia.Tests
                 Assert.Equal(2, grid.childCount);
                 Assert.Equal(string.Format(I18N.T("item_name_13001"), 1), grid.GetChild(0).Find("Lbl_info").GetComponent<UILabel>().text);
                 Assert.Equal("00:08:20", grid.GetChild(0).Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
-                Assert.Equal(string.Format(I18N.T("item_name_13002"), 2), grid.GetChild(1).Find("Lbl_info").GetComponent<UILabel>().text);
+                Assert.Equal(string.Format(I18N.T("item_name_13011"), 2), grid.GetChild(1).Find("Lbl_info").GetComponent<UILabel>().text);
                 Assert.Equal("[FF2200]" + string.Format(I18N.T("magic_produce_07"), 5) + "[-]", grid.GetChild(1).Find("lblLock").GetComponent<UILabel>().text);
                 Assert.False(grid.GetChild(1).Find("BuyButton").gameObject.activeSelf);
 

@@ -10,8 +10,9 @@ namespace Galvenia.Tests
     /// <summary>
     /// The bag and shop: the main screen's bag button opens the items screen with the items the
     /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
-    /// gold prices and its buy pop starts at one (ItemUseTests buys one); the mystical store from the
-    /// city's store building at lord level 6, its goods and a buy for gold.
+    /// gold prices (the resource goods on their own tab) and its buy pop starts at one (ItemUseTests
+    /// buys one); the mystical store from the city's store building at lord level 6, its goods and a
+    /// buy for gold.
     /// </summary>
     public class ShopTests
     {
@@ -91,6 +92,21 @@ namespace Galvenia.Tests
                 session.Click(Pop + "Btn", 30);
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
                 Assert.NotEqual(I18N.T("stical_store_6"), Text(Goods + "15002/Btn/Lbl"));
+            }
+        }
+
+        [Fact]
+        public void TheShopsResourcesTabListsTheResourceGoodsWithTheirPrices()
+        {
+            using (var session = new GameSession("stocker"))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Task");
+                session.Click(Page + "TabGroup/Top/Btn_Shop");
+                session.Click(Page + "TabGroup/Bottom/Btn_resource", 10);
+                Transform goods = GameObject.Find(Page + "Shopping_MallUI /Function_panel/Panel/Grid").transform;
+                Assert.Equal(new[] { "20101", "20102", "20201" }, goods.Cast<Transform>().Select(t => t.name).ToArray());
+                Assert.Equal("400", goods.Find("20102/BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("item_name_20201"), goods.Find("20201/Lbl_info").GetComponent<UILabel>().text);
             }
         }
     }
