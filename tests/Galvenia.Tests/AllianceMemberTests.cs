@@ -130,9 +130,9 @@ namespace Galvenia.Tests
                 Assert.Equal("R1   Corwin", Text(Pop + "temp_BG/PosName"));
                 session.Click(Pop + "Grid/Btn_Up");
                 // The list asked again after the change shows him under the next rank, and Aelis where she was.
-                Assert.Equal("Corwin", Text(Tabs + "Tab_2/infoPanel/itemGrid/30002/lbl_Name"));
+                Assert.Equal("Corwin", Text(Tabs + "Tab_2/infoPanel/itemGrid/30002/lbl_Name", true));
                 Assert.Null(GameObject.Find(Tabs + "Tab_1/infoPanel/itemGrid/30002"));
-                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name"));
+                Assert.Equal("Aelis", Text(Tabs + "Tab_2/infoPanel/itemGrid/30001/lbl_Name", true));
 
                 session.Click(Tabs + "Tab_4/Btn_Bg", 10);
                 session.Click(Tabs + "Tab_4/infoPanel/itemGrid/30003/Btn_Oper", 10);
