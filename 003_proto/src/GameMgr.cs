@@ -110,23 +110,6 @@ public class GameMgr : MonoBehaviour
         }
     }
  
-    // Every new time bar (building, land, the login's time queue, marches) is raised under
-    // HandleProgressbar; it joins its city's time queue. A queue keeps one bar (a finished one
-    // is reset to idle): a new bar for a queue the city holds passes its data to the held bar
-    // (BarShow, as the march replies refresh theirs) and is dropped.
-    void OnHandleProgressbar(CoreEvent<BaseBar> e)
-    {
-        BaseBar held = e.Data == null ? null : DataMgr.Instance.GetCityBarByGuid(e.Data.BarId);
-        if (held != null && !DataMgr.Instance.AllBars.Contains(e.Data))
-        {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<BaseBar>(CoreEvent.BarShow, e.Data));
-            e.Data.Dispose();
-            DataMgr.Instance.AddCityTimeQueue(held);
-            return;
-        }
-        DataMgr.Instance.AddCityTimeQueue(e.Data);
-    }
-
     void OnInitMainUIBar(CoreEvent<int> e)
     {
  
@@ -295,7 +278,6 @@ public class GameMgr : MonoBehaviour
         EventMgr.Instance.AddEventListener<string>(1104, OnOneSDKInitFail);
         EventMgr.Instance.AddEventListener<string>(1100, OnOneSDKLoginSuccess);
         EventMgr.Instance.AddEventListener<int>(217, OnInitMainUIBar);
-        EventMgr.Instance.AddEventListener<BaseBar>(EventID.HandleProgressbar, OnHandleProgressbar);
         EventMgr.Instance.AddEventListener<string>(1110, OnAssetbundleDownloaded);
 
         if(!EventMgr.Instance.HasEvent(1107))
@@ -412,7 +394,6 @@ public class GameMgr : MonoBehaviour
         EventMgr.Instance.RemoveEventListener<string>(1100,
                                                       OnOneSDKLoginSuccess);
         EventMgr.Instance.RemoveEventListener<int>(217, OnInitMainUIBar);
-        EventMgr.Instance.RemoveEventListener<BaseBar>(EventID.HandleProgressbar, OnHandleProgressbar);
 
         EventMgr.Instance.RemoveEventListener<string>(1110, OnAssetbundleDownloaded);
     }

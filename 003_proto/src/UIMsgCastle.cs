@@ -387,6 +387,8 @@ public class UIMsgCastle
         // record already stored by the steps above.
         Send_TileBuild_Request(DataMgr.CCastleGuid);
         EventMgr.Instance.DispatchEvent(EventID.SwitchCity, castleInfo.GUID);
+        // The city's time queues: its bars, then the server's time queue, answered after the buildings.
+        EventMgr.Instance.DispatchEvent(ECoreEventType.EID_InitMainTimeBar, castleInfo.GUID);
     }
 
     /// <summary>

@@ -28,6 +28,8 @@ namespace GameServer
         {
             public int Id;
             public byte[] Body;
+            // Seconds to wait before sending it (a notify's "delay" in the data file).
+            public double Delay;
         }
 
         private static readonly Regex ReqField = new Regex(@"\{(\w+)\.(\w+)(?:\.(\w+))?\}");
@@ -209,8 +211,12 @@ namespace GameServer
                     int nid;
                     if (_ids.TryGetValue(n.Name, out nid))
                     {
-                        Output(string.Format("   -> {0} ({1})", NameOf(nid), nid));
-                        replies.Add(new Reply { Id = nid, Body = Build(_types[nid], null, req, session, n.Value) });
+                        // "delay": the seconds after the answer that the notify is sent (work that ends on its time).
+                        JObject fields = (JObject)n.Value.DeepClone();
+                        double delay = (double?)fields["delay"] ?? 0;
+                        fields.Remove("delay");
+                        Output(string.Format("   -> {0} ({1}){2}", NameOf(nid), nid, delay > 0 ? " after " + delay + " s" : ""));
+                        replies.Add(new Reply { Id = nid, Body = Build(_types[nid], null, req, session, fields), Delay = delay });
                     }
                 }
             }

@@ -187,7 +187,15 @@ namespace GameServer
         {
             foreach (Answers.Reply reply in _answers.Answer(protocolId, bytes, _session))
             {
-                Send(reply);
+                if (reply.Delay > 0)
+                {
+                    Answers.Reply later = reply;
+                    System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(reply.Delay)).ContinueWith(t => Send(later));
+                }
+                else
+                {
+                    Send(reply);
+                }
             }
             if (protocolId == (int)proto.new_message.message_id.MSG_ID_Login_Game_Request && _session.Name.Length > 0)
             {

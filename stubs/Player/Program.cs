@@ -171,6 +171,9 @@ namespace Player
             new GameObject("CityLvTag").transform.SetParent(Blank("SceneTag", uiRoot).transform, false);
             // The task guide's pointing hand: a scene object that nothing in the game creates.
             Blank("TaskGuide", uiRoot).AddComponent<TaskGuideMgr>();
+            // The world map's manager: a scene object that nothing in the game creates (a time bar's
+            // button asks it whether the world map shows).
+            Blank("WorldMap", null).AddComponent<WorldSceneMgr>();
             foreach (string cam in new[] { "Main Camera", "KingdomCamera", "AllianceCamera", "ThumbnailCamera", "WorldMapCamera" })
             {
                 Blank(cam, null).AddComponent<Camera>();

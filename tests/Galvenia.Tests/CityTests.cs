@@ -64,6 +64,12 @@ namespace Galvenia.Tests
             return go != null ? go.GetComponent<UILabel>().text : null;
         }
 
+        /// <summary>A running timer: it reads the seconds given, or a little less as it counts down.</summary>
+        private static void CountsDownFrom(int seconds, string timer)
+        {
+            Assert.InRange(System.TimeSpan.Parse(timer).TotalSeconds, seconds - 10, seconds);
+        }
+
         /// <summary>Taps the empty land 4 and builds the academy from its list.</summary>
         private static void BuildAcademy(GameSession session)
         {
@@ -102,7 +108,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.creating, academy.State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(120), LandTimer(4));
+                CountsDownFrom(120, LandTimer(4));
 
                 // The outside land lists the outside kinds; a second build waits for the queue.
                 session.Click(Land + "6");
@@ -140,7 +146,7 @@ namespace Galvenia.Tests
                 CityBuildInfo barracks = LandInfo(3).Build;
                 Assert.Equal(502, barracks.BuildID);
                 Assert.Equal(buildState.updating, barracks.State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(3));
+                CountsDownFrom(60, LandTimer(3));
             }
         }
 
@@ -156,12 +162,12 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIBuildingPop/DestoryPan/btn_Move");
                 Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
                 Assert.Equal(buildState.destroy, LandInfo(3).Build.State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(90), LandTimer(3));
+                CountsDownFrom(90, LandTimer(3));
 
                 // The land now offers the demolition's speed-up, without the free finish.
                 session.Click(Land + "3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
-                Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(90, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
 
                 // The five-minute item outlasts the demolition: asked first, then the land is cleared.
@@ -213,7 +219,7 @@ namespace Galvenia.Tests
 
                 // Its confirmation opens the running build's speed-up.
                 session.Click(Ask + "Btn_Speed");
-                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(120, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal(buildState.creating, LandInfo(4).Build.State);
             }
         }
@@ -255,15 +261,15 @@ namespace Galvenia.Tests
                 session.Click(Land + "4");
                 Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
-                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(120, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
 
                 // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10102/UseButton");
                 BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
                 Assert.Equal(60, bar.Seconds - bar.PassSeds);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(4));
+                CountsDownFrom(60, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(60, LandTimer(4));
                 Assert.Equal(2, ItemMgr.Instance.GetHaveCountByItemID_Bag(10102));
 
                 // Under the free limit (a minute) the free finish completes the build.
@@ -329,7 +335,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("tile_info_3"), Text("UIUnlockLand/UnlockPop/btn_clear/Label"));
                 session.Click(Root + "UIUnlockLand/UnlockPop/btn_clear");
                 Assert.Equal(landState.unlocking, LandInfo(8).State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(8));
+                CountsDownFrom(60, LandTimer(8));
 
                 // Finished at once for the gold the server asks.
                 session.Click(Land + "8");
