@@ -11,6 +11,8 @@ namespace Galvenia.Tests
     public class CityBuildingTests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
+        // The building queue's timer in the main screen's list of the city's queues.
+        private const string Queue = Root + "UIMainMenu/TimeBarList/Grid/Building/root/Lbl_num";
 
         [Fact]
         public void TappingTheCastleAndUpgradingStartsItsBuildTimer()
@@ -51,6 +53,33 @@ namespace Galvenia.Tests
                 Assert.True(bar.IsBusy);
                 Assert.Equal(60, bar.Seconds);
                 Assert.Same(castle, bar.BuildInfo);
+            }
+        }
+
+        [Fact]
+        public void TheFarmsUpgradeEndsOnTimeAndItsTimerLeavesTheList()
+        {
+            using (var session = new GameSession("farmhand"))
+            {
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5) != null
+                    && DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build != null, 500));
+                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                CityBuildInfo farm = DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build;
+                Assert.Equal(buildState.updating, farm.State);
+                Assert.InRange(System.TimeSpan.Parse(Text(Queue)).TotalSeconds, 0, 5);
+                // Within the free limit the code shows the queue as free.
+                Assert.Equal("btn_free", GameObject.Find(Root + "UIMainMenu/TimeBarList/Grid/Building/root/Btn").GetComponent<UIButton>().normalSprite);
+
+                // Untouched, the build ends on its time: the server's end-of-work notify.
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build.State == buildState.normal, 20000),
+                    "the build did not end");
+                Assert.Equal(2002, DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build.BuildID);
+                Assert.Equal(I18N.T("progressbar_state_1"), Text(Queue));
+                Assert.Null(GameObject.Find("MainUICamera/UIRoot/SceneTag/CityLvTag/progress_5"));
+                session.Click("MainCity_2.0/CityBuild/land5");
+                Assert.Equal("Farm Lv.2", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
             }
         }
     }

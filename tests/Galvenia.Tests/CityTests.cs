@@ -17,6 +17,9 @@ namespace Galvenia.Tests
     {
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Land = "MainCity_2.0/CityBuild/land";
+        // The main screen's list of the city's queues: its rows, and its switch that opens and folds it.
+        private const string Bars = Root + "UIMainMenu/TimeBarList/Grid/";
+        private const string Switch = Root + "UIMainMenu/TimeBarList/btn_Switch";
 
         private static GameSession Start(string account)
         {
@@ -119,6 +122,52 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
                 Assert.True(PageShows(EUIPage.UI_ShowTips, I18N.T("build_info_10")), "no busy-queue message");
                 Assert.Null(LandInfo(6).Build);
+            }
+        }
+
+        [Fact]
+        public void TheMainScreenListsTheCitysQueuesWhoseButtonsDoWhatTheirModesSay()
+        {
+            using (var session = Start("overseer"))
+            {
+                // After login the city's queues stand in the list in their order, the idle ones saying so.
+                Assert.True(session.FramesUntil(() => GameObject.Find(Bars + "Troop") != null
+                    && Text(Bars + "Troop/root/Lbl_num") == I18N.T("progressbar_state_3"), 3000), "no queue list");
+                Assert.Equal(I18N.T("progressbar_state_1"), Text(Bars + "Building/root/Lbl_num"));
+                Transform rows = GameObject.Find(Bars.TrimEnd('/')).transform;
+                int[] weights = Enumerable.Range(0, rows.childCount)
+                    .Select(i => DataMgr.Instance.AllBars.Find(b => b.transform == rows.GetChild(i)).Weight).ToArray();
+                Assert.Equal(weights.OrderBy(w => w), weights);
+
+                // The idle training's button goes to the barracks, and the list folds.
+                session.Click(Bars + "Troop/root/Btn", 60);
+                Assert.Equal("Barracks", Text("UITraining/Top/lbl_Title"));
+                Assert.Null(GameObject.Find(Bars.TrimEnd('/')));
+                session.Click(Root + "UITraining/Top/btn_Return");
+                session.Click(Switch);
+
+                // The academy's build: its timer counts down in the list and on the land.
+                BuildAcademy(session);
+                string started = Text(Bars + "Building/root/Lbl_num");
+                CountsDownFrom(120, started);
+                Assert.True(session.FramesUntil(() => Text(Bars + "Building/root/Lbl_num") != started && LandTimer(4) != started, 3000),
+                    "the build's timer stands still");
+
+                // Beyond the free limit (a minute) its button speeds the build up.
+                Assert.Equal("btn_speed", GameObject.Find(Bars + "Building/root/Btn").GetComponent<UIButton>().normalSprite);
+                session.Click(Bars + "Building/root/Btn");
+                Assert.StartsWith("Academy", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                session.Click(Root + "UISpeedUp/Top/Btn_Return");
+                session.Click(Switch);
+
+                // A training shows its bar; its button speeds it up.
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Root + "UITraining/Mid/InfoPan_Train/PanelBg/TypeView/Normal/table/10003", 60);
+                session.Click(Root + "UITraining/Mid/Training/ResInfo/Btn_Train", 30);
+                CountsDownFrom(20, Text(Bars + "Troop/root/Lbl_num"));
+                session.Click(Bars + "Troop/root/Btn");
+                Assert.Equal("Training Knight x5", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
             }
         }
 

@@ -15,6 +15,8 @@ namespace Galvenia.Tests
         private const string Root = "MainUICamera/UIRoot/Root/";
         private const string Tree = Root + "UITechnology/Mid/DragPanel/Panel/Grid/";
         private const string Details = Root + "UITechnologyDetails/";
+        // The research's row in the main screen's list of the city's queues: its timer.
+        private const string Queue = Root + "UIMainMenu/TimeBarList/Grid/Develop/root/Lbl_num";
 
         private static void OpenTree(GameSession session)
         {
@@ -58,6 +60,7 @@ namespace Galvenia.Tests
                 Assert.Equal(1010102, bar.TechInfo.ID);
                 Assert.Equal(120, bar.Seconds);
                 Assert.Equal(31, bar.BuildInfos[0].LandID);
+                Assert.InRange(System.TimeSpan.Parse(Text(Queue)).TotalSeconds, 110, 120);
 
                 // The tree shows the running research; its speed-up uses the bag's speed-up item.
                 OpenTree(session);
@@ -87,6 +90,8 @@ namespace Galvenia.Tests
                 Assert.True(bar.IsBusy);
                 Assert.Equal(1020101, bar.TechInfo.ID);
                 Assert.Equal(31, bar.BuildInfos[0].LandID);
+                // The main screen's list shows its own timer.
+                Assert.InRange(System.TimeSpan.Parse(Text(Queue)).TotalSeconds, bar.Seconds - 10, bar.Seconds);
 
                 // Its speed-up finishes it too: Hull Armour's first level, the academy's land idle again.
                 OpenTree(session);
