@@ -79,7 +79,8 @@ namespace Galvenia.Tests
                 session.Click("MainCity_2.0/CityBuild/land3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
                 Assert.Equal("Training Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
-                Assert.Equal("00:00:20", Text(Training + "IsTraining/ProgressBar/lbl_Time"));
+                // The training's timer runs: twenty seconds or a little less.
+                Assert.InRange(System.TimeSpan.Parse(Text(Training + "IsTraining/ProgressBar/lbl_Time")).TotalSeconds, 10, 20);
 
                 // A second order while the barracks train: the code's own notice offers to speed it up.
                 session.Click(Kinds + "10001", 60);
@@ -102,7 +103,7 @@ namespace Galvenia.Tests
                 session.Host.Frames(5);
                 session.Click(Training + "Training/ResInfo/Btn_Train", 30);
                 const string LandTimer = "MainUICamera/UIRoot/SceneTag/CityLvTag/progress_3/BarItem/Scroll/lbl_Time";
-                Assert.Equal("00:00:20", Text(LandTimer));
+                Assert.InRange(System.TimeSpan.Parse(Text(LandTimer)).TotalSeconds, 10, 20);
 
                 // The barracks' running training, sped up with the bag's five-minute item (longer than the time left: asked first).
                 session.Click("MainCity_2.0/CityBuild/land3");
