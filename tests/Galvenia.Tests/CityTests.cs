@@ -16,6 +16,9 @@ namespace Galvenia.Tests
     public class CityTests
     {
         private const string Land = "MainCity_2.0/CityBuild/land";
+        // The main screen's list of the city's queues: its rows, and its switch that opens and folds it.
+        private const string Bars = Root + "UIMainMenu/TimeBarList/Grid/";
+        private const string Switch = Root + "UIMainMenu/TimeBarList/btn_Switch";
 
         private static GameSession Start(string account)
         {
@@ -49,6 +52,12 @@ namespace Galvenia.Tests
         {
             GameObject go = GameObject.Find("MainUICamera/UIRoot/SceneTag/CityLvTag/progress_" + land + "/BarItem/Scroll/lbl_Time");
             return go != null ? go.GetComponent<UILabel>().text : null;
+        }
+
+        /// <summary>A running timer: it reads the seconds given, or a little less as it counts down.</summary>
+        private static void CountsDownFrom(int seconds, string timer)
+        {
+            Assert.InRange(System.TimeSpan.Parse(timer).TotalSeconds, seconds - 10, seconds);
         }
 
         /// <summary>Taps the empty land 4 and builds the academy from its list.</summary>
@@ -89,7 +98,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.creating, academy.State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(120), LandTimer(4));
+                CountsDownFrom(120, LandTimer(4));
 
                 // The outside land lists the outside kinds; a second build waits for the queue.
                 session.Click(Land + "6");
@@ -101,6 +110,52 @@ namespace Galvenia.Tests
                 Assert.True(Texts(EUIPage.UI_ShowTips).Contains(I18N.T("build_info_10")), "no busy-queue message");
                 Assert.Equal("A building is already under way. Speed it up?", GameObject.Find("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/lbl_Content").GetComponent<UILabel>().text);
                 Assert.Null(LandInfo(6).Build);
+            }
+        }
+
+        [Fact]
+        public void TheMainScreenListsTheCitysQueuesWhoseButtonsDoWhatTheirModesSay()
+        {
+            using (var session = Start("overseer"))
+            {
+                // After login the city's queues stand in the list in their order, the idle ones saying so.
+                Assert.True(session.FramesUntil(() => GameObject.Find(Bars + "Troop") != null
+                    && Text(Bars + "Troop/root/Lbl_num") == I18N.T("progressbar_state_3"), 3000), "no queue list");
+                Assert.Equal(I18N.T("progressbar_state_1"), Text(Bars + "Building/root/Lbl_num"));
+                Transform rows = GameObject.Find(Bars.TrimEnd('/')).transform;
+                int[] weights = Enumerable.Range(0, rows.childCount)
+                    .Select(i => DataMgr.Instance.AllBars.Find(b => b.transform == rows.GetChild(i)).Weight).ToArray();
+                Assert.Equal(weights.OrderBy(w => w), weights);
+
+                // The idle training's button goes to the barracks, and the list folds.
+                session.Click(Bars + "Troop/root/Btn", 60);
+                Assert.Equal("Barracks", Text("UITraining/Top/lbl_Title"));
+                Assert.Null(GameObject.Find(Bars.TrimEnd('/')));
+                session.Click(Root + "UITraining/Top/btn_Return");
+                session.Click(Switch);
+
+                // The academy's build: its timer counts down in the list and on the land.
+                BuildAcademy(session);
+                string started = Text(Bars + "Building/root/Lbl_num");
+                CountsDownFrom(120, started);
+                Assert.True(session.FramesUntil(() => Text(Bars + "Building/root/Lbl_num") != started && LandTimer(4) != started, 3000),
+                    "the build's timer stands still");
+
+                // Beyond the free limit (a minute) its button speeds the build up.
+                Assert.Equal("btn_speed", GameObject.Find(Bars + "Building/root/Btn").GetComponent<UIButton>().normalSprite);
+                session.Click(Bars + "Building/root/Btn");
+                Assert.StartsWith("Academy", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                session.Click(Root + "UISpeedUp/Top/Btn_Return");
+                session.Click(Switch);
+
+                // A training shows its bar; its button speeds it up.
+                session.Click(Land + "3");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
+                session.Click(Root + "UITraining/Mid/InfoPan_Train/PanelBg/TypeView/Normal/table/10003", 60);
+                session.Click(Root + "UITraining/Mid/Training/ResInfo/Btn_Train", 30);
+                CountsDownFrom(20, Text(Bars + "Troop/root/Lbl_num"));
+                session.Click(Bars + "Troop/root/Btn");
+                Assert.Equal("Training Knight x5", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
             }
         }
 
@@ -128,7 +183,7 @@ namespace Galvenia.Tests
                 CityBuildInfo barracks = LandInfo(3).Build;
                 Assert.Equal(502, barracks.BuildID);
                 Assert.Equal(buildState.updating, barracks.State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(3));
+                CountsDownFrom(60, LandTimer(3));
             }
         }
 
@@ -144,12 +199,12 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIBuildingPop/DestoryPan/btn_Move");
                 Assert.Null(GameObject.Find(Root + "UIBuildingPop"));
                 Assert.Equal(buildState.destroy, LandInfo(3).Build.State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(90), LandTimer(3));
+                CountsDownFrom(90, LandTimer(3));
 
                 // The land now offers the demolition's speed-up, without the free finish.
                 session.Click(Land + "3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
-                Assert.Equal(UIUsefulTool.FormatTimeStr(90), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(90, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
 
                 // The five-minute item outlasts the demolition: asked first, then the land is cleared.
@@ -201,7 +256,7 @@ namespace Galvenia.Tests
 
                 // Its confirmation opens the running build's speed-up.
                 session.Click(Ask + "Btn_Speed");
-                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(120, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal(buildState.creating, LandInfo(4).Build.State);
             }
         }
@@ -243,16 +298,22 @@ namespace Galvenia.Tests
                 session.Click(Land + "4");
                 Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
-                Assert.Equal(UIUsefulTool.FormatTimeStr(120), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(120, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
                 Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
 
                 // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10102/UseButton");
+                // Once the build's first second has passed, the minute outlasts what is left beyond the free minute: asked first.
+                const string Confirm = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed";
+                if (GameObject.Find(Confirm) != null)
+                {
+                    session.Click(Confirm);
+                }
                 BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
-                Assert.Equal(60, bar.Seconds - bar.PassSeds);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(4));
+                Assert.InRange(bar.Seconds - bar.PassSeds, 50, 60);
+                CountsDownFrom(60, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
+                CountsDownFrom(60, LandTimer(4));
                 Assert.Equal(2, ItemMgr.Instance.GetHaveCountByItemID_Bag(10102));
 
                 // Under the free limit (a minute) the free finish completes the build.
@@ -319,7 +380,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("tile_info_3"), Text("UIUnlockLand/UnlockPop/btn_clear/Label"));
                 session.Click(Root + "UIUnlockLand/UnlockPop/btn_clear");
                 Assert.Equal(landState.unlocking, LandInfo(8).State);
-                Assert.Equal(UIUsefulTool.FormatTimeStr(60), LandTimer(8));
+                CountsDownFrom(60, LandTimer(8));
 
                 // Finished at once for the gold the server asks.
                 session.Click(Land + "8");
@@ -536,6 +597,35 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
                 Assert.Null(LandInfo(4).Build);
                 Assert.Equal(500, DataMgr.Instance.UserData.Gold);
+            }
+        }
+
+        [Fact]
+        public void TheFarmsUpgradeEndsOnTimeAndItsTimerLeavesTheList()
+        {
+            // The building queue's timer in the main screen's list of the city's queues.
+            const string Queue = Bars + "Building/root/Lbl_num";
+            using (var session = new GameSession("farmhand"))
+            {
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5) != null
+                    && DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build != null, 500));
+                session.Click("MainCity_2.0/CityBuild/land5");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_Build", 60);
+                CityBuildInfo farm = DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build;
+                Assert.Equal(buildState.updating, farm.State);
+                Assert.InRange(System.TimeSpan.Parse(Text(Queue)).TotalSeconds, 0, 5);
+                // Within the free limit the code shows the queue as free.
+                Assert.Equal("btn_free", GameObject.Find(Bars + "Building/root/Btn").GetComponent<UIButton>().normalSprite);
+
+                // Untouched, the build ends on its time: the server's end-of-work notify.
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build.State == buildState.normal, 20000),
+                    "the build did not end");
+                Assert.Equal(2002, DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 5).Build.BuildID);
+                Assert.Equal(I18N.T("progressbar_state_1"), Text(Queue));
+                Assert.Null(GameObject.Find("MainUICamera/UIRoot/SceneTag/CityLvTag/progress_5"));
+                session.Click("MainCity_2.0/CityBuild/land5");
+                Assert.Equal("Farm Lv.2", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
             }
         }
     }
