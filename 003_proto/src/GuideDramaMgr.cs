@@ -42,6 +42,10 @@ public class GuideDramaMgr : MonoBehaviour
         GuideDramaAmendMgr.FirstEntry = isGuideDramaing;
         GuideDramaAmendMgr.IsGuideDAing = isGuideDramaing;
         ChangeIsGuideDramaing(isGuideDramaing);
+        if (isGuideDramaing)
+        {
+            GuideMgr.Instance.GuideDramaInstantiate(null);
+        }
     }
 
 	/// <summary>

@@ -916,6 +916,11 @@ public class KindomSceneMgr : MonoBehaviour
         Log.I("guide", "begin InitNetDataInfo");
         DataMgr.Instance.InitNetDataInfo();
         Log.I("guide", "end InitNetDataInfo");
+        // The drama's parts below are for a story not yet done (the story attribute turns it on).
+        if (!GuideDramaMgr.IsGuideDramaing)
+        {
+            return;
+        }
         var go = transform.gameObject;
         // Each AddComponent has its own try block, so a failure in one does not stop the other
         // from being added.

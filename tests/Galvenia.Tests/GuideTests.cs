@@ -95,5 +95,24 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel));
             }
         }
+
+        [Fact]
+        public void LoginWhoseStoryIsDoneStartsWithoutTheDramaAndGetsItsItemsAndHeroes()
+        {
+            // The server's story attribute (22) for a role is 2, the story done.
+            using (var session = new GameSession("storied", enterCity: false))
+            {
+                var logged = CaptureLog();
+                session.EnterCity();
+                lock (logged)
+                {
+                    Assert.Contains(logged, l => l.Contains("end InitNetDataInfo"));
+                    Assert.DoesNotContain(logged, l => l.Contains("InitWildMapEnemy"));
+                }
+                Assert.False(GuideDramaMgr.IsGuideDramaing);
+                Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
+                Assert.NotEmpty(HeroMgr.Instance.heroGroup);
+            }
+        }
     }
 }
