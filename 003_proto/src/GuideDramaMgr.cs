@@ -42,6 +42,7 @@ public class GuideDramaMgr : MonoBehaviour
         GuideDramaAmendMgr.FirstEntry = isGuideDramaing;
         GuideDramaAmendMgr.IsGuideDAing = isGuideDramaing;
         ChangeIsGuideDramaing(isGuideDramaing);
+        // The drama's view, which its start (KindomSceneMgr.RealStartGuide) finds under the UI root.
         if (isGuideDramaing)
         {
             GuideMgr.Instance.GuideDramaInstantiate(null);
