@@ -171,6 +171,8 @@ public class ChatSytemData
         }
         FirstGame = true;
         historyDetails = true;
+        // A restart during the main screen's chat slide drops the slide, whose end would set it again.
+        upDateChat = true;
     }
 
     /// <summary>

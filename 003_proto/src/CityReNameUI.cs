@@ -38,7 +38,9 @@ public class CityReNameUI : MonoBehaviour {
     UseButton_Lable.text = I18N.T("item_info_8");
     BuyAndUseButton_Lable.text = I18N.T("btn_buyandsue");
 
-    UseButton.isEnabled = false;
+    // Use is on at the start, as the other rename screens' buttons are (nothing here turns it on
+    // before the first use; UesButtonFunc refuses an empty name itself).
+    UseButton.isEnabled = true;
     EventSysteam.AttributeNotify_Rename += AttributeNotify_RenameFunc;
     BuyButton.gameObject.SetActive(false);
     UseButton.gameObject.SetActive(false);

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -209,9 +210,29 @@ namespace Player
             }
         }
 
+        /// <summary>
+        /// The active object at the path. A step NAME[n] is the n-th shown child named NAME, counted
+        /// from 1 in the parent's order (a list's third like-named row: .../Grid/Item(Clone)[3]).
+        /// </summary>
         public static GameObject FindPath(string path)
         {
-            return GameObject.Find(path);
+            Match nth = Regex.Match(path, @"(^|/)[^/]*\[\d+\](/|$)");
+            if (!nth.Success) return GameObject.Find(path);
+            GameObject go = nth.Index == 0 ? null : GameObject.Find(path.Substring(0, nth.Index));
+            foreach (string step in path.Substring(nth.Index + nth.Groups[1].Length).Split('/'))
+            {
+                if (go == null) return null;
+                Match m = Regex.Match(step, @"^(.*)\[(\d+)\]$");
+                string name = m.Success ? m.Groups[1].Value : step;
+                int n = m.Success ? int.Parse(m.Groups[2].Value) : 1;
+                GameObject found = null;
+                foreach (Transform child in go.transform)
+                {
+                    if (found == null && child.name == name && child.gameObject.activeSelf && --n == 0) found = child.gameObject;
+                }
+                go = found;
+            }
+            return go;
         }
 
         /// <summary>Runs one typed command; false on quit.</summary>
@@ -252,6 +273,15 @@ namespace Player
             switch (verb)
             {
                 case "click":
+                    // A touch hits only a collider that is on: a button the code disabled (its collider off,
+                    // or the button itself where the part has none) takes none, as in NGUI.
+                    Collider hit = NGUITools.Existing<Collider>(go);
+                    UIButton button = NGUITools.Existing<UIButton>(go);
+                    if (hit != null && !hit.enabled || button != null && !button.isEnabled)
+                    {
+                        Output("player: " + path + " is disabled");
+                        break;
+                    }
                     // A touch on a world object (not under the UI root, or a city tag that the game places
                     // in the city under SceneTag) hits no widget, so NGUI's hovered object is its event
                     // camera, and Unity sends the mouse messages to the touched object.

@@ -129,7 +129,7 @@ namespace Galvenia.Tests
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_205"), tabs.GetChild(2).Find("Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(2));
+                session.Click(Root + "UiGameAct/List/Panel/Grid/Item(Clone)[3]");
                 const string Page = Root + "UiGameAct/panels/panelCdKey/bottom/";
                 session.Click(Page + "Btn_Gift", 20);
                 Assert.Equal(I18N.T("error_jihuoma_1"), Text("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/lbl_Content"));
@@ -269,7 +269,7 @@ namespace Galvenia.Tests
                 // The gift shop's second tab is the month card.
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_204"), tabs.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(1));
+                session.Click(Root + "UiGameAct/List/Panel/Grid/Item(Clone)[2]");
                 Transform cards = GameObject.Find(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid").transform;
                 Assert.Equal(2, cards.childCount);
                 Transform owned = cards.GetChild(0), other = cards.GetChild(1);
@@ -279,11 +279,11 @@ namespace Galvenia.Tests
                 Assert.False(owned.Find("BtnBuy").gameObject.activeSelf);
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
 
-                session.Tap(owned.Find("BtnGet"));
+                session.Click(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid/Item(Clone)[1]/BtnGet");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
                 Assert.False(owned.Find("BtnGet").GetComponent<UIButton>().isEnabled);
 
-                session.Tap(other.Find("BtnBuy"));
+                session.Click(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid/Item(Clone)[2]/BtnBuy");
                 Assert.Contains(logged, s => s.Contains("req:MSG_ID_buy_gift_request"));
                 Assert.Contains("OnBuyGoldResp error id is 1", logged);
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
@@ -299,7 +299,7 @@ namespace Galvenia.Tests
                 session.Click(Benefits + "btn_GiftShop", 60);
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_206"), tabs.GetChild(3).Find("Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(3));
+                session.Click(Root + "UiGameAct/List/Panel/Grid/Item(Clone)[4]");
                 const string Page = Root + "UiGameAct/panels/Activity_rankings/";
                 Assert.Equal("2", Text(Page + "Top_my/Lbl_rankingnum"));
                 Assert.Equal("3200", Text(Page + "Top_my/Lbl_num"));

@@ -63,14 +63,10 @@ namespace Galvenia.Tests
             using (var session = new GameSession("sharer"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                session.Tap(types.GetChild((int)EmailType.battle_email - 1), 60);
-                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
-                for (int i = 0; i < grid.childCount; i++)
-                {
-                    Transform title = grid.GetChild(i).Find("des1/lbl_Title");
-                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") session.Tap(grid.GetChild(i), 40);
-                }
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.battle_email + "]", 60);
+                const string Battle = Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)[2]";
+                Assert.Equal("Battle at Eastwatch", Player.Host.FindPath(Battle + "/des1/lbl_Title").GetComponent<UILabel>().text);
+                session.Click(Battle, 40);
                 session.Click(Root + "UIBattleReport/DragPanel/Panel/Grid/Btns/Btn_share");
                 Assert.Equal("Share a battle report", GameObject.Find(Root + "UIChatShare/Top/Title").GetComponent<UILabel>().text);
                 Assert.Equal("Battle at Eastwatch\n", GameObject.Find(Root + "UIChatShare/Info/Lbl_coordinate").GetComponent<UILabel>().text);

@@ -273,18 +273,18 @@ namespace Galvenia.Tests
                 session.Click(Page + "Filter/Btn_Hide", 20);
                 Assert.Equal(7, tabs.childCount);
                 Assert.Equal(I18N.T("forge_1"), tabs.GetChild(1).GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(1), 10);
+                session.Click(Page + "Filter/Fenlei/Grid/btnItem(Clone)[2]", 10);
                 Assert.Equal(new[] { "Item(Clone):3" }, Rows(table, "num/lable"));
-                session.Tap(tabs.GetChild(6), 10);
+                session.Click(Page + "Filter/Fenlei/Grid/btnItem(Clone)[7]", 10);
                 Assert.Equal(new[] { "Item(Clone):4" }, Rows(table, "num/lable"));
 
                 // Gems by their grade: the common one, then the rare one.
                 session.Click(Page + "Top_Group/Btn_all/Btn_gem", 20);
                 Assert.Equal(new[] { "70001:2", "70002:1" }, Rows(table, "num/lable"));
                 Assert.Equal(3, tabs.childCount);
-                session.Tap(tabs.GetChild(1), 10);
+                session.Click(Page + "Filter/Fenlei/Grid/btnItem(Clone)[2]", 10);
                 Assert.Equal(new[] { "70001:2" }, Rows(table, "num/lable"));
-                session.Tap(tabs.GetChild(2), 10);
+                session.Click(Page + "Filter/Fenlei/Grid/btnItem(Clone)[3]", 10);
                 Assert.Equal(new[] { "70002:1" }, Rows(table, "num/lable"));
             }
         }

@@ -97,19 +97,6 @@ namespace Galvenia.Tests
             Host.Frames(frames);
         }
 
-        /// <summary>
-        /// Presses and clicks the object as the click command does, for one that its path can't single
-        /// out (like-named rows or tabs), then runs frames.
-        /// </summary>
-        public void Tap(Transform row, int frames = 30)
-        {
-            UICamera.hoveredObject = row.gameObject;
-            UICamera.Notify(row.gameObject, "OnPress", true);
-            UICamera.Notify(row.gameObject, "OnPress", false);
-            UICamera.Notify(row.gameObject, "OnClick", null);
-            Host.Frames(frames);
-        }
-
         /// <summary>The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when nothing shows there.</summary>
         public static string Text(string path)
         {

@@ -95,8 +95,7 @@ namespace Galvenia.Tests
 
                 session.Click(Root + "UImarchList/Top/Btn_Return");
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                session.Tap(types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.monster_report + "]", 60);
                 session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 const string Report = Root + "UIEmail_Battle_Hero/Detial_Grid/DetialPanel/Grid/Hero_Beast/";
                 Assert.Equal("Aldric the Bold", Text(Report + "icon_Hero/lbl_name"));

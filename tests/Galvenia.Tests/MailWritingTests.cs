@@ -77,7 +77,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
                 Assert.Equal(I18N.T("mail_type_2"), types.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
-                session.Tap(types.GetChild(1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[2]", 60);
 
                 Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
                 Assert.Equal(2, grid.childCount);
@@ -155,14 +155,14 @@ namespace Galvenia.Tests
             {
                 const string Enter = Root + "UIEmail_ReadEnter/";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                session.Tap(GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform.GetChild(1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[2]", 60);
                 Transform grid = GameObject.Find(Enter + "EmailPanel/Grid_All").transform;
                 Assert.Equal(2, Rows(grid));
                 int unread = EmailDataMgr.Unread_Email_num;
 
                 // The unread trade offer chosen alone and deleted: the border news stays.
                 session.Click(Enter + "Title/btn_EditorEmail", 5);
-                session.Tap(grid.GetChild(0), 5);
+                session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)[1]", 5);
                 session.Click(Enter + "Bottom/Edit_btn/btn_Delete");
                 Assert.True(Notified("mail_del_tips"), "no report of the deletion");
                 Assert.Equal(1, Rows(grid));
@@ -178,10 +178,9 @@ namespace Galvenia.Tests
             {
                 const string Enter = Root + "UIEmail_ReadEnter/";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
 
                 // The alliance's notice of a new member.
-                session.Tap(types.GetChild((int)EmailType.league_notice - 1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.league_notice + "]", 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 Assert.Equal(string.Format(I18N.T("mail_7_1"), "Brenna"),
                     GameObject.Find(Root + "UIEmail_Lea_Notify/Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text);
@@ -189,7 +188,7 @@ namespace Galvenia.Tests
                 // The transport report: Alaric's food and wood.
                 session.Click(Root + "UIEmail_Lea_Notify/Btn_panel/Btn_Back", 10);
                 session.Click(Enter + "Title/btn_Back", 10);
-                session.Tap(types.GetChild((int)EmailType.trans_notify - 1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.trans_notify + "]", 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 const string Trans = Root + "UIEmail_TransRes/";
                 Assert.Equal("Alaric", GameObject.Find(Trans + "type_private/lbl_name").GetComponent<UILabel>().text);
@@ -213,17 +212,10 @@ namespace Galvenia.Tests
             using (var session = new GameSession("warrior"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                session.Tap(types.GetChild((int)EmailType.battle_email - 1), 60);
-                Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
-                Transform battle = null;
-                for (int i = 0; i < grid.childCount; i++)
-                {
-                    Transform title = grid.GetChild(i).Find("des1/lbl_Title");
-                    if (title != null && title.GetComponent<UILabel>().text == "Battle at Eastwatch") battle = grid.GetChild(i);
-                }
-                Assert.NotNull(battle);
-                session.Tap(battle, 40);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.battle_email + "]", 60);
+                const string Battle = Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)[2]";
+                Assert.Equal("Battle at Eastwatch", Player.Host.FindPath(Battle + "/des1/lbl_Title").GetComponent<UILabel>().text);
+                session.Click(Battle, 40);
 
                 // The attack on Brenna: the plunder, each side's power and its troops before and after.
                 const string Report = Root + "UIBattleReport/";
@@ -252,8 +244,7 @@ namespace Galvenia.Tests
             using (var session = new GameSession("hunter"))
             {
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
-                session.Tap(types.GetChild((int)EmailType.monster_report - 1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.monster_report + "]", 60);
                 session.Click(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All/EmailItem(Clone)", 40);
 
                 // The wolf of 50,000 health lost 30,000 to the hero and has 20,000 left.
@@ -296,10 +287,9 @@ namespace Galvenia.Tests
             {
                 const string Enter = Root + "UIEmail_ReadEnter/";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
 
                 // The reports' type: the scout report of Eastwatch opens the scouting screen.
-                session.Tap(types.GetChild((int)EmailType.battle_email - 1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.battle_email + "]", 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 Assert.Equal("Brenna", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
                 Assert.Contains("K:1 X:262 Y:248", GameObject.Find(Root + "UIRecon_Response_Email/Mid_Grid/DetialPanel/Type_target_a/Btn_address").GetComponent<UILabel>().text);
@@ -307,7 +297,7 @@ namespace Galvenia.Tests
                 // Back to the types: the gathering report lists what was gathered.
                 session.Click(Root + "UIRecon_Response_Email/Top/Btn_Back", 10);
                 session.Click(Enter + "Title/btn_Back", 10);
-                session.Tap(types.GetChild((int)EmailType.gather_email - 1), 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.gather_email + "]", 60);
                 session.Click(Enter + "EmailPanel/Grid_All/EmailItem(Clone)", 40);
                 UIData collect = UIMgr.Instance.GetPage(EUIPage.UI_Email_Collect);
                 Assert.NotNull(collect);

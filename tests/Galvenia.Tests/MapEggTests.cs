@@ -46,6 +46,9 @@ namespace Galvenia.Tests
                 // The silver offer costs more than the castle's 3,000 silver: red and held back.
                 Assert.Equal("[FF2200]5000[-]", Text(Trade + "ProductProcess/btnLeft/Lbl"));
                 Assert.False(GameObject.Find(Trade + "ProductProcess/btnLeft/Btn").GetComponent<UIButton>().isEnabled);
+                // A tap on it reaches nothing: the trade stays open.
+                session.Click(Trade + "ProductProcess/btnLeft/Btn", 30);
+                Assert.NotNull(GameObject.Find(Root + "UiShipTrade"));
                 Assert.Equal("50", Text(Trade + "ProductProcess/btnRight/Lbl"));
 
                 session.Click(Trade + "ProductProcess/btnRight/Btn", 30);

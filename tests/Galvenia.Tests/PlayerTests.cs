@@ -123,7 +123,7 @@ namespace Galvenia.Tests
 
                 // The look not owned: the code's dialog tells where it comes from, nothing is sent.
                 Transform rows = GameObject.Find(Root + Dress + "Center/Scroll/itemGrid").transform;
-                session.Tap(rows.GetChild(1).Find("item"), 10);
+                session.Click(Root + Dress + "Center/Scroll/itemGrid/item2(Clone)[2]/item", 10);
                 Assert.Equal(string.Format(I18N.T("city_face_4"), "Golden Spire"), Text(Dress + "Bottom/desc_bg/desc"));
                 session.Click(Root + Dress + "Bottom/Btn_jihuo", 10);
                 const string Dialog = "MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Warning/";

@@ -73,7 +73,7 @@ namespace Galvenia.Tests
                 // The rally: its leader's march first, then the free places to join.
                 Transform rows = GameObject.Find(Root + "UIBattleMass/Drag_panel/Grid").transform;
                 Assert.Equal("(SLV)Corwin", rows.GetChild(0).Find("massInfo/Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(rows.GetChild(1).Find("Btn_join"), 60);
+                session.Click(Root + "UIBattleMass/Drag_panel/Grid/Item(Clone)[2]/Btn_join", 60);
                 const string Input = Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input ";
 
                 // More than the 200 the rally can still take: the preparation holds it to 200.

@@ -76,15 +76,10 @@ namespace Galvenia.Tests
                 session.Click(Worship + "circle", 60);
 
                 // The city's relics to choose from: the worshipped Sunstone and the Moonpearl.
-                Transform relics = GameObject.Find(Root + "UIChangeRelicsPreview/Pop/Panel/Grid").transform;
+                const string Moonpearl = Root + "UIChangeRelicsPreview/Pop/Panel/Grid/Info_Holy(Clone)[2]/";
                 string moonpearl = ConfigMgr.Instance.getValue(302, "icon", "relic_attribute");
-                Transform choice = null;
-                foreach (Transform relic in relics)
-                {
-                    choice = relic.Find("Icon").GetComponent<UISprite>().spriteName == moonpearl ? relic : choice;
-                }
-                Assert.True(choice != null, "the Moonpearl is not offered");
-                session.Tap(choice.Find("Icon_bg"), 60);
+                Assert.Equal(moonpearl, Player.Host.FindPath(Moonpearl + "Icon").GetComponent<UISprite>().spriteName);
+                session.Click(Moonpearl + "Icon_bg", 60);
                 session.Click(Root + "UIChangeRelicsPreview/Bottom/Btn", 30);
 
                 // Replacing a worshipped relic takes a seal; with none in the bag it is bought with gold.

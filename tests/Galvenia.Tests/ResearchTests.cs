@@ -203,7 +203,7 @@ namespace Galvenia.Tests
                 Assert.False(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
                 Assert.Equal(I18N.T("policies_name_42"), rows.GetChild(1).Find("Label_Title").GetComponent<UILabel>().text);
                 Assert.Equal(I18N.T("system_btn_1"), rows.GetChild(1).Find("Btn_Research/Lbl_NEW").GetComponent<UILabel>().text);
-                session.Tap(rows.GetChild(1).Find("Btn_Research"));
+                session.Click(Root + "UISystemCountry/View/view/Mid/item(Clone)[2]/Btn_Research");
                 Assert.Equal(string.Format(I18N.T("system_24"), 24), Text(Root + "UIReformSystemPop/Bg_pop/Lbl_info"));
 
                 // The server's answer starts the reform: the pages close, the notice shows and
