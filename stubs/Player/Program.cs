@@ -282,10 +282,9 @@ namespace Player
                         Output("player: " + path + " is disabled");
                         break;
                     }
-                    // A touch on a world object (not under the UI root, or a city tag that the game places
-                    // in the city under SceneTag) hits no widget, so NGUI's hovered object is its event
+                    // A touch on a world object hits no widget, so NGUI's hovered object is its event
                     // camera, and Unity sends the mouse messages to the touched object.
-                    bool world = go.GetComponentInParent<UIRoot>() == null || PathOf(go.transform).Contains("/UIRoot/SceneTag/");
+                    bool world = IsWorld(go);
                     UICamera.hoveredObject = world && UICamera.mainCamera != null ? UICamera.mainCamera.gameObject : go;
                     if (world)
                     {
@@ -311,8 +310,7 @@ namespace Player
                     // The engine's side of a touch, for code that reads Input rather than NGUI's events
                     // (a tap on a 3D model): the pointer pressed on the object's screen point for a frame,
                     // then released there.
-                    Camera cam = go.GetComponentInParent<Camera>() ?? Camera.main;
-                    Vector3 at = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+                    Vector3 at = ScreenPoint(go);
                     EngineLoop.Pointer(at, true);
                     Frame();
                     EngineLoop.Pointer(at, false);
@@ -346,7 +344,8 @@ namespace Player
         /// <summary>
         /// A finger put on the object, moved to the other's place in steps (a frame each) and lifted
         /// there: NGUI's touch events in their order, the moves in screen pixels (NGUI turns them
-        /// back into the root's units).
+        /// back into the root's units), and the pointer as the engine's Input reads it (a drag of
+        /// the map), with the mouse messages on a world object.
         /// </summary>
         private void Drag(GameObject go, GameObject to)
         {
@@ -354,18 +353,46 @@ namespace Player
             Transform space = go.transform.parent ?? go.transform;
             Vector3 move = space.InverseTransformPoint(to.transform.position) - space.InverseTransformPoint(go.transform.position);
             Vector2 step = new Vector2(move.x, move.y) / (UIRoot.GetPixelSizeAdjustment(go) * steps);
-            UICamera.hoveredObject = go;
+            Vector3 from = ScreenPoint(go), end = ScreenPoint(to);
+            bool world = IsWorld(go);
+            UICamera.hoveredObject = world && UICamera.mainCamera != null ? UICamera.mainCamera.gameObject : go;
+            EngineLoop.Pointer(from, true);
+            if (world) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             UICamera.Notify(go, "OnPress", true);
             UICamera.Notify(go, "OnDragStart", null);
             for (int i = 0; i < steps; i++)
             {
                 UICamera.Notify(go, "OnDrag", step);
                 Frame();
+                EngineLoop.Pointer(Vector3.Lerp(from, end, (i + 1f) / steps), true);
             }
+            Frame();
+            EngineLoop.Pointer(end, false);
+            if (world) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             UICamera.hoveredObject = to;
             UICamera.Notify(go, "OnDragEnd", null);
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(to, "OnDrop", go);
+            Frame();
+        }
+
+        /// <summary>
+        /// A world object (not under the UI root, or a city tag that the game places in the city
+        /// under SceneTag): a touch on it hits no widget.
+        /// </summary>
+        private static bool IsWorld(GameObject go)
+        {
+            return go.GetComponentInParent<UIRoot>() == null || PathOf(go.transform).Contains("/UIRoot/SceneTag/");
+        }
+
+        /// <summary>
+        /// The object's point on the screen, seen by its own camera, the scene's main one or else the
+        /// first live camera outside the UI's hierarchy (the map's).
+        /// </summary>
+        private static Vector3 ScreenPoint(GameObject go)
+        {
+            Camera cam = go.GetComponentInParent<Camera>() ?? Camera.main ?? Array.Find(Camera.allCameras, c => c.transform.root.GetComponentsInChildren<UIRoot>(true).Length == 0);
+            return cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
         }
 
         private static string PathOf(Transform t)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -197,14 +198,19 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void TheMoveMapAnswerBringsBackThePointsItClears()
+        public void DraggingTheMapMovesItsCentreAndItsAnswerBringsBackThePointsItClears()
         {
             using (var session = OnMap("mapdragger"))
             {
-                // What a drag of the map asks once the camera stops: the answer first empties the
-                // points, then lays its own.
-                C2S.ProtoKingdomMgr.MoveMapInfoRequest(250, 250, DataMgr.CKingID, DataMgr.Instance.UserData.UserId);
+                // The map dragged to the right by a finger: its centre moves left, and once the
+                // camera stops it asks the points there. The answer first empties the points, then
+                // lays its own.
+                var logged = new List<string>();
+                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                session.Host.Command("drag AreaRoot/land244_250 AreaRoot/land256_250");
                 session.Host.Frames(60);
+                Assert.True(KindomSceneMgr.Instance.m_CameraDrag.lx < 247, "the map's centre did not move");
+                lock (logged) Assert.Contains(logged, s => s.Contains("req:MSG_ID_Move_Map_Request"));
 
                 PointInfo point;
                 Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(252, 251), out point), "the monster is gone");
@@ -213,8 +219,8 @@ namespace Galvenia.Tests
                 Assert.Equal(PointType.type_resourcepoint, point.Ptype);
                 Assert.True(DataMgr.Instance.LandBuildingInfo.TryGetValue(new Vctor2(250, 250), out point), "the own castle is gone");
                 Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
-                Tap(session, 253, 248);
-                Assert.Equal("Osric", Text(Panel + "bm_City/lbl_PlayerName"));
+                Tap(session, 248, 252);
+                Assert.Equal(string.Format(I18N.T("gather_name_1"), 2) + " ", Text(Panel + "bm_Res/lbl_ResName"));
             }
         }
     }
