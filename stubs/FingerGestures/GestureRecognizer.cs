@@ -1,3 +1,5 @@
+// Stands in for the FingerGestures plugin's GestureRecognizer, the base of its recognizers (AveragedGestureRecognizer
+// and MultiFingerGestureRecognizer, which the project keeps in 003_proto/src, build on it).
 /// <summary>
 /// Base of the gesture recognizers: each frame it looks at the fingers that are down. A gesture
 /// starts when exactly the required number of fingers is down, moves while that holds and ends

@@ -1,3 +1,5 @@
+// Stands in for FingerGestures, the touch-gesture plugin for Unity (compiled into the game, as NGUI is): its
+// FingerGestures script, which reads the engine's touches or mouse each frame and raises the finger, drag and pinch events.
 using System.Collections.Generic;
 using UnityEngine;
 

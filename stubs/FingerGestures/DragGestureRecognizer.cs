@@ -1,3 +1,4 @@
+// Stands in for the FingerGestures plugin's DragGestureRecognizer: the one-finger drag.
 using UnityEngine;
 
 /// <summary>
