@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -212,9 +213,29 @@ namespace Player
             }
         }
 
+        /// <summary>
+        /// The active object at the path. A step NAME[n] is the n-th shown child named NAME, counted
+        /// from 1 in the parent's order (a list's third like-named row: .../Grid/Item(Clone)[3]).
+        /// </summary>
         public static GameObject FindPath(string path)
         {
-            return GameObject.Find(path);
+            Match nth = Regex.Match(path, @"(^|/)[^/]*\[\d+\](/|$)");
+            if (!nth.Success) return GameObject.Find(path);
+            GameObject go = nth.Index == 0 ? null : GameObject.Find(path.Substring(0, nth.Index));
+            foreach (string step in path.Substring(nth.Index + nth.Groups[1].Length).Split('/'))
+            {
+                if (go == null) return null;
+                Match m = Regex.Match(step, @"^(.*)\[(\d+)\]$");
+                string name = m.Success ? m.Groups[1].Value : step;
+                int n = m.Success ? int.Parse(m.Groups[2].Value) : 1;
+                GameObject found = null;
+                foreach (Transform child in go.transform)
+                {
+                    if (found == null && child.name == name && child.gameObject.activeSelf && --n == 0) found = child.gameObject;
+                }
+                go = found;
+            }
+            return go;
         }
 
         /// <summary>Runs one typed command; false on quit.</summary>
@@ -255,10 +276,18 @@ namespace Player
             switch (verb)
             {
                 case "click":
-                    // A touch on a world object (not under the UI root, or a city tag that the game places
-                    // in the city under SceneTag) hits no widget, so NGUI's hovered object is its event
+                    // A touch hits only a collider that is on: a button the code disabled (its collider off,
+                    // or the button itself where the part has none) takes none, as in NGUI.
+                    Collider hit = NGUITools.Existing<Collider>(go);
+                    UIButton button = NGUITools.Existing<UIButton>(go);
+                    if (hit != null && !hit.enabled || button != null && !button.isEnabled)
+                    {
+                        Output("player: " + path + " is disabled");
+                        break;
+                    }
+                    // A touch on a world object hits no widget, so NGUI's hovered object is its event
                     // camera, and Unity sends the mouse messages to the touched object.
-                    bool world = go.GetComponentInParent<UIRoot>() == null || PathOf(go.transform).Contains("/UIRoot/SceneTag/");
+                    bool world = IsWorld(go);
                     UICamera.hoveredObject = world && UICamera.mainCamera != null ? UICamera.mainCamera.gameObject : go;
                     if (world)
                     {
@@ -284,8 +313,7 @@ namespace Player
                     // The engine's side of a touch, for code that reads Input rather than NGUI's events
                     // (a tap on a 3D model): the pointer pressed on the object's screen point for a frame,
                     // then released there.
-                    Camera cam = go.GetComponentInParent<Camera>() ?? Camera.main;
-                    Vector3 at = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+                    Vector3 at = ScreenPoint(go);
                     EngineLoop.Pointer(at, true);
                     Frame();
                     EngineLoop.Pointer(at, false);
@@ -319,7 +347,8 @@ namespace Player
         /// <summary>
         /// A finger put on the object, moved to the other's place in steps (a frame each) and lifted
         /// there: NGUI's touch events in their order, the moves in screen pixels (NGUI turns them
-        /// back into the root's units).
+        /// back into the root's units), and the pointer as the engine's Input reads it (a drag of
+        /// the map), with the mouse messages on a world object.
         /// </summary>
         private void Drag(GameObject go, GameObject to)
         {
@@ -327,18 +356,46 @@ namespace Player
             Transform space = go.transform.parent ?? go.transform;
             Vector3 move = space.InverseTransformPoint(to.transform.position) - space.InverseTransformPoint(go.transform.position);
             Vector2 step = new Vector2(move.x, move.y) / (UIRoot.GetPixelSizeAdjustment(go) * steps);
-            UICamera.hoveredObject = go;
+            Vector3 from = ScreenPoint(go), end = ScreenPoint(to);
+            bool world = IsWorld(go);
+            UICamera.hoveredObject = world && UICamera.mainCamera != null ? UICamera.mainCamera.gameObject : go;
+            EngineLoop.Pointer(from, true);
+            if (world) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             UICamera.Notify(go, "OnPress", true);
             UICamera.Notify(go, "OnDragStart", null);
             for (int i = 0; i < steps; i++)
             {
                 UICamera.Notify(go, "OnDrag", step);
                 Frame();
+                EngineLoop.Pointer(Vector3.Lerp(from, end, (i + 1f) / steps), true);
             }
+            Frame();
+            EngineLoop.Pointer(end, false);
+            if (world) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             UICamera.hoveredObject = to;
             UICamera.Notify(go, "OnDragEnd", null);
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(to, "OnDrop", go);
+            Frame();
+        }
+
+        /// <summary>
+        /// A world object (not under the UI root, or a city tag that the game places in the city
+        /// under SceneTag): a touch on it hits no widget.
+        /// </summary>
+        private static bool IsWorld(GameObject go)
+        {
+            return go.GetComponentInParent<UIRoot>() == null || PathOf(go.transform).Contains("/UIRoot/SceneTag/");
+        }
+
+        /// <summary>
+        /// The object's point on the screen, seen by its own camera, the scene's main one or else the
+        /// first live camera outside the UI's hierarchy (the map's).
+        /// </summary>
+        private static Vector3 ScreenPoint(GameObject go)
+        {
+            Camera cam = go.GetComponentInParent<Camera>() ?? Camera.main ?? Array.Find(Camera.allCameras, c => c.transform.root.GetComponentsInChildren<UIRoot>(true).Length == 0);
+            return cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
         }
 
         private static string PathOf(Transform t)

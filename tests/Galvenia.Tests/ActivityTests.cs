@@ -238,7 +238,7 @@ namespace Galvenia.Tests
                 // The gift shop's second tab is the month card.
                 Transform tabs = GameObject.Find(Root + "UiGameAct/List/Panel/Grid").transform;
                 Assert.Equal(I18N.T("event_name_204"), tabs.GetChild(1).Find("Lbl_name").GetComponent<UILabel>().text);
-                session.Tap(tabs.GetChild(1));
+                session.Click(Root + "UiGameAct/List/Panel/Grid/Item(Clone)[2]");
                 Transform cards = GameObject.Find(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid").transform;
                 Assert.Equal(2, cards.childCount);
                 Transform owned = cards.GetChild(0), other = cards.GetChild(1);
@@ -248,7 +248,7 @@ namespace Galvenia.Tests
                 Assert.False(owned.Find("BtnBuy").gameObject.activeSelf);
                 Assert.True(other.Find("BtnBuy").gameObject.activeSelf);
 
-                session.Tap(owned.Find("BtnGet"));
+                session.Click(Root + "UiGameAct/panels/panelMonthCard/bottom/List/Panel/Grid/Item(Clone)[1]/BtnGet");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox));
                 Assert.False(owned.Find("BtnGet").GetComponent<UIButton>().isEnabled);
             }

@@ -157,7 +157,7 @@ namespace Galvenia.Tests
                 Assert.Equal("Corwin", grid.GetChild(1).Find("lbl_PName").GetComponent<UILabel>().text);
 
                 // Aelis's own Help button sends her help alone: her row leaves, Corwin's stays.
-                session.Tap(grid.GetChild(0).Find("Btn_Help"));
+                session.Click(Help + "Mid/ScrollView/Grid/" + grid.GetChild(0).name + "[1]/Btn_Help");
                 Assert.Equal(1, grid.childCount);
                 Assert.Equal("Corwin", grid.GetChild(0).Find("lbl_PName").GetComponent<UILabel>().text);
                 Assert.True(NotifiedText("You helped: +40 contribution and +20 prosperity."));

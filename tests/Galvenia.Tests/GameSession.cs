@@ -103,19 +103,6 @@ namespace Galvenia.Tests
         }
 
         /// <summary>
-        /// Presses and clicks the object as the click command does, for one that its path can't single
-        /// out (like-named rows or tabs), then runs frames.
-        /// </summary>
-        public void Tap(Transform row, int frames = 30)
-        {
-            UICamera.hoveredObject = row.gameObject;
-            UICamera.Notify(row.gameObject, "OnPress", true);
-            UICamera.Notify(row.gameObject, "OnPress", false);
-            UICamera.Notify(row.gameObject, "OnClick", null);
-            Host.Frames(frames);
-        }
-
-        /// <summary>
         /// The text of the label at the path (a whole path, or one under MainUICamera/UIRoot/Root/); fails when
         /// nothing shows there. With hidden, the label may stand in a hidden part (a folded list) of the page
         /// that shows, the whole path's fourth part.
