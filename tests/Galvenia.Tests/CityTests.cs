@@ -144,7 +144,7 @@ namespace Galvenia.Tests
                 // Beyond the free limit (a minute) its button speeds the build up.
                 Assert.Equal("btn_speed", GameObject.Find(Bars + "Building/root/Btn").GetComponent<UIButton>().normalSprite);
                 session.Click(Bars + "Building/root/Btn");
-                Assert.StartsWith("Academy", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 session.Click(Root + "UISpeedUp/Top/Btn_Return");
                 session.Click(Switch);
 
