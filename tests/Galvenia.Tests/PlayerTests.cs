@@ -75,7 +75,9 @@ namespace Galvenia.Tests
                 // Berengar, of another alliance, from his chat line: the rows for all players only, with his figures.
                 session.Click(Root + "UIPlayerInfo/Title/btn_Close", 10);
                 session.Click(Root + "UIMainMenu/Chat");
-                session.Click(Root + "UIChatSystem/Mid/DragPanel/Panel/Grid/otherInfo(Clone)/head", 60);
+                session.Click(Root + "UIChatSystem/Mid/DragPanel/Panel/Grid/otherInfo(Clone)/head", 10);
+                // His figures come with the answers to the page's requests.
+                session.FramesUntil(() => Texts(Bottom).Length == 5, 600);
                 Assert.Equal(new[] { "Battles won：", "40", "Battles lost：", "7", "Battles" }, Texts(Bottom));
             }
         }
