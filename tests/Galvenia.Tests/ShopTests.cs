@@ -62,15 +62,23 @@ namespace Galvenia.Tests
             const string Store = Root + "UIMystical_store/";
             const string Goods = Store + "ShopContent/Darg_panel/ScrollView/GroupGrid/";
             const string Pop = Root + "UIMysticalStoreItemPop/bg/top/";
+            const string Icon = "MainUICamera/UIRoot/SceneTag/CityLvTag/MySticalIcon1";
             // Below lord level 6 the store's building only tells when it opens.
             using (var session = new GameSession("browser"))
             {
                 session.Click("MainCity_2.0/Random/SecretStore22", 5);
                 Assert.True(NotifiedText(string.Format(I18N.T("stical_store_11"), 6)));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Mystical_store));
+                // Nor does the merchant's head show on the city.
+                Assert.Null(GameObject.Find(Icon));
             }
             using (var session = new GameSession("merchantfriend", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
             {
+                // The merchant's head on the city opens the store as its building does.
+                session.Click(Icon + "/Mid/Bg", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Mystical_store));
+                session.Click(Store + "Top/Btn_Return", 10);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Mystical_store));
                 session.Click("MainCity_2.0/Random/SecretStore22", 60);
                 Assert.Equal("Merchant level 1", Text(Store + "MiddleInfo/Lbl"));
                 Assert.Equal("Golden Spire", Text(Goods + "15002/Lbl_name"));
