@@ -102,7 +102,6 @@ namespace Galvenia.Tests
         {
             using (var session = new GameSession("chaptered"))
             {
-                const string Root = UiRoot + "Root/";
                 session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
                 session.Click(Root + "UiChapterReward/NoSuo/Btn_lingqu");
                 session.Click(Root + "UiShowRewardListEx2/SmallPop/Panel/btn_Get");
