@@ -46,6 +46,8 @@ namespace Galvenia.Tests
             EngineLoop.Reset();
             new GameObject("TurnScene").AddComponent<TurnScene>();
             EngineLoop.RunFrame();
+            // The chat's channel is the process's own (a log-out keeps it); a new process opens on the kingdom's.
+            ChatSytemData.Instance.chatType = ChatMessageType.Kingdom;
             Checkout = Player.Host.FindCheckout(Path.GetDirectoryName(file));
             StatePath = Path.Combine(Checkout, "stubs", "GameServer", statePath ?? "initial_state.json");
             if (change != null)
@@ -95,9 +97,13 @@ namespace Galvenia.Tests
             return condition();
         }
 
-        /// <summary>Clicks the object at the path as the player's click command does, then runs frames.</summary>
+        /// <summary>
+        /// Clicks the object at the path as the player's click command does, then runs frames. A part that a
+        /// server's answer brings is waited for, as a player waits for it to show.
+        /// </summary>
         public void Click(string path, int frames = 30)
         {
+            FramesUntil(() => Player.Host.FindPath(path) != null, 300);
             Host.Command("click " + path);
             Host.Frames(frames);
         }
