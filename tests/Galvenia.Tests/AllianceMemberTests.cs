@@ -20,7 +20,6 @@ namespace Galvenia.Tests
             return new GameSession(account, "alliance_member.json");
         }
 
-        /// <summary>The label at the path, shown or not (a folded list's rows are hidden): unlike GameSession.Text, which reads a shown one.</summary>
         /// <summary>The alliance button, then the alliance scene's flag: the alliance's main screen.</summary>
         static void OpenAllianceMain(GameSession session)
         {

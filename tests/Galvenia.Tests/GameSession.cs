@@ -46,8 +46,6 @@ namespace Galvenia.Tests
             EngineLoop.Reset();
             new GameObject("TurnScene").AddComponent<TurnScene>();
             EngineLoop.RunFrame();
-            // The chat's channel is the process's own (a log-out keeps it); a new process opens on the kingdom's.
-            ChatSytemData.Instance.chatType = ChatMessageType.Kingdom;
             Checkout = Player.Host.FindCheckout(Path.GetDirectoryName(file));
             StatePath = Path.Combine(Checkout, "stubs", "GameServer", statePath ?? "initial_state.json");
             if (change != null)
@@ -164,6 +162,8 @@ namespace Galvenia.Tests
             Host.Frames(10);
             // The game's own log-out (it forgets the account's name), before the engine drops the scene.
             Host.Game.RestartGame();
+            // The chat's channel outlives the log-out (ChatSytemData is the process's); the next start opens on the kingdom's, as a new process does.
+            ChatSytemData.Instance.chatType = ChatMessageType.Kingdom;
             EngineLoop.Reset();
             Directory.Delete(_persistent, true);
             if (_changed != null)
