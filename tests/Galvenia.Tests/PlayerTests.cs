@@ -108,6 +108,9 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
                 Assert.Equal("Hilde#1", Text("UIPlayerInfo/Top/lbl_Name"));
                 Assert.Equal("Power: 5,000", Text("UIPlayerInfo/Top/lbl_Power"));
+                // Her figures, not the lord's own.
+                session.FramesUntil(() => Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo").Length == 5, 600);
+                Assert.Equal(new[] { "Battles won：", "18", "Battles lost：", "5", "Battles" }, Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo"));
             }
         }
 
