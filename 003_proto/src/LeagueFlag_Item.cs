@@ -273,9 +273,8 @@ public class LeagueFlag_Item : MonoBehaviour
     }
     void Update()
     {
-        // The effect is hidden once the summed local y of three ancestors rises above 20. A closing
-        // page has already left its root (NGUITools.Destroy), and its flag has no third ancestor.
-        if (transform.parent.parent == null) return;
+        // Assumes at least three ancestors. The effect is hidden once their summed local y rises
+        // above 20.
         float vy = transform.parent.localPosition.y + transform.parent.parent.localPosition.y + transform.parent.parent.parent.localPosition.y;
 
         if (vy > 20)

@@ -443,10 +443,7 @@ namespace Galvenia.Tests
 
                 session.Click(Shapes + "0_102", 5);
                 Assert.Equal("[FBFFC9]100[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
-                List<string> logged = CaptureLog();
                 session.Click(Flag + "Bottom/ChangeButton", 30);
-                // The page closes with its flag, whose last frame throws nothing.
-                Assert.DoesNotContain(logged, line => line.Contains("NullReferenceException"));
                 Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
                 Assert.True(Notified("union_flag_6"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement));

@@ -133,6 +133,9 @@ namespace Galvenia.Tests
                 session.Click(Tab + "infoPanel/itemGrid/20001/Btn_Oper", 10);
                 session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
                 Assert.Equal("Private chat", GameObject.Find(Details + "Btns/btn_ApplyFriend/Label").GetComponent<UILabel>().text);
+                // His figures, not the lord's own.
+                session.FramesUntil(() => Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo").Length == 5, 600);
+                Assert.Equal(new[] { "Battles won：", "40", "Battles lost：", "7", "Battles" }, Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo"));
             }
         }
     }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -199,15 +198,16 @@ namespace Galvenia.Tests
                 session.Click(Move + "Btn_Panel/Tweenpos/Top/Btn_Move", 30);
                 UIButton items = GameObject.Find(Move + "Btn_Panel/Tweenpos/bottom/Btn_Prop").GetComponent<UIButton>();
 
-                // The preview is moved to exact points by the map's own GotoTargetPosition (a drag's
-                // end point depends on the camera; the map's drag has its own test).
-                KindomSceneMgr.Instance.GotoTargetPosition(DataMgr.CKingID, new Vctor2(245, 255), false);
+                // The map dragged by a finger: the preview follows its centre, on free land at 246,253.
+                session.Host.Command("drag AreaRoot/land246_258 AreaRoot/land254_250");
                 session.Host.Frames(60);
+                Assert.Equal(new[] { 246, 253 }, new[] { KindomSceneMgr.Instance.m_CameraDrag.lx, KindomSceneMgr.Instance.m_CameraDrag.ly });
                 Assert.True(items.isEnabled);
 
-                // Beside Osric's castle: the items button turns off; the tip tells the green places.
-                KindomSceneMgr.Instance.GotoTargetPosition(DataMgr.CKingID, new Vctor2(252, 249), false);
+                // Beside Osric's castle (252,248): the items button turns off; the tip tells the green places.
+                session.Host.Command("drag AreaRoot/land254_244 AreaRoot/land242_259");
                 session.Host.Frames(60);
+                Assert.Equal(new[] { 252, 248 }, new[] { KindomSceneMgr.Instance.m_CameraDrag.lx, KindomSceneMgr.Instance.m_CameraDrag.ly });
                 Assert.False(items.isEnabled);
                 Assert.Equal(I18N.T("map_tips_04"), Text(Move + "lbl_Tip"));
             }
@@ -261,8 +261,7 @@ namespace Galvenia.Tests
                 // The map dragged to the right by a finger: its centre moves left, and once the
                 // camera stops it asks the points there. The answer first empties the points, then
                 // lays its own.
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                var logged = CaptureLog();
                 session.Host.Command("drag AreaRoot/land244_250 AreaRoot/land256_250");
                 session.Host.Frames(60);
                 Assert.True(KindomSceneMgr.Instance.m_CameraDrag.lx < 247, "the map's centre did not move");

@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -97,24 +98,6 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void AnotherPlayersDetailsFromTheFriendListShowThatPlayer()
-        {
-            using (var session = new GameSession("lordly"))
-            {
-                const string Tab = Root + "UIPrivateFriends/AllMain/MumberPanel/ScrollView/TabGrid/Tab_1/";
-                session.Click(Root + "UIMainMenu/Chat/FirendsNum");
-                session.Click(Tab + "Btn_Bg", 10);
-                session.Click(Tab + "infoPanel/itemGrid/20002/Btn_Oper", 10);
-                session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
-                Assert.Equal("Hilde#1", Text("UIPlayerInfo/Top/lbl_Name"));
-                Assert.Equal("Power: 5,000", Text("UIPlayerInfo/Top/lbl_Power"));
-                // Her figures, not the lord's own.
-                session.FramesUntil(() => Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo").Length == 5, 600);
-                Assert.Equal(new[] { "Battles won：", "18", "Battles lost：", "5", "Battles" }, Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo"));
-            }
-        }
-
-        [Fact]
         public void TheCityIsRenamedWithTheCityRenameItemFromTheTownHall()
         {
             using (var session = new GameSession("mayor"))
@@ -203,8 +186,9 @@ namespace Galvenia.Tests
         [Fact]
         public void PrivilegeDetailsFromTheGoldShopListTheLooksOfTheLevelAndOfTheNext()
         {
-            // The server's attributes for this role hold privilege level 2 and 1500 of its exp.
-            using (var session = new GameSession("noble"))
+            // The server's attributes hold privilege level 2 and 1500 of its exp.
+            using (var session = new GameSession("noble", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(
+                JArray.Parse("[{'fieldType': 40, 'int32value': 2}, {'fieldType': 41, 'int64value': 1500}]").Children())))
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/btn_PayActiv");
                 session.Click(Root + "UIFirstRechargePOP/POP_bg/Btn_Charge");
