@@ -300,6 +300,7 @@ namespace Galvenia.Tests
                 // The page's close restarts the game, which loads the Russian texts.
                 session.Host.Frames(5);
                 session.EnterCity();
+                Assert.Equal("Мир", Text("UIMainMenu/Bottom/Btns/btn_Map/Label"));
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
                 session.Click(More + "23");
                 Assert.Equal("Язык", Text("UIChoice_language/Top_title/Bg/lbl_Title"));
