@@ -1,5 +1,5 @@
 // Stands in for NGUI's NGUIText: the text settings a label copies in, and text measuring. No font is loaded:
-// a glyph is taken as half the font size wide below U+0100 and the full font size above.
+// a glyph is taken as half the font size wide below U+1100 (Latin, Greek, Cyrillic) and the full font size from there (the East Asian scripts).
 using System.Text;
 using UnityEngine;
 
@@ -27,7 +27,7 @@ static public class NGUIText
 
 	static float GlyphWidth (char ch)
 	{
-		return (ch < 0x100 ? finalSize * 0.5f : finalSize) + spacingX;
+		return (ch < 0x1100 ? finalSize * 0.5f : finalSize) + spacingX;
 	}
 
 	static float LineHeight { get { return finalSize + spacingY; } }
@@ -120,7 +120,7 @@ static public class NGUIText
 				if (lines == lineLimit)
 				{
 					// out of lines: a western word that doesn't fit is left out whole
-					if (lastSpace != -1 && ch < 0x100 && ch != ' ') sb.Length = lastSpace;
+					if (lastSpace != -1 && ch < 0x1100 && ch != ' ') sb.Length = lastSpace;
 					fits = false;
 					break;
 				}
@@ -133,7 +133,7 @@ static public class NGUIText
 					lastSpace = -1;
 					continue;
 				}
-				if (lastSpace != -1 && ch < 0x100)
+				if (lastSpace != -1 && ch < 0x1100)
 				{
 					// break the line at the last space of a western word
 					string tail = sb.ToString(lastSpace + 1, sb.Length - lastSpace - 1);
