@@ -21,7 +21,7 @@ public sealed class EventEnum
     public const int E_CampaignIcon = 2207;
     public const int E_CityMonsterShow = 2208;
     public const int E_CityVersionFinished = 2209;
-    public const int E_DevelopCity = 2210;
+    public const int E_DevelopCity = ECoreEventType.EID_CityLoadDone;
     public const int E_LoadScene = 2211;
     public const int E_Mail = 2212;
     public const int E_MarchData = 2213;

@@ -20,7 +20,7 @@ public sealed class EventID
     public const int EnchantDataToUI = 2010;
     public const int EVENT_BTN_ALLIANCE_BTN = 2011;
     public const int EVENT_FIRST_COMING_KINGDOM = 2012;
-    public const int EVENT_FIRST_COMING_KINGDOM_EX = 2013;
+    public const int EVENT_FIRST_COMING_KINGDOM_EX = ECoreEventType.EID_KingdomSceneAllReady;
     public const int EVENT_REFRESH_MARCH_INFO = 2014;
     public const int EVENT_UI_CITYBUFFCHANGED = 2015;
     public const int EVENT_UI_MAGIC_VALUE_UPDATE = 2016;
@@ -52,7 +52,7 @@ public sealed class EventID
     public const int On_Updata_ResearchInfo = ECoreEventType.EID_UpdateTechPanel;
     public const int On_Updata_ResearchView = ECoreEventType.EID_SetTechPanel;
     public const int OnMarchGo = 2038;
-    public const int OnSendReqGuide = ECoreEventType.EID_REAL_START_GUIDE_DRAMA;
+    public const int OnSendReqGuide = ECoreEventType.EID_OnSetCastleDefaultID;
     public const int OpenGuideSelectUI = ECoreEventType.EID_Guide_Drama_Refresh_Kind_Map_Info;
     public const int PLAYER_LEVEL_UP = 2041;
     public const int ReceiveEnemyCityInfo = 2042;

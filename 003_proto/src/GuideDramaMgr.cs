@@ -42,10 +42,15 @@ public class GuideDramaMgr : MonoBehaviour
         GuideDramaAmendMgr.FirstEntry = isGuideDramaing;
         GuideDramaAmendMgr.IsGuideDAing = isGuideDramaing;
         ChangeIsGuideDramaing(isGuideDramaing);
-        // The drama's view, which its start (KindomSceneMgr.RealStartGuide) finds under the UI root.
+        // The drama's view, which its start (KindomSceneMgr.RealStartGuide) finds under the UI root;
+        // a done story has no drama, so its data is requested here.
         if (isGuideDramaing)
         {
             GuideMgr.Instance.GuideDramaInstantiate(null);
+        }
+        else
+        {
+            DataMgr.Instance.InitNetDataInfo();
         }
     }
 

@@ -835,9 +835,11 @@ public class KindomSceneMgr : MonoBehaviour
         Open_KingDom_Scene();
         changeLightMap();
 
-        // During the amended guide this does nothing: no first-entry event and no camera move.
+        // During the amended guide the drama starts here (RealStartGuide), with no first-entry
+        // event and no camera move.
         if (GuideDramaAmendMgr.IsGuideDAing)
         {
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventID.START_GUIDE_ARROW, true));
         }
         else if (GuideDramaMgr.IsGuideDramaing && !GuideDramaAmendMgr.IsGuideDAing)
         {
@@ -916,11 +918,6 @@ public class KindomSceneMgr : MonoBehaviour
         Log.I("guide", "begin InitNetDataInfo");
         DataMgr.Instance.InitNetDataInfo();
         Log.I("guide", "end InitNetDataInfo");
-        // The drama's parts below are for a story not yet done (the story attribute turns it on).
-        if (!GuideDramaMgr.IsGuideDramaing)
-        {
-            return;
-        }
         var go = transform.gameObject;
         // Each AddComponent has its own try block, so a failure in one does not stop the other
         // from being added.

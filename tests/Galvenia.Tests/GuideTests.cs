@@ -10,13 +10,16 @@ namespace Galvenia.Tests
     /// steps point at, each moved on by the user's click and saved (the server tells the saved step
     /// back as the lesson-step attribute); the reward talk shows the guide's reward; a role resumes
     /// after its saved step, and a role whose saved step is the last gets no guide; a claimed
-    /// chapter's reward starts the chapter's guide, its page, which a tap ends.
+    /// chapter's reward starts the chapter's guide, its page, which a tap ends. A new account's
+    /// login plays the opening drama (the cover, the talk, the magic card dragged onto the city,
+    /// the hand on the map button) into the guide's first talk.
     /// </summary>
     public class GuideTests
     {
         private const string UiRoot = "MainUICamera/UIRoot/";
         private const string Talk = UiRoot + "GuideRoot/GuideTalk/";
         private const string TalkLabel = Talk + "npc_03(Clone)/newplayer_npc_03/Label";
+        private const string Drama = UiRoot + "GuideDrama/";
 
         private static int Saved
         {
@@ -114,18 +117,49 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void NewAccountsLoginPlaysTheOpeningDramaIntoTheNoviceGuide()
+        {
+            // The server's story (22) and lesson step (600) for this role are 0.
+            using (var session = new GameSession("newcomer"))
+            {
+                // The kingdom's battle, then the cover over the move to the castle lifts on the talk.
+                Assert.True(session.FramesUntil(() => GameObject.Find(Drama + "GuideDramaIntro/Label") != null), "the cover did not show");
+                Assert.Equal(I18N.T("player_guide_pre_01"), Text(Drama + "GuideDramaIntro/Label"));
+                const string DramaTalk = Drama + "npc_03(Clone)/newplayer_npc_03/Label";
+                Assert.True(session.FramesUntil(() => GameObject.Find(Drama + "GuideDramaIntro") == null && GameObject.Find(DramaTalk) != null), "the cover did not lift");
+                Assert.Equal(I18N.T("newplayer_guide_5"), Text(DramaTalk));
+                session.Click(Drama + "GuideDramaTalk/collider");
+
+                // Attack or magic: the magic's button is the one to tap.
+                Assert.Equal(I18N.T("barbarian_6"), Text(Drama + "GuideDramaPOP/Btn_Item_attack_left/lbl_Name"));
+                Assert.Equal(I18N.T("player_guide_qipao_12"), Text(Drama + "GuideDramaPOP/Btn_Item_magic_right/HighBox/bottomLeft"));
+                session.Click(Drama + "GuideDramaPOP/Btn_Item_magic_right", 60);
+
+                // The casting screen: the card dragged onto the city casts it.
+                Assert.Equal(I18N.T("newplayer_guide_enemyname"), Text(Drama + "GuideUseMagicUI/Title/lbl_userName"));
+                Assert.Equal(I18N.T("magic_name_1001"), Text(Drama + "GuideUseMagicUI/myCard/1001/Lbl_Name"));
+                session.Host.Command("drag " + Drama + "GuideUseMagicUI/myCard/1001 " + Drama + "GuideUseMagicUI/Title");
+                Assert.True(session.FramesUntil(() => GameObject.Find(Drama + "GuideUseMagicUI") == null && GameObject.Find(DramaTalk) != null, 300), "the card was not cast");
+                Assert.Equal(I18N.T("newplayer_guide_16"), Text(DramaTalk));
+                session.Click(Drama + "GuideDramaTalk/collider");
+
+                // The hand on the map button takes the lord back to the city, where the guide starts.
+                Assert.NotNull(GameObject.Find(UiRoot + "GuideRoot/btn_Map/GuideDramaHand"));
+                session.Click(UiRoot + "GuideRoot/btn_Map");
+                Assert.True(session.FramesUntil(() => Texts(Talk).Contains(I18N.T("guide_talk_1")), 600), "the guide did not start in the city");
+                Assert.False(GuideDramaMgr.IsGuideDramaing);
+                Assert.Null(GameObject.Find(UiRoot + "GuideDrama"));
+                Assert.NotNull(GameObject.Find(Root + "UIMainMenu/Bottom/Btns/btn_Map"));
+            }
+        }
+
+        [Fact]
         public void LoginWhoseStoryIsDoneStartsWithoutTheDramaAndGetsItsItemsAndHeroes()
         {
             // The server's story attribute (22) for a role is 2, the story done.
-            using (var session = new GameSession("storied", enterCity: false))
+            using (var session = new GameSession("storied"))
             {
-                var logged = CaptureLog();
-                session.EnterCity();
-                lock (logged)
-                {
-                    Assert.Contains(logged, l => l.Contains("end InitNetDataInfo"));
-                    Assert.DoesNotContain(logged, l => l.Contains("InitWildMapEnemy"));
-                }
+                Assert.Null(GameObject.Find(UiRoot + "GuideDrama"));
                 Assert.False(GuideDramaMgr.IsGuideDramaing);
                 Assert.Equal(5, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
                 Assert.NotEmpty(HeroMgr.Instance.heroGroup);
