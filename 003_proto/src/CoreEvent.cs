@@ -70,10 +70,10 @@ public sealed class CoreEvent
 {
     public const int AutoHideBarList = 8200;
     public const int BarShow = ECoreEventType.EID_UpdateProgressBar;
-    public const int CASTLE_BEATTACKED_ADD = 8201;
-    public const int CASTLE_INFO_CITYLEVELUP = 8202;
-    public const int CASTLE_UPDATE_LANDLIST = 8203;
-    public const int ChatChange = 8204;
+    public const int CASTLE_BEATTACKED_ADD = ECoreEventType.EID_OtherMarchInfoAdd;
+    public const int CASTLE_INFO_CITYLEVELUP = ECoreEventType.EID_CastleLevelChanged;
+    public const int CASTLE_UPDATE_LANDLIST = ECoreEventType.EID_CityLandStateChanged;
+    public const int ChatChange = ECoreEventType.EID_MainMenuRefresh;
     public const int DestroyBar = 8205;
     public const int eLeagueTechList = 8206;
     public const int EquipItemChanged = ECoreEventType.EID_EquipItemChanged;
@@ -84,14 +84,14 @@ public sealed class CoreEvent
     public const int LEAGUE_SET_MAIN_BTN_NUM_STATE = 8210;
     public const int LEAGUE_UPDATE_FLAG = ECoreEventType.EID_AllianceMain_Event_Update_Flag;
     public const int LoadComplete = 8211;
-    public const int MainUI_SubBtnNum = 8212;
+    public const int MainUI_SubBtnNum = ECoreEventType.EID_Set_Main_Btn_Num_State;
     public const int Meterial_Correct = 8213;
     public const int REINFORCEMENT_LEAGUE = ECoreEventType.EID_Get_Player_Castle_Info;
     public const int ResolveEquip = ECoreEventType.EID_SetEquipEditMode;
     public const int RESOURCE_TRADE_LEAGUE = ECoreEventType.EID_Get_AllianceMember_ResPop;
     public const int ShootWorldShowOrHide = 8215;
     public const int TimeBarDone = ECoreEventType.EID_OnBarFinished;
-    public const int TOP_POPU_CHANGE = 8216;
+    public const int TOP_POPU_CHANGE = ECoreEventType.EID_UpdatePopuBar;
     public const int UIAlliance_DeleteInviteItem = ECoreEventType.EID_DeleteInvitorItem;
     public const int UIAlliance_DeleteMember = ECoreEventType.EID_Delete_Member_Update;
     public const int UIAlliance_HelpPanel = 8217;

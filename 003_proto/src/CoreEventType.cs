@@ -8,6 +8,6 @@ public enum CoreEventType
 {
     ENABLE_LANDBTN = 5900,
     EVENT_ENABLE_LANDBTN = 5901,
-    SHOW_NEWS = 5902,
+    SHOW_NEWS = ECoreEventType.EID_Set_Main_Btn_Num_State,
     UpdateEquipDetailBtnStatus = ECoreEventType.EID_EquipDetailBtnStatusChanged,
 }

@@ -22,7 +22,7 @@ public sealed class EEvent
     public const int Pop_Alliance_LogPush_Infos = 2513;
     public const int RefrashMarch_set = 2514;
     public const int RefrashMassMessage = 2515;
-    public const int RefrashMoreTips = 2516;
+    public const int RefrashMoreTips = ECoreEventType.EID_Set_Main_Btn_Num_State;
     public const int SCENE_TYPE = 2517;
     public const int SETGUIDE = 2518;
     public const int SHOW_EMPIRE_BTN = 2519;

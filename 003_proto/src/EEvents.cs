@@ -21,5 +21,5 @@ public enum EEvents
 /// </summary>
 public enum eEvents
 {
-    OnUpdateUserData = 7100,
+    OnUpdateUserData = ECoreEventType.EID_MainMenuRefresh,
 }

@@ -10,12 +10,12 @@ public sealed class EGameEvent
     public const int CALL_TRAIN_OR_TRAP = EventID.ReturnFormServer;
     public const int EGET_FINANCE_UPDATE = 2802;
     public const int EGET_LBUTTON_CHANGESTATE = ECoreEventType.EID_PressMainBtmBtn;
-    public const int EGET_LBUTTON_CHANGSELECTURE = 2804;
+    public const int EGET_LBUTTON_CHANGSELECTURE = ECoreEventType.EID_Set_Main_Btn_Num_State;
     public const int EGET_MAIL_GET_REWARD_SUCCESS = ECoreEventType.EID_Email_Get_Reward_Success;
     public const int EGET_MAIL_UPDATE_GET_REWARD_STATE = ECoreEventType.EID_Get_email_Gift_byid;
     public const int EGET_MAIL_UPDATE_NUM = ECoreEventType.EID_UpdateEmailItem;
     public const int Event_Action_Alliance_Create_Pos = 2806;
-    public const int Event_Button_Click_Num = 2807;
+    public const int Event_Button_Click_Num = ECoreEventType.EID_Set_Main_Btn_Num_State;
     public const int Event_SceneMgr_ResetScene = 2808;
     public const int EVENT_TRAIN_BAR_FINISH = ECoreEventType.EID_TrainBarFinish;
     public const int EVENT_TRAIN_BAR_REFRESH = 2809;

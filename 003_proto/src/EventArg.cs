@@ -7,7 +7,7 @@
 public sealed class EventArg
 {
     public const int AllianceFlagManagementUIInfo = 8100;
-    public const int AllianceHelp_GetNumber = 8101;
+    public const int AllianceHelp_GetNumber = ECoreEventType.EID_BtnAlliHelpCount;
     public const int AllianceHelpUIRefreshList = EventConst.ALLIANCE_HELP_ITEM;
     public const int AllianceHelpUIRefreshOneHelpLeftTime = 8102;
     public const int AllianceMain_GetApproveAward = 8103;
@@ -17,7 +17,7 @@ public sealed class EventArg
     public const int AllianceManagerFlagUpData = 8107;
     public const int AllianceMemberUIInitMemberInfo = 8108;
     public const int AllianceMemberUISetData = CoreEvent.UIAlliance_DeleteMember;
-    public const int MainUI_RefreshAllianceBtn = 8110;
+    public const int MainUI_RefreshAllianceBtn = ECoreEventType.EID_RefreshProBarHelp;
     public const int NearByAllianceUIApplySuccess = 8111;
     public const int SetOpenWith3DMoveAnim = CoreEvent.UIAlliance_ShowLeagueMemberPanel;
 }

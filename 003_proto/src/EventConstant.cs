@@ -26,7 +26,7 @@ public sealed class EventConstant
     public const int NtfActBtnStatusChanged = ECoreEventType.EID_NtfActBtnStatusChanged;
     public const int OnCurrentCastleFaceIdChanged = ECoreEventType.EID_CurrentCastleFaceIdChanged;
     public const int OnLineNtfEvt = 2106;
-    public const int OnUnReadNumEvt = 2107;
+    public const int OnUnReadNumEvt = ECoreEventType.EID_Single_Chat;
     public const int Open_CloudMask = ECoreEventType.EID_OpenCloudMask;
     public const int OpenCloudMaskEvt = ECoreEventType.EID_OpenCloudMask;
     public const int OpenFaceBookSetupEvt = 2108;
@@ -34,7 +34,7 @@ public sealed class EventConstant
     public const int PressBottomBtn = ECoreEventType.EID_PressMainBtmBtn;
     public const int ReConnect_TaskEvent = 2111;
     public const int Refresh_Section_Btn = ECoreEventType.EID_RefreshSectionBtn;
-    public const int RefreshProBarForLeague = 2112;
+    public const int RefreshProBarForLeague = ECoreEventType.EID_RefreshProBarHelp;
     public const int Send_First_Recharge_Info_Response = ECoreEventType.EID_Set_btn_PayActiv_State;
     public const int Server_Response_OnLine_Box_Info_Changed = ECoreEventType.EID_AfterOverViewToggleComplete;
     public const int Set_Magic_Debuff_Effect = ECoreEventType.EID_OnSet_Magic_Debuff_Effect;
@@ -43,10 +43,10 @@ public sealed class EventConstant
     public const int Show_MainUI_FX = ECoreEventType.EID_ShowMainUIFX;
     public const int Show_MainUI_FX_Res = 2114;
     public const int Task_Guid_MainMenu = ECoreEventType.EID_Update_Task_Guide_MianMenu;
-    public const int UpAllianceCount = 2115;
+    public const int UpAllianceCount = ECoreEventType.EID_BtnAlliHelpCount;
     public const int UpCityBuffNumEvt = ECoreEventType.EID_UpCityBuffNum;
     public const int Update_Task_Id = ECoreEventType.EID_Update_Task_Id;
     public const int UpdateAlArmNum = 2116;
     public const int UpdateChapterInfo = ECoreEventType.EID_ChapterInfoChanged;
-    public const int UpdateLimitActivitScoreState = 2117;
+    public const int UpdateLimitActivitScoreState = GameEvent.RSP_NO_ACTIVITES;
 }

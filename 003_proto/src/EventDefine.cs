@@ -17,7 +17,7 @@ public sealed class EventDefine
     public const int OpenUserTaskWindow = ECoreEventType.EID_OnUiClosed;
     public const int PackStatusChange = 2904;
     public const int RefreshEverydayTask = ECoreEventType.EID_Update_Type_Daily_Task;
-    public const int RemoveGetNewItem = 2905;
+    public const int RemoveGetNewItem = ECoreEventType.EID_Set_Main_Btn_Num_State;
     public const int Show_Reward_Items = ECoreEventType.EID_Show_Reward_Items;
     public const int ShowBagUseResponse = ECoreEventType.EID_ShowItemUseResponse;
     public const int ShowUiSpeedUp = 2906;

@@ -16,8 +16,8 @@ public sealed class EventEnum
     public const int CityTimeBar_Change = 2202;
     public const int CloseUi = 2203;
     public const int ConnectLogic = 2204;
-    public const int E_BeAttack = 2205;
-    public const int E_BeAttackCount = 2206;
+    public const int E_BeAttack = ECoreEventType.EID_SetAlert;
+    public const int E_BeAttackCount = EventConstant.UpdateAlArmNum;
     public const int E_CampaignIcon = 2207;
     public const int E_CityMonsterShow = 2208;
     public const int E_CityVersionFinished = 2209;
@@ -27,7 +27,7 @@ public sealed class EventEnum
     public const int E_MarchData = 2213;
     public const int E_OpenProgressBar = 2214;
     public const int E_Sort_Land = 2215;
-    public const int E_StopCityLoad = 2216;
+    public const int E_StopCityLoad = EventType.CloseMask;
     public const int Evt_AddMainUINotify = ECoreEventType.EID_AddNotify;
     public const int Evt_AddShowAward = ECoreEventType.EID_Up_Show_Award;
     public const int Evt_AddTipsUINotify = 2217;

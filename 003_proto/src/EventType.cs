@@ -20,7 +20,7 @@ public sealed class EventType
     public const int OnUpChatInformation = ECoreEventType.EID_Chat_Data;
     public const int OnUpdateGameActStatus = ECoreEventType.EID_OnUpdateGameActStatus;
     public const int Refresh_MainMenu = ECoreEventType.EID_MainMenuRefresh;
-    public const int Refresh_RedPot = 2607;
+    public const int Refresh_RedPot = ECoreEventType.EID_RefreshRedPotAlliace;
     public const int SetAlert = ECoreEventType.EID_SetAlert;
     public const int SetAlert2 = ECoreEventType.EID_SetAlert2;
     public const int SetBottomPartInfo = 2608;

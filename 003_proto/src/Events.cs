@@ -21,7 +21,7 @@ public sealed class Events
     public const int UpdateTechInfo = ECoreEventType.EID_UpdateTechPanel;
     public enum EventId
     {
-        ButtonNewCount = 3509,
+        ButtonNewCount = ECoreEventType.EID_Set_Main_Btn_Num_State,
         ItemCard = 3510,
         ItemUseSuccess = ECoreEventType.EID_CityFaceItemChanged,
         NotifyAnyItemInfoChanged = ECoreEventType.EID_ItemInfoUpdate,

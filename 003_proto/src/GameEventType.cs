@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class GameEventType
 {
-    public const int ChatTypeChanged = 3800;
+    public const int ChatTypeChanged = EventConstant.Event_Switch_chat_Type;
     public const int EMAIL_MAIL_CANCEL_COLLECT = ECoreEventType.EID_DeCollect_email_byid;
     public const int EMAIL_MAIL_COLLECT = ECoreEventType.EID_Collect_email_byid;
     public const int EMAIL_MAIL_DELETE = ECoreEventType.EID_Delete_email_byid;
