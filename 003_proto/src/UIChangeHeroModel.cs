@@ -148,7 +148,7 @@ public class UIChangeHeroModel : UIBase
     protected override void removeEventListener()
     {
         EventSysteam.ChangeFace -= EventSysteam_ChangeFace;
-        EventMgr.Instance.AddEventListener<int>((int)eEvents.OnUpdateUserData, OnRefresh_MainMenu);
+        EventMgr.Instance.RemoveEventListener<int>((int)eEvents.OnUpdateUserData, OnRefresh_MainMenu);
     }
     void OnRefresh_MainMenu(CoreEvent<int> e)
     {
