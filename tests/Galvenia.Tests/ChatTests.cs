@@ -40,6 +40,8 @@ namespace Galvenia.Tests
 
                 session.Click(Chat + "Upper/btn_Magic");
                 Assert.Equal(new List<string> { "Rally at the fords tonight." }, Lines(Grid));
+                // The main screen's chat preview follows the channel.
+                Assert.Contains("Aelis:Rally\nat the fords\ntonight...", Texts("UIMainMenu/Chat/BlockArea"));
                 session.Click(Chat + "Upper/btn_Bar");
 
                 // A blank line is not sent.
@@ -99,6 +101,8 @@ namespace Galvenia.Tests
                 session.Click(Friends + "Popup/MemberPop/Grid/Btn_Out");
                 Assert.Null(GameObject.Find(Tab + "infoPanel/itemGrid/20003"));
                 Assert.False(DataMgr.Instance.UserData.Temp_AllprivateFriendsData.ContainsKey(20003));
+                // The main screen's friends count follows the list.
+                Assert.Equal("1", Text("UIMainMenu/Chat/FirendsNum/lbl_PNum"));
 
                 session.Click(Tab + "infoPanel/itemGrid/20002/Btn_Oper", 10);
                 session.Click(Friends + "Popup/MemberPop/Grid/Btn_Chat");

@@ -28,6 +28,7 @@ namespace Galvenia.Tests
 
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Total));
+                Assert.Equal("1", Text("UIMainMenu/Bottom/Btns/btn_Email/sprNum/lbl_Num"));
                 Assert.Equal(((int)responses["s2c_get_type_mail_response"]["mail"][0]["total"]).ToString(),
                     GameObject.Find(Root + "UIEmail_Total/Title/lbl_num").GetComponent<UILabel>().text);
 
@@ -50,6 +51,7 @@ namespace Galvenia.Tests
                     GameObject.Find(Root + "UIEmail_System/DragPanel/Panel/Grid/lbl_link").GetComponent<UILabel>().text);
                 Assert.False(first.Find("spr_isRead").gameObject.activeSelf, "the opened mail is not marked read");
                 Assert.Equal(0, EmailDataMgr.Unread_Email_num);
+                Assert.Null(GameObject.Find(Root + "UIMainMenu/Bottom/Btns/btn_Email/sprNum"));
 
                 session.Click(Root + "UIEmail_System/Bottom_bg/Grid/Btn_Receive");
                 Assert.False(first.Find("Icon_gift").gameObject.activeSelf, "the claimed attachment still shows in the list");

@@ -231,6 +231,8 @@ namespace Galvenia.Tests
                 string left = grid.GetChild(0).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text;
                 Assert.StartsWith("00:59:", left);
                 Assert.StartsWith("07:46:", grid.GetChild(1).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text);
+                // The main screen's city buff button counts them.
+                Assert.Equal("2", Text("UIMainMenu/Top/buff_View/btn_CityBuff/lbl_num"));
             }
         }
 

@@ -29,7 +29,8 @@ namespace Galvenia.Tests
         [Fact]
         public void MainScreenShowsTheServersRoleGoldPowerAndResources()
         {
-            using (var session = new GameSession("starter"))
+            // Stone comes at 36,000 an hour (10 a second).
+            using (var session = new GameSession("starter", state => state["responses"]["s2c_castle_resourece_response"]["stone"]["res_hour_output"] = 36000))
             {
                 JObject responses = (JObject)session.State["responses"];
                 JToken role = responses["s2c_playerinfo_response"]["role_info"];
@@ -39,6 +40,10 @@ namespace Galvenia.Tests
                 Assert.Equal((string)role["level"], Text(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/PlayerLv/lbl_LvNum"));
                 long food = (long)responses["s2c_castle_resourece_response"]["food"]["res_current_value"];
                 Assert.Equal(food.NumberFormat(), Text(Root + "UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
+                // Between the server's answers the counts go on with the castle's output.
+                string stone = Text(Root + "UIMainMenu/Top/Resource/btn_Stone/lbl_Count");
+                session.Host.Frames(60);
+                Assert.NotEqual(stone, Text(Root + "UIMainMenu/Top/Resource/btn_Stone/lbl_Count"));
                 Assert.Equal(I18N.T("mail"), Text(Root + "UIMainMenu/Bottom/Btns/btn_Email/Label"));
 
                 // The config answers are chosen by the request's type: the global config and the role's settings.
