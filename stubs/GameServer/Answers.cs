@@ -32,7 +32,7 @@ namespace GameServer
             public double Delay;
         }
 
-        private static readonly Regex ReqField = new Regex(@"\{(\w+)((?:\.\w+)+)\}");
+        private static readonly Regex ReqField = new Regex(@"(:"")?\{(\w+)((?:\.\w+)+)\}("")?");
         private static readonly Regex RoleName = new Regex(@"^(.*)_(request|response|respone|reponse|respons|req|resp)(_?ex|_notify|_ntf)?$", RegexOptions.IgnoreCase);
 
         // Purchases are answered unpaid: their result fields carry a failure.
@@ -268,8 +268,13 @@ namespace GameServer
             return name;
         }
 
-        /// <summary>A field of the message by its path: each step a field of a message, a key of the JSON text a field holds, or an element of a list ("army_list.army_list.0.ACount").</summary>
+        /// <summary>A field of the message by its path: each step a field of a message, a key of the JSON text a field holds, an element of a list ("army_list.army_list.0.ACount") or a field of all its elements summed ("army_list.army_list.ACount").</summary>
         private static string Field(object msg, string path)
+        {
+            return Convert.ToString(Value(msg, path), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private static object Value(object msg, string path)
         {
             object v = msg;
             foreach (string step in path.Split('.'))
@@ -285,13 +290,22 @@ namespace GameServer
                 {
                     v = i < ((IList)v).Count ? ((IList)v)[i] : null;
                 }
+                else if (v is IList)
+                {
+                    long sum = 0;
+                    foreach (object e in (IList)v)
+                    {
+                        sum += Convert.ToInt64(Value(e, step));
+                    }
+                    v = sum;
+                }
                 else
                 {
                     PropertyInfo p = v != null ? v.GetType().GetProperty(step) : null;
                     v = p != null ? p.GetValue(v) : null;
                 }
             }
-            return Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+            return v;
         }
 
         private byte[] Build(Type type, string key, object req, Session session, JToken template = null)
@@ -427,7 +441,7 @@ namespace GameServer
         /// and {session} standing for this login's values, {req.FIELD} for a field of the request (a
         /// created thing answered under the name the client gave it), {req.FIELD.KEY} for a key of the
         /// JSON text in that field, and {REQUEST.FIELD} for a field of
-        /// this session's last request of that kind.
+        /// this session's last request of that kind; a list standing as a whole value is laid in as a list.
         /// </summary>
         private void Apply(JToken template, object resp, object req, Session session)
         {
@@ -444,17 +458,22 @@ namespace GameServer
             json = ReqField.Replace(json, m =>
             {
                 object from;
-                if (m.Groups[1].Value == "req")
+                if (m.Groups[2].Value == "req")
                 {
                     from = req;
                 }
-                else if (!session.Requests.TryGetValue(m.Groups[1].Value, out from))
+                else if (!session.Requests.TryGetValue(m.Groups[2].Value, out from))
                 {
                     return m.Value;
                 }
-                string value = Field(from, m.Groups[2].Value.Substring(1)) ?? string.Empty;
-                string quoted = JsonConvert.ToString(value);
-                return quoted.Substring(1, quoted.Length - 2);
+                object value = Value(from, m.Groups[3].Value.Substring(1));
+                // A list standing as a whole value ("Alist": "{req.army_list.army_list}") is the list itself.
+                if (value is IList && m.Groups[1].Success && m.Groups[4].Success)
+                {
+                    return ":" + JsonConvert.SerializeObject(value);
+                }
+                string quoted = JsonConvert.ToString(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+                return m.Groups[1].Value + quoted.Substring(1, quoted.Length - 2) + m.Groups[4].Value;
             });
             JsonConvert.PopulateObject(json, resp);
         }

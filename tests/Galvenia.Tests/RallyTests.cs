@@ -34,7 +34,12 @@ namespace Galvenia.Tests
                 session.Click(Root + "UISelectBattleMassTimer/POP_bg/Btn_Grid/30", 60);
                 Assert.Equal(1800, BattleMassDataMgr.Instance.MassLastTimer);
 
-                session.Host.Command("type " + Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/101/NumSlider/spr_Input 150");
+                // Two kinds: 25 spearmen and 75 archers, none of the others the preparation offers.
+                const string Grid = Root + "UImarchPrepare/Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/";
+                session.Host.Command("type " + Grid + "101/NumSlider/spr_Input 25");
+                session.Host.Command("type " + Grid + "201/NumSlider/spr_Input 75");
+                session.Host.Command("type " + Grid + "10001/NumSlider/spr_Input 0");
+                session.Host.Command("type " + Grid + "10002/NumSlider/spr_Input 0");
                 session.Host.Frames(10);
                 session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
 
@@ -45,12 +50,12 @@ namespace Galvenia.Tests
                 Assert.Equal("Osric's Hold", Text(Mass + "Top_info/Info/Lbl_cityname"));
                 // The rally's answer holds the time and the troops chosen.
                 Assert.Equal(1800, BattleMassDataMgr.Instance.JoinBattleMassTimer.totalTimer);
-                Assert.Equal("150/5,000", Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
+                Assert.Equal("100/5,000", Text(Mass + "Top_info/Info/Bar_left/Lbl_num"));
                 // The rally's list: the leader's march first, with the alliance's tag and its troops.
                 const string First = Mass + "Drag_panel/Grid/Item(Clone)/massInfo/";
                 Assert.Equal("1", Text(First + "Lbl_order"));
                 Assert.Equal("(MNW)rallier", Text(First + "Lbl_name"));
-                Assert.Equal(I18N.T("mass_23") + ":150", Text(First + "Lbl_Dispatch"));
+                Assert.Equal(I18N.T("mass_23") + ":100", Text(First + "Lbl_Dispatch"));
             }
         }
 
@@ -81,15 +86,35 @@ namespace Galvenia.Tests
                 session.Host.Frames(10);
                 Assert.Equal("200/", Text(Root + "UImarchPrepare/Top/Number/curNum"));
 
-                session.Host.Command("type " + Input + "150");
+                // Ninety archers alone.
+                session.Host.Command("type " + Input + "0");
+                session.Host.Command("type " + Input.Replace("/101/", "/201/") + "90");
                 session.Host.Frames(10);
+                Assert.Equal("90/", Text(Root + "UImarchPrepare/Top/Number/curNum"));
                 session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
                 Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
                 // The lord's march to the leader's castle takes a march line.
                 BaseBar bar = DataMgr.Instance.AllBars.Find(b => b.Type == TimeQueueType.March && b.MarchBarInfo != null && b.MarchBarInfo.marchID == 9402);
                 Assert.True(bar != null, "no march line for the join");
                 Assert.Equal(march_Type.march_massing_go, bar.MarchBarInfo.MType);
-                Assert.Equal(150, bar.MarchBarInfo.GetArmyNum());
+                Assert.Equal(90, bar.MarchBarInfo.GetArmyNum());
+
+                // The march list on the map shows his march with its troops.
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                const string Line = Root + "UImarchList/ListBg/ItemPanel/Grid/101/ItemGrid/9402/";
+                Assert.Equal(I18N.T("union_157") + "90", Text(Line + "lbl_troop"));
+                Assert.Equal(string.Format(I18N.T("march_management_3"), "K:1 X:252 Y:250"), Text(Line + "lbl_pos"));
+
+                // The rally reopened from the war screen holds his row after the leader's.
+                session.Click(Root + "UImarchList/Top/Btn_Return");
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 90);
+                session.Click(Root + "UIAllianceCity/Top/AllianceFlag/Icon_Flag", 60);
+                session.Click(Root + "UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_War", 60);
+                session.Click(Row, 60);
+                Transform his = GameObject.Find(Root + "UIBattleMass/Drag_panel/Grid").transform.GetChild(1).Find("massInfo");
+                Assert.Equal("(SLV)rallyjoiner", his.Find("Lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("mass_23") + ":90", his.Find("Lbl_Dispatch").GetComponent<UILabel>().text);
             }
         }
     }
