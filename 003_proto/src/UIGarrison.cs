@@ -179,6 +179,7 @@ public class UIGarrison: UIBase
         minfo.HeroID = 0;
         minfo.Alist = alist;
         minfo.MType = march_Type.zone_army_go;
+        minfo.Kingdom_id = DataMgr.CKingID;
         // The castle id is set globally before sending, so the march request goes out for the
         // current castle.
         DataMgr.CastleId = DataMgr.CurCastleInfo.GUID;

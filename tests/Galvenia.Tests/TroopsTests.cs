@@ -432,6 +432,9 @@ namespace Galvenia.Tests
                 Assert.Equal(130, march.GetArmyNum());
                 // The answer's speeds draw its line on the map, and the march takes a march line.
                 Assert.Contains(DataMgr.Instance.AllBars, b => b.Type == TimeQueueType.March && b.MarchBarInfo != null && b.MarchBarInfo.marchID == 9501);
+                // The march list reads its way to the node, in the lord's kingdom.
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                Assert.Equal(string.Format(I18N.T("march_management_3"), "K:1 X:251 Y:247"), Text(Root + "UImarchList/ListBg/ItemPanel/Grid/101/ItemGrid/9501/lbl_pos"));
             }
         }
 
