@@ -16,8 +16,12 @@ namespace Galvenia.Tests
         [Fact]
         public void AllianceButtonListsTheServersAlliancesAndCreatingOneMakesThePlayerItsMember()
         {
-            // Creating needs a lord of level 6; the rest of the start data stays as it is.
-            using (var session = new GameSession("allylord", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
+            // Creating needs a lord of level 6 (his answer after the create too); the rest of the start data stays as it is.
+            using (var session = new GameSession("allylord", state =>
+            {
+                state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6;
+                state["responses"]["s2c_playerinfo_response?user_id=0&after=c2s_league_create_request"]["role_info"]["level"] = 6;
+            }))
             {
                 Assert.Equal(0, DataMgr.Instance.LeagueData.SelfLeagueID);
                 session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 60);
@@ -50,6 +54,14 @@ namespace Galvenia.Tests
                 // The new alliance's main screen opens with the league info the server answers for it.
                 Assert.Equal("[MNW]Moonwatch", GameObject.Find(
                     "MainUICamera/UIRoot/Root/UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName").GetComponent<UILabel>().text);
+
+                // His own details read the alliance's tag, and their answer keeps him in it: their Alliance button opens his alliance.
+                session.Click("MainUICamera/UIRoot/Root/UIAllianceMain/Top/BuildFin/Btn_Return", 10);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain));
+                session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Top/HidePartail/Strength", 60);
+                Assert.Equal("(MNW)allylord#1", GameSession.Text("UIPlayerInfo/Top/lbl_Name"));
+                session.Click("MainUICamera/UIRoot/Root/UIPlayerInfo/Top/Btns/btn_Alli", 60);
+                Assert.Equal("[MNW]Moonwatch", GameSession.Text("UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName"));
             }
         }
     }

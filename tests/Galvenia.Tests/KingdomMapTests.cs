@@ -156,6 +156,27 @@ namespace Galvenia.Tests
                 // A lord in no alliance is told to join one first.
                 Assert.Equal(I18N.T("world_boss_21"), Text(Warning + "lbl_Content"));
             }
+
+            // Another situation: a lord of level 6 who founds an alliance; the boss's own point answers its march page, which stays open.
+            using (var session = new GameSession("allyhunter", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
+            {
+                const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                session.Click(Root + "UIAllianceNew/Create", 10);
+                session.Host.Command("type " + Form + "Ipt_Name Moonwatch");
+                session.Host.Frames(20);
+                session.Host.Command("type " + Form + "Ipt_Flag MNW");
+                session.Host.Frames(20);
+                session.Click(Form + "btn_OK", 60);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                session.Click(Root + "UIMainMenu/Top/btn_WorldBoss", 60);
+                session.Click(Root + "UIWorldBoss/TopInfo/black2/Pos_2", 30);
+                Tap(session, 254, 253);
+                session.Click(Panel + "BtnRoot/attack", 90);
+                const string March = Root + "UIMarch_Attack_Monster/";
+                Assert.Equal(string.Format(I18N.T("monster_1"), I18N.T("boss_name_2")), Text(March + "lbl_Title"));
+                Assert.Equal("90.00%", Text(March + "MonsterPanel/HeroItem/Monster/ProgressBarItem/lbl_count"));
+            }
         }
 
         [Fact]

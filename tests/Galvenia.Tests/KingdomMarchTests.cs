@@ -63,6 +63,7 @@ namespace Galvenia.Tests
         {
             using (var session = KingdomMapTests.OnMap("hunter"))
             {
+                int unread = EmailDataMgr.Unread_Email_num;
                 KingdomMapTests.Tap(session, 252, 251);
                 session.Click(KingdomMapTests.Panel + "BtnRoot/attack", 60);
 
@@ -88,7 +89,7 @@ namespace Galvenia.Tests
                 Assert.Matches("^00:00:0[0-2]$", Text(Line + "TimBar/lbl_Time"));
 
                 // When its time is up the list asks the server, whose answer ends the march and brings the report.
-                Assert.True(session.FramesUntil(() => EmailDataMgr.Unread_Email_num > 0, 3000), "no report came");
+                Assert.True(session.FramesUntil(() => EmailDataMgr.Unread_Email_num > unread, 3000), "no report came");
                 session.Host.Frames(30);
                 Assert.Empty(DataMgr.Instance.AllMarchInfos);
 

@@ -21,10 +21,14 @@ namespace Galvenia.Tests
                 JObject responses = (JObject)session.State["responses"];
                 JArray mails = (JArray)responses["s2c_get_mail_ex_response"]["mail"];
                 var titles = new List<string>();
+                int unread = 0;
                 foreach (JToken mail in mails)
                 {
                     titles.Add((string)JObject.Parse((string)mail["digest"])["p1"]);
+                    unread += (int)mail["state"] == 1 ? 1 : 0;
                 }
+                // The mail button's badge at login counts the unread mails.
+                Assert.Equal(unread.ToString(), Text(Root + "UIMainMenu/Bottom/Btns/btn_Email/sprNum/lbl_Num"));
 
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Total));
