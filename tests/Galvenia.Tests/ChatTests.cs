@@ -41,6 +41,7 @@ namespace Galvenia.Tests
                 session.Click(Chat + "Upper/btn_Magic");
                 Assert.Equal(new List<string> { "Rally at the fords tonight." }, Lines(Grid));
                 session.Click(Chat + "Upper/btn_Bar");
+                Assert.Contains("Caravans leave at dawn.", Lines(Grid));
 
                 // A blank line is not sent.
                 int stored = ChatSytemData.Instance.ChatMessageList.Count;
