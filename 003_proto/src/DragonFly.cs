@@ -51,7 +51,7 @@ public class DragonFly : MonoBehaviour
         TickMgr.Instance.DragonGiftTick += DragonGiftTick;
         TickMgr.Instance.ReqBoxInfo(BoxType.All);
 
-        var land = CitySceneMgr.Instance.mCityCollider.FindChild("landDragon");
+        var land = transform.parent.FindChild("CityCollider").FindChild("landDragon");
         if (land)
         {
             var DragonCollider = land.GetComponent<DragonCollider>();

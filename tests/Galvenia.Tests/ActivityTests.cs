@@ -353,7 +353,7 @@ namespace Galvenia.Tests
                 // The server's gold is back (ready to claim); the magic card is 30 minutes away.
                 Assert.Equal(I18N.T("dragon_gift_7"), Text(Grid + "Item/NumBar/lbl_num"));
                 Assert.Equal(I18N.T("item_name_10101") + " x2", Text(Grid + "Item/HeroPic/lbl_Type"));
-                Assert.Equal("00:30:00", Text(Grid + "Item2/NumBar/lbl_num"));
+                Assert.InRange(System.TimeSpan.Parse(Text(Grid + "Item2/NumBar/lbl_num")).TotalSeconds, 1790, 1800);
                 Assert.Equal(I18N.T("magic_name_1002"), Text(Grid + "Item2/CardsItem(Clone)/Lbl_Name"));
 
                 session.Click(Grid + "Item2/CardsItem(Clone)", 5);

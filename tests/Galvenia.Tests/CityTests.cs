@@ -126,6 +126,10 @@ namespace Galvenia.Tests
                 int[] weights = Enumerable.Range(0, rows.childCount)
                     .Select(i => DataMgr.Instance.AllBars.Find(b => b.transform == rows.GetChild(i)).Weight).ToArray();
                 Assert.Equal(weights.OrderBy(w => w), weights);
+                // The Magic Dragon's box counts down with the city's dragon.
+                string dragon = Text(Bars + "DragonMagic/root/Lbl_num");
+                CountsDownFrom(1800, dragon);
+                Assert.True(session.FramesUntil(() => Text(Bars + "DragonMagic/root/Lbl_num") != dragon, 3000), "the dragon's timer stands still");
 
                 // The idle training's button goes to the barracks, and the list folds.
                 session.Click(Bars + "Troop/root/Btn", 60);
