@@ -438,7 +438,7 @@ namespace Galvenia.Tests
                 session.Click(Shapes + "0_103", 5);
                 Assert.Equal("[FF2200]1,000[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
                 session.Click(Flag + "Bottom/ChangeButton", 20);
-                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(I18N.T("gift_name_301"), Text(Root + "UIfirstchargepacks_pop/Lbl_title"));
                 Assert.Equal(101, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
 
                 session.Click(Shapes + "0_102", 5);
