@@ -23,6 +23,8 @@ namespace Galvenia.Tests
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
                 Assert.Equal("lordly#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                // The UID is the account the login named.
+                Assert.Equal("UID:lordly", Text("UIPlayerInfo/Top/lbl_King"));
                 Assert.Equal(string.Format(I18N.T("player_info_2"), DataMgr.Instance.UserData.Power.ToString("N0")), Text("UIPlayerInfo/Top/lbl_Power"));
                 Assert.Equal("1", Text("UIPlayerInfo/Top/Level/lbl_Num"));
 
@@ -122,6 +124,8 @@ namespace Galvenia.Tests
                 const string Rename = Root + "UITownHall/CityInfoView/CityViewItem/RenameUI/";
                 session.Click("MainCity_2.0/CityBuild/land1");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_info");
+                // The city's info names the magic in effect on it.
+                Assert.Equal("Holy Shield", Text("UITownHall/CityInfoView/CityViewItem/Magic/cent"));
                 session.Click(Root + "UITownHall/CityInfoView/CityViewItem/ReNameButton", 10);
                 Assert.Equal("1", Text("UITownHall/CityInfoView/CityViewItem/RenameUI/ItemNum"));
                 // A name over 20 bytes is refused by the panel's own check with its message.
