@@ -43,6 +43,7 @@ namespace Galvenia.Tests
                 // The main screen's chat preview follows the channel.
                 Assert.Contains("Aelis:Rally\nat the fords\ntonight...", Texts("UIMainMenu/Chat/BlockArea"));
                 session.Click(Chat + "Upper/btn_Bar");
+                Assert.Contains("Caravans leave at dawn.", Lines(Grid));
 
                 // A blank line is not sent.
                 int stored = ChatSytemData.Instance.ChatMessageList.Count;
