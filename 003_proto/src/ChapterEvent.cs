@@ -7,9 +7,9 @@
 public sealed class ChapterEvent
 {
     public const int ChangeButtonState = ECoreEventType.EID_RefreshSectionBtn;
-    public const int CurrentChapterTask = 4101;
-    public const int GetRewardResp = 4102;
-    public const int RefreshChapterContent = 4103;
+    public const int CurrentChapterTask = ECoreEventType.EID_ChapterInfoChanged;
+    public const int GetRewardResp = ECoreEventType.EID_GetChapterGift;
+    public const int RefreshChapterContent = (int)EventConstans.Event_Task_Chapter_Complete;
     public const int ShowLabelNew = 4104;
     public const int UpdateTargetState = 4105;
 }

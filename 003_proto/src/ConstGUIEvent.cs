@@ -7,5 +7,5 @@
 public sealed class ConstGUIEvent
 {
     public const int UI_LEAGUE_TECHNOLOGY_LEVEL_UP = ECoreEventType.EID_Update_Alliance_Technology_LevelUp;
-    public const int UI_LEAGUE_TECHNOLOGY_LIST_REFRESH = 6400;
+    public const int UI_LEAGUE_TECHNOLOGY_LIST_REFRESH = ECoreEventType.EID_Refresh_Alliance_Technology_List;
 }

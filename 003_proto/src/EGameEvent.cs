@@ -18,7 +18,7 @@ public sealed class EGameEvent
     public const int Event_Button_Click_Num = 2807;
     public const int Event_SceneMgr_ResetScene = 2808;
     public const int EVENT_TRAIN_BAR_FINISH = ECoreEventType.EID_TrainBarFinish;
-    public const int EVENT_TRAIN_BAR_REFRESH = 2809;
+    public const int EVENT_TRAIN_BAR_REFRESH = ECoreEventType.EID_RefreshSpeedUIBar;
     public const int Event_User_Alliance_City_Update = ECoreEventType.EID_Update_Allince_City_Info;
     public const int Event_User_Alliance_Flag_Update = 2810;
     public const int GameEvent_Change_Ob = ECoreEventType.EID_Up_Relics_Worship;

@@ -17,7 +17,7 @@ public sealed class ENG_CLIENT_EVENTCODE
     public const int E_ON_SKILL_PREPARE = ECoreEventType.EID_SendReady_Success;
     public const int E_ON_SKILL_RELEASE = ECoreEventType.EID_ReleaseSkill_Success;
     public const int E_ON_SKILLINFO_UPDATE = 3909;
-    public const int E_ReFresh_ReadyCard_Num = 3910;
+    public const int E_ReFresh_ReadyCard_Num = ECoreEventType.EID_OnMagicPrepareFinidhed;
     public const int E_SEND_CARDHELP_OK = 3911;
     public const int E_SHOW_WORLD_BEGIN_BUILD_EFFECT = 3912;
 }

@@ -7,5 +7,5 @@
 public sealed class EVENT
 {
     public const int SYSTEM_CHANGLIST = ECoreEventType.EID_Up_System_Research;
-    public const int SYSTEM_UPTARGET = 6301;
+    public const int SYSTEM_UPTARGET = ECoreEventType.EID_Up_System_Target;
 }

@@ -7,7 +7,7 @@
 public enum E_Event
 {
     ChangeEquipState = ECoreEventType.EID_Up_Equip_State,
-    LoadingNextTimeNoPic = 4800,
+    LoadingNextTimeNoPic = ECoreEventType.EID_Change_Hero_Equip_Opened,
     OnEquipChanged = ECoreEventType.EID_EquipUpdate,
     OnEquipInfo = (int)EventTypes.EquipUpdate,
 }

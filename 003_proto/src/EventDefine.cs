@@ -15,7 +15,7 @@ public sealed class EventDefine
     public const int ON_RECEIVE_ORDER_PRIZE = ECoreEventType.EID_Alliance_ACC_Order_Open_Pop;
     public const int OnCipherState = ECoreEventType.EID_Get_Daily_Task_Cipher;
     public const int OpenUserTaskWindow = ECoreEventType.EID_OnUiClosed;
-    public const int PackStatusChange = 2904;
+    public const int PackStatusChange = ECoreEventType.EID_ReConnectSucceed;
     public const int RefreshEverydayTask = ECoreEventType.EID_Update_Type_Daily_Task;
     public const int RemoveGetNewItem = 2905;
     public const int Show_Reward_Items = ECoreEventType.EID_Show_Reward_Items;

@@ -15,7 +15,7 @@ public sealed class EventEnum
     public const int ChangeRelicAction = ECoreEventType.EID_ChangeRelicResponse;
     public const int CityTimeBar_Change = 2202;
     public const int CloseUi = 2203;
-    public const int ConnectLogic = 2204;
+    public const int ConnectLogic = ECoreEventType.EID_ReConnectSucceed;
     public const int E_BeAttack = 2205;
     public const int E_BeAttackCount = 2206;
     public const int E_CampaignIcon = 2207;
@@ -50,8 +50,8 @@ public sealed class EventEnum
     public const int Send_Castle_Data = 2226;
     public const int SetCard_CardInfo = ECoreEventType.EID_Show_Card_info;
     public const int SetCD = 2227;
-    public const int TAROT_DIRECT = 2228;
-    public const int TASK_BRIEF = 2229;
+    public const int TAROT_DIRECT = ECoreEventType.EID_Get_Daily_Task_Cipher;
+    public const int TASK_BRIEF = ECoreEventType.EID_Update_Daily_Task;
     public const int TASK_TYPEINFO_REFRESH = ECoreEventType.EID_Update_Type_Daily_Task;
     public const int TASKREWARE_REFRESH = ECoreEventType.EID_Show_Reward_Items;
     public const int TIMEBAR_ADD = 2231;

@@ -26,7 +26,7 @@ public sealed class EventID
     public const int EVENT_UI_MAGIC_VALUE_UPDATE = 2016;
     public const int EVENT_UI_PLAYERATT_UPDATE = 2017;
     public const int EVENT_UI_PROGRESS_BAR = 2018;
-    public const int EVENT_UI_TECHATTRIBUTE = 2019;
+    public const int EVENT_UI_TECHATTRIBUTE = ECoreEventType.EID_SetCityAddition;
     public const int EVENT_UIALLIANCE_STATE_UPDATE = 2020;
     public const int EVENT_UIALLIANCE_UPDATE = 2021;
     public const int EVENT_UN_UPDATE_ZONEBUY_TIMES = 2022;
@@ -41,7 +41,7 @@ public sealed class EventID
     public const int EventMagic_ExpChanghge = ECoreEventType.EID_Update_Magic_Exp;
     public const int EventReady_Success = ECoreEventType.EID_SendReady_Success;
     public const int HandleProgressbar = 2027;
-    public const int INot_AddToDisQueue = 2028;
+    public const int INot_AddToDisQueue = ECoreEventType.EID_ShowMainUIFX;
     public const int IsSend_Skill_onlyCard_Plus = 2029;
     public const int KINGDOM_CHANGESTATE = 2030;
     public const int KINGDOM_INIT_FINISH = 2031;
@@ -62,7 +62,7 @@ public sealed class EventID
     public const int REG_NEW_MARCH_FRESH = 2045;
     public const int RemoveCollect = 2046;
     public const int RemoveMarchProgressBar = 2047;
-    public const int RemoveProgressBar = 2048;
+    public const int RemoveProgressBar = ECoreEventType.EID_OnBarFinished;
     public const int RepCity_Attribute = ECoreEventType.EID_SetDetailPanInfo;
     public const int Rest_Battle_RewardSelect = 2050;
     public const int ReturnFormServer = 2051;
@@ -79,7 +79,7 @@ public sealed class EventID
     public const int UNION_BARRACK_INFO = 2059;
     public const int UPDATE_FRIEND = 2060;
     public const int Update_FriendList_View = ECoreEventType.EID_Delete_PrivateMember_Update;
-    public const int UPDATE_HeroPoint = 2062;
+    public const int UPDATE_HeroPoint = ECoreEventType.EID_Update_InfoSpeedUIBar;
     public const int update_land_color = 2063;
     public const int UPDATE_MAGICPLAY_SELECT = 2064;
     public const int UpdateBuildUpInfo = ECoreEventType.EID_ImmediateBuild;
@@ -132,7 +132,7 @@ public sealed class EventId
     public const int NOTIFY_MESSAGE_NUM = 2309;
     public const int OnChangeRightTopButtonStatus = 2310;
     public const int OnGameActRedPointChanged = ECoreEventType.EID_GameActTypeRedPointChanged;
-    public const int RecoverNetLogic = 2311;
+    public const int RecoverNetLogic = ECoreEventType.EID_ReConnectSucceed;
     public const int RedPotNumChanged = 2312;
     public const int SetMainUI = 2313;
     public const int SEVENGOALRECEIVE = 2314;

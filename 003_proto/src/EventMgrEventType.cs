@@ -6,7 +6,7 @@
 /// </summary>
 public sealed class EventMgrEventType
 {
-    public const int EventMgrEventType_NetReConnectSucceed = 4300;
+    public const int EventMgrEventType_NetReConnectSucceed = ECoreEventType.EID_ReConnectSucceed;
     public const int EventMgrEventType_NetWorkState = 4301;
     public const int EventMgrEventType_SetCastleDefaultId = ECoreEventType.EID_OnSetCastleDefaultID;
     public const int EventType_Guide_Get_TouchPanel_Btn = 4302;

@@ -8,7 +8,7 @@ public sealed class EventNameDefine
 {
     public const int CityCastleBeAttacked = 5300;
     public const int EquipChange = ECoreEventType.EID_Up_Equip_State;
-    public const int EveRespHeroEquip = 5301;
-    public const int EveUpdateHeroProperty = 5302;
+    public const int EveRespHeroEquip = ECoreEventType.EID_EquipItemChanged;
+    public const int EveUpdateHeroProperty = EIFuncionEventID.UpDataJobAttri;
     public const int GuideAllianceHeroEvent = 5303;
 }

@@ -12,7 +12,7 @@ public sealed class EventType
     public const int ChangeMap_Link = ECoreEventType.EID_ChangeMap_Link;
     public const int CityLoadDone = ECoreEventType.EID_CityLoadDone;
     public const int CloseMask = 2602;
-    public const int CreateArmy = 2603;
+    public const int CreateArmy = ECoreEventType.EID_TrainBarFinish;
     public const int JieSuanBattle = 2604;
     public const int MysticalResponse = 2605;
     public const int OnActivityListChanged = ECoreEventType.EID_ActivityListChanged;

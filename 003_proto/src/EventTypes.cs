@@ -10,5 +10,5 @@ public enum EventTypes
     ChangeEquipState = 5101,
     EquipChange = ECoreEventType.EID_EquipUpdate,
     EquipUpdate = ECoreEventType.EID_NotifyUpdateGemResult,
-    RefreshForgeDataMgr = 5103,
+    RefreshForgeDataMgr = ECoreEventType.EID_Operation_Equip,
 }

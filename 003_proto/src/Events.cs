@@ -9,13 +9,13 @@ public sealed class Events
     public const int ACT_CONTENT_TOGGLE = 3500;
     public const int ACT_DETAIL_INFO_RESP = ECoreEventType.EID_OnGetActDetailInfo;
     public const int ACT_DETAIL_REWARD_RESP = ECoreEventType.EID_OnGetActReward;
-    public const int ACT_FAV_DATA_RESP = 3501;
+    public const int ACT_FAV_DATA_RESP = ECoreEventType.EID_FavListChanged;
     public const int ACT_FAV_REWARD_RESP = 3502;
     public const int ACT_MONTH_CARD_REWARD_RESP = ECoreEventType.EID_OnGetMonthCardReward;
     public const int ACTIVITY_LIST_RESP = ECoreEventType.EID_ActivityListChanged;
     public const int ATTR_INFO_UPDATED = EventID.EVENT_UI_PLAYERATT_UPDATE;
     public const int DevelopUpgrade = ECoreEventType.EID_SetTechPanel;
-    public const int RefreshProgressBar = 3506;
+    public const int RefreshProgressBar = ECoreEventType.EID_RefreshSpeedUIBar;
     public const int SHOW_FUND_UI = 3507;
     public const int UpdatePlayerInfo = ECoreEventType.EID_UpdateRes;
     public const int UpdateTechInfo = ECoreEventType.EID_UpdateTechPanel;
@@ -26,6 +26,6 @@ public sealed class Events
         ItemUseSuccess = ECoreEventType.EID_CityFaceItemChanged,
         NotifyAnyItemInfoChanged = ECoreEventType.EID_ItemInfoUpdate,
         OpenBox = ECoreEventType.EID_ShowItemUseResponse,
-        ShopRefresh = 3514,
+        ShopRefresh = ECoreEventType.EID_UpdateRes,
     }
 }

@@ -17,7 +17,7 @@ public sealed class GameEvent
     public const int EVT_APK_NEW_ONE = 2701;
     public const int EVT_APK_NO_UPDATE = ECoreEventType.EID_ProgramVersionCheck;
     public const int EVT_CmdReqUser = 2703;
-    public const int EVT_Refresh_Army_Loss = 2704;
+    public const int EVT_Refresh_Army_Loss = ECoreEventType.EID_RefreshSpeedUIBar;
     public const int GAME_ACT_UPDATE = 2705;
     public const int LEAGUE_MEMBER_CANCEL = ECoreEventType.EID_RevokeInite;
     public const int LEAGUE_MEMBER_OPTION = ECoreEventType.EID_SendIniteSuc;

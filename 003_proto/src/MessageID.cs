@@ -6,6 +6,6 @@
 /// </summary>
 public sealed class MessageID
 {
-    public const int MSG_CHANGE_TASK = 6800;
+    public const int MSG_CHANGE_TASK = ECoreEventType.EID_Update_Page;
     public const int MSG_UPDATE_TASK = ECoreEventType.EID_Refresh_Task;
 }

@@ -8,7 +8,7 @@ public sealed class UIEventType
 {
     public const int Act_List_Unfold = 3600;
     public const int CityDevelopTimeChange = ECoreEventType.EID_UpdateTechPanel;
-    public const int CommonSpeedChange = 3602;
+    public const int CommonSpeedChange = ECoreEventType.EID_RefreshSpeedUIBar;
     public const int DataPropertyChanged = ECoreEventType.EID_DataChanged;
     public const int FinishQueueBar = EventType.TimeBarFinish;
     public const int Friend_Add_Suc_Callback = ECoreEventType.EID_Add_PrivateFriend_Nty;
@@ -19,8 +19,8 @@ public sealed class UIEventType
     public const int RefreshTimeQueue = 3608;
     public const int ReloadDevelopTips = 3609;
     public const int ReloadTroopTips = 3610;
-    public const int Task_Speed_Up = 3611;
+    public const int Task_Speed_Up = ECoreEventType.EID_Update_Task_Fulfill_Time;
     public const int UpdateMarchInfo_Del = 3612;
-    public const int UpdateQueueInfo = 3613;
+    public const int UpdateQueueInfo = EventID.HandleProgressbar;
     public const int WallBreak = 3614;
 }
