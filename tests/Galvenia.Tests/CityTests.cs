@@ -388,11 +388,15 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIUnlockLand/UnlockPop/btn_Immed");
                 Assert.Equal(landState.wait, LandInfo(8).State);
                 Assert.Equal(480, DataMgr.Instance.UserData.Gold);
+                // The queue list's unlock row stops at nought, no second left.
+                Assert.Equal(UIUsefulTool.FormatTimeStr(0), Text(Bars + "UnlockLand/root/Lbl_num"));
 
                 // Its reward claimed, the land is open and lists what may be built there.
                 session.Click(Land + "8");
                 session.Click(Root + "UIReward/SmallPop/Panel/btn_Get");
                 Assert.Equal(landState.normal, LandInfo(8).State);
+                // The unlock timer leaves the row: it asks for the next land to clear.
+                Assert.True(session.FramesUntil(() => Text(Bars + "UnlockLand/root/Lbl_num") == I18N.T("progressbar_state_21"), 300), "the unlock timer stays");
                 session.Click(Land + "8");
                 Assert.NotNull(GameObject.Find(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2201"));
             }

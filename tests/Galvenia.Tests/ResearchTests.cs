@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -177,8 +178,12 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("policies_name_51"), rows.GetChild(0).Find("Label_Title").GetComponent<UILabel>().text);
                 Assert.True(rows.GetChild(0).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
                 Assert.False(rows.GetChild(1).Find("Btn_Research").GetComponent<UIButton>().isEnabled);
-                // The standing army is adopted from its row: on the server's answer the list shows it adopted.
+                // The standing army is focused from its row: on the server's answer the list's highlight moves to it.
                 session.Click(Root + "UISystemCountry/View/view/Mid/" + rows.GetChild(0).name + "[1]/Btn_Research");
+                session.Click(Pop + "Top/Btn_Focus");
+                Assert.Equal(new[] { true, false, false }, Enumerable.Range(0, 3)
+                    .Select(i => rows.GetChild(i).Find("IconBox/Icon_picture/FX_UI021").gameObject.activeSelf).ToArray());
+                // It is adopted from its row: on the server's answer the list shows it adopted.
                 session.Click(Pop + "Bottom/Btn_right");
                 Assert.Equal(3, rows.childCount);
                 Transform army = rows.GetChild(2);
