@@ -134,6 +134,9 @@ namespace Galvenia.Tests
                 // The server's change notify brings the next task onto the page.
                 Assert.Equal(TaskName(1004), Text(Panel + "1/Grid/1004/lbl_Name"));
                 Assert.False(DataMgr.Instance.TaskMgr.IsFinished(1001));
+                // Back on the task page, the empire row names the new first task.
+                session.Click(Root + "UITaskEmpire/Title/btn_Back");
+                Assert.Equal(string.Format(I18N.T("task_6"), TaskName(DataMgr.Instance.TaskMgr.GetFirstTask())), Text(Root + "UITaskEnter/empire/des/lbl_des"));
             }
         }
 
