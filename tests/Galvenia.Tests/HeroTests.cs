@@ -171,6 +171,8 @@ namespace Galvenia.Tests
 
                 // The helmet slot offers the bag's two helmets.
                 session.Click(Root + "UIHeroParticularInfo/Left_ItemIcon/IconItem_left_a", 60);
+                // The hero's model steps aside while the slot's page is open.
+                Assert.False(GameObject.Find(Root + "UIHeroParticularInfo").transform.Find("modelParent").gameObject.activeSelf, "the model shows over the slot's page");
                 Transform offered = GameObject.Find(Page + "TopPart/TopScrollView/UIGrid").transform;
                 Assert.Equal(2, offered.childCount);
                 Assert.NotNull(offered.Find("20001_1"));
