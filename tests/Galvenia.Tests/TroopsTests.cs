@@ -119,6 +119,9 @@ namespace Galvenia.Tests
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
                 Assert.Null(GameObject.Find(LandTimer));
                 Assert.Equal(205, DataMgr.CurCastleInfo.ReserveServiceData.CastleArmyCount);
+                // The open barracks page drops its finished training and counts the knights.
+                Assert.Null(GameObject.Find(Training + "IsTraining"));
+                Assert.Equal("5", Text(Kinds + "10003/lbl_Num"));
                 session.Click(Root + "UITraining/Top/btn_Return");
                 session.Click("MainCity_2.0/CityBuild/land3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
