@@ -36,8 +36,8 @@ namespace Galvenia.Tests
                 Assert.Equal(3, ItemMgr.Instance.GetHaveCountByItemID_Bag(20101));
                 Assert.Equal(7000, DataMgr.CurCastleInfo.GetResNum("food"));
 
-                // The speed-up is used once, straight from the bag.
-                session.Click(Root + "UIItemBackpackAndShop/TabGroup/Bottom/Btn_func", 5);
+                // The speed-up is used once, straight from the bag's Speed-ups tab.
+                session.Click(Root + "UIItemBackpackAndShop/TabGroup/Bottom/Btn_speedup", 5);
                 session.Click(Bag + "Item(Clone)/10101", 5);
                 session.Click(Bag + "Item_look/Btn_use", 30);
                 Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));

@@ -10,8 +10,8 @@ namespace Galvenia.Tests
     /// <summary>
     /// The bag and shop: the main screen's bag button opens the items screen with the items the
     /// server sent at login and the player's gold, its shop tab lists the shop's goods with their
-    /// gold prices (the resource goods on their own tab) and its buy pop starts at one (ItemUseTests
-    /// buys one); the mystical store from the city's store building at lord level 6, its goods and a
+    /// gold prices (the resource goods and the speed-ups on their own tabs) and its buy pop starts at
+    /// one, a speed-up bought from the Speed-ups tab; the mystical store from the city's store building at lord level 6, its goods and a
     /// buy for gold.
     /// </summary>
     public class ShopTests
@@ -30,18 +30,20 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_ItemMain));
                 Assert.Equal(((int)responses["s2c_playerinfo_response"]["role_info"]["gold"]).ToString("N0"),
                     GameObject.Find(Page + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
-                // The bag lists the server's item: its cell is named after the item id.
+                // The bag's Speed-ups tab lists the server's speed-up: its cell is named after the item id.
+                session.Click(Page + "TabGroup/Bottom/Btn_speedup", 5);
                 Transform bag = GameObject.Find(Page + "Backpack/Function_panel/Panel/Grid").transform;
                 Assert.True(bag.childCount > 0, "the bag shows no rows");
                 Assert.NotNull(bag.GetChild(0).Find(itemId.ToString()));
 
                 session.Click(Page + "TabGroup/Top/Btn_Shop");
+                session.Click(Page + "TabGroup/Bottom/Btn_speedup", 10);
                 Transform shop = GameObject.Find(Root + "UIItemBackpackAndShop").transform.Find("Shopping_MallUI ");
                 Assert.True(shop.gameObject.activeSelf, "the shop tab did not show the shop");
                 Transform goods = shop.Find("Function_panel/Panel/Grid");
                 List<int> shopIds = ConfigMgr.Instance.get_All_key("item_shop");
-                // The shop's first tab holds its function goods (type 1); the magic boxes (type 6) are sold in the magic tower.
-                Assert.Equal(shopIds.Count(id => ConfigMgr.Instance.getValue(id, "type", "item_shop") == "1"), goods.childCount);
+                // The shop's Speed-ups tab holds its speed-up goods (type 3).
+                Assert.Equal(shopIds.Count(id => ConfigMgr.Instance.getValue(id, "type", "item_shop") == "3"), goods.childCount);
                 Transform row = goods.Find(itemId.ToString());
                 Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"),
                     row.Find("BuyButton/lbl_GoldNum").GetComponent<UILabel>().text);
@@ -53,6 +55,10 @@ namespace Galvenia.Tests
                 // The quantity starts at one (the prefab's slider starts at 0), not at what the gold allows.
                 Assert.Equal("1", GameObject.Find(Root + "UIShopItemPop/bg/top/Bottom_info/Input_Num").GetComponent<UIInput>().value);
                 Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"), Text(Root + "UIShopItemPop/bg/top/Btn/Lbl_num"));
+                // Bought: 100 of the 500 gold, and the bag holds one more.
+                session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
+                Assert.Equal("400", GameObject.Find(Page + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
+                Assert.Equal(6, ItemMgr.Instance.GetHaveCountByItemID_Bag(itemId));
             }
         }
 
