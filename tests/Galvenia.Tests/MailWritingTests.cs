@@ -196,7 +196,7 @@ namespace Galvenia.Tests
                 string[] texts = Texts(EUIPage.UI_Email_TransRes);
                 Assert.Contains("[003d11]+5,000[-]", texts);
                 Assert.Contains("[003d11]+3,000[-]", texts);
-                Assert.Contains(I18N.T("item_name_20201"), texts);
+                Assert.Contains(I18N.T("res_name_wood"), texts);
             }
         }
 
@@ -306,7 +306,7 @@ namespace Galvenia.Tests
                 UIData collect = UIMgr.Instance.GetPage(EUIPage.UI_Email_Collect);
                 Assert.NotNull(collect);
                 Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text.Contains("+3,500"));
-                Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("item_name_20101"));
+                Assert.Contains(collect.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("res_name_food"));
             }
         }
     }
