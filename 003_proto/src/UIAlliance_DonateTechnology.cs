@@ -364,7 +364,7 @@ public class UIAlliance_DonateTechnology : UIBase
 
         long totalTech = m_Ipt_Times + sysTech;
 
-        UiExtend.SetText(Lbl_des, string.Format("{0}[00f600](+{1:N0})[-]{2}", m_info.cur_Point, totalTech, m_info.pointneeds));
+        UiExtend.SetText(Lbl_des, string.Format("{0}[00f600](+{1:N0})[-]/{2}", m_info.cur_Point, totalTech, m_info.pointneeds));
         UiExtend.SetText(m_lbl_Sliver, string.Format("{0}{1}", I18N.T("union_81"), (m_Total_Res - m_Ipt_Count).ToString("N0")));
         // Alliance contribution is the reward factor for each whole price donated; e.g. 3,000
         // silver at price 1,000 and factor 2 shows +6.

@@ -179,7 +179,7 @@ public class UIMarch_Attack_Monster : UIBase
             getChild(spr_name).GetComponent<UISprite>().spriteName = ConfigMgr.Instance.getValue(idkey, "icon", talbename);
             getChild(spr_bg_name).GetComponent<UISprite>().spriteName = Utils.GetQ(ConfigMgr.Instance.getValue(idkey, qualityname, talbename));
             string item_id_key = idkey.ToString();
-            UIUsefulTool.DisposeLabelClamp(getChild(lbl_name).GetComponent<UILabel>(), string.Format(I18N.T(ConfigMgr.Instance.getValue(idkey, "key_name", talbename)), ConfigMgr.Instance.getValue(idkey, "lv", talbename)));
+            UIUsefulTool.DisposeLabelClamp(getChild(lbl_name).GetComponent<UILabel>(), string.Format(I18N.T(ConfigMgr.Instance.getValue(idkey, "key_name", talbename)), ConfigMgr.Instance.getValue(idkey, talbename == "item_gem" ? "level" : "lv", talbename)));
 
             UISprite itemicon_pierce = getChild("Res_Grid/spr_item" + i).GetComponent<UISprite>();
             string showTips = string.Format("{0}\n{1}", I18N.T(ConfigMgr.Instance.getValue(idkey, "key_name", talbename)), I18N.T(ConfigMgr.Instance.getValue(item_id_key, "key_description", talbename, true)));

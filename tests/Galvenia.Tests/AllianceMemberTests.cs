@@ -320,10 +320,10 @@ namespace Galvenia.Tests
                 // More than the day's limit (1,000 silver): the input is cut to it.
                 session.Host.Command("type " + Donate + "SliderPanel/Input_Num 5000");
                 session.Host.Frames(5);
-                Assert.Equal("20[00f600](+10)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                Assert.Equal("20[00f600](+10)[-]/100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
                 session.Host.Command("type " + Donate + "SliderPanel/Input_Num 500");
                 session.Host.Frames(5);
-                Assert.Equal("20[00f600](+5)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                Assert.Equal("20[00f600](+5)[-]/100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
                 session.Click(Donate + "Mid/Bottom/Btn_Donate", 20);
                 // The silver marches: the march's notice, and the map follows it.
                 Assert.True(Notified("union_102"));
