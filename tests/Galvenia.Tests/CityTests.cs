@@ -144,7 +144,7 @@ namespace Galvenia.Tests
                 // Beyond the free limit (a minute) its button speeds the build up.
                 Assert.Equal("btn_speed", GameObject.Find(Bars + "Building/root/Btn").GetComponent<UIButton>().normalSprite);
                 session.Click(Bars + "Building/root/Btn");
-                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Construction: Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 session.Click(Root + "UISpeedUp/Top/Btn_Return");
                 session.Click(Switch);
 
@@ -155,7 +155,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITraining/Mid/Training/ResInfo/Btn_Train", 30);
                 CountsDownFrom(20, Text(Bars + "Troop/root/Lbl_num"));
                 session.Click(Bars + "Troop/root/Btn");
-                Assert.Equal("Training Knight x5", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Training: Knight x5", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
             }
         }
 
@@ -205,7 +205,7 @@ namespace Galvenia.Tests
                 session.Click(Land + "3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 CountsDownFrom(90, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
-                Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Demolition: Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
 
                 // The five-minute item outlasts the demolition: asked first, then the land is cleared.
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
@@ -299,7 +299,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 CountsDownFrom(120, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
-                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Construction: Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
 
                 // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
@@ -360,7 +360,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.normal, academy.State);
-                Assert.True(Texts(EUIPage.UI_Notify).Contains("Building Academy Lv.1"), "no built notice");
+                Assert.True(Texts(EUIPage.UI_Notify).Contains("Construction: Academy Lv.1"), "no built notice");
                 Assert.Equal(470, DataMgr.Instance.UserData.Gold);
             }
         }

@@ -103,6 +103,7 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Pop + "XInput -4");
                 session.Click(Pop + "btnSearch");
                 Assert.Equal(I18N.T("prompt_info_63"), Text(Warning + "lbl_Content"));
+                Assert.Equal("Notice", Text(Warning + "lbl_Title"));
                 Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
                 session.Click(Warning + "Btn_Confirm");
 

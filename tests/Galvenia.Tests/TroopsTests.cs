@@ -77,7 +77,7 @@ namespace Galvenia.Tests
                 // Back on the barracks' screen, the training shows with its time.
                 session.Click("MainCity_2.0/CityBuild/land3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
-                Assert.Equal("Training Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
+                Assert.Equal("Training: Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
                 // The training's timer runs: twenty seconds or a little less.
                 Assert.InRange(System.TimeSpan.Parse(Text(Training + "IsTraining/ProgressBar/lbl_Time")).TotalSeconds, 10, 20);
 
@@ -113,7 +113,7 @@ namespace Galvenia.Tests
                 session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 1);
 
                 // The completion is told, the queue is free, and the city's army holds the five knights.
-                Assert.True(session.FramesUntil(() => NotifiedText("Training Knight x5"), 30), "no notice of the completed training");
+                Assert.True(session.FramesUntil(() => NotifiedText("Training: Knight x5"), 30), "no notice of the completed training");
                 session.Host.Frames(50);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
