@@ -6,5 +6,5 @@
 /// </summary>
 public enum C2U
 {
-    Update_Popup_Pos = 7900,
+    Update_Popup_Pos = ECoreEventType.EID_Update_Popup_Position,
 }

@@ -12,7 +12,7 @@ public sealed class ENG_CLIENT_EVENTCODE
     public const int E_MAGIC_RELEASE_ERROR = 3903;
     public const int E_On_CardLvUp_Finish = ECoreEventType.EID_ShowUpgradeEffect;
     public const int E_On_Magic_Level_Up = ECoreEventType.EID_Strength_Devour_Success;
-    public const int E_ON_MAGICINFO_UPDATE = 3906;
+    public const int E_ON_MAGICINFO_UPDATE = ECoreEventType.EID_UpdateCastleMagic;
     public const int E_ON_MagicRefresh_Click = 3907;
     public const int E_ON_SKILL_PREPARE = ECoreEventType.EID_SendReady_Success;
     public const int E_ON_SKILL_RELEASE = ECoreEventType.EID_ReleaseSkill_Success;

@@ -20,8 +20,8 @@ public sealed class EventConst
     public const int KindomUI_OpenThumbnail = ECoreEventType.EID_OpenThumbnail_Event;
     public const int KindomUI_RefreshDisMark = 2408;
     public const int KindomUI_RequestCollSuccess = ECoreEventType.EID_RequestCollSuccess;
-    public const int KindomUI_ShowDisMarkAndCoordTag = 2409;
-    public const int KingdomRaiseInit = 2410;
+    public const int KindomUI_ShowDisMarkAndCoordTag = EventID.SHOW_NEW_MAIL_WARNING;
+    public const int KingdomRaiseInit = EventID.KINGDOM_INIT_FINISH;
     public const int Mass = 2411;
     public const int OnClickUiCityViewItem = ECoreEventType.EID_UI_UiCityViewItem;
     public const int OnRefreshCityAddition = ECoreEventType.EID_SetCityAddition;

@@ -9,7 +9,7 @@ public sealed class EventDefine
     public const int BottomShowOrHidden = 2900;
     public const int CameraSet = 2901;
     public const int CloseTaskPop = ECoreEventType.EID_Refresh_UI;
-    public const int KINGDOM_CHANGED_POSITION_REQUEST = 2902;
+    public const int KINGDOM_CHANGED_POSITION_REQUEST = ECoreEventType.EID_Update_Popup_Position;
     public const int MagicArrayUp = 2903;
     public const int MagicGoodsUp = ECoreEventType.EID_Up_Magic_Point_Goods;
     public const int ON_RECEIVE_ORDER_PRIZE = ECoreEventType.EID_Alliance_ACC_Order_Open_Pop;

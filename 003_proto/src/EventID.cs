@@ -7,7 +7,7 @@
 public sealed class EventID
 {
     public const int AddArry = ECoreEventType.EID_UpdateProgressBar;
-    public const int AddCollect = 2001;
+    public const int AddCollect = ECoreEventType.EID_AddSuccess;
     public const int ArmyReturn = 2002;
     public const int CheckName_City_Name = ECoreEventType.EID_CheckCreatCityName;
     public const int CheckName_League_Name = ECoreEventType.EID_CheckCreatLeaName;
@@ -43,11 +43,11 @@ public sealed class EventID
     public const int HandleProgressbar = 2027;
     public const int INot_AddToDisQueue = 2028;
     public const int IsSend_Skill_onlyCard_Plus = 2029;
-    public const int KINGDOM_CHANGESTATE = 2030;
+    public const int KINGDOM_CHANGESTATE = ECoreEventType.EID_Show_Other_Kingdom_Mask;
     public const int KINGDOM_INIT_FINISH = 2031;
     public const int MONSTER_MZU_DETIAL_RESP = ECoreEventType.EID_Update_Res_Num;
     public const int MOVE_CASTLE_CONFIRM = 2033;
-    public const int MOVE_CASTLE_FURNI = 2034;
+    public const int MOVE_CASTLE_FURNI = ECoreEventType.EID_Set_Player_Build_Pos_Event;
     public const int On_allowFirend_Altion = 2035;
     public const int On_Updata_ResearchInfo = ECoreEventType.EID_UpdateTechPanel;
     public const int On_Updata_ResearchView = ECoreEventType.EID_SetTechPanel;
@@ -60,7 +60,7 @@ public sealed class EventID
     public const int ReceiveServerRespNtf = ECoreEventType.EID_ServerRespNtf;
     public const int REFRESH_FRIEND = 2044;
     public const int REG_NEW_MARCH_FRESH = 2045;
-    public const int RemoveCollect = 2046;
+    public const int RemoveCollect = ECoreEventType.EID_DeleteSuccess;
     public const int RemoveMarchProgressBar = 2047;
     public const int RemoveProgressBar = 2048;
     public const int RepCity_Attribute = ECoreEventType.EID_SetDetailPanInfo;
@@ -69,7 +69,7 @@ public sealed class EventID
     public const int SHOW_NEW_MAIL_WARNING = 2052;
     public const int SingleTimeQueue = ECoreEventType.EID_OnGetTimeOutResp;
     public const int START_GUIDE_ARROW = ECoreEventType.EID_REAL_START_GUIDE_DRAMA;
-    public const int SwitchCity = 2054;
+    public const int SwitchCity = ECoreEventType.EID_UpdateCastle;
     public const int TribeCastleID = 2055;
     public const int UI_BUILD_SHOW_PROGRESS = 2056;
     public const int UIComponent_OpenMenu = ECoreEventType.EID_PressMainBtmBtn;
@@ -84,7 +84,7 @@ public sealed class EventID
     public const int UPDATE_MAGICPLAY_SELECT = 2064;
     public const int UpdateBuildUpInfo = ECoreEventType.EID_ImmediateBuild;
     public const int UpdateCityInfo = 2066;
-    public const int UpdateCollect = 2067;
+    public const int UpdateCollect = ECoreEventType.EID_RequestCollSuccess;
     public const int UpdateCureArmyList = ECoreEventType.EID_SetTreatArmyPan;
     public const int UpdateLandUnLock = ECoreEventType.EID_ImmediateUnlock;
     public const int UpdateMailCityBattle = 2070;

@@ -8,6 +8,6 @@ public sealed class EventTypeGuide
 {
     public const int Set_Button_State_Event = EventID.MOVE_CASTLE_CONFIRM;
     public const int Set_Player_Build_Pos_Event = ECoreEventType.EID_Set_Player_Build_Pos_Event;
-    public const int TouchPanel_MovedUI_Close_Event = 5801;
+    public const int TouchPanel_MovedUI_Close_Event = ECoreEventType.EID_Moved_Close_UIPage;
     public const int TouchTransfer_GuideMask_Event_2 = ECoreEventType.EID_Release_10029_Success;
 }

@@ -130,6 +130,18 @@ namespace Galvenia.Tests
                 Assert.Null(GameObject.Find(Root + "UIFindResource"));
                 Assert.Equal(KindomSceneMgr.Instance.GetLandPositionByXY(new Vctor2(248, 252)).x, KindomSceneMgr.Instance.m_CameraInitPositionX, 3);
                 Assert.Equal(8, DataMgr.Instance.UserData.LeftFind);
+
+                // Another kingdom's point: its number over the other kingdom's mask, whose button
+                // (taking touches after its two seconds) brings the map back to the own castle.
+                session.Click(Root + "UIKingdom/Wild/Coord/Click");
+                session.Host.Command("type " + Pop + "KInput 2");
+                session.Click(Pop + "btnSearch", 10);
+                Assert.Equal("#2", Text(Root + "UIKingdom/Tips/Black2/Label"));
+                Assert.Equal("K:2 X:248 Y:252", Text(Root + "UIKingdom/Wild/Coord"));
+                session.Host.Frames(70);
+                session.Click(Root + "UIKingdom/MaskRoot/Return/Black", 60);
+                Assert.Null(GameObject.Find(Root + "UIKingdom/MaskRoot"));
+                Assert.Equal("K:1 X:250 Y:250", Text(Root + "UIKingdom/Wild/Coord"));
             }
         }
 
@@ -263,9 +275,12 @@ namespace Galvenia.Tests
                 // lays its own.
                 var logged = new List<string>();
                 Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                Assert.Equal("K:1 X:250 Y:250", Text(Root + "UIKingdom/Wild/Coord"));
                 session.Host.Command("drag AreaRoot/land244_250 AreaRoot/land256_250");
                 session.Host.Frames(60);
                 Assert.True(KindomSceneMgr.Instance.m_CameraDrag.lx < 247, "the map's centre did not move");
+                // The coordinate label follows the centre.
+                Assert.Equal(string.Format("K:1 X:{0} Y:{1}", KindomSceneMgr.Instance.m_CameraDrag.lx, KindomSceneMgr.Instance.m_CameraDrag.ly), Text(Root + "UIKingdom/Wild/Coord"));
                 lock (logged) Assert.Contains(logged, s => s.Contains("req:MSG_ID_Move_Map_Request"));
 
                 PointInfo point;
@@ -277,6 +292,43 @@ namespace Galvenia.Tests
                 Assert.Equal(DataMgr.CCastleGuid, point.CastleId);
                 Tap(session, 248, 252);
                 Assert.Equal(string.Format(I18N.T("gather_name_1"), 2) + " ", Text(Panel + "bm_Res/lbl_ResName"));
+
+                // The open panel goes along with the map under a drag.
+                Transform popup = GameObject.Find(Root + "UITouchPanel/Popup").transform;
+                float x = popup.localPosition.x;
+                session.Host.Command("drag AreaRoot/land248_250 AreaRoot/land249_250");
+                session.Host.Frames(5);
+                Assert.True(popup.localPosition.x > x, "the panel stays where it was");
+            }
+        }
+
+        [Fact]
+        public void MarkingAPointFromItsPanelListsItAndTheListEditsAndDeletesIt()
+        {
+            using (var session = OnMap("marker"))
+            {
+                // The castle's name opens the mark form; the mark is listed with its name and point.
+                Tap(session, 253, 248);
+                session.Click(Panel + "bm_City/NameBg");
+                const string Add = Root + "UIKingdom/AddPop/Info/";
+                Assert.Equal("K:1 X:253 Y:248", Text(Add + "lbl_Pos"));
+                session.Host.Command("type " + Add + "InputName Osric");
+                session.Click(Add + "btn_Add", 60);
+                const string Item = Root + "UIKingdom/CollectPop/InfoView/ScrollView/Grid_All/SearchItem(Clone)/";
+                Assert.Equal("Osric", Text(Item + "lbl_Name"));
+                Assert.Equal("[u][4485ff]K:1 X:253 Y:248[-][/u]", Text(Item + "lbl_Pos"));
+
+                // Renamed from the list.
+                session.Click(Item + "btn_Edit");
+                session.Host.Command("type " + Add + "InputName Foe");
+                session.Click(Add + "btn_Add", 60);
+                Assert.Equal("Foe", Text(Item + "lbl_Name"));
+
+                // Deleted: the list is empty.
+                session.Click(Item + "btn_Delt");
+                session.Click(Root + "UIKingdom/DelPop/Bg/Info/btn_Del", 60);
+                Assert.Null(GameObject.Find(Item));
+                Assert.Equal(I18N.T("record_info"), Text(Root + "UIEmpty/InfoGroup/Lab_inf_black"));
             }
         }
     }

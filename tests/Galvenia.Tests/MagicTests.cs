@@ -188,6 +188,12 @@ namespace Galvenia.Tests
             using (var session = new GameSession("mage"))
             {
                 session.FramesUntil(() => DataMgr.Instance.Dic_City_MagicInfo.ContainsKey(DataMgr.CCastleGuid), 500);
+                // The tower's page: its level, and its request block closes with the answers.
+                session.Click("MainCity_2.0/CityBuild/land41");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/view_output", 60);
+                Assert.Equal("1", Text("UIMagicProperty/CityPanel/City_level/lbl_count"));
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Popup));
+                session.Click(Root + "UIMagicProperty/Top/Btn_Return");
                 session.Click("MainCity_2.0/CityBuild/land41");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/magic_power", 60);
                 Assert.Equal("1", Text("UIMagicExp/Lv_Grid/lbl_Num"));
