@@ -94,7 +94,7 @@ public sealed class CoreEvent
     public const int TOP_POPU_CHANGE = 8216;
     public const int UIAlliance_DeleteInviteItem = ECoreEventType.EID_DeleteInvitorItem;
     public const int UIAlliance_DeleteMember = ECoreEventType.EID_Delete_Member_Update;
-    public const int UIAlliance_HelpPanel = 8217;
+    public const int UIAlliance_HelpPanel = EventArg.AllianceMemberUIInitMemberInfo;
     public const int UIAlliance_SendInvitation = ECoreEventType.EID_SendIniteSuc;
     public const int UIAlliance_ShowApplyPanel = 8218;
     public const int UIAlliance_ShowLeagueInfo = 8219;

@@ -7,21 +7,21 @@
 public sealed class EEvent
 {
     public const int AFTER_OVERVIEW_TOGGLE = 2500;
-    public const int Alliance_On_QianStack_Data_Refresh = 2501;
+    public const int Alliance_On_QianStack_Data_Refresh = ECoreEventType.EID_Alliance_Technology_Event_Init_My_Rank;
     public const int Alliance_On_Tech_Data_RefreshAfterFresh = EventTag.Update_Alliance_Technology;
     public const int Alliance_On_Tech_Upgrade = ECoreEventType.EID_Update_Alliance_Technology_LevelUp;
     public const int Alliance_On_War_Diplomacy_List = 2504;
     public const int Alliance_On_War_Dynamics_List = 2505;
     public const int Alliance_On_War_History_List = 2506;
-    public const int Alliance_On_WoodStack_Data_Refresh = 2507;
+    public const int Alliance_On_WoodStack_Data_Refresh = ECoreEventType.EID_Alliance_ranking_Event_Init_My_Rank;
     public const int Alliance_On_YellowAudit_Data_Refresh = 2508;
     public const int Alliance_UpDate_Single_building = 2509;
-    public const int EE_Add_marchbar_ui = 2510;
+    public const int EE_Add_marchbar_ui = ECoreEventType.EID_UpdateProgressBar;
     public const int League_Update_LevelHelp_UI = 2511;
     public const int Pop_Add_Alliance_Tech_Info_Windows = ConstGUIEvent.UI_LEAGUE_TECHNOLOGY_LIST_REFRESH;
     public const int Pop_Alliance_LogPush_Infos = 2513;
-    public const int RefrashMarch_set = 2514;
-    public const int RefrashMassMessage = 2515;
+    public const int RefrashMarch_set = ECoreEventType.EID_Battle_Join_Mass;
+    public const int RefrashMassMessage = ECoreEventType.EID_Get_Mass_response2;
     public const int RefrashMoreTips = 2516;
     public const int SCENE_TYPE = 2517;
     public const int SETGUIDE = 2518;

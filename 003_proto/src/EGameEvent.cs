@@ -20,7 +20,7 @@ public sealed class EGameEvent
     public const int EVENT_TRAIN_BAR_FINISH = ECoreEventType.EID_TrainBarFinish;
     public const int EVENT_TRAIN_BAR_REFRESH = 2809;
     public const int Event_User_Alliance_City_Update = ECoreEventType.EID_Update_Allince_City_Info;
-    public const int Event_User_Alliance_Flag_Update = 2810;
+    public const int Event_User_Alliance_Flag_Update = EventArg.AllianceFlagManagementUIInfo;
     public const int GameEvent_Change_Ob = ECoreEventType.EID_Up_Relics_Worship;
     public const int GameEvent_Change_Relic = ECoreEventType.EID_ChangeRelicResponse;
     public const int GameEvent_Update_Ranking_List = ECoreEventType.EID_GetActivityPlayerRank;

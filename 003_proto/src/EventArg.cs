@@ -14,7 +14,7 @@ public sealed class EventArg
     public const int AlliancemainUI_OperationSuccess = 8104;
     public const int AllianceMainUIInit = CoreEvent.UIAlliance_ShowLeagueInfo;
     public const int AllianceMainUpdateRankInfo = AppEvent.AllianceEditNameUI_RefreshRankTab;
-    public const int AllianceManagerFlagUpData = 8107;
+    public const int AllianceManagerFlagUpData = ECoreEventType.EID_AllianceMain_Event_Update_Flag;
     public const int AllianceMemberUIInitMemberInfo = 8108;
     public const int AllianceMemberUISetData = CoreEvent.UIAlliance_DeleteMember;
     public const int MainUI_RefreshAllianceBtn = 8110;

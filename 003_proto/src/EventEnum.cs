@@ -7,7 +7,7 @@
 /// </summary>
 public sealed class EventEnum
 {
-    public const int ALLIANCE_MY_RANK_UPDATE = 2200;
+    public const int ALLIANCE_MY_RANK_UPDATE = EEvent.Alliance_On_YellowAudit_Data_Refresh;
     public const int ALLIANCE_RES_AMOUNT_CHANGE = ECoreEventType.EID_Update_ADonate_Item_Page;
     public const int BtnOff_OnOff = 2201;
     public const int BUILDLV_CHANGED = ECoreEventType.EID_UserLevelChanged;

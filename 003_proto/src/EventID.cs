@@ -113,7 +113,7 @@ public sealed class EventID
 /// </summary>
 public sealed class EventId
 {
-    public const int Alliance_Donate_Res_Item_Urgent = 2300;
+    public const int Alliance_Donate_Res_Item_Urgent = ECoreEventType.EID_Alliance_ranking_Event_Init_My_Rank;
     public const int DOLLAR_SHOW_DESC = 2301;
     public const int EID_ActiveMainMenu = 2302;
     public const int EID_ChangeMap_Link = ECoreEventType.EID_ChangeMap_Link;

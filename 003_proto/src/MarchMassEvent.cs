@@ -6,5 +6,5 @@
 /// </summary>
 public enum MarchMassEvent
 {
-    REFRESH_HELP_MARCH_MASS = 7400,
+    REFRESH_HELP_MARCH_MASS = ECoreEventType.EID_MarchPrepareArmyChanged,
 }

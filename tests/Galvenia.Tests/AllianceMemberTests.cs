@@ -42,6 +42,12 @@ namespace Galvenia.Tests
                 Assert.Equal(string.Format("Members: {0}/{1}", league["league_mbercount"], league["max_count"]), Text(panel + "lbl_AllPopNum"));
                 Assert.Equal(string.Format("Power: {0:0,0}", (long)league["league_power"]), Text(panel + "AllStrNum/lbl_lv"));
                 Assert.Equal("Level: " + league["league_level"], Text(panel + "lbl_AllLv"));
+
+                // The resource transfer's pop-up lists the members by rank.
+                session.Click(panel + "ScrollView/ContralGrid/Con_Trans", 60);
+                const string Trans = Root + "UIAllianceMain/Popup/MumberPanel/ScrollView/TabGrid/";
+                Assert.Equal("Aelis", Text(Trans + "Tab_2/infoPanel/itemGrid/30001/lbl_Name", true));
+                Assert.Equal("Corwin", Text(Trans + "Tab_1/infoPanel/itemGrid/30002/lbl_Name", true));
             }
         }
 
@@ -313,6 +319,7 @@ namespace Galvenia.Tests
                 Assert.Equal("Farming", Text(Tech + "TopInfo/InfoBg/Lbl_Name"));
                 Assert.Equal("20/100", Text(Tech + "TopInfo/InfoBg/SliderInfo/Lbl_Num"));
                 Assert.Equal("Smithing", Text(Tech + "MidInfo/Grid/Item0/Lbl_Name"));
+                Assert.Equal(string.Format(I18N.T("union_93"), 3), Text(Tech + "Bottom/Info_Label_3"));
 
                 session.Click(Tech + "TopInfo/InfoBg/Btn_Donate0");
                 // Nothing chosen yet: the donate button stays off.
@@ -443,8 +450,14 @@ namespace Galvenia.Tests
 
                 session.Click(Shapes + "0_102", 5);
                 Assert.Equal("[FBFFC9]100[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
+                // The alliance's main screen and its scene's top show the flag: both redraw it.
+                UITexture mainFlag = UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain).UIGo.GetComponentInChildren<LeagueFlag_Item>(true).GetComponentInChildren<UITexture>(true);
+                UITexture sceneFlag = UIMgr.Instance.GetPage(EUIPage.UI_AllianceCity).UIGo.GetComponentInChildren<LeagueFlag_Item>(true).GetComponentInChildren<UITexture>(true);
+                Material mainShape = mainFlag.material, sceneShape = sceneFlag.material;
                 List<string> logged = CaptureLog();
                 session.Click(Flag + "Bottom/ChangeButton", 30);
+                Assert.NotSame(mainShape, mainFlag.material);
+                Assert.NotSame(sceneShape, sceneFlag.material);
                 // The page closes with its flag, whose last frame throws nothing.
                 Assert.DoesNotContain(logged, line => line.Contains("NullReferenceException"));
                 Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);

@@ -1,3 +1,4 @@
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -15,7 +16,15 @@ namespace Galvenia.Tests
         public void RallyOnACastleShowsTheLeadersMarchInTheRallyScreen()
         {
             // A lord of level 6, who can found an alliance; the rest of the start data as it is.
-            using (var session = new GameSession("rallier", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
+            using (var session = new GameSession("rallier", state =>
+            {
+                state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6;
+                // A second after the rally starts, the server tells of an ally's join: Corwin's 800.
+                state["notifies"]["c2s_Create_Mass_response"] = JObject.Parse(@"{""c2s_Get_Mass_response"": {""delay"": 1, ""mass_info"": {
+                    ""mass_info"": {""mass_id"": 8001, ""allow_army"": 5000, ""cur_army"": 950, ""castle"": {""userID"": ""{user_id}""}, ""target"": {""Ptype"": 2, ""castle_info"": {""userName"": ""Osric""}}},
+                    ""march_info"": [{""userID"": ""{user_id}"", ""march_id"": 9301, ""Mtype"": 11, ""Alist"": [{""AID"": 101, ""ACount"": 150}]},
+                        {""userID"": 30003, ""userName"": ""Corwin"", ""march_id"": 9401, ""Mtype"": 14, ""Alist"": [{""AID"": 101, ""ACount"": 800}]}]}}}");
+            }))
             {
                 const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
@@ -51,6 +60,13 @@ namespace Galvenia.Tests
                 Assert.Equal("1", Text(First + "Lbl_order"));
                 Assert.Equal("(MNW)rallier", Text(First + "Lbl_name"));
                 Assert.Equal(I18N.T("mass_23") + ":150", Text(First + "Lbl_Dispatch"));
+
+                // The ally's join: the open rally counts its troops and lists it second.
+                Assert.True(session.FramesUntil(() => Text(Mass + "Top_info/Info/Bar_left/Lbl_num") == "950/5,000", 3000), "the ally's troops are not counted");
+                Transform second = GameObject.Find(Mass + "Drag_panel/Grid").transform.GetChild(1).Find("massInfo");
+                Assert.Equal("2", second.Find("Lbl_order").GetComponent<UILabel>().text);
+                Assert.Equal("(MNW)Corwin", second.Find("Lbl_name").GetComponent<UILabel>().text);
+                Assert.Equal(I18N.T("mass_23") + ":800", second.Find("Lbl_Dispatch").GetComponent<UILabel>().text);
             }
         }
 
@@ -90,6 +106,8 @@ namespace Galvenia.Tests
                 Assert.True(bar != null, "no march line for the join");
                 Assert.Equal(march_Type.march_massing_go, bar.MarchBarInfo.MType);
                 Assert.Equal(150, bar.MarchBarInfo.GetArmyNum());
+                // The main screen's march line shows it: no march line left free.
+                Assert.Equal(string.Format(I18N.T("progressbar_title_2"), 0, 1), Text(Root + "UIMainMenu/TimeBarList/Grid/March/root/Lbl_cate"));
             }
         }
     }
