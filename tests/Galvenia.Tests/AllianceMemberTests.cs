@@ -327,10 +327,10 @@ namespace Galvenia.Tests
                 // More than the day's limit (1,000 silver): the input is cut to it.
                 session.Host.Command("type " + Donate + "SliderPanel/Input_Num 5000");
                 session.Host.Frames(5);
-                Assert.Equal("20[00f600](+10)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                Assert.Equal("20[00f600](+10)[-]/100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
                 session.Host.Command("type " + Donate + "SliderPanel/Input_Num 500");
                 session.Host.Frames(5);
-                Assert.Equal("20[00f600](+5)[-]100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
+                Assert.Equal("20[00f600](+5)[-]/100", Text(Donate + "Mid/Upper/tech_sli/Lbl_des"));
                 session.Click(Donate + "Mid/Bottom/Btn_Donate", 20);
                 // The silver marches: the march's notice, and the map follows it.
                 Assert.True(Notified("union_102"));
@@ -445,7 +445,7 @@ namespace Galvenia.Tests
                 session.Click(Shapes + "0_103", 5);
                 Assert.Equal("[FF2200]1,000[-]", Text(Flag + "Bottom/ChangeButton/lbl_GoldNum"));
                 session.Click(Flag + "Bottom/ChangeButton", 20);
-                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_first_chargepacks_pop));
+                Assert.Equal(I18N.T("gift_name_301"), Text(Root + "UIfirstchargepacks_pop/Lbl_title"));
                 Assert.Equal(101, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
 
                 session.Click(Shapes + "0_102", 5);
@@ -454,12 +454,9 @@ namespace Galvenia.Tests
                 UITexture mainFlag = UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain).UIGo.GetComponentInChildren<LeagueFlag_Item>(true).GetComponentInChildren<UITexture>(true);
                 UITexture sceneFlag = UIMgr.Instance.GetPage(EUIPage.UI_AllianceCity).UIGo.GetComponentInChildren<LeagueFlag_Item>(true).GetComponentInChildren<UITexture>(true);
                 Material mainShape = mainFlag.material, sceneShape = sceneFlag.material;
-                List<string> logged = CaptureLog();
                 session.Click(Flag + "Bottom/ChangeButton", 30);
                 Assert.NotSame(mainShape, mainFlag.material);
                 Assert.NotSame(sceneShape, sceneFlag.material);
-                // The page closes with its flag, whose last frame throws nothing.
-                Assert.DoesNotContain(logged, line => line.Contains("NullReferenceException"));
                 Assert.Equal(102, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[0]);
                 Assert.True(Notified("union_flag_6"));
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement));

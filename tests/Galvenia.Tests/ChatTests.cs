@@ -40,7 +40,10 @@ namespace Galvenia.Tests
 
                 session.Click(Chat + "Upper/btn_Magic");
                 Assert.Equal(new List<string> { "Rally at the fords tonight." }, Lines(Grid));
+                // The main screen's chat preview follows the channel.
+                Assert.Contains("Aelis:Rally\nat the fords\ntonight...", Texts("UIMainMenu/Chat/BlockArea"));
                 session.Click(Chat + "Upper/btn_Bar");
+                Assert.Contains("Caravans leave at dawn.", Lines(Grid));
 
                 // A blank line is not sent.
                 int stored = ChatSytemData.Instance.ChatMessageList.Count;
@@ -99,6 +102,8 @@ namespace Galvenia.Tests
                 session.Click(Friends + "Popup/MemberPop/Grid/Btn_Out");
                 Assert.Null(GameObject.Find(Tab + "infoPanel/itemGrid/20003"));
                 Assert.False(DataMgr.Instance.UserData.Temp_AllprivateFriendsData.ContainsKey(20003));
+                // The main screen's friends count follows the list.
+                Assert.Equal("1", Text("UIMainMenu/Chat/FirendsNum/lbl_PNum"));
 
                 session.Click(Tab + "infoPanel/itemGrid/20002/Btn_Oper", 10);
                 session.Click(Friends + "Popup/MemberPop/Grid/Btn_Chat");
@@ -133,6 +138,9 @@ namespace Galvenia.Tests
                 session.Click(Tab + "infoPanel/itemGrid/20001/Btn_Oper", 10);
                 session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
                 Assert.Equal("Private chat", GameObject.Find(Details + "Btns/btn_ApplyFriend/Label").GetComponent<UILabel>().text);
+                // His figures, not the lord's own.
+                session.FramesUntil(() => Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo").Length == 5, 600);
+                Assert.Equal(new[] { "Battles won：", "40", "Battles lost：", "7", "Battles" }, Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo"));
             }
         }
     }

@@ -126,6 +126,10 @@ namespace Galvenia.Tests
                 int[] weights = Enumerable.Range(0, rows.childCount)
                     .Select(i => DataMgr.Instance.AllBars.Find(b => b.transform == rows.GetChild(i)).Weight).ToArray();
                 Assert.Equal(weights.OrderBy(w => w), weights);
+                // The Magic Dragon's box counts down with the city's dragon.
+                string dragon = Text(Bars + "DragonMagic/root/Lbl_num");
+                CountsDownFrom(1800, dragon);
+                Assert.True(session.FramesUntil(() => Text(Bars + "DragonMagic/root/Lbl_num") != dragon, 3000), "the dragon's timer stands still");
 
                 // The idle training's button goes to the barracks, and the list folds.
                 session.Click(Bars + "Troop/root/Btn", 60);
@@ -144,7 +148,7 @@ namespace Galvenia.Tests
                 // Beyond the free limit (a minute) its button speeds the build up.
                 Assert.Equal("btn_speed", GameObject.Find(Bars + "Building/root/Btn").GetComponent<UIButton>().normalSprite);
                 session.Click(Bars + "Building/root/Btn");
-                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Construction: Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 session.Click(Root + "UISpeedUp/Top/Btn_Return");
                 session.Click(Switch);
 
@@ -155,7 +159,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITraining/Mid/Training/ResInfo/Btn_Train", 30);
                 CountsDownFrom(20, Text(Bars + "Troop/root/Lbl_num"));
                 session.Click(Bars + "Troop/root/Btn");
-                Assert.Equal("Training Knight x5", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Training: Knight x5", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
             }
         }
 
@@ -205,7 +209,7 @@ namespace Galvenia.Tests
                 session.Click(Land + "3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 CountsDownFrom(90, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
-                Assert.Equal("Destroying Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Demolition: Barracks", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
 
                 // The five-minute item outlasts the demolition: asked first, then the land is cleared.
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
@@ -299,7 +303,7 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("25"), Text("UITouchPanel/Popup/BtnRoot/speedUp/lbl_Name"));
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/speedUp");
                 CountsDownFrom(120, Text("UISpeedUp/ListBg/bar/ProgressBar/InfoTime"));
-                Assert.Equal("Building Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
+                Assert.Equal("Construction: Academy Lv.1", Text("UISpeedUp/ListBg/bar/Bg_Upper/Lbl_title"));
                 Assert.Equal("3", Text("UISpeedUp/ListBg/ItemPanel/Grid/10102/Num"));
 
                 // The one-minute item: the bar and the land's timer show a minute left, the bag one item less.
@@ -360,7 +364,7 @@ namespace Galvenia.Tests
                 CityBuildInfo academy = LandInfo(4).Build;
                 Assert.Equal(201, academy.BuildID);
                 Assert.Equal(buildState.normal, academy.State);
-                Assert.True(Texts(EUIPage.UI_Notify).Contains("Building Academy Lv.1"), "no built notice");
+                Assert.True(Texts(EUIPage.UI_Notify).Contains("Construction: Academy Lv.1"), "no built notice");
                 Assert.Equal(470, DataMgr.Instance.UserData.Gold);
             }
         }
@@ -388,11 +392,15 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIUnlockLand/UnlockPop/btn_Immed");
                 Assert.Equal(landState.wait, LandInfo(8).State);
                 Assert.Equal(480, DataMgr.Instance.UserData.Gold);
+                // The queue list's unlock row stops at nought, no second left.
+                Assert.Equal(UIUsefulTool.FormatTimeStr(0), Text(Bars + "UnlockLand/root/Lbl_num"));
 
                 // Its reward claimed, the land is open and lists what may be built there.
                 session.Click(Land + "8");
                 session.Click(Root + "UIReward/SmallPop/Panel/btn_Get");
                 Assert.Equal(landState.normal, LandInfo(8).State);
+                // The unlock timer leaves the row: it asks for the next land to clear.
+                Assert.True(session.FramesUntil(() => Text(Bars + "UnlockLand/root/Lbl_num") == I18N.T("progressbar_state_21"), 300), "the unlock timer stays");
                 session.Click(Land + "8");
                 Assert.NotNull(GameObject.Find(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2201"));
             }

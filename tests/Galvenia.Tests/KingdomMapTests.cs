@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -103,6 +102,7 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Pop + "XInput -4");
                 session.Click(Pop + "btnSearch");
                 Assert.Equal(I18N.T("prompt_info_63"), Text(Warning + "lbl_Content"));
+                Assert.Equal("Notice", Text(Warning + "lbl_Title"));
                 Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
                 session.Click(Warning + "Btn_Confirm");
 
@@ -168,6 +168,27 @@ namespace Galvenia.Tests
                 // A lord in no alliance is told to join one first.
                 Assert.Equal(I18N.T("world_boss_21"), Text(Warning + "lbl_Content"));
             }
+
+            // Another situation: a lord of level 6 who founds an alliance; the boss's own point answers its march page, which stays open.
+            using (var session = new GameSession("allyhunter", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
+            {
+                const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid/";
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                session.Click(Root + "UIAllianceNew/Create", 10);
+                session.Host.Command("type " + Form + "Ipt_Name Moonwatch");
+                session.Host.Frames(20);
+                session.Host.Command("type " + Form + "Ipt_Flag MNW");
+                session.Host.Frames(20);
+                session.Click(Form + "btn_OK", 60);
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                session.Click(Root + "UIMainMenu/Top/btn_WorldBoss", 60);
+                session.Click(Root + "UIWorldBoss/TopInfo/black2/Pos_2", 30);
+                Tap(session, 254, 253);
+                session.Click(Panel + "BtnRoot/attack", 90);
+                const string March = Root + "UIMarch_Attack_Monster/";
+                Assert.Equal(string.Format(I18N.T("monster_1"), I18N.T("boss_name_2")), Text(March + "lbl_Title"));
+                Assert.Equal("90.00%", Text(March + "MonsterPanel/HeroItem/Monster/ProgressBarItem/lbl_count"));
+            }
         }
 
         [Fact]
@@ -211,15 +232,16 @@ namespace Galvenia.Tests
                 session.Click(Move + "Btn_Panel/Tweenpos/Top/Btn_Move", 30);
                 UIButton items = GameObject.Find(Move + "Btn_Panel/Tweenpos/bottom/Btn_Prop").GetComponent<UIButton>();
 
-                // The preview is moved to exact points by the map's own GotoTargetPosition (a drag's
-                // end point depends on the camera; the map's drag has its own test).
-                KindomSceneMgr.Instance.GotoTargetPosition(DataMgr.CKingID, new Vctor2(245, 255), false);
+                // The map dragged by a finger: the preview follows its centre, on free land at 246,253.
+                session.Host.Command("drag AreaRoot/land246_258 AreaRoot/land254_250");
                 session.Host.Frames(60);
+                Assert.Equal(new[] { 246, 253 }, new[] { KindomSceneMgr.Instance.m_CameraDrag.lx, KindomSceneMgr.Instance.m_CameraDrag.ly });
                 Assert.True(items.isEnabled);
 
-                // Beside Osric's castle: the items button turns off; the tip tells the green places.
-                KindomSceneMgr.Instance.GotoTargetPosition(DataMgr.CKingID, new Vctor2(252, 249), false);
+                // Beside Osric's castle (252,248): the items button turns off; the tip tells the green places.
+                session.Host.Command("drag AreaRoot/land254_244 AreaRoot/land242_259");
                 session.Host.Frames(60);
+                Assert.Equal(new[] { 252, 248 }, new[] { KindomSceneMgr.Instance.m_CameraDrag.lx, KindomSceneMgr.Instance.m_CameraDrag.ly });
                 Assert.False(items.isEnabled);
                 Assert.Equal(I18N.T("map_tips_04"), Text(Move + "lbl_Tip"));
             }
@@ -273,8 +295,7 @@ namespace Galvenia.Tests
                 // The map dragged to the right by a finger: its centre moves left, and once the
                 // camera stops it asks the points there. The answer first empties the points, then
                 // lays its own.
-                var logged = new List<string>();
-                Application.logMessageReceived += (text, stack, type) => { lock (logged) logged.Add(text); };
+                var logged = CaptureLog();
                 Assert.Equal("K:1 X:250 Y:250", Text(Root + "UIKingdom/Wild/Coord"));
                 session.Host.Command("drag AreaRoot/land244_250 AreaRoot/land256_250");
                 session.Host.Frames(60);

@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -23,6 +24,8 @@ namespace Galvenia.Tests
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/Strength");
                 Assert.Equal("lordly#1", Text("UIPlayerInfo/Top/lbl_Name"));
+                // The UID is the account the login named.
+                Assert.Equal("UID:lordly", Text("UIPlayerInfo/Top/lbl_King"));
                 Assert.Equal(string.Format(I18N.T("player_info_2"), DataMgr.Instance.UserData.Power.ToString("N0")), Text("UIPlayerInfo/Top/lbl_Power"));
                 Assert.Equal("1", Text("UIPlayerInfo/Top/Level/lbl_Num"));
 
@@ -97,24 +100,6 @@ namespace Galvenia.Tests
         }
 
         [Fact]
-        public void AnotherPlayersDetailsFromTheFriendListShowThatPlayer()
-        {
-            using (var session = new GameSession("lordly"))
-            {
-                const string Tab = Root + "UIPrivateFriends/AllMain/MumberPanel/ScrollView/TabGrid/Tab_1/";
-                session.Click(Root + "UIMainMenu/Chat/FirendsNum");
-                session.Click(Tab + "Btn_Bg", 10);
-                session.Click(Tab + "infoPanel/itemGrid/20002/Btn_Oper", 10);
-                session.Click(Root + "UIPrivateFriends/Popup/MemberPop/Grid/Btn_EnterInfo", 60);
-                Assert.Equal("Hilde#1", Text("UIPlayerInfo/Top/lbl_Name"));
-                Assert.Equal("Power: 5,000", Text("UIPlayerInfo/Top/lbl_Power"));
-                // Her figures, not the lord's own.
-                session.FramesUntil(() => Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo").Length == 5, 600);
-                Assert.Equal(new[] { "Battles won：", "18", "Battles lost：", "5", "Battles" }, Texts("UIPlayerInfo/Mid/ScrollView/BottomInfo"));
-            }
-        }
-
-        [Fact]
         public void TheCityIsRenamedWithTheCityRenameItemFromTheTownHall()
         {
             using (var session = new GameSession("mayor"))
@@ -122,6 +107,8 @@ namespace Galvenia.Tests
                 const string Rename = Root + "UITownHall/CityInfoView/CityViewItem/RenameUI/";
                 session.Click("MainCity_2.0/CityBuild/land1");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_info");
+                // The city's info names the magic in effect on it.
+                Assert.Equal("Holy Shield", Text("UITownHall/CityInfoView/CityViewItem/Magic/cent"));
                 session.Click(Root + "UITownHall/CityInfoView/CityViewItem/ReNameButton", 10);
                 Assert.Equal("1", Text("UITownHall/CityInfoView/CityViewItem/RenameUI/ItemNum"));
                 // A name over 20 bytes is refused by the panel's own check with its message.
@@ -203,8 +190,9 @@ namespace Galvenia.Tests
         [Fact]
         public void PrivilegeDetailsFromTheGoldShopListTheLooksOfTheLevelAndOfTheNext()
         {
-            // The server's attributes for this role hold privilege level 2 and 1500 of its exp.
-            using (var session = new GameSession("noble"))
+            // The server's attributes hold privilege level 2 and 1500 of its exp.
+            using (var session = new GameSession("noble", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(
+                JArray.Parse("[{'fieldType': 40, 'int32value': 2}, {'fieldType': 41, 'int64value': 1500}]").Children())))
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/btn_PayActiv");
                 session.Click(Root + "UIFirstRechargePOP/POP_bg/Btn_Charge");
@@ -231,6 +219,8 @@ namespace Galvenia.Tests
                 string left = grid.GetChild(0).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text;
                 Assert.StartsWith("00:59:", left);
                 Assert.StartsWith("07:46:", grid.GetChild(1).Find("ProgressBar/lbl_Time").GetComponent<UILabel>().text);
+                // The main screen's city buff button counts them.
+                Assert.Equal("2", Text("UIMainMenu/Top/buff_View/btn_CityBuff/lbl_num"));
             }
         }
 
@@ -300,6 +290,7 @@ namespace Galvenia.Tests
                 // The page's close restarts the game, which loads the Russian texts.
                 session.Host.Frames(5);
                 session.EnterCity();
+                Assert.Equal("Мир", Text("UIMainMenu/Bottom/Btns/btn_Map/Label"));
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
                 session.Click(More + "23");
                 Assert.Equal("Язык", Text("UIChoice_language/Top_title/Bg/lbl_Title"));

@@ -77,7 +77,7 @@ namespace Galvenia.Tests
                 // Back on the barracks' screen, the training shows with its time.
                 session.Click("MainCity_2.0/CityBuild/land3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
-                Assert.Equal("Training Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
+                Assert.Equal("Training: Knight x5", Text(Training + "IsTraining/ProgressBar/lbl_ArmyName"));
                 // The training's timer runs: twenty seconds or a little less.
                 Assert.InRange(System.TimeSpan.Parse(Text(Training + "IsTraining/ProgressBar/lbl_Time")).TotalSeconds, 10, 20);
 
@@ -113,12 +113,15 @@ namespace Galvenia.Tests
                 session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 1);
 
                 // The completion is told, the queue is free, and the city's army holds the five knights.
-                Assert.True(session.FramesUntil(() => NotifiedText("Training Knight x5"), 30), "no notice of the completed training");
+                Assert.True(session.FramesUntil(() => NotifiedText("Training: Knight x5"), 30), "no notice of the completed training");
                 session.Host.Frames(50);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop).IsBusy);
                 Assert.Null(GameObject.Find(LandTimer));
                 Assert.Equal(205, DataMgr.CurCastleInfo.ReserveServiceData.CastleArmyCount);
+                // The open barracks page drops its finished training and counts the knights.
+                Assert.Null(GameObject.Find(Training + "IsTraining"));
+                Assert.Equal("5", Text(Kinds + "10003/lbl_Num"));
                 session.Click(Root + "UITraining/Top/btn_Return");
                 session.Click("MainCity_2.0/CityBuild/land3");
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/train", 60);
@@ -432,6 +435,9 @@ namespace Galvenia.Tests
                 Assert.Equal(130, march.GetArmyNum());
                 // The answer's speeds draw its line on the map, and the march takes a march line.
                 Assert.Contains(DataMgr.Instance.AllBars, b => b.Type == TimeQueueType.March && b.MarchBarInfo != null && b.MarchBarInfo.marchID == 9501);
+                // The march list reads its way to the node, in the lord's kingdom.
+                session.Click(Root + "UIKingdom/Wild/Btns/Btn_Troop");
+                Assert.Equal(string.Format(I18N.T("march_management_3"), "K:1 X:251 Y:247"), Text(Root + "UImarchList/ListBg/ItemPanel/Grid/101/ItemGrid/9501/lbl_pos"));
             }
         }
 
