@@ -93,6 +93,8 @@ public class UIMsgAlliance {
             //创建联盟成功提示
             UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_28"));
 
+            // The join page closes without its Return: the main menu's Alliance button (2) is released here.
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventConstant.MoveDownBottomBtn, 2));
             UIMgr.Instance.Close(EUIPage.UI_AllianceNew);
             UIMgr.Instance.OpenWithInt(EUIPage.UI_AllianceMain, (int)url.league_info.league_id);
             //刷新主城相关信息

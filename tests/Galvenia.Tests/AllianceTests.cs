@@ -58,6 +58,11 @@ namespace Galvenia.Tests
                 // His own details read the alliance's tag, and their answer keeps him in it: their Alliance button opens his alliance.
                 session.Click("MainUICamera/UIRoot/Root/UIAllianceMain/Top/BuildFin/Btn_Return", 10);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain));
+                // The Alliance button, released with the join page, opens the alliance's city at the first tap; the next goes back.
+                session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 150);
+                Assert.Equal(Scene_Type.Scene_Alliance, SceneMgr.Instance.Cur_Scene);
+                session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 150);
+                Assert.Equal(Scene_Type.Scene_City, SceneMgr.Instance.Cur_Scene);
                 session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Top/HidePartail/Strength", 60);
                 Assert.Equal("(MNW)allylord#1", GameSession.Text("UIPlayerInfo/Top/lbl_Name"));
                 session.Click("MainUICamera/UIRoot/Root/UIPlayerInfo/Top/Btns/btn_Alli", 60);
