@@ -533,7 +533,9 @@ namespace Galvenia.Tests
         [Fact]
         public void ABuildOfAPlayerOutsideAnAllianceOffersNoHelpAndItsLandOpensItsPanel()
         {
-            using (var session = new GameSession("loner"))
+            // A build longer than the free finish's minute, so that its land's tap is no free finish.
+            using (var session = new GameSession("loner", state => state["responses"]["s2c_create_levelup_building_response"]["build_info"]["left_time"] =
+                state["responses"]["s2c_create_levelup_building_response"]["build_info"]["total_time"] = 600))
             {
                 Build(session);
                 BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Building);
