@@ -69,10 +69,10 @@ namespace Galvenia.Tests
                 session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
                 // The item is longer than the time left: the code asks first.
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
-
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed");
+                // The speed-up's answers finish it (they may take their time on a busy machine).
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.TechMgr.GetCityTechInfo(10101).Level == 2, 600), "the speed-up did not finish the research");
                 CityTechInfo tech = DataMgr.Instance.TechMgr.GetCityTechInfo(10101);
-                Assert.Equal(2, tech.Level);
                 Assert.Equal((int)ResearchState.RESEARCH_FINISH, tech.ReseState);
                 Assert.Equal(4, ItemMgr.Instance.GetHaveCountByItemID_Bag(10101));
                 // The finished bar leaves the academy's land: its tap opens the panel again.
@@ -99,8 +99,8 @@ namespace Galvenia.Tests
                 session.Click(Tree + "10201/main_bg");
                 session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
-                Assert.Equal(1, DataMgr.Instance.TechMgr.GetCityTechInfo(10201).Level);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed");
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.TechMgr.GetCityTechInfo(10201).Level == 1, 600), "the speed-up did not finish Hull Armour");
                 Assert.False(DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Develop).IsBusy);
             }
         }
@@ -120,8 +120,8 @@ namespace Galvenia.Tests
                 session.Click(Tree + "10202/main_bg");
                 session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed", 60);
-                Assert.Equal(1, DataMgr.Instance.TechMgr.GetCityTechInfo(10202).Level);
+                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed");
+                Assert.True(session.FramesUntil(() => DataMgr.Instance.TechMgr.GetCityTechInfo(10202).Level == 1, 600), "the speed-up did not finish Fishing Fleets");
 
                 OpenTree(session);
                 Assert.Equal("1/1", Text(Tree + "10202/main_bg/lbl_Lv"));
