@@ -13,6 +13,18 @@ namespace Galvenia.Tests
         const string Screen = "MainUICamera/UIRoot/Root/UIAllianceNew";
         const string Form = Screen + "/Panels/CreatePanel/DragScrollView/Grid";
 
+        /// <summary>Founds the alliance Moonwatch [MNW] from the Alliance button's create form (a lord of level 6).</summary>
+        internal static void Found(GameSession session)
+        {
+            session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+            session.Click(Screen + "/Create", 10);
+            session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
+            session.Host.Frames(20);
+            session.Host.Command("type " + Form + "/Ipt_Flag MNW");
+            session.Host.Frames(20);
+            session.Click(Form + "/btn_OK", 60);
+        }
+
         [Fact]
         public void AllianceButtonListsTheServersAlliancesAndCreatingOneMakesThePlayerItsMember()
         {

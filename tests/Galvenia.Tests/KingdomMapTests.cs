@@ -172,14 +172,7 @@ namespace Galvenia.Tests
             // Another situation: a lord of level 6 who founds an alliance; the boss's own point answers its march page, which stays open.
             using (var session = new GameSession("allyhunter", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6))
             {
-                const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid/";
-                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
-                session.Click(Root + "UIAllianceNew/Create", 10);
-                session.Host.Command("type " + Form + "Ipt_Name Moonwatch");
-                session.Host.Frames(20);
-                session.Host.Command("type " + Form + "Ipt_Flag MNW");
-                session.Host.Frames(20);
-                session.Click(Form + "btn_OK", 60);
+                AllianceTests.Found(session);
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
                 session.Click(Root + "UIMainMenu/Top/btn_WorldBoss", 60);
                 session.Click(Root + "UIWorldBoss/TopInfo/black2/Pos_2", 30);

@@ -26,14 +26,7 @@ namespace Galvenia.Tests
                         {""userID"": 30003, ""userName"": ""Corwin"", ""march_id"": 9401, ""Mtype"": 14, ""Alist"": [{""AID"": 101, ""ACount"": 800}]}]}}}");
             }))
             {
-                const string Form = Root + "UIAllianceNew/Panels/CreatePanel/DragScrollView/Grid";
-                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Alliance", 60);
-                session.Click(Root + "UIAllianceNew/Create", 10);
-                session.Host.Command("type " + Form + "/Ipt_Name Moonwatch");
-                session.Host.Frames(20);
-                session.Host.Command("type " + Form + "/Ipt_Flag MNW");
-                session.Host.Frames(20);
-                session.Click(Form + "/btn_OK", 60);
+                AllianceTests.Found(session);
                 Assert.True(DataMgr.Instance.LeagueData.SelfLeagueID > 0, "no alliance");
 
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
