@@ -399,6 +399,10 @@ namespace Galvenia.Tests
                 session.Click(Land + "8");
                 session.Click(Root + "UIReward/SmallPop/Panel/btn_Get");
                 Assert.Equal(landState.normal, LandInfo(8).State);
+                // Its gains rise over the land in words, the server's population first.
+                const string Rising = "MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD";
+                Assert.True(session.FramesUntil(() => GameObject.Find(Rising) != null, 60), "nothing rises over the land");
+                Assert.Equal("Population +0", GameObject.Find(Rising).GetComponent<UILabel>().text);
                 // The unlock timer leaves the row: it asks for the next land to clear.
                 Assert.True(session.FramesUntil(() => Text(Bars + "UnlockLand/root/Lbl_num") == I18N.T("progressbar_state_21"), 300), "the unlock timer stays");
                 session.Click(Land + "8");

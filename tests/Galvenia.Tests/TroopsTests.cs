@@ -279,25 +279,25 @@ namespace Galvenia.Tests
                 session.Click(Root + "UITouchPanel/Popup/BtnRoot/pre_army", 60);
                 session.Click(page + "Rs_BottomPart_1/Btn_Callup", 30);
 
-                // The server's 200 reserve swordsmen: more are held at 200, 50 take 10 s of the city's 500.
+                // The server's 200 reserve swordsmen: more are held at 200, 30 take 6 s of the city's 500.
                 string input = page + "Rs_BottomPart_2/Grid/989999/NumSlider/spr_Input";
                 session.Host.Command("type " + input + " 300");
                 session.Host.Frames(5);
                 Assert.Equal("200", Input(input));
-                session.Host.Command("type " + input + " 50");
+                session.Host.Command("type " + input + " 30");
                 session.Host.Frames(5);
-                Assert.Equal("50/500", Text(page + "Rs_BottomPart_2/NumShow"));
-                Assert.Equal("00:00:10", Text(page + "Rs_BottomPart_2/MaxNumShow"));
+                Assert.Equal("30/500", Text(page + "Rs_BottomPart_2/NumShow"));
+                Assert.Equal("00:00:06", Text(page + "Rs_BottomPart_2/MaxNumShow"));
 
-                // The call-up runs on the city's recruiting queue, and the reserves left show with it.
+                // The call-up of the typed count runs on the city's recruiting queue, and the reserves left show with it.
                 session.Click(page + "Rs_BottomPart_2/Btn_StartCallUp", 60);
                 BaseBar bar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Recruit_Army);
                 Assert.NotNull(bar);
-                Assert.Equal(50, bar.DraftCount);
+                Assert.Equal(30, bar.DraftCount);
                 Assert.Equal("00:00:10", Text(page + "Rs_BottomPart_3/BottomGroup/Progress Bar/Label"));
                 string row = page + "Rs_BottomPart_3/ScrollView/UIGrid/x_reserveService_Item(Clone)/Line2/";
                 Assert.Equal("Reserves:150", Text(row + "CountLable"));
-                Assert.Equal("Calling up 50 Swordsman", Text(row + "reserveServiceShow"));
+                Assert.Equal("Calling up 30 Swordsman", Text(row + "reserveServiceShow"));
             }
         }
 
