@@ -19,6 +19,8 @@ namespace Galvenia.Tests
         // The main screen's list of the city's queues: its rows, and its switch that opens and folds it.
         private const string Bars = Root + "UIMainMenu/TimeBarList/Grid/";
         private const string Switch = Root + "UIMainMenu/TimeBarList/btn_Switch";
+        // The floating text that rises over a land or building.
+        private const string Rising = "MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD";
 
         private static GameSession Start(string account)
         {
@@ -400,7 +402,6 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIReward/SmallPop/Panel/btn_Get");
                 Assert.Equal(landState.normal, LandInfo(8).State);
                 // Its gains rise over the land in words, the server's population first.
-                const string Rising = "MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD";
                 Assert.True(session.FramesUntil(() => GameObject.Find(Rising) != null, 60), "nothing rises over the land");
                 Assert.Equal("Population +0", GameObject.Find(Rising).GetComponent<UILabel>().text);
                 // The unlock timer leaves the row: it asks for the next land to clear.
@@ -464,7 +465,6 @@ namespace Galvenia.Tests
                 Assert.Equal("5K", Text("UIMainMenu/Top/Resource/btn_Food/lbl_Count"));
 
                 // The collection rises over the land as floating text, and the count takes the server's.
-                const string Rising = "MainUICamera/UIRoot/SceneTag/HUDText(Clone)/HUD";
                 session.Host.Command("click " + Tip);
                 Assert.True(session.FramesUntil(() => GameObject.Find(Rising) != null, 60), "nothing rises over the farm");
                 Assert.Equal("Food:+300", GameObject.Find(Rising).GetComponent<UILabel>().text);
