@@ -79,7 +79,8 @@ public abstract class CsInsList<T>
             return false;
         }
 
-        // Old items stay in Items here; they are only cleared when the root is destroyed.
+        // Old items are cleared here as well as when the root is destroyed.
+        ClearItems();
         ListRoot.Trans.RemoveAllChild();
         // 数量
         for (int n = 0, count = list.Count; n < count; ++n)
