@@ -12,8 +12,8 @@ public class GameObjectMono {
         private Action _invokeRepeat, _invoke;
 
         /// <summary>
-        /// Holds one repeating callback per wrapper. Once one is stored, later calls are logged and
-        /// ignored.
+        /// Holds one repeating callback per wrapper. While one is stored (until it is cancelled),
+        /// later calls are logged and ignored.
         /// </summary>
         public void InvokeRepeating(Action invokeRepeat, float time, float time2) {
             if (_invokeRepeat != null) {
@@ -28,10 +28,12 @@ public class GameObjectMono {
 
         public void CancelInvokeRepeating() {
             CancelInvoke("InvokeRepeatingFunc");
+            _invokeRepeat = null;
         }
 
         public void CancelInvokeFun() {
             CancelInvoke("InvokeFunc");
+            _invoke = null;
         }
 
         public void Invoke(Action invoke, float time) {
@@ -54,7 +56,9 @@ public class GameObjectMono {
 
         protected void InvokeFunc() {
             if (_invoke != null) {
-                _invoke();
+                Action invoke = _invoke;
+                _invoke = null;
+                invoke();
             } else {
                 Log.ETag("ui", "Wrap _invoke is null");
             }
