@@ -242,6 +242,12 @@ public class AllianceBarracksData
                         TimerMgr.Instance.RemoveTimer(this.upStart);
                     }
 
+                    if (upArms != -1)
+                    {
+                        TimerMgr.Instance.RemoveTimer(this.upArms);
+                        this.upArms = -1;
+                    }
+
                     // The countdown ticks once a second. Once createTimer drops below zero it
                     // sends a create request, but only if UpCreateArms is set, then stops by
                     // returning false. Example: createTimer 3 gives ticks with 2, 1, 0, -1, and
@@ -386,6 +392,7 @@ public class AllianceBarracksData
                 }
                 else
                 {
+                    this.ArmsDonateNum += data.donateNumber;
                     this.barracksDatas[(int)arms.armsId] = data;
                     this.barracks.Add(data);
                 }
@@ -416,9 +423,13 @@ public class AllianceBarracksData
             {
                 // Allows the countdown to send the next create request when it expires.
                 this.UpCreateArms = true;
+                BarracksData cached;
+                this.barracksDatas.TryGetValue((int)response.armsId, out cached);
                 this.creataData = new BarracksData
                 {
                     armsId = response.armsId,
+                    createnumber = cached.createnumber,
+                    donateNumber = cached.donateNumber,
                     newCreateNumber = response.createNumber,
                     createTimer = response.createTimer
                 };
@@ -495,6 +506,7 @@ public class AllianceBarracksData
                 // Nothing stops the count going negative. Entries at zero or below are left out of
                 // the event list.
                 barracks.donateNumber -= this.ClientDonateArms.armsNumber;
+                this.ArmsDonateNum -= this.ClientDonateArms.armsNumber;
                 this.barracksDatas[keys[i]] = barracks;
             }
 
@@ -503,6 +515,8 @@ public class AllianceBarracksData
                 list.Add(barracks);
             }
         }
+
+        this.ClientDonateArms.armsNumber = 0;
 
         EventMgr.Instance.DispatchEvent(new CoreEvent<List<BarracksData>>(405, list));
     }
