@@ -216,9 +216,9 @@ public class AllianceTechnologyItemInfo : IComparable<AllianceTechnologyItemInfo
             return -1;
         }
 
-        // Never returns 0, so equal keys compare as greater both ways and the order among ties is
+        // Equal keys compare as 0, and the order among ties is
         // not stable.
-        return this.recommend_type < other.recommend_type ? -1 : 1;
+        return this.recommend_type.CompareTo(other.recommend_type);
     }
 }
 
