@@ -142,6 +142,7 @@ public class AllianceShopGroupPurchase : UiComponent
                 item = new UiGroupPurchaseItem(go);
                 _itemList.Add(item);
             }
+            item.Show();
             item.SetInfo(dataList[i], _groupBuy);
         }
         // Extra rows from a longer earlier list are hidden, not destroyed.
