@@ -91,11 +91,14 @@ public class AllianceShopPop : UiComponent
         // leaves the price label and button untouched.
         R_type = int.Parse(res_type);
 
-        // Only type 1 swaps the requirement label, so after a type-1 item a type-0 item keeps the
-        // type-1 text until the popup is rebuilt.
+        // Type 1 uses its own requirement label; every other type uses the default one.
         if (R_type == 1)
         {
             Lbl_Need.text = I18N.T("union_shop_need_2");
+        }
+        else
+        {
+            Lbl_Need.text = I18N.T("union_shop_need");
         }
 
         //贡献
