@@ -153,10 +153,9 @@ public class Enemy_LeagueInfo
 			this._mLblOtherParty.gameObject.SetActive(true);
 			break;
 		}
-		// The see button starts disabled and is only re-enabled for states 2 and 5, where it opens
-		// the offer check.
+		// The see button is enabled in every state; in states 2 and 5 it opens the offer check.
 		UIButton btn_see = _finder.GetElement<UIButton> ("State0/Btn_See") ;
-		btn_see.isEnabled = false;
+		btn_see.isEnabled = true;
 		UIButton btn_peace =_finder.GetElement<UIButton> ("State0/Btn_Peace") ;
 		// Second pass wires the buttons per state. States 3 and 4 reuse the peace button to
 		// release friendship, and state 1 hides it because a proposal is already pending.
