@@ -19,9 +19,8 @@ public class AntiClockWiseTimeBar : TimeBarBase
 
         this.TimeSlider.value = CurTime / MaxTime;
         CurTime -= 0.2f;
-        // CurTime decreases, so this condition only holds if it started above MaxTime; otherwise
-        // the bar keeps ticking below zero.
-        if (CurTime > MaxTime)
+        // CurTime decreases, so stop once it has passed zero.
+        if (CurTime < 0)
         {
             CancelUpdateBar();
         }
