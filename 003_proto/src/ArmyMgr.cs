@@ -110,8 +110,9 @@ public class ArmyMgr : MonoBehaviour
     /// </summary>
     public void UpdateInfo()
     {
-        // Raised while timing is rebuilt so a running leg coroutine leaves its loop and does not
-        // chain into the next leg; lowered again before the new leg starts.
+        // Any running leg coroutine is stopped so it does not chain into the next leg; the break
+        // flag is lowered again before the new leg starts.
+        StopAllCoroutines();
         isBreakCoroutine = true;
 
         totaltime = DataMgr.Instance.marchingInfoDictionary[marchid].total_time;
