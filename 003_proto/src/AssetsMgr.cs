@@ -195,8 +195,15 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
 
                 if (bundleWWW.error == null)
                 {
-                    bundle = new BundleInstance(bundleWWW.assetBundle);
-                    _mBundlesLoaded.Add(bundleName, bundle);
+                    if (_mBundlesLoaded.ContainsKey(bundleName))
+                    {
+                        bundle = _mBundlesLoaded[bundleName];
+                    }
+                    else
+                    {
+                        bundle = new BundleInstance(bundleWWW.assetBundle);
+                        _mBundlesLoaded.Add(bundleName, bundle);
+                    }
                     bundleWWW.Dispose();
                     Log.I("assets", "{0}加载成功", bundleName);
 
@@ -232,8 +239,15 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
 
                 if (bundleWWW.error == null)
                 {
-                    bundle = new BundleInstance(bundleWWW.assetBundle);
-                    _mBundlesLoaded.Add(bundleName, bundle);
+                    if (_mBundlesLoaded.ContainsKey(bundleName))
+                    {
+                        bundle = _mBundlesLoaded[bundleName];
+                    }
+                    else
+                    {
+                        bundle = new BundleInstance(bundleWWW.assetBundle);
+                        _mBundlesLoaded.Add(bundleName, bundle);
+                    }
 
                     bundleWWW.Dispose();
                     Log.I("assets", "{0}加载成功", bundleName);
@@ -587,10 +601,13 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
             }
             else if (_tmpWWW.isDone)
             {
-                BundleInstance bundle = new BundleInstance(_tmpWWW.assetBundle);
-                // Add throws if the same name was cached meanwhile by a queued LoadAssetTask,
+                // The same name may have been cached meanwhile by a queued LoadAssetTask,
                 // because ContainsKey was checked only when the download started.
-                _mBundlesLoaded.Add(_tmpName, bundle);
+                if (!_mBundlesLoaded.ContainsKey(_tmpName))
+                {
+                    BundleInstance bundle = new BundleInstance(_tmpWWW.assetBundle);
+                    _mBundlesLoaded.Add(_tmpName, bundle);
+                }
 
                 _tmpWWW.Dispose();
                 Log.I("assets", "{0}加载成功", _tmpName);
@@ -635,9 +652,8 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
             _mBundlesLoaded[n].Unload();
             _mBundlesLoaded.Remove(n);
     }
-            // The cache is set to null afterward, so any later Get/Load or Clear call on this
-            // manager will throw until it is recreated.
-            _mBundlesLoaded = null;    
+            // The cache is replaced with an empty one afterward, so the manager keeps working.
+            _mBundlesLoaded = new Dictionary<string, BundleInstance>();    
     }
 
     public void ClearAssetsbundleAndAssets()
