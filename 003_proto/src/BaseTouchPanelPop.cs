@@ -688,9 +688,8 @@ public abstract class BaseTouchPanelPop
             Log.DTag("touchpanel", "Show_Guide_On_Btn cannot found {0}", e.Data);
         }
 
-        // The lookup drops the first character of the event data; the handler is raised even when
-        // the first lookup found nothing.
-        EventSysteam.RaiseTransformHandler(_btnRoot.transform.FindChild(e.Data.Substring(1)));
+        // The handler is raised even when the lookup found nothing.
+        EventSysteam.RaiseTransformHandler(obj);
     }
 
 
