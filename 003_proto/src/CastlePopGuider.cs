@@ -88,7 +88,11 @@ public class CastlePopGuider : UIGuider
 
 			}
 
-			if (!_land) yield break;//空地可能被攻占 不允许开启
+			if (!_land)
+			{
+				GuideMgr.Instance.StopGuilde(false);
+				yield break;//空地可能被攻占 不允许开启
+			}
 			if (DataMgr.Instance.LandBuildingInfo.ContainsKey(p))
 			{
 				KindomSceneMgr.Instance.MoveLandLightToPos(_land.localPosition);
