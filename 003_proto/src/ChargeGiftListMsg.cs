@@ -28,9 +28,8 @@ public class ChargeGiftListMsg {
       if (_privilegeData == null) {
          _privilegeData = ConfigMgr.Instance.getTable("gold_privilege");
       }
-      // Max compares the keys as strings, so the order is lexicographic: among "9" and "10" it
-      // picks "9".
-      return int.Parse(_privilegeData.Keys.Max());
+      // Max compares the keys as numbers, so among "9" and "10" it picks 10.
+      return _privilegeData.Keys.Max(k => int.Parse(k));
    }
 
    internal static Dictionary<string, Transform> _packages;
