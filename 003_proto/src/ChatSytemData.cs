@@ -299,7 +299,7 @@ public class ChatSytemData
         }
         // Remembered until the reply arrives. Reusing an index overwrites the earlier pending
         // entry.
-        detailsesList[details.index] = details;
+        detailsesList[(uint)details.index] = details;
         byte[] pkg = Serialize.GetProtocolBuffer(proto);
         NetMgr.Instance.SendMessageToGameSvr(4101, pkg, Chat_Request_Response);
     }
