@@ -202,11 +202,10 @@ public class CityTouchPanel : BaseTouchPanelPop {
                             break;
                         case "target":
                             { 
-                                // This return leaves the whole method, so no later slot gets a
-                                // button. The name label and bm_Build below also stay unset while
-                                // the seven-day activity is closed.
+                                // While the seven-day activity is closed, only this slot is
+                                // skipped. Later slots, the name label and bm_Build still get set.
                                 if(!SevenDayData.Instance.IsOpenActivity)
-                                    return;
+                                    break;
                                 AddBtn(spritename, I18N.T(key), () =>
                                 {
                                     UIMgr.Instance.OpenWithObj(EUIPage.Ui_Game_Act, GameActSubType.SevenDay);
@@ -215,10 +214,10 @@ public class CityTouchPanel : BaseTouchPanelPop {
                             break;
                         case "huodong":
                             {
-                                // Also returns from the whole method. Below player level 5, later
-                                // slots, the name label and bm_Build are all skipped.
+                                // Below player level 5, only this slot is skipped. Later slots,
+                                // the name label and bm_Build still get set.
                                 if (DataMgr.Instance.UserData.Level < 5)
-                                    return;
+                                    break;
                                 AddBtn(spritename, I18N.T(key), () =>
                                 {
                                     UIMgr.Instance.Open(EUIPage.UI_Activites_Center);

@@ -385,14 +385,16 @@ namespace Galvenia.Tests
         [Fact]
         public void EventHallOffersNoEventCentreBelowLordLevel5()
         {
-            using (var session = new GameSession("youngster"))
+            // A lord of level 4: the seven-day goals are open, the event centre not yet.
+            using (var session = new GameSession("youngster", state => state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 4))
             {
                 session.FramesUntil(() => DataMgr.Instance.GetCityLandInfo(DataMgr.CCastleGuid, 15) != null, 500);
                 session.Click("MainCity_2.0/CityBuild/land15");
                 Transform buttons = GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot").transform;
                 string[] shown = buttons.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
-                Assert.Contains("sign_in", shown);
-                Assert.DoesNotContain("huodong", shown);
+                Assert.Equal(new[] { "sign_in", "target" }, shown);
+                // The hall's name still shows under its buttons.
+                Assert.Equal("Event Hall", Text("UITouchPanel/Popup/bm_Build/lbl_Name"));
             }
         }
     }
