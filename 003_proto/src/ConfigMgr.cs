@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -469,7 +470,7 @@ public class ConfigMgr
 				dictionary[key] = dictionary2;
 			}
 		}
-		this.ConfigLongthDictionary[binAsset.name] = array.Length - (this.linestart + 1);
+		this.ConfigLongthDictionary[binAsset.name] = array.Length - this.linestart;
 		return dictionary;
 	}
 
@@ -636,7 +637,7 @@ public class ConfigMgr
 
 	/// <summary>
 	/// Linear scan for the first row whose "type" and "level" match. Returns 0 when there is no
-	/// match. The speed text is converted with the current culture.
+	/// match. The speed text is converted with the invariant culture.
 	/// </summary>
 	public float GetResCollectSpeed(int rType, int level)
 	{
@@ -664,7 +665,7 @@ public class ConfigMgr
 		float result = 0f;
 		if (text5 != string.Empty)
 		{
-			result = Convert.ToSingle(text5);
+			result = Convert.ToSingle(text5, CultureInfo.InvariantCulture);
 		}
 		return result;
 	}
