@@ -55,9 +55,9 @@ public class CultureBar : BaseTimeBar
     {
         get
         {
-            // Reads the current castle, not CGuID, unlike BarContent. There is no null check here.
+            // Reads the bar's city by CGuID, like BarContent. There is no null check here.
             UserCastleInfo citycastle = DataMgr.Instance.GetCastleInfoByGuid(
-                DataMgr.CCastleGuid);
+                CGuID);
             int culture = citycastle.Res_culture.ProtectNum + int.Parse(ConfigMgr.Instance.getValue(ExntedId,
                 "culturepoint", "policies"));
             // A zero target gives an empty bar rather than a division by zero.
@@ -132,7 +132,7 @@ public class CultureBar : BaseTimeBar
         get
         {
             UserCastleInfo citycastle = DataMgr.Instance.GetCastleInfoByGuid(
-            DataMgr.CCastleGuid);
+            CGuID);
             int culture = citycastle.Res_culture.ProtectNum + int.Parse(ConfigMgr.Instance.getValue(ExntedId,
                 "culturepoint", "policies"));
 
