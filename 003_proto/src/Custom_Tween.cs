@@ -74,6 +74,7 @@ public class Custom_Tween : MonoBehaviour {
             }
             if (isTween_Rotation)
             {
+                GetCurQua();
                 transform.localRotation = Qua_Cur;
             }
         }
