@@ -2910,11 +2910,10 @@ public class DataMgr
     public List<BaseBar> SortCityTimebar(int cityId)
     {
         // Bars of the chosen city compare by Weight among themselves; a chosen-city bar against
-        // any other bar compares as greater, so it sorts after the others. Two bars that both
-        // belong to other cities always return -1, which is not a consistent ordering and leaves
-        // their relative order undefined.
+        // any other bar compares as smaller, so it sorts before the others. Two bars that both
+        // belong to other cities compare as equal, and the unstable sort may reorder them.
         Instance.AllBars.Sort((bar1, bar2) => bar1.CGuID == cityId && bar2.CGuID == cityId
-            ? bar1.Weight.CompareTo(bar2.Weight) : bar1.CGuID == cityId ? 1 : -1);
+            ? bar1.Weight.CompareTo(bar2.Weight) : bar1.CGuID == cityId ? -1 : bar2.CGuID == cityId ? 1 : 0);
         // The shared AllBars list is sorted in place and returned, not a copy; callers iterating
         // it see later changes.
         return Instance.AllBars;
