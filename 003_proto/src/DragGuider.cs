@@ -37,10 +37,9 @@ public class DragGuider : UIGuider
 		var tp = GuideMgr.Instance.HighBoxCopy.transform.FindChild("Sprite2");
 		tp.localPosition = new Vector3(-50, 0, 0);
 		var tweenPosition = tp.GetComponent<TweenPosition>();
-		tweenPosition.enabled = true;
-		// The arrow starts hidden; OpenTp only turns on its tween if something else has shown it
-		// again.
-		tp.gameObject.SetActive(false);
+		tweenPosition.enabled = false;
+		// The arrow starts shown with its tween paused; OpenTp turns on its tween after a delay.
+		tp.gameObject.SetActive(true);
 
 		var arrowDirect = int.Parse(ConfigMgr.Instance.getTable("player_guide")[ack.ToString()]["arrow_direction"]);
 		// arrow_direction 0 mirrors the arrow and its tween path horizontally, so it points the
