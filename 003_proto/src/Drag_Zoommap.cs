@@ -168,7 +168,7 @@ public class Drag_Zoommap : MonoBehaviour
             float value_x = Mathf.Abs(Mathf.Abs(posX)-Mathf.Abs(tagePosX));
             float value_z = Mathf.Abs(Mathf.Abs(posZ)-Mathf.Abs(tagePosZ));
 
-            if (value_x <= 0.001f || value_z <= 0.001f)
+            if (value_x <= 0.001f && value_z <= 0.001f)
             {
                 isMovingTarget = false;
                 posX = tagePosX;
