@@ -349,7 +349,7 @@ public class DragonFly : MonoBehaviour
 
         Vector3 v2 = new Vector3(transform.position.x, 0, transform.position.z) - new Vector3(_center.x, 0, _center.z);
         // Faces along the tangent of the circle so the dragon looks where it is flying.
-        Quaternion q = Quaternion.LookRotation(new Vector3(-v2.z, transform.position.y, v2.x));
+        Quaternion q = Quaternion.LookRotation(new Vector3(-v2.z, 0, v2.x));
         transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.deltaTime * 2.15f);
     }
 
