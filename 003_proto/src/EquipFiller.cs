@@ -146,9 +146,9 @@ public class EquipFiller
       _items[index].Delete();
       DeleteItem(index);
     }
-    // A suit whose last piece was removed has already lost its key in DeleteItem, so only suits
-    // with pieces left are visited here.
-    foreach (var key in _catEquips.Keys)
+    // A suit whose last piece was removed has already lost its key in DeleteItem, so its title is
+    // found through _tabs and destroyed here.
+    foreach (var key in _tabs.Keys.ToList())
     {
       if (!_tabs.ContainsKey(key))
       {
@@ -156,9 +156,10 @@ public class EquipFiller
         continue;
       }
 
-      if (_catEquips[key].Count==0)
+      if (!_catEquips.ContainsKey(key)||_catEquips[key].Count==0)
       {
         _tabs[key].transform.parent.DestroyImmediateObj();
+        _tabs.Remove(key);
       }
       else
       {
@@ -337,11 +338,10 @@ public class EquipFiller
     materialTable.columns = Mathf.RoundToInt(col) - 1;
     materialTable.padding.x = (col - materialTable.columns) * 94 / materialTable.columns * 0.5f;
 
-    // Items are ordered by ascending ins_id. The comparer never returns 0, so equal ids are not
-    // treated as equal.
+    // Items are ordered by ascending ins_id. Equal ids compare as equal.
     warehouseUints.Sort((a,b)=>
                           {
-                            return a.ins_id <= b.ins_id? -1 : 1;
+                            return a.ins_id.CompareTo(b.ins_id);
                           });
 
     for (int i = 0, imax = warehouseUints.Count; i < imax; i++)
