@@ -19,7 +19,8 @@ public static class EquipmentInfoExtend
             // Each element's JSON text is parsed back with JsonMapper, so the lists hold real
             // nested objects, unlike single sub-records elsewhere.
             JsonData group_dataJsons = new JsonData();
-            // An empty list adds nothing, so the holder stays an untyped JsonData.
+            group_dataJsons.SetJsonType(JsonType.Array);
+            // An empty list adds nothing, so the holder is typed as an array up front.
             foreach (proto.new_message.AttrGroup m in obj.group_data)
             {
                 group_dataJsons.Add(JsonMapper.ToObject(AttrGroupExtend.ToJson(m)));
@@ -28,6 +29,7 @@ public static class EquipmentInfoExtend
       
             // Main, sub, refine and gem property lists all use the same EquipProperty conversion.
             JsonData main_propertyJsons = new JsonData();
+            main_propertyJsons.SetJsonType(JsonType.Array);
             foreach (proto.new_message.EquipProperty m in obj.main_property)
             {
                 main_propertyJsons.Add(JsonMapper.ToObject(EquipPropertyExtend.ToJson(m)));
@@ -35,6 +37,7 @@ public static class EquipmentInfoExtend
             jsonEquipmentInfo["main_property"] = main_propertyJsons;
       
             JsonData sub_propertyJsons = new JsonData();
+            sub_propertyJsons.SetJsonType(JsonType.Array);
             foreach (proto.new_message.EquipProperty m in obj.sub_property)
             {
                 sub_propertyJsons.Add(JsonMapper.ToObject(EquipPropertyExtend.ToJson(m)));
@@ -42,6 +45,7 @@ public static class EquipmentInfoExtend
             jsonEquipmentInfo["sub_property"] = sub_propertyJsons;
       
             JsonData refine_propertyJsons = new JsonData();
+            refine_propertyJsons.SetJsonType(JsonType.Array);
             foreach (proto.new_message.EquipProperty m in obj.refine_property)
             {
                 refine_propertyJsons.Add(JsonMapper.ToObject(EquipPropertyExtend.ToJson(m)));
@@ -49,6 +53,7 @@ public static class EquipmentInfoExtend
             jsonEquipmentInfo["refine_property"] = refine_propertyJsons;
             jsonEquipmentInfo["extend"] = obj.extend;
             JsonData gem_propertyJsons = new JsonData();
+            gem_propertyJsons.SetJsonType(JsonType.Array);
             foreach (proto.new_message.EquipProperty m in obj.gem_property)
             {
                 gem_propertyJsons.Add(JsonMapper.ToObject(EquipPropertyExtend.ToJson(m)));
