@@ -96,6 +96,7 @@ public class FilterHelper
                 for (int j = 0, len = list.Count; j < len; j++)
                 {
                     var blackWord = list[j];
+                    _wordlength = 0;
                     if (blackWord.Length == 0 || Check(blackWord))
                     {
                         // Covers the first character plus the matched remainder, and stops at the
@@ -106,6 +107,7 @@ public class FilterHelper
                         }
                         _cursor += _wordlength;
                         i += _wordlength;
+                        break;
                     }
                 }
             }
