@@ -746,6 +746,7 @@ public class ForgeDataMgr
     public static void ShopMaterialTips(Transform itemIcon, int itemHaveNum, string name, string descri)
     {
         Vector2 tipsPostion;
+        var tipsHidden = false;
         var tips = string.Format("{0}\n{1}\n{2}", name, descri, string.Format(I18N.T("move_6"), itemHaveNum));
         UIEventListener.Get(itemIcon).onPress = (go, state) =>
         {
@@ -754,19 +755,20 @@ public class ForgeDataMgr
             // by 60 otherwise. It is also raised by 35.
             tipsPostion.x = tipsPostion.x < 0 ? tipsPostion.x + 105 : tipsPostion.x + 60;
             tipsPostion.y += 35;
+            tipsHidden = !state;
             UIMgr.Instance.ExplainTips(tips, state, tipsPostion, TipDirection.Bottom2Top, true, Vector2.zero, false);
         };
         UIEventListener.Get(itemIcon).onDrag = (go, ve) =>
         {
-            // A drag of 2 or more on either axis hides the tip. Clearing tips afterwards makes
-            // later drag moves skip the hide call.
+            // A drag of 2 or more on either axis hides the tip. Marking it hidden afterwards makes
+            // later drag moves skip the hide call until the next press.
             if (Mathf.Abs(ve.x) >= 2 || Mathf.Abs(ve.y) >= 2)
             {
-                if (tips != string.Empty)
+                if (!tipsHidden)
                 {
                     UIMgr.Instance.ExplainTips(tips, false, Vector2.zero, TipDirection.Bottom2Top, true, Vector2.zero,
                         true);
-                    tips = string.Empty;
+                    tipsHidden = true;
                 }
             }
         };
