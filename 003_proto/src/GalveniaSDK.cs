@@ -735,7 +735,7 @@ public static class GalveniaSDK {
             }
             catch(Exception e)
             {
-                ReportException(e, string.Format("json解析出错," + json));
+                ReportException(e, string.Format("json解析出错,{0}", json));
                 return;
             }
             DoParse(data);
