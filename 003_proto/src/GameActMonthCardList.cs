@@ -49,6 +49,7 @@ public class GameActMonthCardList : CsInsList<int>
         private UIButton _btnGet;
         private UILabel _btnLabel;
         private int _timer;
+        private int _timerVersion;
         private string _tableName = "gold_yueka";
 
         public Item()
@@ -221,9 +222,10 @@ public class GameActMonthCardList : CsInsList<int>
                 // Ticks once per second and counts down the cardInfo object shared with the event
                 // payload. Returning false stops the timer once the label is gone or time drops
                 // below zero, so the last value shown is 0.
+                var version = ++_timerVersion;
                 _timer = TimerMgr.Instance.AddTimer(() =>
                 {
-                    if (_lblTime == null || cardInfo.left_time < 0)
+                    if (_lblTime == null || cardInfo.left_time < 0 || version != _timerVersion)
                         return false;
 
                     _lblTime.text = string.Format(I18N.T("race_info_18"),
