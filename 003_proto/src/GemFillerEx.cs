@@ -27,11 +27,12 @@ public class GemFillerEx : ItemInfoFillerEx
             IComponent item;
             int id = (int)iteminfo.Item_Id;
             
-            // Recycled slot objects come back here with ids already seen, so an existing slot is
-            // reused instead of added twice.
+            // Recycled slot objects come back here with ids already seen, so the cached entry is
+            // replaced with one bound to the supplied slot instead of added twice.
             if (ItemDic.ContainsKey(id))
             {
-                item = ItemDic[id];
+                item = new GemFillItem(obj);
+                ItemDic[id] = item;
             }
             else
             {
