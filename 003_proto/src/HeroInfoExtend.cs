@@ -24,6 +24,7 @@ public static class HeroInfoExtend
             // Job ids are uint, which JsonData cannot hold, so each is widened to long; long holds
             // every uint value unchanged.
             JsonData heroJobJsons = new JsonData();
+            heroJobJsons.SetJsonType(JsonType.Array);
             foreach (uint v in obj.heroJob)
             {
 		heroJobJsons.Add(new JsonData((long)v));
