@@ -123,7 +123,7 @@ public class HeroMgr : MonoBehaviour
         foreach (var item in EquipmentGroupInHeroBody.Values)
         {
             // Compares by instance id across all heroes' latest equipment replies.
-            var index = item.FindIndex(item1 => item1.equip.ins_id == insId);
+            var index = item.FindIndex(item1 => item1.equip != null && item1.equip.ins_id == insId);
             if (index > -1)
             {
                 isPuton = true;
