@@ -42,6 +42,7 @@ public class HrItem_Prison : MonoBehaviour
     private UIButton _changeName;
     private bool _selectHero = false;
     private GameObject _reHeroName;
+    private int _timerVersion;
     // ====================================
 
     protected void Awake()
@@ -126,6 +127,7 @@ public class HrItem_Prison : MonoBehaviour
     {
         EventSysteam.CloseHeroReNameUI -= CloseHeroReNameUiFunc;
         EventSysteam.Hero_Rename -= Hero_RenameFunc;
+        _timerVersion++;
     }
 
     void Hero_RenameFunc()
@@ -196,6 +198,7 @@ public class HrItem_Prison : MonoBehaviour
         _lblValHeroName.text = info.heroName;
         _lblValLv.text = info.heroLevel.ToString();
         JsonData jsonData = JsonMapper.ToObject(info.extend);
+        int version = ++_timerVersion;
         if (jsonData.Contains("prison_kingdom"))
         {
             _lblValXyz.text = string.Format("[u]K:{0} X:{1} Y:{2}[-]", jsonData["prison_kingdom"], jsonData["prison_x"],
@@ -217,6 +220,10 @@ public class HrItem_Prison : MonoBehaviour
             // slider value of 0.25.
             TimerMgr.Instance.AddTimer(() =>
             {
+                if (version != _timerVersion)
+                {
+                    return false;
+                }
                 _lblTime.text = I18N.T(key) + ":" + UIUsefulTool.FormatTimeStr(time);
                 _slider.value = time / (float)total;
                 if (time <= 0)
