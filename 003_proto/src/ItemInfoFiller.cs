@@ -135,6 +135,11 @@ public abstract class ItemInfoFiller
             {
                 // Removing a key while enumerating Keys invalidates the enumerator; the break
                 // right after keeps the loop from continuing on it.
+                if (Tabs.ContainsKey(key))
+                {
+                    Tabs[key].transform.parent.DestroyImmediateObj();
+                    Tabs.Remove(key);
+                }
                 CatEquips.Remove(key);
             }
             break;
