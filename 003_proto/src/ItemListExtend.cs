@@ -12,6 +12,7 @@ public static class ItemListExtend
         if (obj != null)
         {
             JsonData item_listJsons = new JsonData();
+            item_listJsons.SetJsonType(JsonType.Array);
             foreach (proto.new_message.ItemInfo m in obj.item_list)
             {
                 item_listJsons.Add(JsonMapper.ToObject(ItemInfoExtend.ToJson(m)));
