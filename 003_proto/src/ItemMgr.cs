@@ -1182,7 +1182,8 @@ public class ItemMgr : MonoBehaviour
         return id;
     }
     /// <summary>
-    /// Expects parse to be a JSON array of {ItemType, Item, Count}. "res", "army" and "reserve" are
+    /// Expects parse to be a JSON array of {ItemType, Item, Count}, or an object holding that array
+    /// under "reward". "res", "army" and "reserve" are
     /// mapped to backpack. Unknown types are logged but still added with ItemId 0 and ItemCount 0.
     /// </summary>
     private List<ItemMgr.ItemStrByItemUse> ParseItems(string parse)
@@ -1191,6 +1192,10 @@ public class ItemMgr : MonoBehaviour
 
         string str = parse;
         LitJson.JsonData vals = LitJson.JsonMapper.ToObject(str);
+        if (vals.IsObject)
+        {
+            vals = vals["reward"];
+        }
         for (int i = 0; i < vals.Count; i++)
         {
             var res_temp = new ItemMgr.ItemStrByItemUse();
