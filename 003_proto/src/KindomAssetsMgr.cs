@@ -12,14 +12,15 @@ public class KindomAssetsMgr  {
 
 	/// <summary>
 	/// Any failed bundle clears the busy flag and restarts the whole chain, including parts that
-	/// already loaded. Retries keep going until the load is marked done. The count is not reset
-	/// here, so earlier successes still add to it.
+	/// already loaded. Retries keep going until the load is marked done. The count is reset
+	/// here, so the restarted chain counts its parts from zero.
 	/// </summary>
 	private void OnLoadKindomAssetsError(string prefab)
 	{
 		loading = false;
 		if (!KindomSceneMgr.Instance.KingdomAssetsLoadDone)
 		{
+			KindomSceneMgr.Instance.loadCont = 0;
 			LoadKingdomAssets();
 		}
 	}
