@@ -13,6 +13,7 @@ public static class LeagueShopInfoExtend
         {
             jsonLeagueShopInfo["flush_time"] = obj.flush_time;
             JsonData gpJsons = new JsonData();
+            gpJsons.SetJsonType(JsonType.Array);
             foreach (proto.new_message.LeagueGroupShopInfo m in obj.gp)
             {
                 gpJsons.Add(JsonMapper.ToObject(LeagueGroupShopInfoExtend.ToJson(m)));
