@@ -66,6 +66,11 @@ public class LimitActivitiesData
         LimitActivitiesDatas.RemoveAll(x => { return x.activities_id == data.activities_id; });
         NewLimitActivitiesDatas.RemoveAll(x => { return x.activities_id == data.activities_id; });
 
+        int oldTimerId;
+        if (timerList.TryGetValue(data.activities_id, out oldTimerId))
+        {
+            TimerMgr.Instance.RemoveTimer(oldTimerId);
+        }
         timerList.Remove(data.activities_id);
 
         if (data.activities_tate == 1)
@@ -180,6 +185,7 @@ public class LimitActivitiesData
                 }
                 else
                 {//不一样就要cache
+                    NewLimitActivitiesDatas.RemoveAll(x => { return x.activities_id == serAct.activities_id; });
                     NewLimitActivitiesDatas.Add(response.activities_list[i]);
                 }
                 // The cached entry is always replaced with the server object, even when nothing
