@@ -211,11 +211,9 @@ public class LocalAssetLoad : IAssetLoad
         for (int i = 0; i < p.Length; i++)
         {
             string file = p[i];
-            // Drops the first 14 characters of the path, and the next line drops the last 4 (for
-            // example ".mp3"). The result is only correct for a fixed folder depth and a
-            // three-letter extension.
-            string tag = file.Substring(14);
-            string name = tag.Substring(0, tag.Length - 4);
+            // The asset name is the file name without its folder and extension.
+            string tag = Path.GetFileName(file);
+            string name = Path.GetFileNameWithoutExtension(file);
             try
             {
                 T obj = null;
