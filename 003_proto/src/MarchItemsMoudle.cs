@@ -604,7 +604,7 @@ public class MarchItemsMoudle
                 int count = castle.GetTroopNormalNum(id + "");
                 if ((_totalSelect + count) > _maxArmy)
                 {
-                    child.SetSlider(((float)(_maxArmy - _totalSelect) / _maxArmy));
+                    child.SetSlider(((float)(_maxArmy - _totalSelect) / count));
                     _totalSelect = _maxArmy;
                 }
                 else
