@@ -30,10 +30,11 @@ public class MarchMgr : MonoBehaviour
     public string EffectName_b = "FX_Blast";
 
     /// <summary>
-    /// Only one pending target is kept; a new event within the 10-second delay overwrites it, and
-    /// an earlier target's effects are then not removed by that call.
+    /// Holds the target currently being cleared; pending targets wait in a queue, so each hit's
+    /// effects are removed by its own delayed call.
     /// </summary>
     private Vector3 TempAttackTarget = new Vector3();  //击中点用来销毁火焰
+    private Queue<Vector3> PendingAttackTargets = new Queue<Vector3>();
     /// <summary>
     /// Keyed by exact Vector3, so lookups only match positions that are identical to the stored
     /// key.
@@ -69,12 +70,17 @@ public class MarchMgr : MonoBehaviour
     void DestroyEffOnTargetFunc(Vector3 AttackTarget)
     {
         TempAttackTarget = AttackTarget;
+        PendingAttackTargets.Enqueue(AttackTarget);
         // Effects are removed 10 seconds after the hit, giving the burning effect time to play.
         Invoke("DestroyOnTarget", 10);
     }
 
     void DestroyOnTarget()
     {
+        if (PendingAttackTargets.Count > 0)
+        {
+            TempAttackTarget = PendingAttackTargets.Dequeue();
+        }
         if (PosByShowEff.ContainsKey(TempAttackTarget))
         {
             foreach (var item in PosByShowEff[TempAttackTarget])
