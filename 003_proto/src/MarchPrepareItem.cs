@@ -1,5 +1,6 @@
 using DG.Tweening;
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
@@ -88,7 +89,7 @@ public class MarchPrepareItem
         }
         else
         {
-            count = int.Parse(str);
+            count = int.Parse(str, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
         }
         return count;
     }
@@ -116,9 +117,9 @@ public class MarchPrepareItem
         }
         private set
         {
-            // The guard compares against the last value set through here, not against the input,
-            // so setting the same number again after the player has edited the box does nothing.
-            if (_curCount != value)
+            // The guard compares against the live count read from the input, so setting the
+            // number the box already shows does nothing.
+            if (CurCount != value)
             {
                 SliderInput.SetInput(value.ToString());
                 SliderInput.SetSliderInt(value);

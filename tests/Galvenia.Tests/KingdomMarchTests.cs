@@ -18,8 +18,14 @@ namespace Galvenia.Tests
         [Fact]
         public void GatheringSendsTheChosenTroopsAndTheMarchShowsInTheMarchList()
         {
-            using (var session = KingdomMapTests.OnMap("gatherer"))
+            // The start data with 1,500 of the first troop at home, for a count of a thousand.
+            using (var session = new GameSession("gatherer", state =>
             {
+                JToken troop = state["responses"]["s2c_get_army_trap_data_response"]["army_list"][0];
+                troop["all_count"] = troop["normal_count"] = 1500;
+            }))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
                 KingdomMapTests.Tap(session, 248, 252);
                 session.Click(KingdomMapTests.Panel + "BtnRoot/occupation", 60);
 
@@ -38,6 +44,10 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Grid + "101/NumSlider/spr_Input 200");
                 session.Host.Frames(10);
                 Assert.Equal("200/", Text(Prepare + "Top/Number/curNum"));
+                // A count of a thousand (the march's limit), which the box shows as "1,000".
+                session.Host.Command("type " + Grid + "101/NumSlider/spr_Input 1000");
+                session.Host.Frames(10);
+                Assert.Equal("1,000/", Text(Prepare + "Top/Number/curNum"));
                 session.Click(Prepare + "Mid/Btn_March", 60);
 
                 Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
@@ -45,7 +55,7 @@ namespace Galvenia.Tests
                 Assert.Equal(9001, march.marchID);
                 Assert.Equal(march_Type.resource_go, march.MType);
                 Assert.Equal(new Vctor2(248, 252), march.Target);
-                Assert.Equal(200, march.GetArmyNum());
+                Assert.Equal(1000, march.GetArmyNum());
                 Assert.True(march.left_time > 0 && march.left_time <= 60, "left time " + march.left_time);
 
                 // The map's troop button counts it and opens the march list.
