@@ -30,6 +30,7 @@ public class MarchTouch : MonoBehaviour
         PointInfo info = DataMgr.Instance.CSPointInfo;
 		if (info != null
 			&& info.Ptype == PointType.type_march
+			&& selfMarch != null
 			&& info.marchInfo.marchID == selfMarch.marchID)
 		{
 			if (UIMgr.Instance)
