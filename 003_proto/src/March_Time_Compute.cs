@@ -91,7 +91,7 @@ public static int RUY = 800;
 	{
 		if ((((Q1.x - P1.x) * (Q1.y - Q2.y) - (Q1.y - P1.y) * (Q1.x - Q2.x)) *
 			 ((Q1.x - P2.x) * (Q1.y - Q2.y) - (Q1.y - P2.y) * (Q1.x - Q2.x))) < 0
-			|| (((P1.x - Q1.x) * (P1.y - P2.y) - (P1.y - Q1.y) * (P1.x - P2.x)) *
+			&& (((P1.x - Q1.x) * (P1.y - P2.y) - (P1.y - Q1.y) * (P1.x - P2.x)) *
 				((P1.x - Q2.x) * (P1.y - P2.y) - (P1.y - Q2.y) * (P1.x - P2.x))) < 0)
 		{
 			return true;
@@ -224,7 +224,15 @@ public static int RUY = 800;
 				dis = cellB.Distance(pointVec[i]);
 				time = Mathf.CeilToInt(realSpeed * dis);
 				total += time;
+				break;
 
+			}
+
+			if (total == 0)
+			{
+				CellReal cross = pointVec.Count > 0 ? pointVec[0] : cellA;
+				total = Mathf.CeilToInt(realSpeed * cellA.Distance(cross) * SnowValue)
+					+ Mathf.CeilToInt(realSpeed * cellB.Distance(cross));
 			}
 
 			return total;
@@ -251,7 +259,15 @@ public static int RUY = 800;
 				dis = cellB.Distance(pointVec[i]);
 				time = Mathf.CeilToInt(realSpeed * dis*SnowValue);
 				total += time;
+				break;
 
+			}
+
+			if (total == 0)
+			{
+				CellReal cross = pointVec.Count > 0 ? pointVec[0] : cellB;
+				total = Mathf.CeilToInt(realSpeed * cellA.Distance(cross))
+					+ Mathf.CeilToInt(realSpeed * cellB.Distance(cross) * SnowValue);
 			}
 
 			return total;
