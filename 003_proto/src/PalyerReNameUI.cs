@@ -39,6 +39,7 @@ public class PalyerReNameUI : MonoBehaviour {
 	private string SureIsNo = "pro_cha";
 	private string reName_str = string.Empty;
 	private string _param = string.Empty;
+	private bool _usePending = false;
 	
 	private void Awake()
 	{
@@ -54,6 +55,7 @@ public class PalyerReNameUI : MonoBehaviour {
 		
 		// Subscribed here and removed in OnDestroy, so the handler never outlives this panel.
 		EventSysteam.AttributeNotify_Rename += AttributeNotify_RenameFunc;
+		EventSysteam.UsemFailure += UseItemFailureFunc;
 	
 	
 		UIEventListener.Get(UseButton).onClick = UesButtonFunc;
@@ -114,6 +116,13 @@ public class PalyerReNameUI : MonoBehaviour {
 	public void OnDestroy()
 	{
 		EventSysteam.AttributeNotify_Rename -= AttributeNotify_RenameFunc;
+		EventSysteam.UsemFailure -= UseItemFailureFunc;
+	}
+
+	private void UseItemFailureFunc()
+	{
+		// A refused use sends no rename notice, so the Use button is freed here for another name.
+		_usePending = false;
 	}
 	
 	
@@ -124,6 +133,7 @@ public class PalyerReNameUI : MonoBehaviour {
 			return;
 
 		// Re-enables the button that UesButtonFunc disabled while the request was pending.
+		_usePending = false;
 		UseButton.isEnabled = true;
 		CloseButtonFunc();
 	}
@@ -175,9 +185,10 @@ public class PalyerReNameUI : MonoBehaviour {
 			has.Add("name", reName_str);
 			_param = JsonMapper.ToJson(has);
 			ItemMgr.Instance.UseItem_Request(12001, 1, _param);// no callback, wait until change name wave post
-			// Stays disabled until the rename notice arrives, which guards against sending the
-			// request twice.
+			// Stays disabled until the rename notice or a refused use arrives, which guards against
+			// sending the request twice.
 			UseButton.isEnabled = false;
+			_usePending = true;
 		}
 		else
 		{
@@ -231,7 +242,7 @@ public class PalyerReNameUI : MonoBehaviour {
 		}
 		else
 		{
-			UseButton.isEnabled = true;
+			UseButton.isEnabled = !_usePending;
 			BuyAndUseButton.isEnabled = true;
 			UseButton.defaultColor = Color.white;
 		}
