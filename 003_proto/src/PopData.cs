@@ -41,10 +41,9 @@ public class PopData
                 itemType = ItemMgr.ItemType.material;
                 Dictionary<string, string> itemContent =
                 ConfigMgr.Instance.getLine(itemId + "", "item_material", true);
-                if (itemContent != null)
+                if (itemContent != null && !string.IsNullOrEmpty(itemContent["composite"]))
                 {
-                    // Unlike the gem branch, an empty "composite" here still reaches int.Parse and
-                    // throws.
+                    // As in the gem branch, an empty "composite" leaves Multiple at 0.
                     Multiple = int.Parse(itemContent["composite"]);
                 }
                 break;
