@@ -120,14 +120,14 @@ public struct Vctor2
         if (x1 == x2)
             return Mathf.Abs(y1 - y2);
 
-        if ((x1 - x2) / 2 == 0)
+        if ((x1 - x2) % 2 == 0)
         {
             a1 = y1 + Mathf.Abs(x1 - x2) / 2;
             a2 = y1 - Mathf.Abs(x1 - x2) / 2;
         }
         else
         {
-            if (x1 / 2 == 0)
+            if (x1 % 2 == 0)
             {
                 a1 = y1 + (Mathf.Abs(x1 - x2) - 1) / 2;
                 a2 = y1 - (Mathf.Abs(x1 - x2) + 1) / 2;
