@@ -317,8 +317,8 @@ public class ReconMgr : MonoBehaviour
         DcReconPasivaInfo.Add(5, _reconPasivaBuffValue);
     }
     /// <summary>
-    /// A non-empty spy_tip means no details are present, so only the tip is stored. Add throws if
-    /// marchId is already cached.
+    /// A non-empty spy_tip means no details are present, so only the tip is stored. An entry
+    /// already cached for marchId is replaced.
     /// </summary>
     private void Add_Battle_type8(LitJson.JsonData jsd, uint marchId, Email_Info emailInfo)
     {
@@ -381,7 +381,7 @@ public class ReconMgr : MonoBehaviour
         {
             emailInfo.spy_tip = text0;
         }
-        EmailInfoGroup.Add(marchId, emailInfo);
+        EmailInfoGroup[marchId] = emailInfo;
     }
 
     public Dictionary<int, int> MarchId2CityId = new Dictionary<int, int>();
