@@ -99,13 +99,14 @@ public class ReformItemComponent{
 				int reformMilitary = arg.Time;
 
 				// Ticks once per second counting down from arg.Time, e.g. 3 shows 3, 2, 1, 0 and
-				// keeps going; it stops only once the label object is destroyed or the handle goes
+				// then stops; it also stops once the label object is destroyed or the handle goes
 				// negative.
 				_domesticTime = TimerMgr.Instance.AddTimer(()=>{
 					
-					if(_domesticTime < 0 || !_domesticTimer)
+					if(_domesticTime < 0 || !_domesticTimer || reformMilitary < 0)
 					{
 						if (_domesticTimer) {
+							_domesticTimer.gameObject.SetActive (false);
 							_btnDomestic.gameObject.SetActive (true);
 						}
 						return false;
