@@ -61,6 +61,7 @@ public class RelicChangeItem : UiComponent
         {
             add.gameObject.SetActive(true);
             lockTra.gameObject.SetActive(false);
+            RelicInsId = 0;
             return;
         }
         RelicInsId = posInfo.this_id;
