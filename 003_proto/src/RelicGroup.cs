@@ -86,6 +86,11 @@ public class RelicGroup
 
     public void SetDefault()
     {
+        if (_timerId != -1)
+        {
+            TimerMgr.Instance.RemoveTimer(_timerId);
+            _timerId = -1;
+        }
         _time.text = I18N.T("relic_39");
         _sun.SetDefault();
         _moon.SetDefault();
@@ -139,6 +144,11 @@ public class RelicGroup
         }
         else
         {
+            if (_timerId != -1)
+            {
+                TimerMgr.Instance.RemoveTimer(_timerId);
+                _timerId = -1;
+            }
             if (_desc)
                 _desc.text = string.Empty;
             if (_time)
