@@ -252,8 +252,9 @@ public class ResourceData
         if (CurrentNum < StoreNum)
         {
             // The divisor is the net hourly rate turned into a per-second rate. A net rate of zero
-            // gives a float infinity, and the cast result is then unspecified.
-            res = (int)((StoreNum - CurrentNum) / ((OutputNum + ExpendNum) / 3600f));
+            // or less never fills the store, so the result then stays 0.
+            if (OutputNum + ExpendNum > 0)
+                res = (int)((StoreNum - CurrentNum) / ((OutputNum + ExpendNum) / 3600f));
         }
 
         return res;
@@ -269,7 +270,8 @@ public class ResourceData
         {
             // This uses float division by 100, unlike the tick step, so the estimate can differ
             // from what ResCalcuate_Magic actually adds.
-            res = (int)((StoreNum - CurrentNum) / ((OutputNum / 100.0f + ExpendNum) / 3600f));
+            if (OutputNum / 100.0f + ExpendNum > 0f)
+                res = (int)((StoreNum - CurrentNum) / ((OutputNum / 100.0f + ExpendNum) / 3600f));
 
             DateTime current = DateTimeUtil.GetCurrentServerUTCTime();
             // Time already passed since last_update_time is subtracted, and the result is clamped
