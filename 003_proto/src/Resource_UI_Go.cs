@@ -62,8 +62,8 @@ public class Resource_UI_Go : MapBaseUI<MapCellData>,IMapUiSet
         {
             _iconTag.enabled = true;
             _iconTag.spriteName = uicast.tagspriteName;
-            // Each call raises the template tag depth by 3 more, so the depth keeps growing with
-            // every resource marker built from this prefab.
+            // Raises the template tag depth by 3 for the new copy; the template depth is put back
+            // right after instantiating.
             _iconTag.depth += 3;
         }
         else
@@ -74,6 +74,10 @@ public class Resource_UI_Go : MapBaseUI<MapCellData>,IMapUiSet
         // After instantiating, the fields are pointed at the instance's children, so later tag
         // changes affect this marker and not the template.
         Go = Prefab.InstantiateObj();
+        if (_iconTag.enabled)
+        {
+            _iconTag.depth -= 3;
+        }
         _lv = Go.FindChild("Lv").GetComponent<UILabel>();
         _icon = Go.FindChild("sprite_icon").GetComponent<UISprite>();
         _iconTag = Go.FindChild("sprite_tag").GetComponent<UISprite>();
