@@ -229,8 +229,8 @@ public class SevenDayData
         s2c_seven_days_goal_get_response response = Serialize.Gamelogic_Deserialize<s2c_seven_days_goal_get_response>(msg);
         if (response.error_code == 0)
         {
-            // The queued entry is removed only on success, so an error reply leaves it for the
-            // next successful claim.
+            // The queued entry for this reply is removed here, and an error reply removes it as
+            // well.
             List<ItemMgr.ItemStrByItemUse> awards = GetSevenDayAward[0];
             GetSevenDayAward.RemoveAt(0);
             UIMgr.Instance.ShowAward(awards);
@@ -274,6 +274,7 @@ public class SevenDayData
         }
         else
         {
+            GetSevenDayAward.RemoveAt(0);
             UIMgr.Instance.PopupServerErrorDialog(null, (int)response.error_code);
         }
     }
