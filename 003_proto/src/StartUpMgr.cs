@@ -14,6 +14,8 @@ public class StartUpMgr
 
     ByteBuf _buf = new ByteBuf();
 
+    AutoResetEvent _recvDone = new AutoResetEvent(false);
+
     /// <summary>
     /// Connecting runs on a new thread; failures are only reported, and no retry is made.
     /// </summary>
@@ -63,7 +65,7 @@ public class StartUpMgr
     {
         while (true)
         {
-            if (!_socket.Connected)
+            if (_socket == null || !_socket.Connected)
             {
                 Log.ETag("net", "socket disconnect ,can not recv msg");
                 CloseSocket();
@@ -81,9 +83,10 @@ public class StartUpMgr
                      break;
                 }
 
-                // Each pass issues another asynchronous receive roughly every millisecond,
-                // regardless of whether the previous receive has completed.
+                // Each pass issues one asynchronous receive and waits for its callback to finish
+                // before the next pass.
                 _socket.BeginReceive(_buf.Data, _buf.Offset, _buf.Left, SocketFlags.None, ReceiveCallback, _socket);
+                _recvDone.WaitOne();
             }
             catch (Exception e)
             {
@@ -116,6 +119,10 @@ public class StartUpMgr
         {
             GalveniaSDK.ReportException(e, string.Format("data read fail:{0}", e.Message));
             CloseSocket();
+        }
+        finally
+        {
+            _recvDone.Set();
         }
     }
 
