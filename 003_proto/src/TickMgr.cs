@@ -70,7 +70,8 @@ public class TickMgr : MonoBehaviour
         OnLineTickOver = false;
         while (onLineBox.left_time > 0)
         {
-            OnLineTick();
+            if (OnLineTick != null)
+                OnLineTick();
             yield return new WaitForSeconds(1);
             // onLineBox can be replaced or cleared by a server reply while the coroutine waits.
             if (onLineBox == null)
