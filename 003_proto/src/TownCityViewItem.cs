@@ -101,8 +101,8 @@ public class TownCityViewItem : MonoBehaviour
             LableShow(true);
             ChangeMagicLableInfo();//新贴图
 
-            // Each SelfMagic event starts another one-second repeat without cancelling the one
-            // already running.
+            // Each SelfMagic event cancels the running one-second repeat before starting a new one.
+            CancelInvoke("UpdataTimeSecond");
             InvokeRepeating("UpdataTimeSecond", 1, 1);
         }
         else
@@ -161,6 +161,11 @@ public class TownCityViewItem : MonoBehaviour
     protected void UpdataTimeSecond()
     {
         _allSecent--;
+        if (_allSecent <= 0)
+        {
+            _allSecent = 0;
+            CancelInvoke("UpdataTimeSecond");
+        }
         string str = SetGenTime(_allSecent);
         string result = String.Format("{0}{1}", _updateResult, str);
         MagicLable_right.text = result;
