@@ -16,6 +16,7 @@ jd["left_time"] = obj.left_time;
 jd["extend"] = obj.extend;
 
 JsonData jd_winfo = new JsonData();
+((IJsonWrapper)jd_winfo).SetJsonType(JsonType.Array);
 foreach (proto.new_message.WondfulInfo val in  obj.winfo){
 // Parsing each element's string keeps winfo an array of objects.
 jd_winfo.Add(JsonMapper.ToObject(val.ToJson()));
