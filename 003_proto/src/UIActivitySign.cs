@@ -111,6 +111,7 @@ public class UIActivitySign : UIBase
         int needIdx = 0;
         int addCulCount = 0;
         _mSignGrid.transform.RemoveAllChildImmediate();
+        _mSignItemDic.Clear();
         for (int i = 1; i <= _totalSignCount; i++)
         {
             if (data[i.ToString()]["is_loop"] != loopVal) continue;
@@ -124,8 +125,8 @@ public class UIActivitySign : UIBase
             if (column == null) return;
             Transform itemSign = column.FindChild("item" + (needIdx % 4));
             if (itemSign == null) return;
-            // Dictionary.Add throws if a day id is already present. _mSignItemDic is never
-            // cleared, so a second full rebuild with the same days would hit this.
+            // Dictionary.Add throws if a day id is already present. _mSignItemDic is
+            // cleared at the start of each full rebuild.
             _mSignItemDic.Add(i, itemSign);
             Init_Sign_Row(i, itemSign, data[i.ToString()]["sign_reward"]);
             needIdx++;
