@@ -357,9 +357,8 @@ public class UiActivitySignEx : UiComponent
         for (int i = 0; i < _signListItem.Count; i++)
         {
             _itemPanel = _panel.FindChild("item" + i);
-            // The icon lookup always uses the item_bag table, but the name lookup below uses each
-            // item's own table_name.
-            Dictionary<string, string> _itemData = ConfigMgr.Instance.getLine(_signListItem[i].Matial_id, "item_bag");
+            // The icon lookup and the name lookup below both use each item's own table_name.
+            Dictionary<string, string> _itemData = ConfigMgr.Instance.getLine(_signListItem[i].Matial_id, _signListItem[i].table_name);
 
             _itemPanel.GetComponent<UIButton>().normalSprite = _itemData["icon"];
             UISprite sprite_Q = GetElement<UISprite>(_itemPanel.transform, "Side");
