@@ -106,11 +106,11 @@ public class UIAllianceAttributeStat : MonoBehaviour
 
         if (data != null)
         {
-            // Declared outside the loop, so a row without "#" keeps the previous row's property
-            // type.
+            // Reset for each row, so a row without "#" shows a plain value.
             int propertyType = 0;
             for (int i = 0; i < _unionList.Count; i++)
             {
+                propertyType = 0;
                 Transform item = _unionList[i];
                 string partInfoType = item.name;
                 // Rows whose id is missing from the reply keep their old text.
@@ -148,9 +148,14 @@ public class UIAllianceAttributeStat : MonoBehaviour
                             }
                             break;
                     }
-                    // Every value must parse as an integer here, including float and string ones,
-                    // or this throws.
-                    int tempValue = int.Parse(partInfoType);
+                    // Values that do not parse as an integer, such as fractional floats or text,
+                    // are shown as received.
+                    int tempValue;
+                    if (!int.TryParse(partInfoType, out tempValue))
+                    {
+                        item.Find("lbl_Num").GetComponent<UILabel>().text = partInfoType;
+                        continue;
+                    }
                     if (propertyType < 1)
                     {
                         partInfoType = tempValue.ToString();
