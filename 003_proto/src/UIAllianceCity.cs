@@ -546,6 +546,7 @@ public class UIAllianceCity : UIBase
                 // panel.
                 if (DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueCastle_State == 0 || DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueCastle_State == 2)
                 {
+                    m_Castle_State = DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueCastle_State;
                     // Same reason as in case 2: this clears the running timers before Init_Mid
                     // restarts them for the new state.
                     CancelInvoke();
