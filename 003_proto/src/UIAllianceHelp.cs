@@ -430,9 +430,9 @@ public class UIAllianceHelp : UIBase
             if (_helpItemList[i].ItemHelpId == e.Data)
             {
                 var itemBar = _helpItemList[i].ItemBar;
-                // Post-increment: the bar moves to the count from before this help, then the count
-                // goes up by one. Example: cur 2, max 5 moves the bar to 0.4 and leaves cur at 3.
-                float setValue = (itemBar.InfoCurNum++) / (float)_helpItemList[i].ItemBar.InfoMaxNum;
+                // Pre-increment: the count goes up by one, then the bar moves to the new count.
+                // Example: cur 2, max 5 leaves cur at 3 and moves the bar to 0.6.
+                float setValue = (++itemBar.InfoCurNum) / (float)_helpItemList[i].ItemBar.InfoMaxNum;
                 _helpItemList[i].ItemBar.TimeBarMove(setValue);
 
             }
