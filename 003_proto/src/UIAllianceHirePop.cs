@@ -287,7 +287,7 @@ public class UIAllianceHirePop : UIBase
         // the text but does not assign selectNum.
         m.ACount = (int)(selectNum);
         mlist.Add(m);
-        if (mlist.Count == 0)
+        if (mlist.Count == 0 || selectNum <= 0)
         {
             UIMgr.Instance.PopupDialog(null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), I18N.T("prompt_info_59"));
             return;
