@@ -426,6 +426,12 @@ public class UIAllianceMain : UIBase
 
     private void OnReturn()
     {
+        // When the member-list popup is open, Return closes just the popup and the page stays
+        // open.
+        if (MemListOpePopup && MemListOpePopup.gameObject.activeSelf)
+        {
+            CloseMemberPopup(); return;
+        }
 
         UIData search = UIMgr.Instance.GetPage(EUIPage.UI_Search);
         if (search != null)
@@ -441,13 +447,6 @@ public class UIAllianceMain : UIBase
         {
             UIMgr.Instance.Hide(EUIPage.UI_MainMenu);
         }
-        // When the member-list popup is open, Return closes just the popup and the page stays
-        // open.
-        if (MemListOpePopup && MemListOpePopup.gameObject.activeSelf)
-        {
-            CloseMemberPopup(); return;
-        }
-
         this.Close();
     }
 
@@ -2130,6 +2129,7 @@ public class UIAllianceMain : UIBase
                     {
                         boolPanel = true;
                         this.getElement<UIToggle>(MemCityPopup.transform, string.Format("Citys/City{0}", i)).value = true;
+                        curSelCityInfo = info;
                         labelFaceIcon.parent.transform.GetComponent<BoxCollider>().enabled = true;
                         labelFaceIcon.color = Color.white;
                         SetButtonEnable(this.getElement<UIButton>(MemCityPopup.transform, "Btn_move"));

@@ -48,6 +48,11 @@ namespace Galvenia.Tests
                 const string Trans = Root + "UIAllianceMain/Popup/MumberPanel/ScrollView/TabGrid/";
                 Assert.Equal("Aelis", Text(Trans + "Tab_2/infoPanel/itemGrid/30001/lbl_Name", true));
                 Assert.Equal("Corwin", Text(Trans + "Tab_1/infoPanel/itemGrid/30002/lbl_Name", true));
+
+                // Return closes the pop-up alone: the screen stays with its members.
+                session.Click(Root + "UIAllianceMain/Top/BuildFin/Btn_Return");
+                Assert.Null(GameObject.Find(Root + "UIAllianceMain/Popup/MumberPanel"));
+                Assert.NotEmpty(DataMgr.Instance.LeagueData.Temp_LeagueMemberData);
             }
         }
 
