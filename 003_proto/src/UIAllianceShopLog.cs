@@ -164,7 +164,10 @@ public class UIAllianceShopLog : UIBase
                     _shopRecords.Add(Copy(resp.shopRecords[i]));
                 }
 
-                ShowList(_shopRecords);
+                if (_curType == 0)
+                {
+                    ShowList(_shopRecords);
+                }
             }
             else if (resp.shop_type == 1)
             {
@@ -174,7 +177,10 @@ public class UIAllianceShopLog : UIBase
                     _groupRecords.Add(Copy(resp.shopRecords[i]));
                 }
 
-                ShowList(_groupRecords);
+                if (_curType == 1)
+                {
+                    ShowList(_groupRecords);
+                }
             }
             else
             {
