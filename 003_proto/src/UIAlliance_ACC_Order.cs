@@ -291,6 +291,7 @@ public class UIAlliance_ACC_Order : UIBase
         // Reposition is requested after all four clones are added so the grid lays them out
         // together.
         m_Grid.GetComponent<UIGrid>().repositionNow = true;
+        m_Pop_Reward.gameObject.SetActive(true);
     }
 
     /// <summary>
