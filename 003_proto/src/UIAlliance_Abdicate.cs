@@ -12,6 +12,7 @@ public class UIAlliance_Abdicate : UIBase {
 
 	private List<UserCastleInfo> TempUserCasetle = null;
 	private UserCastleInfo curSelCityInfo = null;
+	private int curCityReqType = 0;
 	private LeagueMemberData curSelMemberInfo = null;
 	private Transform btnClose = null;
 	//member panel
@@ -146,10 +147,12 @@ public class UIAlliance_Abdicate : UIBase {
 		if(e.Data!=null)
 		{
 			TempUserCasetle = e.Data;
-			SetTransPopup ();
-			// Both pickers run on every reply, each filling the same CityPop and Btn_move; with
-			// one castle both send their request straight away.
-			SetAidPopup ();
+			if (curCityReqType == 3)
+				SetTransPopup ();
+			// Only the picker matching the last castle request runs, filling CityPop and Btn_move;
+			// with one castle it sends its request straight away.
+			if (curCityReqType == 2)
+				SetAidPopup ();
 		}
 	}
 
@@ -201,6 +204,8 @@ public class UIAlliance_Abdicate : UIBase {
 			if (castleInfo.State != CastleState.Dead && nearTownIdx >= i) {
 				nearTownIdx = i;
 			}
+			sprite.transform.parent.GetComponent<BoxCollider> ().enabled = true;
+			sprite.color = Color.white;
 			if (castleInfo.State == CastleState.Dead) {
 				// Dead castles lose their collider and turn black, so they cannot be picked.
 				sprite.transform.parent.GetComponent<BoxCollider> ().enabled = false; 
@@ -209,11 +214,18 @@ public class UIAlliance_Abdicate : UIBase {
 			
 			getChild (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).gameObject.SetActive (true);
 		}
+		Transform citys = getChild (MemCityPopup.transform, "Citys");
+		for (int i=TempUserCasetle.Count; i<citys.childCount; i++) {
+			Transform slot = citys.Find (string.Format ("City{0}", i));
+			if (slot != null)
+				slot.gameObject.SetActive (false);
+		}
 		if (nearTownIdx < TempUserCasetle.Count ) {
 			getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", nearTownIdx)).value = true;
+			curSelCityInfo = TempUserCasetle[nearTownIdx];
 			// The move button is wired only when a live castle exists; otherwise it stays
 			// disabled.
-			SetButtonClickEvent (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), BtnEventOpenTransPanel);
+			SetButtonClickEvent (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), BtnEventMoveTrans);
 			SetButtonEnable (getElement<UIButton> (MemCityPopup.transform, "Btn_move"));
 		} else {
 			SetButtonDisable (getElement<UIButton> (MemCityPopup.transform, "Btn_move"));
@@ -229,6 +241,24 @@ public class UIAlliance_Abdicate : UIBase {
 			// action button can be pressed.
 			C2S.ProtoKingdomMgr.Send_Trade_Res_Pre_request(curSelMemberInfo.UserId, curSelCityInfo.GUID, curSelMemberInfo.Name, 0, ResourceType.ResourceAlliance);
 		}
+	}
+	
+	private void BtnEventMoveTrans()
+	{
+		for (int i=0; i<TempUserCasetle.Count; i++) {
+			if (getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).value)
+				curSelCityInfo = TempUserCasetle[i];
+		}
+		BtnEventOpenTransPanel ();
+	}
+	
+	private void BtnEventMoveAid()
+	{
+		for (int i=0; i<TempUserCasetle.Count; i++) {
+			if (getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).value)
+				curSelCityInfo = TempUserCasetle[i];
+		}
+		BtnEventOpenAidPanel ();
 	}
 	
 	private void BtnEventOpenAidPanel()
@@ -268,11 +298,14 @@ public class UIAlliance_Abdicate : UIBase {
 			getElement<UILabel> (MemCityPopup.transform, string.Format ("Citys/City{0}/lbl_CityName", i)).text = castleInfo.Name;
 			getChild (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).gameObject.SetActive (true);
 			
+			sprCityPic.transform.parent.transform.GetComponent<BoxCollider> ().enabled = true;
+			sprCityPic.color = Color.white;
 			if(!findEmbassy)
 			{
 				if(TempUserCasetle[i].embassy_State == 1 && TempUserCasetle[i].State !=CastleState.Dead)
 				{
 					findEmbassy = true;
+					SetButtonClickEvent (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), BtnEventMoveAid);
 					getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).value = true;
 					SetButtonEnable (getElement<UIButton> (MemCityPopup.transform, "Btn_move"));
 				}
@@ -285,9 +318,9 @@ public class UIAlliance_Abdicate : UIBase {
 			}
 			else
 			{
-				// The click handler is bound only from the second castle onward, once the first
-				// qualifying castle has been found.
-				SetButtonClickEvent (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), BtnEventOpenAidPanel);
+				// The click handler is bound again for every castle after the first qualifying
+				// castle has been found.
+				SetButtonClickEvent (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), BtnEventMoveAid);
 				if(TempUserCasetle[i].embassy_State == 1 && TempUserCasetle[i].State !=CastleState.Dead)
 				{
 					SetButtonEnable (getElement<UIButton> (MemCityPopup.transform, "Btn_move"));
@@ -298,6 +331,12 @@ public class UIAlliance_Abdicate : UIBase {
 					sprCityPic.color = Color.black;
 				}
 			}
+		}
+		Transform citys = getChild (MemCityPopup.transform, "Citys");
+		for (int i=TempUserCasetle.Count; i<citys.childCount; i++) {
+			Transform slot = citys.Find (string.Format ("City{0}", i));
+			if (slot != null)
+				slot.gameObject.SetActive (false);
 		}
 	}
 	
@@ -451,9 +490,11 @@ public class UIAlliance_Abdicate : UIBase {
 			{
 			case "1":{
 				SetButtonClickEvent(MemBtn_Res_Help, Resource_Help);
+				SetButtonEnable(MemBtn_Res_Help);
 				break;}
 			case "2":{
 				SetButtonClickEvent (MemBtn_Army_Help, Force_Help);
+				SetButtonEnable(MemBtn_Army_Help);
 				break;}
 			case "3":{
 				SetButtonClickEvent (MemBtn_Send_Email, Send_email);
@@ -630,6 +671,7 @@ public class UIAlliance_Abdicate : UIBase {
 		SetButtonDisable (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), I18N.T("btn_world_7"));
 		
 		// The last argument marks the request type: 2 asks for aid and 3 asks for resources.
+		curCityReqType = 2;
 		NetMgr.Instance.UINetCastleMsg.ReqCastleInfo(mInfo.UserId,2);
 	}
 	
@@ -639,6 +681,7 @@ public class UIAlliance_Abdicate : UIBase {
 		getElement<UILabel> (MemCityPopup.transform, "lbl_Content").text = I18N.T ("union_125");
 		SetButtonDisable (getElement<UIButton> (MemCityPopup.transform, "Btn_move"), I18N.T("btn_world_8"));
 		
+		curCityReqType = 3;
 		NetMgr.Instance.UINetCastleMsg.ReqCastleInfo(mInfo.UserId,3);
 	}
 	
