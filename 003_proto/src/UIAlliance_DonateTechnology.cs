@@ -290,8 +290,8 @@ public class UIAlliance_DonateTechnology : UIBase
     public void OnSliderChange(UISlider slider, UIInput input, UILabel _lbl_num)
     {
         // The slider value is a fraction of the rounded maximum, and stops are one price apart, so
-        // this lands on a multiple of the price up to float rounding.
-        m_Sli_Count = (long)(slider.value * m_Max_Donate);
+        // the value is rounded to the nearest stop and that count of donations is priced.
+        m_Sli_Count = (long)Mathf.Round(slider.value * m_Slider_NUmStep) * m_Donate_Price;
 
         input.value = m_Sli_Count.ToString();
         _lbl_num.text = m_Sli_Count.ToString("N0");
