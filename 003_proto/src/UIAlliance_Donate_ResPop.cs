@@ -207,8 +207,8 @@ public class UIAlliance_Donate_ResPop : UIBase
     /// </summary>
     protected void OnSliderChange(UISlider slider, UIInput input, UILabel lblNum)
     {
-        // Turns the slider value back into a step index. This count also feeds the income label in
-        // Update_Show_Num.
+        // Turns the slider value back into a step index. The income label is worked out from the
+        // resulting amount in Update_Show_Num.
         _curCount = Mathf.RoundToInt(slider.value / (1.0f / _mSliderNUmStep));
         LogUtil.Debug("curCount {0}", _curCount);
         UpdateNum(slider, input, lblNum, _curCount * _mMinDt);
@@ -255,13 +255,13 @@ public class UIAlliance_Donate_ResPop : UIBase
     /// </summary>
     private void Update_Show_Num()
     {
-        _mIncomeNum.text = _curCount.ToString("N0");
-        // Tax is charged on the step amount. With 9450 and a tax of 500, the tax is 473, the
-        // expend label shows 8977, and the march total is 9923.
-        long _taxNum = Mathf.RoundToInt(_mIptCount * _mTax * 0.0001f);
+        _mIncomeNum.text = (_mIptCount / _mMinDt * _mDonatePrice).ToString("N0");
+        // The step amount already includes the tax. With 9450 and a tax of 500, the tax is 450, the
+        // expend label shows 9000, and the march total is 9450.
+        long _taxNum = _mIptCount - _mIptCount / _mMinDt * _mMinDonate;
         _mTaxRateNum.text = string.Format("-{0:N0}", _taxNum);
         _mExpendNum.text = (_mIptCount - _taxNum).ToString("N0");
-        _totalCount = _mIptCount + _taxNum;
+        _totalCount = _mIptCount;
     } 
     /// <summary>
     /// 发送捐献请求
