@@ -347,16 +347,16 @@ public class UIAlliance_ShieldUI : UIBase
     {
         if (type == 1)
         {
+            // A fresh search from the button replaces earlier results and rows; paged replies
+            // (flag false) append.
+            if (_isSearchButtonSend)
+            {
+                _isSearchButtonSend = false;
+                _rechangePlayerGroup.Clear();
+                _tabPlayerGrid.transform.RemoveAllChildImmediate();
+            }
             if (CommonMgr.Instance.SearchPlayerInfoGroup.Count > 0)
             {
-                // A fresh search from the button replaces earlier results and rows; paged replies
-                // (flag false) append.
-                if (_isSearchButtonSend)
-                {
-                    _isSearchButtonSend = false;
-                    _rechangePlayerGroup.Clear();
-                    _tabPlayerGrid.transform.RemoveAllChildImmediate();
-                }
                 // Everything is added first, then blocked entries are removed by id, so blocked
                 // players never appear in results.
                 _rechangePlayerGroup.AddRange(CommonMgr.Instance.SearchPlayerInfoGroup);
@@ -376,14 +376,14 @@ public class UIAlliance_ShieldUI : UIBase
         else
         {
             // Any type other than 1 is handled as alliance search.
+            if (_isSearchButtonSend)
+            {
+                _isSearchButtonSend = false;
+                _rechangeLeagueGroup.Clear();
+                _tabAllianceGrid.transform.RemoveAllChildImmediate();
+            }
             if (CommonMgr.Instance.SearchLeagueInfoGroup.Count > 0)
             {
-                if (_isSearchButtonSend)
-                {
-                    _isSearchButtonSend = false;
-                    _rechangeLeagueGroup.Clear();
-                    _tabAllianceGrid.transform.RemoveAllChildImmediate();
-                }
                 _rechangeLeagueGroup.AddRange(CommonMgr.Instance.SearchLeagueInfoGroup);
                 for (var i = 0; i < CommonMgr.Instance.SearchLeagueInfoGroup.Count; i++)
                 {
@@ -468,8 +468,11 @@ public class UIAlliance_ShieldUI : UIBase
     }
     private void ShowPlayerInfo(Transform playItem, int index)
     {
-        // AddComponent runs on every recycle, so a reused row gains another Shield_Item each time.
-        var script = playItem.gameObject.AddComponent<Shield_Item>();
+        // A recycled row keeps its Shield_Item; only a fresh row gets one added.
+        var script = playItem.gameObject.GetComponent<Shield_Item>();
+        if (script == null)
+            script = playItem.gameObject.AddComponent<Shield_Item>();
+        script.IsShielState = false;
         script.Icon = playItem.transform.Find("Icon_Head").gameObject;
         script.IDLable = playItem.transform.Find("Lbl_ID").gameObject.GetComponent<UILabel>();
         script.Info = playItem.transform.Find("Lbl_bottomID").gameObject.GetComponent<UILabel>();
@@ -521,8 +524,8 @@ public class UIAlliance_ShieldUI : UIBase
                 ShowLeagueInfo(go.transform, index);
                 if (index == CommonMgr.Instance.Next_AlliceIndex - 1)
                 {
-                    // Paging stops on the player flag here, not on IsLast_Allice.
-                    if (CommonMgr.Instance.IsLast_player)
+                    // Paging stops once the server marks the last alliance page.
+                    if (CommonMgr.Instance.IsLast_Allice)
                         return;
                     CommonMgr.Instance.ReqSerachPlayerAndLeague(_curTab, _saveStr, CommonMgr.Instance.Next_AlliceIndex, true);
                 }
@@ -534,7 +537,10 @@ public class UIAlliance_ShieldUI : UIBase
     }
     private void ShowLeagueInfo(Transform allianceitem, int index)
     {
-        var script = allianceitem.gameObject.AddComponent<Shield_Item>();
+        var script = allianceitem.gameObject.GetComponent<Shield_Item>();
+        if (script == null)
+            script = allianceitem.gameObject.AddComponent<Shield_Item>();
+        script.IsShielState = false;
         script.Icon = allianceitem.transform.Find("FlagItem").gameObject;
         script.IDLable = allianceitem.transform.Find("Lbl_ID").gameObject.GetComponent<UILabel>();
         script.Info = allianceitem.transform.Find("Lbl_bottomID").gameObject.GetComponent<UILabel>();
