@@ -240,6 +240,8 @@ public class UIAlliance_Technology : UIBase
         }
         else
         {
+            _mTargertTips.gameObject.SetActive(false);
+            _mTarGetinfo.gameObject.SetActive(true);
             _mBaseInfo._Targert_Tech.pointneeds = long.Parse(FGetTableValue.Get_Union_Research_string(_mBaseInfo._Targert_Tech.id, "pointneeds"));
             _mBaseInfo._Targert_Tech._name = I18N.T(FGetTableValue.Get_Union_Research_string(_mBaseInfo._Targert_Tech.id, "key_name"));
             _mBaseInfo._Targert_Tech.icon_Name = FGetTableValue.Get_Union_Research_string(_mBaseInfo._Targert_Tech.id, "icon");
