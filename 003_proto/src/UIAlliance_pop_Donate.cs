@@ -286,6 +286,7 @@ public class UIAlliance_pop_Donate : UIBase
             _mFirstOpen = true;
             _mTab1.gameObject.SetActive(true);
             _mTab2.gameObject.SetActive(false);
+            Init_Tab_1();
         }
     }
 
