@@ -258,9 +258,10 @@ public class UIAlliance_strengthPOP : UIBase
     {
         _lInfo = DataMgr.Instance.LeagueData.UserLeagueInfo;
 
-        // Clears the running tick before Update_Info restarts it. _mAddTime is not reset here, so
-        // ticks counted before the refresh keep adding to the new base value.
+        // Clears the running tick before Update_Info restarts it. _mAddTime is reset here, so
+        // ticks counted before the refresh do not add to the new base value.
         CancelInvoke();
+        _mAddTime = 0;
         Update_Info();
     }
 
