@@ -22,6 +22,10 @@ public class UIAreaNodeInfo : UIBase
 
     bool m_Had_Inited = false;
 
+    private int m_StateTimerGen = 0;
+    private int m_BuffTimerGen = 0;
+    private int m_ArrayTimerGen = 0;
+
     /// <summary>
     /// Content is built from the loaded asset, and fillContent then reads the node data passed in
     /// as the argument.
@@ -192,8 +196,9 @@ public class UIAreaNodeInfo : UIBase
         uint stateTime = magicPointInfo.time;
         string _state = I18N.T("union_battle_25");
         showTimer.text = string.Format("{1}:{0}", UIUsefulTool.FormatTimeStr(stateTime), _state);
-        // A new timer starts every time the state tab turns on, and older timers keep running
-        // against the same label while their own count is above zero.
+        // A new timer starts every time the state tab turns on, and older timers stop on their
+        // next tick.
+        int stateGen = ++m_StateTimerGen;
         TimerMgr.Instance.AddTimer(() =>
                                        {
                                            // Each tick lowers a local copy of the server time, so
@@ -202,7 +207,7 @@ public class UIAreaNodeInfo : UIBase
                                            // once the label is destroyed or the count reaches
                                            // zero. Because stateTime is a uint, the > 0 check is
                                            // what keeps it from wrapping past zero.
-                                           if (showTimer && stateTime > 0)
+                                           if (stateGen == m_StateTimerGen && showTimer && stateTime > 0)
                                            {
                                                stateTime -= 1;
                                                showTimer.text = string.Format("{1}:{0}", UIUsefulTool.FormatTimeStr(stateTime), _state);
@@ -245,9 +250,10 @@ public class UIAreaNodeInfo : UIBase
         uint stateTime = magicPointInfo.buffInfo.left_time;
         string __state = I18N.T("magic_net_14");
         buffTimer.text = string.Format("{0}:{1}", __state, UIUsefulTool.FormatTimeStr(stateTime));
+        int buffGen = ++m_BuffTimerGen;
         TimerMgr.Instance.AddTimer(() =>
                                        {
-                                           if (buffTimer && stateTime > 0)
+                                           if (buffGen == m_BuffTimerGen && buffTimer && stateTime > 0)
                                            {
                                                stateTime -= 1;
                                                buffTimer.text = string.Format("{0}:{1}", __state, UIUsefulTool.FormatTimeStr(stateTime));
@@ -403,15 +409,19 @@ public class UIAreaNodeInfo : UIBase
 
         // Same countdown pattern as the state timer: it stops when the label is gone or the time
         // reaches zero.
+        int arrayGen = ++m_ArrayTimerGen;
         TimerMgr.Instance.AddTimer(() =>
         {
-            if (arrayTime && stateTime > 0)
+            if (arrayGen == m_ArrayTimerGen && arrayTime && stateTime > 0)
             {
                 stateTime -= 1;
                 arrayTime.text = string.Format("{1}:{0}", UIUsefulTool.FormatTimeStr(stateTime), _state);
                 // The shared arrayInfo is decremented together with the label. SelectArray later
                 // reads left_time to decide whether a new formation may be activated.
-                magicPointInfo.arrayInfo.left_time -= 1;
+                if (magicPointInfo.arrayInfo != null && magicPointInfo.arrayInfo.left_time > 0)
+                {
+                    magicPointInfo.arrayInfo.left_time -= 1;
+                }
                 return true;
             }
             return false;
