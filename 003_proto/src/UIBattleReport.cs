@@ -320,6 +320,11 @@ public class UIBattleReport : Email_Base
         }
         else
         {
+            m_Grid.transform.FindChild("Tips").gameObject.SetActive(false);
+            m_MyArmyReport.gameObject.SetActive(true);
+            m_EnemyArmyReport.gameObject.SetActive(true);
+            m_Btn_detial.gameObject.SetActive(true);
+            m_Btn_Share.gameObject.SetActive(!NetMgr.Instance.UINetEmailMsgNew.read);
             InitResour();
         }
     }
@@ -1076,6 +1081,9 @@ public class UIBattleReport : Email_Base
                     break;
                 case 2:
                     _count.text = string.Format("[{0}]{1:N0}[-]", "FF2200", lv_str);
+                    break;
+                default:
+                    _count.text = lv_str;
                     break;
             }
 
