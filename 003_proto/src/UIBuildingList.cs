@@ -240,8 +240,9 @@ public class UIBuildingList : UIBase
 				_bItemBuildNum2.text = string.Empty;
 				_bItemBuildNum1.color = Color.red;
 				_bItemId.text = "-99";
-				// Only the id label is set to -99, and _buildId is not. That means clicks on these
-				// entries still open the build popup.
+				// Both the id label and _buildId are set to -99, so clicks on these entries show
+				// the notice.
+				_buildId = -99;
 				tempSortId = 1000000;
 			}
 			else if (isMax)
