@@ -152,9 +152,14 @@ public class UICardsDragItem : UIDragDropItem
 				_highBox.gameObject.SetActive(true);
 		}
 		base.OnPress(isPressed);
+		if (!isPressed && _cardPressed)
+		{
+			_cardPressed = false;
+			chang_transfor_depth(-6);
+		}
 		// The clone is made once per press; _isAlreadyClone stays set until 0.2 seconds after
 		// release, blocking a new clone during the return motion.
-		if (!_isAlreadyClone) {
+		if (isPressed && !_isAlreadyClone) {
 
 			//拖拽出去的卡牌会发生动作冲突  所以拖动后就不能再点击了
 			EventMgr.Instance.DispatchEvent(new CoreEvent<MagicCard>(EventName.ERoll_Card,_mCardinfo));
