@@ -485,10 +485,12 @@ public class UICardsUpGrade : UIBase
             m_lbl_Upgrade1.text = I18N.T("magic_btn_1");
             m_Help.gameObject.SetActive(false);
             m_btn_Upgrade0.transform.localPosition = new Vector3(0, -476, -71);
-            // Only the locked path disables the button here; for owned cards the check is applied
+            // Only the locked path toggles the button here; for owned cards the check is applied
             // on the second page instead.
             if (!isComfirm_Up)
                 m_btn_Upgrade0.isEnabled = false;
+            else
+                m_btn_Upgrade0.isEnabled = true;
         }
     }
 
