@@ -22,6 +22,7 @@ public class UIChangeRelicsPreview:UIBase
     private Transform _relicsItem;
     private Transform _flyRelics;
     private int _timerId;
+    private readonly List<int> _relicTimerIds = new List<int>();
     private bool _showPop;
 
     public override void Open(UIData uidata,object data = null)
@@ -44,6 +45,11 @@ public class UIChangeRelicsPreview:UIBase
     {
         base.Dispose();
         DisposeTimer();
+        for (int i = 0, iMax = _relicTimerIds.Count; i < iMax; i++)
+        {
+            TimerMgr.Instance.RemoveTimer(_relicTimerIds[i]);
+        }
+        _relicTimerIds.Clear();
     }
     protected override void fillContent()
     {
@@ -527,17 +533,17 @@ public class UIChangeRelicsPreview:UIBase
             // from the preview and the view is rebuilt. These timers are not kept in _timerId, so
             // DisposeTimer does not stop them.
             int releaseTime = info.GetRelicsTime();
-            TimerMgr.Instance.AddTimer(() =>
+            _relicTimerIds.Add(TimerMgr.Instance.AddTimer(() =>
             {
                 if (releaseTime < 0)
                 {
-                    _relicPosInfo.Remove(info);
+                    _relicPosInfo.RemoveAll(x => x.relic_pos == info.relic_pos && x.this_id == info.this_id);
                     UpRelicsInfo();
                     return false;
                 }
                 releaseTime--;
                 return true;
-            }, 0f, 1f, 0f);
+            }, 0f, 1f, 0f));
         }
     }
 
