@@ -203,8 +203,8 @@ public class UIChapterReward : UIBase
     }
 
     /// <summary>
-    /// Slot reward_i shows entry i-1, and the loop runs while i &lt; Count, so with N rewards only
-    /// N-1 slots are filled and the last reward never shows.
+    /// Slot reward_i shows entry i-1, and the loop runs while i &lt;= Count, so each of the N
+    /// rewards fills one slot.
     /// </summary>
     private void SetUnlockLandRewardPanel(List<ChapterRewardItem> reList)
     {
@@ -212,7 +212,7 @@ public class UIChapterReward : UIBase
 
         Transform tempGo = null;
         UILabel tempLabel = null;
-        for (int i = 1; i < reList.Count; i++)
+        for (int i = 1; i <= reList.Count; i++)
         {
             tempGo = getChild(smallPanel.transform, string.Format("RewardList/reward_{0}", i));
 
