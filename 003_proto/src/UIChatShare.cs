@@ -72,7 +72,7 @@ public class UIChatShare : UIBase {
               details = new ChatSytemData.ChatRequestDetails()
               {
                   chatContent = UIUsefulTool.FilterSensitiveWord(_explain.value),
-                  chatType = ChatSytemData.Instance.chatType,
+                  chatType = chatFlag.flagType == ChatFlagType.WarCommunique ? ChatMessageType.Alliance : ChatSytemData.Instance.chatType,
                   index = ChatSytemData.Instance.Index,
                   role_name = string.Empty
               };

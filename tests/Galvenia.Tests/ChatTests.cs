@@ -79,7 +79,8 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_ChatShare));
                 Assert.Contains(ChatSytemData.Instance.ChatMessageList, m => m.chatType == ChatMessageType.Alliance
                     && m.chatInfo.Contains("\"flagType\":" + (int)ChatFlagType.WarCommunique) && m.chatInfo.Contains("Battle at Eastwatch"));
-                Assert.Single(ChatSytemData.Instance.ChatMessageList, m => m.chatInfo == "Look!");
+                // The comment goes with the report to the alliance's channel, not to the current one (the world's).
+                Assert.Equal(ChatMessageType.Alliance, Assert.Single(ChatSytemData.Instance.ChatMessageList, m => m.chatInfo == "Look!").chatType);
                 // The chat's send limit (3 lines in 10 s) outlives the session in this process while
                 // the engine's time starts again: the next session starts with no lines counted.
                 ChatSytemData.Instance.chatLimit.send_count = 0;
