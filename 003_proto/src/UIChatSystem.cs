@@ -1311,7 +1311,7 @@ public class UIChatSystem : UIBase
         chatInfo.updateAnchors = UIRect.AnchorUpdate.OnUpdate;
         chatInfo.ProcessText();
         // Measured with the old text, so this branch runs when the bubble was a single line.
-        if (chatInfo.localSize.y < chatInfo.fontSize)
+        if (chatInfo.localSize.y <= chatInfo.fontSize)
         {
             // For text with a line break, the code checks whether the first line alone wraps. If
             // it does, the wider multi-line layout below is used.
