@@ -616,7 +616,7 @@ public class UIDetialList : UIBase
 
                         string inStr = string.Empty;
                         // Only itemType 5 fills in the castle's troop figures. Other types draw
-                        // the localized text left blank and top-left aligned.
+                        // the localized text top-left aligned.
                         if (itemType == 5)
                         {
                             int colValue;
@@ -648,10 +648,11 @@ public class UIDetialList : UIBase
                         }
                         else
                         {
-                            var newTxtCell = InstantiateCell(_cellItem, line1.Grid, inStr, new Vector3(-250, -18, 0));
+                            var newTxtCell = InstantiateCell(_cellItem, line1.Grid, valueColStr, new Vector3(-250, -18, 0));
                             newTxtCell.GetComponent<UILabel>().pivot = UIWidget.Pivot.TopLeft;
                             line1.Grid.localPosition = Vector3.zero;
                         }
+                        StartCoroutine(ResetGridChild(line1.Grid, line1.Slider));
                     }
                 }
 
