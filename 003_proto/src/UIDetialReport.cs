@@ -138,8 +138,7 @@ public class UIDetialReport : UIBase
             }
             Dic_Army_info[m_BattleReportInfo.before_attack[i].userid].Add(info);
         }
-        // Defence rows match only on AID, not userid, so two defenders with the same troop type
-        // both take the last matching after-defense entry.
+        // Defence rows are paired the same way, on AID and userid.
         for (int i = 0; i < m_BattleReportInfo.before_defense.Count; i++)
         {
             if (!Dic_D_Army_info.ContainsKey(m_BattleReportInfo.before_defense[i].userid))
@@ -149,7 +148,8 @@ public class UIDetialReport : UIBase
             Army_Info info = new Army_Info();
             for (int j = 0; j < m_BattleReportInfo.after_defense.Count; j++)
             {
-                if (m_BattleReportInfo.before_defense[i].AID == m_BattleReportInfo.after_defense[j].AID)
+                if (m_BattleReportInfo.before_defense[i].AID == m_BattleReportInfo.after_defense[j].AID
+                     && m_BattleReportInfo.before_defense[i].userid == m_BattleReportInfo.after_defense[j].userid)
                 {
                     info.AID = m_BattleReportInfo.after_defense[j].AID;
                     info.ACount = m_BattleReportInfo.after_defense[j].ACount;
