@@ -275,17 +275,19 @@ public class UIDragonGift : UIBase
 
         // Picks the initial display from the current timers, since the tick events only cover
         // later changes. A chest already at zero goes straight to its ready state.
-        if (TickMgr.Instance.dragonGoldBox.left_time == 0 && TickMgr.Instance.dragonMagicBox.left_time == 0)
+        bool goldReady = TickMgr.Instance.dragonGoldBox != null && TickMgr.Instance.dragonGoldBox.left_time == 0;
+        bool magicReady = TickMgr.Instance.dragonMagicBox != null && TickMgr.Instance.dragonMagicBox.left_time == 0;
+        if (goldReady && magicReady)
         {
             DragonGoldOver();
             DragonMagicOver();
         }
-        else if (TickMgr.Instance.dragonGoldBox.left_time == 0)
+        else if (goldReady)
         {
             DragonGoldOver();
             DragonMagicTick();
         }
-        else if (TickMgr.Instance.dragonMagicBox.left_time == 0)
+        else if (magicReady)
         {
             DragonMagicOver();
             DragonGoldTick();
