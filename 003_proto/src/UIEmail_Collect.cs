@@ -139,11 +139,11 @@ public class UIEmail_Collect : Email_Base
     void Init_Material()
     {
         m_Material.FindChild("lbl_des").GetComponent<UILabel>().text = I18N.T("mail_5_material");
-        // With no materials a "no material" label is shown and the old grid is not cleared, so
-        // rows from a previously shown mail stay.
+        // With no materials a "no material" label is shown and the old grid is cleared.
         if (m_cur_email_info.get_material.Count <= 0)
         {
             //无材料
+            m_MaterialGrid.RemoveAllChildImmediate(0);
             m_Material.FindChild("lbl_noMaterial").GetComponent<UILabel>().text = I18N.T("mail_5_material_NO");
             m_Material.FindChild("lbl_noMaterial").gameObject.SetActive(true);
         }
