@@ -210,12 +210,14 @@ public class UIEmail_System : Email_Base
             else if (m_cur_email_info.m_type == EmailType.league_notice)
             {
                 getChild("Top_title/lbl_title").GetComponent<UILabel>().text = I18N.T("mail_type_5");
+                getChild("DragPanel/Panel/Grid/Holy_intelligence").gameObject.SetActive(false);
                 Init_type_1();
                 InitResour();
             }
             else if (m_cur_email_info.m_type == EmailType.campaign_email)
             {
                 getChild("Top_title/lbl_title").GetComponent<UILabel>().text = I18N.T("mail_type_8");
+                getChild("DragPanel/Panel/Grid/Holy_intelligence").gameObject.SetActive(false);
                 Init_type_1();
                 InitResour();
             }
@@ -360,7 +362,9 @@ public class UIEmail_System : Email_Base
                 }
                 else
                 {
+                    _btnRecv.gameObject.SetActive(true);
                     _btnRecv.isEnabled = true;
+                    _btnGrid.Reposition();
                 }
             }
             else
