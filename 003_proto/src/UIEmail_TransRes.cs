@@ -220,9 +220,16 @@ public class UIEmail_TransRes : Email_Base
 
     private void Goto_Linkaddress()
     {
-        // The coordinate link always jumps to the sender's position, even when the label shows the
-        // receiver's.
-        Goto_Linkaddress_Base(m_cur_email_info.Sender_K_Id, new Vctor2(m_cur_email_info.Sender_pox_x, m_cur_email_info.Sender_pox_y));
+        // The coordinate link jumps to the position shown on the label: the receiver's when the
+        // current user sent the transfer, otherwise the sender's.
+        if (m_cur_email_info.Sender_id == DataMgr.Instance.UserData.UserId)
+        {
+            Goto_Linkaddress_Base(m_cur_email_info.Sender_K_Id, new Vctor2(m_cur_email_info.Receiver_x, m_cur_email_info.Receiver_y));
+        }
+        else
+        {
+            Goto_Linkaddress_Base(m_cur_email_info.Sender_K_Id, new Vctor2(m_cur_email_info.Sender_pox_x, m_cur_email_info.Sender_pox_y));
+        }
     }
 
     private void Change_Langue(GameObject go)
