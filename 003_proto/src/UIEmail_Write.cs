@@ -200,6 +200,8 @@ public class UIEmail_Write : UIBase
             return;
         }
         m_pre_Name = m_Now_Name;
+        // A changed name must be confirmed again before sending.
+        isCanSend_email = false;
     }
     public void OnTitleChange(UIInput input)
     {

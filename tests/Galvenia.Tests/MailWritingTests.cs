@@ -40,8 +40,17 @@ namespace Galvenia.Tests
                 Assert.True(Notified("mail_87"), "no refusal of the empty text");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
 
-                // With its text the mail goes out; the server's answer closes the page.
+                // A name changed after the confirmation waits for its own answer: sent before it,
+                // the mail is held and a receiver asked for.
                 session.Host.Command("type " + Write + "BodyItem/Cont_Input Grain for the winter.");
+                session.Host.Command("type " + Write + "NameItem/TO_Input Brenna");
+                session.Click(Write + "Title/btn_SendEmail", 20);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
+                Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_ShowTips).UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == I18N.T("mail_17"));
+                UIMgr.Instance.Close(EUIPage.UI_ShowTips);
+
+                // With the new name confirmed the mail goes out; the server's answer closes the page.
+                Assert.True(session.FramesUntil(() => (bool)confirmed.GetValue(page), 300), "the new name was not confirmed");
                 session.Click(Write + "Title/btn_SendEmail", 20);
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Email_Write));
             }
