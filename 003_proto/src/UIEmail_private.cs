@@ -122,6 +122,9 @@ public class UIEmail_private : Email_Base
             getChild("type_private/spr_icon").GetComponent<UISprite>().spriteName = m_cur_email_info.email_Icon;
             getChild("type_private/lbl_name").GetComponent<UILabel>().text = m_cur_email_info.Sender_name;
             getChild("Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text = UIUsefulTool.FilterSensitiveWord(m_cur_email_info.dis_content);
+            hasTranslate = false;
+            srcText = null;
+            m_Change_Langue.GetComponentInChildren<UILabel>().text = I18N.T("translation_2");
 
             if (m_type == 1)
             {
@@ -145,8 +148,7 @@ public class UIEmail_private : Email_Base
                 m_Btn_Collect.isEnabled = false;
                 m_Btn_Reply.isEnabled = false;
             }
-            // With auto translate on, every page change toggles translation, so a mail that is
-            // already translated is switched back to the original.
+            // With auto translate on, every page change translates the newly shown mail.
             if (DataMgr.Instance.GetConfig(RoleConfigType.AutoTranslate)) Change_Langue();
         }
     }
@@ -186,8 +188,8 @@ public class UIEmail_private : Email_Base
         {
             // translating stops repeated requests while one is still running.
             if (translating) return;
-            // srcText keeps the first untranslated text and is never cleared, so after paging,
-            // switching back restores the text of an earlier mail.
+            // srcText keeps the untranslated text of the shown mail and is cleared when another
+            // mail is shown.
             if (string.IsNullOrEmpty(srcText)) srcText = getChild("Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text;
             translating = true;
             TranslationApi.Translation(getChild("Detial_Grid/DetialPanel/lbl_des").GetComponent<UILabel>().text, (str, tg) =>
