@@ -164,6 +164,10 @@ public class UIEquipForge : UIBase
 
 	public override void Dispose()
 	{
+		if (barTween != null)
+		{
+			barTween.Kill(false);
+		}
 		DisposeFiller();
 		base.Dispose();
 	}
@@ -334,6 +338,10 @@ public class UIEquipForge : UIBase
 			// and fills over 60 s.
 			slider.value = (float)progressBar.PassSeds / progressBar.Seconds;
 
+			if (barTween != null)
+			{
+				barTween.Kill(false);
+			}
 			barTween = DOTween.To(() => slider.value, x => slider.value = x, 1, seds).SetEase(Ease.Linear);
 			addSpeed.onClick.Add(
 				new EventDelegate(() =>
