@@ -160,6 +160,7 @@ public class UIExpeditionSelectDetailView : UIBase
         List<int> armyList = new List<int>();
         // Duplicate unit ids are dropped, so each unit type counts once when the march time is
         // worked out.
+        if (marchInfo.Alist != null)
         foreach(var item in marchInfo.Alist)
         {
             if(armyList.Contains(item.AID))
