@@ -124,7 +124,7 @@ public class SingletonUnity<T> : MonoBehaviour where T : SingletonUnity<T>
         }
         if (thisType.Length > 1)
         {
-            DontDestroyOnLoad(_instance);
+            DontDestroyOnLoad(thisType[0]);
         }
         return thisType[0];
     }
