@@ -122,10 +122,9 @@ public class UIFindResource : UIBase
 	private void SubStractLevel()
 	{
 
-		int level = int.Parse(input.value);
-		// Level 1 is the floor for the minus button, but an empty or non-numeric input makes
-		// int.Parse throw.
-		if (level == 1)
+		int level;
+		// Level 1 is the floor for the minus button; an empty or non-numeric input does nothing.
+		if (!int.TryParse(input.value, out level) || level == 1)
 		{
 		   
 			return;
@@ -136,8 +135,8 @@ public class UIFindResource : UIBase
 
 	private void AddLevel()
 	{
-		int level = int.Parse(input.value);
-		if (level >= levelLimit)
+		int level;
+		if (!int.TryParse(input.value, out level) || level >= levelLimit)
 		{
 			
 			return;
@@ -314,7 +313,11 @@ public class UIFindResource : UIBase
 		int x = KindomSceneMgr.Instance.m_CameraDrag.lx;
 		int y = KindomSceneMgr.Instance.m_CameraDrag.ly;
 		// The level is saved before the request, so it persists even if the search fails.
-		int level = int.Parse(input.value);
+		int level;
+		if (!int.TryParse(input.value, out level))
+		{
+			return;
+		}
 		GameMgr.Instance.m_playerprefsCfg.KingdomSerchLevel = level;
 		SendFindMapObj(x, y, resType, GameMgr.Instance.m_playerprefsCfg.KingdomSerchLevel, GetTargertResponse,resId);
 
