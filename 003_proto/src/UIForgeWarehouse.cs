@@ -347,14 +347,17 @@ public class UIForgeWarehouse : UIBase
         if (_equipFiller != null)
         {
             _equipFiller.Dispose();
+            _equipFiller = null;
         }
         if (_gemFiller != null)
         {
             _gemFiller.Dispose();
+            _gemFiller = null;
         }
         if (_materialFiller != null)
         {
             _materialFiller.Dispose();
+            _materialFiller = null;
         }
     }
     #endregion
