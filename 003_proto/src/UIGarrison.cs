@@ -253,9 +253,9 @@ public class UIGarrison: UIBase
                 nameLv.spriteName = string.Format("Spr_LianMeng_{0}", armsData[realNames[j]]["lv"]);
                 name.text = I18N.T( ConfigMgr.Instance.getValue(realNames[j], "key_name", "fight_arms").ToString());
                 int selnum1 = num;
-                // Handlers are added with Add and never removed, so each rebuild of a reused row
-                // stacks another copy of both handlers.
-                itemSlider.onChange.Add(new EventDelegate(() =>
+                // Handlers are set with Set, which replaces any earlier ones, so each rebuild of a
+                // reused row keeps a single copy of both handlers.
+                EventDelegate.Set(itemSlider.onChange, new EventDelegate(() =>
                 {
                     // The slider's 0..1 value is scaled to the owned count; with 40 owned, 0.25
                     // gives 10. Writing the input then fires the input handler below.
@@ -263,7 +263,7 @@ public class UIGarrison: UIBase
                     itemInput.value = offset.ToString();
                 }));
 
-                itemInput.onChange.Add(new EventDelegate(() =>
+                EventDelegate.Set(itemInput.onChange, new EventDelegate(() =>
                 {
                     int select;
                     if (int.TryParse(itemInput.value, out select))

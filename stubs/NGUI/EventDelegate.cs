@@ -208,6 +208,13 @@ public class EventDelegate
 
 	static public void Add (List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev.oneShot); }
 
+	static public void Set (List<EventDelegate> list, EventDelegate del)
+	{
+		if (list == null) return;
+		list.Clear();
+		list.Add(del);
+	}
+
 	static public void Add (List<EventDelegate> list, EventDelegate ev, bool oneShot)
 	{
 		if (list == null) return;
