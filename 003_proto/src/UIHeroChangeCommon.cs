@@ -158,9 +158,8 @@ public class UIHeroChangeCommon : UIBase
         DestroyAllChild();
         if(HeroMgr.Instance.CurrentHeroChoiseType == HeroMgr.CommonHeroChoise.SetJob)
         {
-            // For posts, Lock and WorkTask heroes go last, and equal states sort by id. The
-            // comparer returns -1 for most unequal pairs, so it is not a consistent ordering and
-            // the result depends on the sort.
+            // For posts, Lock and WorkTask heroes go last, equal states sort by id, and other
+            // unequal states sort by state value.
             HeroMgr.Instance.heroGroup.Sort((item1, item2) =>
             {
                 if (item1.heroState == item2.heroState)
@@ -173,6 +172,12 @@ public class UIHeroChangeCommon : UIBase
                     {
                         return 1;
                     }
+                }
+                bool busy1 = item1.heroState == (uint)enHeroState.Lock || item1.heroState == (uint)enHeroState.WorkTask;
+                bool busy2 = item2.heroState == (uint)enHeroState.Lock || item2.heroState == (uint)enHeroState.WorkTask;
+                if (busy1 == busy2)
+                {
+                    return item1.heroState.CompareTo(item2.heroState);
                 }
                 return -1;
             });
@@ -242,7 +247,7 @@ public class UIHeroChangeCommon : UIBase
             tempItem.name = result.heroID.ToString();
             SetHeroItem(tempItem, result, status, reset);
             // The chosen hero is moved to the top of the grid.
-            if (defaultHeroID != 0 && defaultHeroID == result.heroID)
+            if (tempItem && defaultHeroID != 0 && defaultHeroID == result.heroID)
             {
                 tempItem.SetAsFirstSibling();
             }
@@ -531,9 +536,10 @@ public class UIHeroChangeCommon : UIBase
             return;
         }
         
-        // The choice is stored before the mode checks, so it stays even when an early return skips
-        // the rebuild.
-        defaultHeroID = (int)cur.heroID;
+        // For posts and free heroes the choice is stored before the mode checks, so it stays even
+        // when an early return skips the rebuild.
+        if (HeroMgr.Instance.CurrentHeroChoiseType == HeroMgr.CommonHeroChoise.SetJob || cur.heroState == (uint)enHeroState.Free)
+            defaultHeroID = (int)cur.heroID;
         Log.D("onClickFunc defaultHeroID={0}", defaultHeroID);
         if (HeroMgr.Instance.CurrentHeroChoiseType ==  HeroMgr.CommonHeroChoise.SetJob)
         {
@@ -548,9 +554,8 @@ public class UIHeroChangeCommon : UIBase
                 case (int)HeroJob.Scientist:
                 case (int)HeroJob.DeputyGovernor:
                 {
-                    // Indexes the city map without ContainsKey, so a castle with no entry throws
-                    // here.
-                    if(HeroMgr.Instance.HeroGroupForCity[cityId].Contains(cur))
+                    // A castle with no entry in the city map gets the notice.
+                    if(HeroMgr.Instance.HeroGroupForCity.ContainsKey(cityId) && HeroMgr.Instance.HeroGroupForCity[cityId].Contains(cur))
                     {
                         JobDataMgr.Instance.SetHeroJobRequest(HeroMgr.Instance.CurrentJobOnClick,(int)cur.heroID);
                     }
