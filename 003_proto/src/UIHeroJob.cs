@@ -238,15 +238,22 @@ public class UIHeroJob : UIBase
     {
         _jobInfos = JobDataMgr.Instance.GetCityJob();
 
-        // Refreshes only when the assigned post is the one at the centre. _jobTransforms holds
-        // only the last card drawn per post.
-        if (_jobTransforms.ContainsKey(e.Data) && e.Data == _currentJob && _jobTransforms[_currentJob])
+        // Refreshes the card of the assigned post when it is on screen, and the header only when
+        // it is the one at the centre. _jobTransforms holds only the last card drawn per post.
+        if (_jobTransforms.ContainsKey(e.Data) && _jobTransforms[e.Data])
         {
-            Transform nohero = this.getElement<Transform>(_jobTransforms[_currentJob], "nohero");
-            UISprite frame = this.getElement<UISprite>(_jobTransforms[_currentJob], "heroIcon");
+            Transform nohero = this.getElement<Transform>(_jobTransforms[e.Data], "nohero");
+            UISprite frame = this.getElement<UISprite>(_jobTransforms[e.Data], "heroIcon");
             frame.gameObject.SetActive(true);
             nohero.gameObject.SetActive(false);
-            JobInof(_currentJob);
+            if (e.Data == _currentJob)
+            {
+                JobInof(_currentJob);
+            }
+            else
+            {
+                CardInfo(e.Data, _jobTransforms[e.Data]);
+            }
             UIHeroChangeCommon.defaultHeroID = 0;
             UIMgr.Instance.Close(EUIPage.UI_HeroChangeCommon);
         }
