@@ -611,9 +611,10 @@ public class UIHeroSkill : UIBase
     {
         //判断切换UI的打开情况，当切换UI还在界面上时，返回键不触发
         //判断返回键状态
-        if (m_HeroSkillChangeSelectUI != null && m_HeroSkillChangeSelectUI.enabled)
+        if (m_HeroSkillChangeSelectUI != null && m_HeroSkillChangeSelectUI.enabled && m_HeroSkillChangeSelectUI.gameObject.activeInHierarchy
+            && (ChangeSelectUI.transform.localPosition == Vector3.zero || ChangeSureUI.transform.localPosition == Vector3.zero))
         {
-            // While the select UI component is enabled, the back key acts like tapping its dark
+            // While a swap panel is shown, the back key acts like tapping the select UI's dark
             // background, which closes the select UI instead of leaving the page.
             UIEventListener.Get(m_HeroSkillChangeSelectUI.closeBG).onClick();
         }
