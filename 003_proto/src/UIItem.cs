@@ -287,7 +287,7 @@ public class UIItem : MonoBehaviour
         {
             if (ItemMgr.Instance.AttainItemLv(this.ItemID))
             {
-                ItemMgr.Instance.UseItem_Request(this.ItemID, 1, "{}");
+                ItemMgr.Instance.UseItem_Request(this.ItemID, 1, this.param);
             }
             else
                 UIMgr.Instance.PopupDialog((Action)null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), string.Format(I18N.T("prompt_info_48"),I18N.T("item_error_001")));
@@ -499,9 +499,21 @@ public class UIItem : MonoBehaviour
                 }
                 else
                 {
-                    // The confirmed callback sends a quantity of 1 and the stored param, not
-                    // count.
-                    UIMgr.Instance.PopupDialog(this.BuyButtonOnCallback, I18N.T("world_info_9"), I18N.T("research_17"), I18N.T("research_16"), this.TipInfo);
+                    // The confirmed callback sends count and sets it as "num" in the stored param.
+                    UIMgr.Instance.PopupDialog((int ret) =>
+                    {
+                        if (ret != 1)
+                            return;
+                        if (ItemMgr.Instance.AttainItemLv(this.ItemID))
+                        {
+                            var dt = LitJson.JsonMapper.ToObject(this.param);
+                            dt["num"] = count;
+                            this.param = dt.ToJson();
+                            ItemMgr.Instance.buyitem_use_Request(1, this.ItemID, count, this.param);
+                        }
+                        else
+                            UIMgr.Instance.PopupDialog((Action)null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), string.Format(I18N.T("prompt_info_48"), I18N.T("item_error_001")));
+                    }, I18N.T("world_info_9"), I18N.T("research_17"), I18N.T("research_16"), this.TipInfo);
                 }
             }
 
