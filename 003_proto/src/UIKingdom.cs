@@ -1025,7 +1025,7 @@ public class UIKingdom : UIBase
         // The z of the screen centre is a depth along the camera view. It is used so that
         // ScreenToWorldPoint hits the map plane under the centre.
         SCenter.Set(Screen.width * 0.5f, Screen.height * 0.5f,
-            (CameraTrans.position.y - 150) / Mathf.Sin(CameraTrans.eulerAngles.x));
+            (CameraTrans.position.y - 150) / Mathf.Sin(CameraTrans.eulerAngles.x * Mathf.Deg2Rad));
 
         // The coroutine runs until OpenDisMark is set false, which ends the loop and hides the
         // mark. Each call to show while it is already open starts one more coroutine.
