@@ -94,14 +94,11 @@ public class UIKingdomSearchPop : UIBase
     }
     private void Btn_GotoTargetPosition()
     {
-        // All three fields are parsed with no guard, so an empty or non-numeric field throws
-        // before the range check.
+        // All three fields are parsed; an empty or non-numeric field shows the range dialog.
         int k, x, y;
-        k = int.Parse(_inputK.value);
-        x = int.Parse(_inputX.value);
-        y = int.Parse(_inputY.value);
+        bool tParsed = int.TryParse(_inputK.value, out k) & int.TryParse(_inputX.value, out x) & int.TryParse(_inputY.value, out y);
         // Coordinates must lie within 0 to 767 on both axes; K is not range checked.
-        if (x < 0 || x > 767 || y < 0 || y > 767)
+        if (!tParsed || x < 0 || x > 767 || y < 0 || y > 767)
         {
             UIMgr.Instance.PopupDialog(null, I18N.T("world_info_9"), I18N.T("research_16"), I18N.T("prompt_info_63"));
             return;

@@ -106,6 +106,13 @@ namespace Galvenia.Tests
                 Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
                 session.Click(Warning + "Btn_Confirm");
 
+                // A cleared field: the same message, the pop-up still open.
+                session.Host.Command("type " + Pop + "XInput");
+                session.Click(Pop + "btnSearch");
+                Assert.Equal(I18N.T("prompt_info_63"), Text(Warning + "lbl_Content"));
+                Assert.NotNull(GameObject.Find(Front + "UIKingdomSearchPop"));
+                session.Click(Warning + "Btn_Confirm");
+
                 session.Host.Command("type " + Pop + "XInput 300");
                 session.Host.Command("type " + Pop + "YInput 320");
                 session.Click(Pop + "btnSearch");
