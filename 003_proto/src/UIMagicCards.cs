@@ -625,7 +625,7 @@ public class UIMagicCards : UIBase
                 {
                     ((GameObject)m_ReadCardList[_id].gameObject).AddComponent<Delete_GameObj>().Init(0.35f, 0.3f, new Vector3(m_ReadCardList[_id].transform.localPosition.x, m_ReadCardList[_id].transform.localPosition.y + 100, m_ReadCardList[_id].transform.localPosition.z));
                     Remove_From_Ready(_id);
-                    Set_Card_Color(m_Show_Card[_id], true);
+                    if (m_Show_Card.ContainsKey(_id)) Set_Card_Color(m_Show_Card[_id], true);
                 }
 
             }
@@ -773,7 +773,7 @@ public class UIMagicCards : UIBase
         //设置颜色
         for (int i = 0; i < m_ReadCard_sortLsit.Count; i++)
         {
-            Set_Card_Color(m_Show_Card[m_ReadCard_sortLsit[i]], true);
+            if (m_Show_Card.ContainsKey(m_ReadCard_sortLsit[i])) Set_Card_Color(m_Show_Card[m_ReadCard_sortLsit[i]], true);
         }
         time_count = (int)(DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].prepare_left_time - (Time.time - DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].gameRunTime));
         Set_Btn_Ready0_State(false);
@@ -1378,7 +1378,7 @@ public class UIMagicCards : UIBase
     /// <param name="e"></param>
     void Update_Card_count_E(CoreEvent<Int32> e)
     {
-        Update_Card_count(m_Show_Card[e.Data], e.Data);
+        if (m_Show_Card.ContainsKey(e.Data)) Update_Card_count(m_Show_Card[e.Data], e.Data);
     }
     /// <summary>
     /// 卡牌数量变化时，刷新卡牌UI
@@ -1426,9 +1426,10 @@ public class UIMagicCards : UIBase
     void Set_Card_To_Ready(bool isReady)
     {
         int _curCount = 0;
-        for (int i = 0; i < m_Unlock_Card.Count; i++)
+        List<MagicCard> temp_cards = magicType == MagicSkillType.War ? m_UnlockWar_Card : (magicType == MagicSkillType.Assistant ? m_UnlockAssistant_Card : m_Unlock_Card);
+        for (int i = 0; i < temp_cards.Count; i++)
         {
-            Set_Card_War_State(m_Unlock_Card[i].wait_time, _curCount, isReady, m_Unlock_Card[i].isTowerLevel_R);
+            Set_Card_War_State(temp_cards[i].wait_time, _curCount, isReady, temp_cards[i].isTowerLevel_R);
             _curCount++;
         }
     }
