@@ -457,14 +457,17 @@ public class UIMagicCards_Treasure : UIBase
         {
             Init_Have_Box_Item(_d._id[0], _column.FindChild("Box0"), config[_d._id[0].ToString()]);
         }
+        else _column.FindChild("Box0").gameObject.SetActive(false);
         if (_d._id[1] != 0)
         {
             Init_Have_Box_Item(_d._id[1], _column.FindChild("Box1"), config[_d._id[1].ToString()]);
         }
+        else _column.FindChild("Box1").gameObject.SetActive(false);
         if (_d._id[2] != 0)
         {
             Init_Have_Box_Item(_d._id[2], _column.FindChild("Box2"), config[_d._id[2].ToString()]);
         }
+        else _column.FindChild("Box2").gameObject.SetActive(false);
     }
     /// <summary>
     /// 三角形展示与否
@@ -635,8 +638,8 @@ public class UIMagicCards_Treasure : UIBase
     private void OnBarChange(UIScrollBar _bar)
     {
         // The tip shows while the bar is short of the end (below 0.97) and there are more than
-        // three rows. MagicBox is read without a null check.
-        if (_bar.value < 0.97f && m_info.MagicBox.Count > 3)
+        // three rows. A null MagicBox hides the tip.
+        if (_bar.value < 0.97f && m_info.MagicBox != null && m_info.MagicBox.Count > 3)
         {
             m_Tips.SetActive(true);
         }
