@@ -23,9 +23,8 @@ public class UIMagicHelpCount : UIBase
     }
     protected override void afterFillContent()
     {
-        // InitFields runs in both fill phases, so each open adds UICardsItem to CardsItem twice
-        // and registers the close handler twice.
-        InitFields();
+        // InitFields already runs in fillContent; run it here only if that phase did not.
+        if (m_btn_Close == null) InitFields();
     }
     public override void Dispose()
     {
