@@ -451,9 +451,11 @@ public class UIMagicPlay : UIBase {
 			Vector3 toPosition =  m_myCard.transform.position + new Vector3(xOffset*(i-2),0f,0f)*0.001757469f;
 			m_cards[i].SetActive(true);
 		
-			// This assumes every card has a UICardsDragItem. A guide-mode card only has a
-			// UICardsItem.
-			m_cards[i].GetComponent<UICardsDragItem>().Set_Show_Effect_Static();
+			// Only cards with a UICardsDragItem get the static effect. A guide-mode card may only
+			// have a UICardsItem.
+			UICardsDragItem dragItem = m_cards[i].GetComponent<UICardsDragItem>();
+			if(dragItem != null)
+				dragItem.Set_Show_Effect_Static();
 			iTween.MoveTo(m_cards[i].gameObject ,toPosition ,0.5f );
 		}
 	}
