@@ -2149,11 +2149,14 @@ public class UIMainMenu : UIBase
     private void BtnMoveDown(bool isDown, GameObject btn, int dis, string tag = null, string pic = null)
     {
         var pos = btn.transform.localPosition;
-        // The move is relative. isDown raises the button by dis and not-down lowers it by dis, so
-        // each press must be matched by one release to return the button to rest.
-        pos.y = isDown ? pos.y + dis : pos.y - dis;
-        btn.transform.localPosition = pos;
         Transform high = btn.transform.FindChild("spr_HighLight");
+        // The move is relative. isDown raises the button by dis and not-down lowers it by dis; a
+        // button whose highlight already shows that side is not moved again.
+        if (high == null || high.gameObject.activeSelf != isDown)
+        {
+            pos.y = isDown ? pos.y + dis : pos.y - dis;
+            btn.transform.localPosition = pos;
+        }
         if (high != null)
         {
             high.gameObject.SetActive(isDown);
@@ -3306,8 +3309,8 @@ public class UIMainMenu : UIBase
         bool addColorTwo = false;
 
         // One new message slides the preview up one line from label 3. Two messages fill labels 3
-        // and 4 and slide up two lines. Larger lists are not shown here.
-        switch (e.Data.Count)
+        // and 4 and slide up two lines. Larger lists show their newest two in the same way.
+        switch (Math.Min(e.Data.Count, 2))
         {
             case 1:
                 string chatInfoOne = UpChatInfo(e.Data[0], ref addColorOne);
@@ -3316,10 +3319,10 @@ public class UIMainMenu : UIBase
                 ChatInfoAnimator(3, _chartCont02.text, chatInfoOne, _chartCont02.text.StartsWith("[4485ff]"), addColorOne);
                 break;
             case 2:
-                string chatInfoTwo = UpChatInfo(e.Data[0], ref addColorOne);
+                string chatInfoTwo = UpChatInfo(e.Data[e.Data.Count - 2], ref addColorOne);
                 _chartCont04.ShowEmotionLabel(chatInfoTwo, _face);
                 ShowString(_chartCont04, addColorOne);
-                string chatInfoThree = UpChatInfo(e.Data[1], ref addColorTwo);
+                string chatInfoThree = UpChatInfo(e.Data[e.Data.Count - 1], ref addColorTwo);
                 _chartCont03.ShowEmotionLabel(chatInfoThree,_face);
                 ShowString(_chartCont03, addColorTwo);
                 ChatInfoAnimator(4, chatInfoThree, chatInfoTwo, addColorOne, addColorTwo);

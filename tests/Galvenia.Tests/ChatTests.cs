@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -56,6 +57,33 @@ namespace Galvenia.Tests
                 Assert.Contains("Hello allies", Lines(Grid));
                 // The answer adds the line, once, to the lines that the channels are built from.
                 Assert.Single(ChatSytemData.Instance.ChatMessageList, m => m.chatInfo == "Hello allies");
+                ChatSytemData.Instance.chatLimit.send_count = 0;
+            }
+        }
+
+        [Fact]
+        public void ALinePushedAfterTwoSentLinesShowsInTheMainScreensChatPreview()
+        {
+            // The server follows each sent line, three seconds later, with another player's line on the world channel.
+            using (var session = new GameSession("talker", state => state["notifies"]["s2c_chat_response"] = JObject.Parse(
+                @"{""s2c_chat_ntf"": {""delay"": 3, ""chat_record"": {""chatType"": 2, ""chat_index"": 13, ""timeStamp"": ""{now}"",
+                    ""chatContent"": ""Bandits at the mill."", ""role"": {""role_id"": 20003, ""role_name"": ""Osric"", ""headIcon"": 1, ""vip_level"": 0}}}}")))
+            {
+                // Lines that earlier sessions sent in this process don't count against this one's limit.
+                ChatSytemData.Instance.chatLimit.send_count = 0;
+                session.Click(Root + "UIMainMenu/Chat");
+                session.Host.Command("type " + Chat + "Bottom/emoji/ExtInput/Input Hold the gate");
+                session.Click(Chat + "Bottom/emoji/Btn_HelpAll");
+                session.Host.Command("type " + Chat + "Bottom/emoji/ExtInput/Input Light the beacons");
+                session.Click(Chat + "Bottom/emoji/Btn_HelpAll");
+                // The sent lines wait for the preview's next update: the pushed line comes with them, three at
+                // once, and the main screen's preview shows the newest two.
+                Assert.True(session.FramesUntil(() => ChatSytemData.Instance.ChatMessageList.Exists(m => m.chatInfo == "Bandits at the mill."), 3000));
+                session.Host.Frames(200);
+                string[] preview = Texts("UIMainMenu/Chat/BlockArea");
+                Assert.Contains("Osric:Bandits at the\nmill...", preview);
+                Assert.Contains(preview, t => t.StartsWith("talker:Light"));
+                ChatSytemData.Instance.chatLimit.send_count = 0;
             }
         }
 
@@ -113,6 +141,7 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Private + "Bottom/emoji/ExtInput/Input Meet me at the mill");
                 session.Click(Private + "Bottom/emoji/Btn_HelpAll", 60);
                 Assert.Equal(new List<string> { "Meet me at the mill" }, Lines(Private + "Mid/DragPanel/Panel/Grid"));
+                ChatSytemData.Instance.chatLimit.send_count = 0;
             }
         }
 

@@ -8,9 +8,9 @@ using static Galvenia.Tests.GameSession;
 namespace Galvenia.Tests
 {
     /// <summary>
-    /// The start and the session's upkeep: the main screen with the server's role, the server time
-    /// from the heartbeat, the kick by a second login of the same account, maintenance and a
-    /// server error at login, and the reconnect after the server stops.
+    /// The start and the session's upkeep: the main screen with the server's role and its bottom
+    /// buttons, the server time from the heartbeat, the kick by a second login of the same account,
+    /// maintenance and a server error at login, and the reconnect after the server stops.
     /// </summary>
     public class SessionUpkeepTests
     {
@@ -45,6 +45,16 @@ namespace Galvenia.Tests
                 session.Host.Frames(60);
                 Assert.NotEqual(stone, Text(Root + "UIMainMenu/Top/Resource/btn_Stone/lbl_Count"));
                 Assert.Equal(I18N.T("mail"), Text(Root + "UIMainMenu/Bottom/Btns/btn_Email/Label"));
+                // A bottom button's tap lowers back only the open one: after taps between More and
+                // Mail the buttons not pressed stay at rest, where the first tap set them (the blank
+                // art shows every button's highlight at login).
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                float rest = GameObject.Find(Root + "UIMainMenu/Bottom/Btns/btn_Map").transform.localPosition.y;
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_More");
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
+                Assert.Equal(rest, GameObject.Find(Root + "UIMainMenu/Bottom/Btns/btn_Map").transform.localPosition.y);
+                Assert.Equal(rest, GameObject.Find(Root + "UIMainMenu/Bottom/Btns/btn_More").transform.localPosition.y);
 
                 // The config answers are chosen by the request's type: the global config and the role's settings.
                 JObject global = JObject.Parse((string)responses["s2c_get_config_response?type={}"]["config"]);
