@@ -102,6 +102,7 @@ public class UIMaintenance : UIBase {
                 InvokeRepeating ("Tick", 0, 1);
             } else {
                 Log.ETag ("cfg", "the time less than 0");
+                NetMgr.Instance.InteractionTimeOnCallback ();
                 return;
             }
         }
