@@ -639,9 +639,8 @@ public class UIMarch_Attack_Monster : UIBase
             return;
         }
 
-        // Compares against the base table stamina, not the reduced cost, and needs strictly more
-        // than it.
-        if (DataMgr.Instance.UserData.HeroPoint.CurrentNum <= long.Parse(ConfigMgr.Instance.getValue(DataMgr.Instance.CSPointInfo.CastleId, "tili", "map_boss")))
+        // Compares against the reduced cost shown for the chosen hero.
+        if (DataMgr.Instance.UserData.HeroPoint.CurrentNum < ShowEnergy(m_choice_heroid))
         {
             UIMgr.Instance.PopupDialog((System.Action)null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), I18N.T("prompt_info_76"));
             return;
