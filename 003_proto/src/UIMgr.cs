@@ -1506,6 +1506,10 @@ public class UIMgr : MonoBehaviour {
          LandInfo.Ptype = PointType.type_terrain;
          LandInfo.kingid = DataMgr.CKingID;
          LandInfo.GridPos = pos;
+         if (_land == null) {
+            yield break;
+         }
+
          LandInfo.obj = _land.gameObject;
       } else {
          p = pos;
