@@ -267,10 +267,11 @@ public class UIMsgActivity
         RemoveSignTag();
         if (info.csign_count > 0)
         {
-            // Config is read only when csign_count > 0; a missing or non-numeric value throws
-            // here.
-            int _needNum = int.Parse(ConfigMgr.Instance.getValue(info.csign_index, "need_times", "signin_fund"));
-            if (info.csign_count >= _needNum)
+            // Config is read only when csign_count > 0; a missing or non-numeric value skips
+            // the streak check here.
+            int _needNum;
+            if (int.TryParse(ConfigMgr.Instance.getValue(info.csign_index, "need_times", "signin_fund"), out _needNum)
+                && info.csign_count >= _needNum)
             {
                 ActivityState = SignActivityState.SevenDay;
                 return;
