@@ -626,10 +626,10 @@ public class UIMsgCastle
                     bar.Seconds = barInfo.total_time;
                     bar.PassSeds = barInfo.total_time - barInfo.left_time;
                     bar.isHelpApplyed = (barInfo.ishelped == 0) ? false : true;
-                    // Any non-empty reserve overwrites BarCount again from config_num. A reserve
-                    // without that key throws here, even for types that checked Contains above.
-                    if (!string.IsNullOrEmpty(barInfo.reserve))
-                        bar.BarCount = long.Parse(JsonMapper.ToObject(barInfo.reserve)["config_num"].ToString());
+                    // A reserve with config_num overwrites BarCount again from that key; a reserve
+                    // without it leaves BarCount as set above.
+                    if (reserveJson.Contains("config_num"))
+                        bar.BarCount = long.Parse(reserveJson["config_num"].ToString());
                     EventMgr.Instance.DispatchEvent(EventID.HandleProgressbar, bar);
                 }
             }
