@@ -943,7 +943,8 @@ public class UIMsgMagic
                     {
                         DataMgr.Instance.Dic_City_MagicInfo[castle_id].m_Card_sortLsit.Add(card_id);
                     }
-                    DataMgr.Instance.Dic_MagicSkill_Info.Add(card_id, 1);
+                    if (!DataMgr.Instance.Dic_MagicSkill_Info.ContainsKey(card_id))
+                        DataMgr.Instance.Dic_MagicSkill_Info.Add(card_id, 1);
                 }
             }
             // Preparation is over, so left time is zeroed.
