@@ -210,8 +210,8 @@ public class UIPrivateChatSystem : UIBase
 
     public override void ClickReturnBack()
     {
-        // Back first closes the mask if one exists, and leaves the window open.
-        if (_mask)
+        // Back first closes the mask if it is shown, and leaves the window open.
+        if (_mask && _mask.gameObject.activeSelf)
         {
             _mask.gameObject.SetActive(false);
             return;

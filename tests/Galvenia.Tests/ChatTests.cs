@@ -141,6 +141,15 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Private + "Bottom/emoji/ExtInput/Input Meet me at the mill");
                 session.Click(Private + "Bottom/emoji/Btn_HelpAll", 60);
                 Assert.Equal(new List<string> { "Meet me at the mill" }, Lines(Private + "Mid/DragPanel/Panel/Grid"));
+
+                // The lord has not renamed, so the window opened the rename page over its input mask. Back (the
+                // engine raises it for the Escape key) closes the page, then hides the mask, then closes the window.
+                for (int i = 0; i < 3; i++)
+                {
+                    EventSysteam.RaiseClickEscape();
+                    session.Host.Frames(15);
+                }
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_PrivateChatSystem));
                 ChatSytemData.Instance.chatLimit.send_count = 0;
             }
         }
