@@ -312,7 +312,7 @@ public class UIPrivateFriends : UIBase
         memItem.GetComponent<UIDragScrollView>().scrollView = m_Mem_ScrollView;
 
         UIUsefulTool.SetGridChild(memItem, getChild(MemTabGrid.transform, string.Format("Tab_{0}/infoPanel/itemGrid", memInfo.FriendType)), true);
-        int OnLine = OnLineNumUp(memInfo);
+        int OnLine = memInfo.Online == 1 ? OnLineNumUp(memInfo) : (memInfo.FriendType == 1 ? OnlineNum_1 : OnlineNum_2);
         UIButton btnOper = getElement<UIButton>(memItem.transform, "Btn_Oper");
         string operTex = I18N.T("alliance_administration_3_1");//"操作"
         EventDelegate temEvent = new EventDelegate(this, "BtnEventOperateMember");
@@ -425,6 +425,14 @@ public class UIPrivateFriends : UIBase
         else
         {
             Num++;
+        }
+        if (info.FriendType == 1)
+        {
+            OnlineNum_1 = Num;
+        }
+        else
+        {
+            OnlineNum_2 = Num;
         }
         return Num;
     }
