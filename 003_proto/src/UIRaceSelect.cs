@@ -246,7 +246,7 @@ public class UIRaceSelect : UIBase
                 {
                     if (raceInfo.Unlocked)
                     {
-                        _rMainRName.text = raceName +" "+I18N.T("race_info_16");
+                        raceName = raceName +" "+I18N.T("race_info_16");
                         _rMainLeftTime.text = string.Format(I18N.T("race_info_18"), UIUsefulTool.FormatTimeStr(raceInfo.UnlockedTime));
                         _rMainLeftTime.gameObject.SetActive(true);
                         StartCoroutine(CaculateUnlockTime(raceInfo.UnlockedTime));
@@ -256,12 +256,15 @@ public class UIRaceSelect : UIBase
                     else
                     {
                         
-                        _rMainRName.text = raceName +" "+I18N.T("race_info_17");
+                        raceName = raceName +" "+I18N.T("race_info_17");
                        
                         SetButtonDisable(_rMainBtnSelect);
                     }
                 }
-                SetButtonEnable(_rMainBtnSelect);
+                else
+                {
+                    SetButtonEnable(_rMainBtnSelect);
+                }
             }
         }
         _rMainRName.text = raceName;
