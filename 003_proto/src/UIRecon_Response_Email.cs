@@ -114,16 +114,19 @@ public class UIRecon_Response_Email : Email_Base
     }
 
     /// <summary>
-    /// Only city scouting and being-scouted mails rebuild the shared recon data; the other subtypes
-    /// leave ReconMgr.Instance.ReconInfo untouched. spy_army still reads that shared data later, so
-    /// it shows whatever was loaded before.
+    /// Only city scouting, army scouting and being-scouted mails rebuild the shared recon data; the
+    /// other subtypes leave ReconMgr.Instance.ReconInfo untouched.
     /// </summary>
     private void Init()
     {
         if (_mCurEmailInfo.Email_Sub_Type == (int)SubMailType_Fight.spy_city ||
+            _mCurEmailInfo.Email_Sub_Type == (int)SubMailType_Fight.spy_army ||
             _mCurEmailInfo.Email_Sub_Type == (int)SubMailType_Fight.be_spyed)
         {
             ReconMgr.Instance.RechangeReconInfo(_mCurEmailInfo);
+            // An army scouting mail carries no resources, so its blank resource section is dropped.
+            if (_mCurEmailInfo.Email_Sub_Type == (int)SubMailType_Fight.spy_army)
+                ReconMgr.Instance.ReconInfo.Remove(1);
         }
     }
 
