@@ -402,8 +402,12 @@ public class UIReserveService : UIBase
         {
             sliderItem.CurSelectCount = int.Parse(input.value);
         }
-        // A type with no stored entry yet is not clamped here. Its count is only recorded by
-        // ReChangeValue below.
+        // A type with no stored entry yet is stored as 0 first, so it is clamped like any other.
+        // Its count is then recorded by ReChangeValue below.
+        if (!_saveValue.ContainsKey(sliderItem.ArmyID))
+        {
+            _saveValue.Add(sliderItem.ArmyID, 0);
+        }
         if (_saveValue.ContainsKey(sliderItem.ArmyID))
         {
             // Only the growth over this type's previously stored count is checked against what is
@@ -465,8 +469,11 @@ public class UIReserveService : UIBase
         _mBottomPart3.Hide();
 
         // Old clones are destroyed before new ones are built, since _itemGameobGroup is the only
-        // list used to tear them down.
+        // list used to tear them down. Earlier picks are cleared, so the headroom starts again
+        // from the city cap.
         DestroyItem();
+        _saveValue.Clear();
+        _canSelectMaxValue = _gMaxValue;
 
 
         foreach (var ainfo in reserveServiceMgr.Instance.ReserveService_list)
