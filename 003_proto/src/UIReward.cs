@@ -81,7 +81,7 @@ public class UIReward : UIBase
     /// </summary>
     public override void ClickReturnBack()
     {
-        if (_largeBtn && _largeBtn.enabled)
+        if (_curOpenPanel == 2 && _largeBtn && _largeBtn.enabled)
         {
             EventDelegate.Execute(_largeBtn.onClick);
         }
@@ -366,9 +366,9 @@ public class UIReward : UIBase
         getElement<UILabel>(_largeBtn.transform, "Label").text = I18N.T("research_16");
 
         _largeCity.SetActive(true);
-        // Expects at least one draw call; unlike InitCurPanelRenderQueue there is no fallback when
-        // the list is empty.
-        int renderQueue = SelfTrans.GetComponent<UIPanel>().drawCalls[0].renderQueue;
+        // Like InitCurPanelRenderQueue, falls back to 3020 when there is no draw call yet.
+        List<UIDrawCall> cityDrawCalls = SelfTrans.GetComponent<UIPanel>().drawCalls;
+        int renderQueue = cityDrawCalls.Count > 0 ? cityDrawCalls[0].renderQueue : 3020;
         getChild(_largeCity.transform, "FX_Bullet").SetMaterialRenderQueue(renderQueue + 10);
         // Slots are named reward_1 to reward_3, so more than three items would find no slot.
         for (int i = 1; i <= reList.Count; i++)
@@ -416,7 +416,8 @@ public class UIReward : UIBase
         getElement<UILabel>(_largeBtn.transform, "Label").text = I18N.T("research_16");
         
         _largePlayer.SetActive(true);
-        int renderQueue = SelfTrans.GetComponent<UIPanel>().drawCalls[0].renderQueue;
+        List<UIDrawCall> playerDrawCalls = SelfTrans.GetComponent<UIPanel>().drawCalls;
+        int renderQueue = playerDrawCalls.Count > 0 ? playerDrawCalls[0].renderQueue : 3020;
         getChild(_largePlayer.transform, "FX_Column").SetMaterialRenderQueue(renderQueue + 10);
         Transform playerItem;
         for (int i = 1; i <= reList.Count; i++)

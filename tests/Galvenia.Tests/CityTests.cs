@@ -397,9 +397,12 @@ namespace Galvenia.Tests
                 // The queue list's unlock row stops at nought, no second left.
                 Assert.Equal(UIUsefulTool.FormatTimeStr(0), Text(Bars + "UnlockLand/root/Lbl_num"));
 
-                // Its reward claimed, the land is open and lists what may be built there.
+                // Its reward claimed with back (the engine raises it for the Escape key) as with the
+                // pop-up's button, the land is open and lists what may be built there.
                 session.Click(Land + "8");
-                session.Click(Root + "UIReward/SmallPop/Panel/btn_Get");
+                Assert.True(session.FramesUntil(() => GameObject.Find(Root + "UIReward/SmallPop/Panel/btn_Get") != null, 300), "no reward pop-up");
+                EventSysteam.RaiseClickEscape();
+                session.Host.Frames(30);
                 Assert.Equal(landState.normal, LandInfo(8).State);
                 // Its gains rise over the land in words, the server's population first.
                 Assert.True(session.FramesUntil(() => GameObject.Find(Rising) != null, 60), "nothing rises over the land");
