@@ -361,15 +361,16 @@ public  class UISearch : UIBase
         //赋值数据
         var info = _searchPlayerInfoGroup[index];
         int pVipLevel = 1; //VIP等级
+        string pName = info.player_name;
         // player_name may carry JSON holding "name" and "vip_level". Otherwise the plain name is
         // shown with VIP level 1.
         JsonTool json_tool = new JsonTool(info.player_name);
         if (json_tool.GetIsNew())
         {
             pVipLevel = int.Parse(json_tool.GetJsonValue("vip_level").ToString());
-            // The decoded name overwrites the stored entry, so later rebinds of this index read
-            // the plain name.
-            info.player_name = json_tool.GetJsonValue("name").ToString();
+            // The decoded name is kept local, so later rebinds of this index decode the stored
+            // entry again.
+            pName = json_tool.GetJsonValue("name").ToString();
         }
         FGetTableValue.SetPlayerHeadIconGroup(mSearchUiItem.Icon.transform, "icon", info.player_icon, pVipLevel);
         mSearchUiItem.Inst();
@@ -380,12 +381,12 @@ public  class UISearch : UIBase
         // "none" text, and no tag is added.
         if (info.league_name == string.Empty)
         {
-            info_a = info.player_name;
+            info_a = pName;
             info_b = I18N.T("union_144") + ":" + I18N.T("player_guide_10");
         }
         else
         {
-            info_a = "(" + info.league_tag + ")" + info.player_name;
+            info_a = "(" + info.league_tag + ")" + pName;
             info_b = I18N.T("union_144") + ":" + info.league_name;
         }
 
