@@ -191,7 +191,9 @@ public class UITechnologyDetails : UIBase
             foreach (string resItem in resArray)
 		    {
 			    long num3 = castleData.GetResNum(resItem);
-			    long num4 = long.Parse(this.tableTech[this.OptionID.ToString()][resItem]);
+			    string needStr = this.tableTech[this.OptionID.ToString()][resItem];
+			    if (needStr == string.Empty) continue;
+			    long num4 = long.Parse(needStr);
 			    if (num3 < num4)
 			    {
                      this.HaveEnoughRes = false;
@@ -655,14 +657,16 @@ public class UITechnologyDetails : UIBase
         if (RequireListGrid.transform.childCount==0) return;
         if(RequireListGrid.transform.childCount == 1)
         {
-            RequireListGrid.GetChild(0).DestroyImmediateObj();
+            if (RequireListGrid.GetChild(0) != ResBottomBtns)
+                RequireListGrid.GetChild(0).DestroyImmediateObj();
             return;
         }
 
             int _childCount = RequireListGrid.transform.childCount;
         for (int i = _childCount - 1; i >= 0; i--)
         {
-            RequireListGrid.GetChild(i).DestroyImmediateObj();
+            if (RequireListGrid.GetChild(i) != ResBottomBtns)
+                RequireListGrid.GetChild(i).DestroyImmediateObj();
         }
     }
 
@@ -950,6 +954,7 @@ public class UITechnologyDetails : UIBase
         // The bottom button row is moved into the grid last, so it sits after all requirement rows
         // once Reposition runs.
         UIUsefulTool.SetGridChild(ResBottomBtns, RequireListGrid.transform, true);
+        ResBottomBtns.SetAsLastSibling();
 
         RequireListGrid.GetComponent<UIGrid>().Reposition();
     }
