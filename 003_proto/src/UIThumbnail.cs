@@ -159,7 +159,7 @@ public class UIThumbnail : UIBase
             // flipped on y so the level labels read upright.
             int a = Drag_Zoommap.isTop ? -1 : 1;
             lvInfoTags.transform.localRotation = Quaternion.Euler(lvInfoTags.localEulerAngles.x,Drag_Zoommap.isTop ? -180 : 0,lvInfoTags.localEulerAngles.z);
-            lvInfoTags.transform.localScale = new Vector3(lvInfoTags.localScale.x, a * lvInfoTags.localScale.y, lvInfoTags.localScale.z);
+            lvInfoTags.transform.localScale = new Vector3(lvInfoTags.localScale.x, a * Mathf.Abs(lvInfoTags.localScale.y), lvInfoTags.localScale.z);
             // The labels are hidden first and then revealed one by one by DelayShowLvLable.
             for (int i = 0; i < _lvList.Count; i++)
             {
