@@ -202,14 +202,14 @@ public class UITownHall : UIBase
 	public override void ClickReturnBack()
 	{
 		CityReNameUI renameUI = m_TownCityViewItem.GetComponent<TownCityViewItem>().RenameUI;
-		if (renameUI.enabled)
+		if (renameUI.gameObject.activeSelf)
 		{
 			GameObject closeButton = renameUI.GetComponent<CityReNameUI>().CloseButton;
 			// The close button's click handler is called directly so that back and tapping close
 			// do the same thing.
 			UIEventListener.Get(closeButton.transform).onClick();
 		}
-		else if (SecondUI_property.enabled)
+		else if (SecondUI_property.gameObject.activeSelf)
 		{
 			UIEventListener.Get(SecondUICloseButton.gameObject).onClick();
 		}

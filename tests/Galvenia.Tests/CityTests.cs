@@ -491,6 +491,13 @@ namespace Galvenia.Tests
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
                 Assert.Equal("mayor", Text("UITownHall/CityInfoView/CityViewItem/cityName"));
                 Assert.Equal("Level1", Text("UITownHall/CityInfoView/CityViewItem/Lvshow"));
+                // With no breakdown and no rename open, back (the engine raises it for the Escape key)
+                // closes the town hall.
+                EventSysteam.RaiseClickEscape();
+                session.Host.Frames(15);
+                Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TownHall));
+                session.Click(Land + "1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/city_info");
 
                 // The city tab: the town hall's groups of troops and resources, each with its rows.
                 session.Click(Root + "UITownHall/TabGroup/Top/Btn_a");
