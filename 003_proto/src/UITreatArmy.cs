@@ -286,11 +286,11 @@ public class UITreatArmy : UIBase
 			SortTreatArmy(trains);
 			FilterTreatArmy(trains);
 			_list.Init(trains, UserTroopFilter);
+			// Rows of an earlier reply are dropped, so a second reply does not add them again.
+			_treatArmys.Clear();
 			int i = 0;
 			for (int count = _list.Items.Count; i < count; i++)
 			{
-				// Items are appended, never cleared, so a second reply would add rows again to
-				// _treatArmys.
 				_treatArmys.Add(_list.Items[i] as TreatArmyList.Item);
 			}
 			_needTreat = 0;
