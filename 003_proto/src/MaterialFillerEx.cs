@@ -63,11 +63,12 @@ public class MaterialFillerEx : ItemInfoFillerEx
         {
             var modeid = (int) iteminfo.Item_Id;
            IComponent fillItem;
-            // Fill items are reused by item id, so every refill calls Init again on the existing
-            // entry.
+            // A recycled slot may come back with an id already seen, so the cached entry is
+            // replaced with one bound to the supplied slot.
             if (ItemDic.ContainsKey(modeid))
             {
-                fillItem = ItemDic[modeid];
+                fillItem = new MaterialFillItem(obj);
+                ItemDic[modeid] = fillItem;
             }
             else
             {
