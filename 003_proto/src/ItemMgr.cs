@@ -165,7 +165,8 @@ public class ItemMgr : MonoBehaviour
             List<EquipData> equips = HeroMgr.Instance.EquipmentGroupInHeroBody[dressEquipHero[i]];
             for (int j = 0, jmax = equips.Count; j < jmax; j++)
             {
-                res.Add((int)equips[j].equip.ins_id);
+                if (equips[j].equip != null)
+                    res.Add((int)equips[j].equip.ins_id);
             }
         }
         return res;

@@ -120,7 +120,7 @@ public class UIEquipUpgrade : UIBase
             List<EquipData> equipList = HeroMgr.Instance.EquipmentGroupInHeroBody[keyList[i]];
             for (int j = 0, jmax = equipList.Count; j < jmax; ++j)
             {
-                if (equipList[j].equip.ins_id == equipInfo.ins_id)
+                if (equipList[j].equip != null && equipList[j].equip.ins_id == equipInfo.ins_id)
                 {
                     heroId = keyList[i];
                     break;

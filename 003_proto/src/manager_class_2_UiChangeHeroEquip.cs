@@ -155,7 +155,7 @@ public class UiChangeHeroEquip : UIBase
 
         EquipData item =
             HeroMgr.Instance.EquipmentGroupInHeroBody[heroid].Find(item1
-                => item1.equip.ins_id == _currentEquipInAvatar.EquipItemInstId);
+                => item1.equip != null && item1.equip.ins_id == _currentEquipInAvatar.EquipItemInstId);
 
         if (item == null)
         {
@@ -354,7 +354,7 @@ public class UiChangeHeroEquip : UIBase
         if (equipitme.EquipItemId != 0)
         {
             equip = HeroMgr.Instance.EquipmentGroupInHeroBody[HeroMgr.Instance.CurrentHeroID].Find((item)
-                       => item.equip.ins_id == equipitme.EquipItemInstId);
+                       => item.equip != null && item.equip.ins_id == equipitme.EquipItemInstId);
             if (equip != null)
             {
                 Transform equipItem = UnityEngineExtends.InstantiateObj(_equipIcon);
