@@ -1791,8 +1791,8 @@ public class UImarchPrepare :UIBase
                 // SetSlider(0).
                 if (_totalSelect + num > AllArmyCount)
                 {
-                    // The slider fraction here is taken relative to AllArmyCount.
-                    child.SetSlider(((float)(AllArmyCount - _totalSelect)) / AllArmyCount);
+                    // The slider is a fraction of this troop's count, so the remainder is divided by it.
+                    child.SetSlider(((float)(AllArmyCount - _totalSelect)) / num);
                     _totalSelect = AllArmyCount;
                 }
                 else
