@@ -288,7 +288,7 @@ public class UIActivitySign : UIBase
         for (int i = 0; i < _signListItem.Count; i++)
         {
             item = grid.FindChild("item" + i);
-            var line = ConfigMgr.Instance.getLine(_signListItem[i].Matial_id, "item_bag");
+            var line = ConfigMgr.Instance.getLine(_signListItem[i].Matial_id, _signListItem[i].table_name);
             item.GetComponent<UIButton>().normalSprite = line["icon"];
             UISprite side = getElement<UISprite>(item.transform, "Side");
             if (line.ContainsKey("rare"))
