@@ -1168,9 +1168,9 @@ public class UIPrivateChatSystem : UIBase
         bool isNoSort = false;
         chatInfo.updateAnchors = UIRect.AnchorUpdate.OnUpdate;
         chatInfo.ProcessText();
-        // Below one line tall: if the text has line breaks but its first line alone wraps, it is
+        // One line tall: if the text has line breaks but its first line alone wraps, it is
         // treated as multi-line (isNoSort false).
-        if (chatInfo.localSize.y < chatInfo.fontSize)
+        if (chatInfo.localSize.y <= chatInfo.fontSize)
         {
             if (chatTlempInfo.Contains("\n"))
             {
