@@ -164,6 +164,9 @@ namespace Galvenia.Tests
             Host.Game.RestartGame();
             // The chat's channel outlives the log-out (ChatSytemData is the process's); the next start opens on the kingdom's, as a new process does.
             ChatSytemData.Instance.chatType = ChatMessageType.Kingdom;
+            // So do the back key's handlers of the pages that the engine drops unclosed: the next start
+            // has none, as a new process has.
+            typeof(EventSysteam).GetField("OnClickEscape", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             EngineLoop.Reset();
             Directory.Delete(_persistent, true);
             if (_changed != null)
