@@ -484,7 +484,8 @@ public class UIItem : MonoBehaviour
 
             if (this.IsBuyAndUse == 1)
             {
-                if (this.TipInfo == string.Empty)
+                // Sends count and sets it as "num" in the stored param.
+                Action buyAndUse = () =>
                 {
                     if (ItemMgr.Instance.AttainItemLv(this.ItemID))
                     {
@@ -495,24 +496,18 @@ public class UIItem : MonoBehaviour
                     }
                     else
                         UIMgr.Instance.PopupDialog((Action)null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), string.Format(I18N.T("prompt_info_48"),I18N.T("item_error_001")));
-
+                };
+                if (this.TipInfo == string.Empty)
+                {
+                    buyAndUse();
                 }
                 else
                 {
-                    // The confirmed callback sends count and sets it as "num" in the stored param.
+                    // The confirmed callback buys and uses the same way.
                     UIMgr.Instance.PopupDialog((int ret) =>
                     {
-                        if (ret != 1)
-                            return;
-                        if (ItemMgr.Instance.AttainItemLv(this.ItemID))
-                        {
-                            var dt = LitJson.JsonMapper.ToObject(this.param);
-                            dt["num"] = count;
-                            this.param = dt.ToJson();
-                            ItemMgr.Instance.buyitem_use_Request(1, this.ItemID, count, this.param);
-                        }
-                        else
-                            UIMgr.Instance.PopupDialog((Action)null, I18N.T("alliance_administration_11_1"), I18N.T("research_16"), string.Format(I18N.T("prompt_info_48"), I18N.T("item_error_001")));
+                        if (ret == 1)
+                            buyAndUse();
                     }, I18N.T("world_info_9"), I18N.T("research_17"), I18N.T("research_16"), this.TipInfo);
                 }
             }
