@@ -214,12 +214,7 @@ public class UIAlliance_Abdicate : UIBase {
 			
 			getChild (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).gameObject.SetActive (true);
 		}
-		Transform citys = getChild (MemCityPopup.transform, "Citys");
-		for (int i=TempUserCasetle.Count; i<citys.childCount; i++) {
-			Transform slot = citys.Find (string.Format ("City{0}", i));
-			if (slot != null)
-				slot.gameObject.SetActive (false);
-		}
+		HideSpareCitySlots ();
 		if (nearTownIdx < TempUserCasetle.Count ) {
 			getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", nearTownIdx)).value = true;
 			curSelCityInfo = TempUserCasetle[nearTownIdx];
@@ -245,20 +240,34 @@ public class UIAlliance_Abdicate : UIBase {
 	
 	private void BtnEventMoveTrans()
 	{
-		for (int i=0; i<TempUserCasetle.Count; i++) {
-			if (getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).value)
-				curSelCityInfo = TempUserCasetle[i];
-		}
+		SelectTickedCity ();
 		BtnEventOpenTransPanel ();
 	}
 	
 	private void BtnEventMoveAid()
 	{
+		SelectTickedCity ();
+		BtnEventOpenAidPanel ();
+	}
+	
+	// The ticked castle of the picker is the one the move button sends to.
+	private void SelectTickedCity()
+	{
 		for (int i=0; i<TempUserCasetle.Count; i++) {
 			if (getElement<UIToggle> (MemCityPopup.transform, string.Format ("Citys/City{0}", i)).value)
 				curSelCityInfo = TempUserCasetle[i];
 		}
-		BtnEventOpenAidPanel ();
+	}
+	
+	// Slots past the member's castles stay hidden, so no earlier member's castle can be picked.
+	private void HideSpareCitySlots()
+	{
+		Transform citys = getChild (MemCityPopup.transform, "Citys");
+		for (int i=TempUserCasetle.Count; i<citys.childCount; i++) {
+			Transform slot = citys.Find (string.Format ("City{0}", i));
+			if (slot != null)
+				slot.gameObject.SetActive (false);
+		}
 	}
 	
 	private void BtnEventOpenAidPanel()
@@ -332,12 +341,7 @@ public class UIAlliance_Abdicate : UIBase {
 				}
 			}
 		}
-		Transform citys = getChild (MemCityPopup.transform, "Citys");
-		for (int i=TempUserCasetle.Count; i<citys.childCount; i++) {
-			Transform slot = citys.Find (string.Format ("City{0}", i));
-			if (slot != null)
-				slot.gameObject.SetActive (false);
-		}
+		HideSpareCitySlots ();
 	}
 	
 
