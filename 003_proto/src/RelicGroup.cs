@@ -103,17 +103,17 @@ public class RelicGroup
     private void CheckTimer()
     {
         bool validity = Valid;
+        // Any earlier countdown is removed first, so repeated SetInfo calls never leave two
+        // timers writing to the same label, and an incomplete set keeps none.
+        if (_timerId != -1)
+        {
+            TimerMgr.Instance.RemoveTimer(_timerId);
+            _timerId = -1;
+        }
         if (validity)
         {
             // 装备了套装
             int leftTime = DataMgr.CurCastleInfo.RelicData.GetRelicGroupTime();
-            // Any earlier countdown is removed first, so repeated SetInfo calls never leave two
-            // timers writing to the same label.
-            if (_timerId != -1)
-            {
-                TimerMgr.Instance.RemoveTimer(_timerId);
-                _timerId = -1;
-            }
             if (_time)
                 _time.color = Color.white;
             // The arguments after the callback give a one-second repeat, so leftTime drops by one
@@ -144,11 +144,6 @@ public class RelicGroup
         }
         else
         {
-            if (_timerId != -1)
-            {
-                TimerMgr.Instance.RemoveTimer(_timerId);
-                _timerId = -1;
-            }
             if (_desc)
                 _desc.text = string.Empty;
             if (_time)
