@@ -176,12 +176,13 @@ public class UIEmail_System : Email_Base
             {
                 m_spr_Collect.spriteName = "Back_Zhanbao_WuJiaoXing01";
             }
+            // The relic panel shows only for a relic mail, which Init_Relic shows again.
+            getChild("DragPanel/Panel/Grid/Holy_intelligence").gameObject.SetActive(false);
             // Only system mails branch on sub-type. A sub-type not listed below fills no content
             // or attachments.
             if (m_cur_email_info.m_type == EmailType.system_email)
             {
                 getChild("Top_title/lbl_title").GetComponent<UILabel>().text = I18N.T("mail_1");
-                getChild("DragPanel/Panel/Grid/Holy_intelligence").gameObject.SetActive(false);
 
                 switch ((SystemMailNoticeType)m_cur_email_info.Email_Sub_Type)
                 {
@@ -210,14 +211,12 @@ public class UIEmail_System : Email_Base
             else if (m_cur_email_info.m_type == EmailType.league_notice)
             {
                 getChild("Top_title/lbl_title").GetComponent<UILabel>().text = I18N.T("mail_type_5");
-                getChild("DragPanel/Panel/Grid/Holy_intelligence").gameObject.SetActive(false);
                 Init_type_1();
                 InitResour();
             }
             else if (m_cur_email_info.m_type == EmailType.campaign_email)
             {
                 getChild("Top_title/lbl_title").GetComponent<UILabel>().text = I18N.T("mail_type_8");
-                getChild("DragPanel/Panel/Grid/Holy_intelligence").gameObject.SetActive(false);
                 Init_type_1();
                 InitResour();
             }
