@@ -2176,13 +2176,12 @@ public class UIMainMenu : UIBase
 
     IEnumerator TimeBarFinished(BaseBar bar)
     {
-        // Passed time is set to the full length, so the bar reads as complete. One frame is then
-        // yielded before the type-specific handling.
-        bar.PassSeds = bar.Seconds;
-
-
+        // One frame is yielded, then passed time is set to the full length, so the bar reads as
+        // complete for the type-specific handling. Set before the wait, the bar's own next tick
+        // would run past its end and reset it to idle (a research's tech cleared) first.
         yield return null;
 
+        bar.PassSeds = bar.Seconds;
         switch (bar.Type)
         {
             case TimeQueueType.Building:

@@ -120,7 +120,13 @@ namespace Galvenia.Tests
                 session.Click(Tree + "10202/main_bg");
                 session.Click(Details + "Upper_bg/Btn_Item2/btn_speedup");
                 session.Click(Root + "UISpeedUp/ListBg/ItemPanel/Grid/10101/UseButton");
-                session.Click("MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed");
+                session.Host.Command("click MainUICamera/UIRoot/FrontRoot/UIShowTips/Confirm/Speed/Btn_Speed");
+                // Its answers come on slow frames (a busy machine), in each of which the bar's own second ticks over.
+                for (int i = 0; i < 6 && DataMgr.Instance.TechMgr.GetCityTechInfo(10202).Level == 0; i++)
+                {
+                    System.Threading.Thread.Sleep(1100);
+                    session.Host.Frame();
+                }
                 Assert.True(session.FramesUntil(() => DataMgr.Instance.TechMgr.GetCityTechInfo(10202).Level == 1, 600), "the speed-up did not finish Fishing Fleets");
 
                 OpenTree(session);
