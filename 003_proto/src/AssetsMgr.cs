@@ -195,11 +195,7 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
 
                 if (bundleWWW.error == null)
                 {
-                    if (_mBundlesLoaded.ContainsKey(bundleName))
-                    {
-                        bundle = _mBundlesLoaded[bundleName];
-                    }
-                    else
+                    if (!_mBundlesLoaded.TryGetValue(bundleName, out bundle))
                     {
                         bundle = new BundleInstance(bundleWWW.assetBundle);
                         _mBundlesLoaded.Add(bundleName, bundle);
@@ -239,11 +235,7 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
 
                 if (bundleWWW.error == null)
                 {
-                    if (_mBundlesLoaded.ContainsKey(bundleName))
-                    {
-                        bundle = _mBundlesLoaded[bundleName];
-                    }
-                    else
+                    if (!_mBundlesLoaded.TryGetValue(bundleName, out bundle))
                     {
                         bundle = new BundleInstance(bundleWWW.assetBundle);
                         _mBundlesLoaded.Add(bundleName, bundle);
