@@ -227,12 +227,11 @@ public class SevenDayData
     public void SevenDaysGoalGetAwardResponse(byte[] msg)
     {
         s2c_seven_days_goal_get_response response = Serialize.Gamelogic_Deserialize<s2c_seven_days_goal_get_response>(msg);
+        // The queued entry for this reply is removed whether it succeeded or not.
+        List<ItemMgr.ItemStrByItemUse> awards = GetSevenDayAward[0];
+        GetSevenDayAward.RemoveAt(0);
         if (response.error_code == 0)
         {
-            // The queued entry for this reply is removed here, and an error reply removes it as
-            // well.
-            List<ItemMgr.ItemStrByItemUse> awards = GetSevenDayAward[0];
-            GetSevenDayAward.RemoveAt(0);
             UIMgr.Instance.ShowAward(awards);
             // The server day is 1-based and the list index is 0-based, so day 1 maps to index 0.
             int day = (int)response.day - 1;
@@ -274,7 +273,6 @@ public class SevenDayData
         }
         else
         {
-            GetSevenDayAward.RemoveAt(0);
             UIMgr.Instance.PopupServerErrorDialog(null, (int)response.error_code);
         }
     }
