@@ -86,15 +86,20 @@ public class RelicGroup
 
     public void SetDefault()
     {
+        RemoveTimer();
+        _time.text = I18N.T("relic_39");
+        _sun.SetDefault();
+        _moon.SetDefault();
+        _star.SetDefault();
+    }
+
+    private void RemoveTimer()
+    {
         if (_timerId != -1)
         {
             TimerMgr.Instance.RemoveTimer(_timerId);
             _timerId = -1;
         }
-        _time.text = I18N.T("relic_39");
-        _sun.SetDefault();
-        _moon.SetDefault();
-        _star.SetDefault();
     }
 
     /// <summary>
@@ -105,11 +110,7 @@ public class RelicGroup
         bool validity = Valid;
         // Any earlier countdown is removed first, so repeated SetInfo calls never leave two
         // timers writing to the same label, and an incomplete set keeps none.
-        if (_timerId != -1)
-        {
-            TimerMgr.Instance.RemoveTimer(_timerId);
-            _timerId = -1;
-        }
+        RemoveTimer();
         if (validity)
         {
             // 装备了套装
