@@ -69,7 +69,6 @@ public class MarchMgr : MonoBehaviour
 
     void DestroyEffOnTargetFunc(Vector3 AttackTarget)
     {
-        TempAttackTarget = AttackTarget;
         PendingAttackTargets.Enqueue(AttackTarget);
         // Effects are removed 10 seconds after the hit, giving the burning effect time to play.
         Invoke("DestroyOnTarget", 10);
@@ -77,10 +76,8 @@ public class MarchMgr : MonoBehaviour
 
     void DestroyOnTarget()
     {
-        if (PendingAttackTargets.Count > 0)
-        {
-            TempAttackTarget = PendingAttackTargets.Dequeue();
-        }
+        // Each hit queued one target and one call, so the oldest target is this call's.
+        TempAttackTarget = PendingAttackTargets.Dequeue();
         if (PosByShowEff.ContainsKey(TempAttackTarget))
         {
             foreach (var item in PosByShowEff[TempAttackTarget])
