@@ -222,14 +222,10 @@ public class UIEmail_TransRes : Email_Base
     {
         // The coordinate link jumps to the position shown on the label: the receiver's when the
         // current user sent the transfer, otherwise the sender's.
-        if (m_cur_email_info.Sender_id == DataMgr.Instance.UserData.UserId)
-        {
-            Goto_Linkaddress_Base(m_cur_email_info.Sender_K_Id, new Vctor2(m_cur_email_info.Receiver_x, m_cur_email_info.Receiver_y));
-        }
-        else
-        {
-            Goto_Linkaddress_Base(m_cur_email_info.Sender_K_Id, new Vctor2(m_cur_email_info.Sender_pox_x, m_cur_email_info.Sender_pox_y));
-        }
+        Vctor2 shown = m_cur_email_info.Sender_id == DataMgr.Instance.UserData.UserId
+            ? new Vctor2(m_cur_email_info.Receiver_x, m_cur_email_info.Receiver_y)
+            : new Vctor2(m_cur_email_info.Sender_pox_x, m_cur_email_info.Sender_pox_y);
+        Goto_Linkaddress_Base(m_cur_email_info.Sender_K_Id, shown);
     }
 
     private void Change_Langue(GameObject go)
