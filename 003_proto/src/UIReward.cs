@@ -177,21 +177,25 @@ public class UIReward : UIBase
     }
 
     /// <summary>
+    /// The render queue of the panel's first draw call, or 3020 when there is none yet.
+    /// </summary>
+    private int PanelRenderQueue()
+    {
+        List<UIDrawCall> drawcallList = SelfTrans.GetComponent<UIPanel>().drawCalls;
+        if (drawcallList.Count > 0)
+        {
+            return drawcallList[0].renderQueue;
+        }
+        return 3020;
+    }
+
+    /// <summary>
     /// Particles are drawn above the panel's first draw call (or 3020 when there is none yet), so
     /// the effects appear in front of the widgets.
     /// </summary>
     private void InitCurPanelRenderQueue()
     {
-        int queue;
-        List<UIDrawCall> drawcallList = SelfTrans.GetComponent<UIPanel>().drawCalls;
-        if (drawcallList.Count > 0)
-        {
-            queue = drawcallList[0].renderQueue;
-        } 
-        else
-        {
-            queue = 3020;
-        }
+        int queue = PanelRenderQueue();
 
         if (_curOpenPanel == 1)
         {
@@ -366,9 +370,7 @@ public class UIReward : UIBase
         getElement<UILabel>(_largeBtn.transform, "Label").text = I18N.T("research_16");
 
         _largeCity.SetActive(true);
-        // Like InitCurPanelRenderQueue, falls back to 3020 when there is no draw call yet.
-        List<UIDrawCall> cityDrawCalls = SelfTrans.GetComponent<UIPanel>().drawCalls;
-        int renderQueue = cityDrawCalls.Count > 0 ? cityDrawCalls[0].renderQueue : 3020;
+        int renderQueue = PanelRenderQueue();
         getChild(_largeCity.transform, "FX_Bullet").SetMaterialRenderQueue(renderQueue + 10);
         // Slots are named reward_1 to reward_3, so more than three items would find no slot.
         for (int i = 1; i <= reList.Count; i++)
@@ -416,8 +418,7 @@ public class UIReward : UIBase
         getElement<UILabel>(_largeBtn.transform, "Label").text = I18N.T("research_16");
         
         _largePlayer.SetActive(true);
-        List<UIDrawCall> playerDrawCalls = SelfTrans.GetComponent<UIPanel>().drawCalls;
-        int renderQueue = playerDrawCalls.Count > 0 ? playerDrawCalls[0].renderQueue : 3020;
+        int renderQueue = PanelRenderQueue();
         getChild(_largePlayer.transform, "FX_Column").SetMaterialRenderQueue(renderQueue + 10);
         Transform playerItem;
         for (int i = 1; i <= reList.Count; i++)
