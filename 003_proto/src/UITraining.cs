@@ -730,6 +730,8 @@ public class UITraining : UIBase
         var pics = _dicArmyNodel[_selArmyId];
         Log.DTag("train", "CenterOn:{0}", pics.name);
         _centerChild.CenterOn(pics);
+        _btnAViewLeft.gameObject.SetActive(_curAmryIndex > 0);
+        _btnAViewRight.gameObject.SetActive(_curAmryIndex < _maxAmryIndex);
 
         _btnGoDetail.gameObject.SetActive(true);
         _btnGoTraining.gameObject.SetActive(false);
@@ -1489,14 +1491,16 @@ public class UITraining : UIBase
 
     private void UpdateInfo()
     {
-        // When the index is 0, only the left arrow is touched, and at the end only the right arrow
-        // is touched. The opposite arrow keeps whatever state it had before.
+        // When the index is 0, the left arrow is hidden, and at the end the right arrow is hidden.
+        // The opposite arrow is shown only if there is a unit on that side.
         if (_curAmryIndex == 0)
         {
             _btnAViewLeft.gameObject.SetActive(false);
+            _btnAViewRight.gameObject.SetActive(_curAmryIndex < _maxAmryIndex);
         }
         else if (_curAmryIndex == _maxAmryIndex)
         {
+            _btnAViewLeft.gameObject.SetActive(true);
             _btnAViewRight.gameObject.SetActive(false);
         }
         else

@@ -60,6 +60,9 @@ namespace Galvenia.Tests
                 session.Click(Training + "Training/Btn_Return");
                 session.Click(Kinds + "10003", 60);
                 Assert.Equal("Knight", Text(Training + "Training/FrontPanel/lbl_Name"));
+                // The last kind: an arrow to the kind before it, none to a kind after it.
+                Assert.NotNull(GameObject.Find(Training + "Training/FrontPanel/Btn_Left"));
+                Assert.Null(GameObject.Find(Training + "Training/FrontPanel/Btn_Right"));
                 session.Host.Command("type " + Training + "Training/ResInfo/NumSlider/spr_Input 50");
                 session.Host.Frames(5);
                 Assert.Equal("5", Input(Training + "Training/ResInfo/NumSlider/spr_Input"));
