@@ -217,7 +217,7 @@ public class UITransportRes : UIBase
             // If totalNum is 0, this divides by zero; the row is disabled when the owned amount
             // shows "0".
             slider.value = (float)num / totalNum;
-            input.value = num.ToString("N0");
+            input.value = num.ToString();
             _mCurCountList[id] = num;
         }
     }
