@@ -28,6 +28,11 @@ public class UIUseMultiItem : MonoBehaviour {
         gameObject.SetActive(false);
     }
 
+    void OnEnable()
+    {
+        this.UseButton.transform.collider.enabled = true;
+    }
+
     /// <summary>
     /// Called before showing; it starts the input at the full owned count, which also fires
     /// OnInputChange and moves the slider to 1.
@@ -141,8 +146,8 @@ public class UIUseMultiItem : MonoBehaviour {
         if (ItemMgr.Instance.AttainItemLv(ItemMgr.Instance.CurrentUesItemID))
         {
           ItemMgr.Instance.UseItem_Request(ItemMgr.Instance.CurrentUesItemID, this.CurSelectCount, "{}");
-          // The button stays disabled until NotifyItemUpdataFunc re-enables it, which blocks
-          // duplicate requests.
+          // The button stays disabled until NotifyItemUpdataFunc re-enables it or the picker is
+          // opened again, which blocks duplicate requests.
           this.UseButton.transform.collider.enabled = false;
         }
         else
