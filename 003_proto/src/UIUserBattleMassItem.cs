@@ -27,6 +27,7 @@ public class UIUserBattleMassItem : UIBase {
     UISprite itemIcomBox;
     readonly string UIAssetName = "Select_acceleratorPOP";
     int selectItmeNum;
+    int selectItemId;
     private BattleMassMessage massMessage;
 
     float itemMarchTimer;
@@ -130,6 +131,7 @@ public class UIUserBattleMassItem : UIBase {
         // itemLastMarchTime as they were.
         sure.onClick.Add(new EventDelegate(() =>
         {
+            BattleMassDataMgr.Instance.ItemBattleMass.itemId = selectItemId;
             BattleMassDataMgr.Instance.ItemBattleMass.userItemNum = selectItmeNum;
             BattleMassDataMgr.Instance.itemLastMarchTime = itemMarchTimer;
             EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventConst.Mass, true));
@@ -174,6 +176,7 @@ public class UIUserBattleMassItem : UIBase {
         // Reset before building the list. CreateAddSpeedItem then reloads the confirmed count for
         // the previously chosen item.
         selectItmeNum = 0;
+        selectItemId = BattleMassDataMgr.Instance.ItemBattleMass.itemId;
         CreateAddSpeedItem();
     }
 
@@ -230,10 +233,10 @@ public class UIUserBattleMassItem : UIBase {
                     // Only one item type can be selected at a time. A click is ignored while
                     // another item holds the selection or when the count already equals what the
                     // player owns.
-                    if(BattleMassDataMgr.Instance.ItemBattleMass.itemId != 0 &&
-                        BattleMassDataMgr.Instance.ItemBattleMass.itemId != itemId || selectItmeNum >= itemNum)
+                    if(selectItemId != 0 &&
+                        selectItemId != itemId || selectItmeNum >= itemNum)
                         return;
-                    BattleMassDataMgr.Instance.ItemBattleMass.itemId = itemId;
+                    selectItemId = itemId;
                     selectItmeNum++;
                     ComputeMarchTime(selectItmeNum, itemId);
                     itemName.text = selectItmeNum.ToString();
@@ -242,15 +245,15 @@ public class UIUserBattleMassItem : UIBase {
 
                 subButton.onClick.Add(new EventDelegate(() =>
                 {
-                    if (BattleMassDataMgr.Instance.ItemBattleMass.itemId != 0 &&
-                        BattleMassDataMgr.Instance.ItemBattleMass.itemId != itemId || selectItmeNum < 0)
+                    if (selectItemId != 0 &&
+                        selectItemId != itemId || selectItmeNum < 0)
                         return;
-                    // When the count reaches 0, the selection is released through itemId = 0 so
+                    // When the count reaches 0, the selection is released through selectItemId = 0 so
                     // that another item type can be chosen.
                     selectItmeNum--;
                     if (selectItmeNum <= 0)
                     {
-                        BattleMassDataMgr.Instance.ItemBattleMass.itemId = 0;
+                        selectItemId = 0;
                         selectItmeNum = 0;
                     }
                     ComputeMarchTime(selectItmeNum, itemId);

@@ -8,7 +8,7 @@ namespace Galvenia.Tests
     /// <summary>
     /// A rally on another lord's castle from the kingdom map: a lord of an alliance picks the rally's
     /// time and troops, and the rally screen lists the leader's march with its troops and time; an
-    /// ally's rally from the alliance's war screen, joined with the troops it can take.
+    /// ally's rally from the alliance's war screen, joined with the troops it can take and a speed-up item.
     /// </summary>
     public class RallyTests
     {
@@ -100,6 +100,20 @@ namespace Galvenia.Tests
                 session.Host.Command("type " + Input.Replace("/101/", "/201/") + "90");
                 session.Host.Frames(10);
                 Assert.Equal("90/", Text(Root + "UImarchPrepare/Top/Number/curNum"));
+
+                // A speed-up item picked and the picker closed unconfirmed: opened again, the other item
+                // can be picked, and its count is what the join takes.
+                const string Prop = Root + "UImarchPrepare/Mid/hereItemPos/battleMass/Btn_prop";
+                const string Items = Root + "UIUserBattleMassItem/POP_bg/Mid_info/itemScroll/grid/item(Clone)";
+                session.Click(Prop, 60);
+                session.Click(Items + "/Icon_abb", 10);
+                session.Click(Root + "UIUserBattleMassItem/POP_bg/Bottom_btn/close", 30);
+                session.Click(Prop, 60);
+                session.Click(Items + "[2]/Icon_abb", 10);
+                Assert.Equal("1", Player.Host.FindPath(Items + "[2]/Icon_kuang/Lbl_num").GetComponent<UILabel>().text);
+                session.Click(Root + "UIUserBattleMassItem/POP_bg/Bottom_btn/sure", 30);
+                Assert.Equal(43102, BattleMassDataMgr.Instance.ItemBattleMass.itemId);
+                Assert.Equal(1, BattleMassDataMgr.Instance.ItemBattleMass.userItemNum);
                 session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
                 Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
                 // The lord's march to the leader's castle takes a march line.
