@@ -106,9 +106,9 @@ public class UIVipInterface : UIBase
         cuInfo.text = string.Format("{0}:{1}",I18N.T("vip_continuous_login"),DataMgr.Instance.UserData.ContinueLoginTime);
         UILabel rewardInfo = getElement<UILabel>("vipTop/integral/rewardInfo");
         // ContinueLoginTime picks the row for tomorrow's reward and is clamped to the last row. A
-        // value of 0 gives index -1.
+        // value of 0 uses the first row.
         int index = DataMgr.Instance.UserData.ContinueLoginTime < DataMgr.Instance.VipJsonData.Count
-            ? (int)DataMgr.Instance.UserData.ContinueLoginTime - 1
+            ? Math.Max(0, (int)DataMgr.Instance.UserData.ContinueLoginTime - 1)
             : DataMgr.Instance.VipJsonData.Count - 1;
         rewardInfo.text = string.Format("{0}:{1}",I18N.T("vip_next_day"),DataMgr.Instance.VipJsonData[index]["value"]);
         UILabel useTxt = getElement<UILabel>("vipTop/integral/usreItem/label");

@@ -188,6 +188,19 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void VipPageOfALordWithNoLoginDaysShowsTomorrowsPointsOfTheFirstDay()
+        {
+            // The server's attributes hold no continuous login days.
+            using (var session = new GameSession("vipnew", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"])
+                .First(a => (int)a["fieldType"] == 34)["int64value"] = 0))
+            {
+                session.Click(Root + "UIMainMenu/Top/HidePartail/VIP");
+                Assert.Equal(I18N.T("vip_continuous_login") + ":0", Text("UIVipInterface/vipTop/integral/cuInfo"));
+                Assert.Equal(I18N.T("vip_next_day") + ":100", Text("UIVipInterface/vipTop/integral/rewardInfo"));
+            }
+        }
+
+        [Fact]
         public void PrivilegeDetailsFromTheGoldShopListTheLooksOfTheLevelAndOfTheNext()
         {
             // The server's attributes hold privilege level 2 and 1500 of its exp.
