@@ -76,8 +76,13 @@ public class UIWorldMap : UIBase
         {
             return;
         }
-        // The input is parsed directly; text that is not an integer will throw here.
-        int _kindomID = int.Parse(m_Search_Input.value);
+        // The input is parsed directly; text that is not an integer is treated as an unknown kingdom.
+        int _kindomID;
+        if (!int.TryParse(m_Search_Input.value, out _kindomID))
+        {
+            UIMgr.Instance.AddMainUINotify(I18N.T("country_exterior_11"), false);
+            return;
+        }
         if (WorldSceneMgr.Instance.Dic_kindom_info.ContainsKey(_kindomID))
         {
             // Only state 1 lets the player go to the kingdom; the other states show notice 08.
