@@ -632,8 +632,8 @@ public class UiCasino : UIBase
         else if (_rewards.Count == 10)
             {
             _compass.OnRotateComplete = this.RotateTenComplete;
-            RotateTen();
             _light.Start();
+            RotateTen();
         }
         else
         {
@@ -651,7 +651,7 @@ public class UiCasino : UIBase
     /// <summary>
     /// Skips rewards missing from the wheel by moving them straight into _list, then starts one
     /// rotation for the first reward that is found. If all remaining rewards are missing, nothing
-    /// rotates and the completion callback never fires, so the results are not shown. Always
+    /// rotates, so the collected results are shown at once and the busy state is cleared. Always
     /// returns false.
     /// </summary>
     private bool RotateTen ()
@@ -671,6 +671,13 @@ public class UiCasino : UIBase
                 _compass.Rotate(index, 0.75f);
                 break;
             }
+        }
+
+        if (_rewards.Count == 0)
+        {
+            ShowRewards(_list);
+            _rewards = null;
+            _light.Stop();
         }
 
         return false;

@@ -289,6 +289,25 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void CasinoTenSpinsWhosePrizesAreNotOnTheWheelShowThemAtOnce()
+        {
+            // Privilege 4 allows ten spins; the server's ten prizes are none of the wheel's.
+            using (var session = new GameSession("highroller", state =>
+            {
+                ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(JObject.Parse("{'fieldType': 40, 'int32value': 4}"));
+                state["responses"]["s2c_casino_lottory_response"]["item_list"] = new JArray(Enumerable.Range(1, 10).Select(n =>
+                    JObject.Parse("{'item_type': 'item', 'item_id': 13002, 'item_num': " + n + "}")));
+            }))
+            {
+                session.Click("MainCity_2.0/Random/Casino");
+                session.Click(Root + "UiCasino/Btn_all/Btn_ten", 60);
+                UIData won = UIMgr.Instance.GetPage(EUIPage.UI_Get_LiveNessBox2);
+                Assert.NotNull(won);
+                Assert.Contains(won.UIGo.GetComponentsInChildren<UILabel>(true), l => l.text == "+10");
+            }
+        }
+
+        [Fact]
         public void MagicBoxesFromTheTowerOpenTheFreeBoxOnceButNotAnUnfinishedLegendaryOne()
         {
             using (var session = new GameSession("boxer"))
