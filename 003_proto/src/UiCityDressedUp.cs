@@ -73,8 +73,11 @@ public class UiCityDressedUp : UIBase
         var btnLabel = getElement<UILabel>("Bottom/Btn_jihuo/Lbl_Name");
         _limit = getElement<UILabel>("Bottom/limit_bg/limit");
         btnLabel.text = I18N.T("city_face_6");//激活
-        // This indexes _ids[_curSelectIndex] directly, so an empty _ids list fails here.
-        InitTop(_ids[_curSelectIndex]);
+        // The top area is filled only when _ids holds the selected index.
+        if (_curSelectIndex < _ids.Count)
+        {
+            InitTop(_ids[_curSelectIndex]);
+        }
         InitCenter();
         InitBottom(_curFaceId);
     }
