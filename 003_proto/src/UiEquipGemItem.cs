@@ -107,6 +107,8 @@ public class UiEquipGemItem
                 }
                 else
                 {
+                    _icon.spriteName = string.Empty;
+                    _qua.spriteName = string.Empty;
                     _box.SetActive(true);
                 }
                 UIEventListener.Get(_icon).onClick = ClickIcon;

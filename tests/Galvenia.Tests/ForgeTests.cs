@@ -252,6 +252,8 @@ namespace Galvenia.Tests
                 session.Click(Pop + "Btn2", 0);
                 Assert.True(session.FramesUntil(() => Notified("forge_76")), "the removal is not reported");
                 Assert.True(session.FramesUntil(() => ForgeDataMgr.Instance.GetEquip(501).GetExtendData().Infos.Count == 0), "the gem is still in its hole");
+                // The emptied hole no longer shows the gem's picture.
+                Assert.Equal(string.Empty, GameObject.Find(Inlay + "Mid/gem/Jewel_Grid/Jewel_1/icon").GetComponent<UISprite>().spriteName);
             }
         }
 
