@@ -77,6 +77,10 @@ public class UiMagicWorkShopMaterial : UIBase
         /// </summary>
         public void LateUpdate()
         {
+            if (_btnBuy == null)
+            {
+                return;
+            }
             if (DataMgr.CurCastleInfo.CanMakeMaterial() <= 0)
             {
                 _btnBuy.isEnabled = true;
