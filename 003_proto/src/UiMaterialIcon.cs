@@ -33,7 +33,7 @@ public class UiMaterialIcon
 		// has a Box child.
 		_sprCon = _finder.GetElement<UISprite>(info.sprite_name);
 		_sprConBox = _finder.GetElement<UISprite>(string.Format("{0}/{1}", info.sprite_name, "Box"));
-		_sprCon.gameObject.SetActive(true);
+		if (_sprCon != null) _sprCon.gameObject.SetActive(true);
 		// The spr_magic icon is static and needs no config lookup.
 		if (info.sprite_name == "spr_magic")
 		{
