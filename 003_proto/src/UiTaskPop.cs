@@ -172,6 +172,7 @@ public class UiTaskPop : UIBase
         var lblStart = getElement<UILabel>(btnStart.transform, "lbl_Start");
         lblStart.text = I18N.T("task_daily_5");
         btnStart.gameObject.SetActive(false);
+        btnStart.isEnabled = true;
         if (data.taskState == TaskData.TASK_STATE_WAIT && _userId == DataMgr.Instance.UserData.UserId)
         {
             // If a different task is already in progress the start button shows but is disabled;
