@@ -113,10 +113,8 @@ public static class FGetTableValue {
     /// <returns></returns>
     public static string Get_Barbarian_camp_Icon(string _id)
     {
-        // Returns the same formatted name as Get_Barbarian_camp_Name(string), not an icon field.
-        string name_Key = ConfigMgr.Instance.getValue(_id, "key_name", "map_barbarian_camp", true);
-        string _level = ConfigMgr.Instance.getValue(_id, "level", "map_barbarian_camp", true);
-        return string.Format(I18N.T(name_Key), _level);
+        // Returns the icon field of the camp row.
+        return ConfigMgr.Instance.getValue(_id, "icon", "map_barbarian_camp", true);
     }
 
     //用户头像信息
