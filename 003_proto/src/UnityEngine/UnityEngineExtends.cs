@@ -773,14 +773,16 @@ namespace UnityEngine
         public static string Remove_string_Beteen(string _str, string charS, string charE)
         {
             var tmpStr = _str.Clone() as string;
-            // Pairs are removed left to right. If the first end marker comes before the first
-            // start marker, Remove gets a negative length and throws.
+            // Pairs are removed left to right. End markers before the first start marker are
+            // kept, and a start marker with no end marker after it stops the removal.
             while (tmpStr.Contains(charS) && tmpStr.Contains(charE))
             {
                 // Only the first character of each marker is used, so multi-character markers
                 // match on their first character only.
                 int s = tmpStr.IndexOf(charS.ToCharArray()[0]);
-                int l = tmpStr.IndexOf(charE.ToCharArray()[0]);
+                int l = tmpStr.IndexOf(charE.ToCharArray()[0], s);
+                if (l < 0)
+                    break;
                 tmpStr = tmpStr.Remove(s, l - s + 1);
             }
             return tmpStr;
