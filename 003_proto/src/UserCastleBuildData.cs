@@ -117,9 +117,8 @@ public class UserCastleBuildData
     {
         if (CityLands.ContainsKey(landId))
         {
-            // The passed info is not used; the land is replaced with an empty CityLandInfo.
-            CityLandInfo cityLandInfo=new CityLandInfo();
-            CityLands[landId]= cityLandInfo;
+            // The land's building is replaced with the passed info.
+            CityLands[landId].UpdateBuildInfo(info);
         }
     }
     /// <summary>
