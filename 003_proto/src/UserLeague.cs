@@ -414,8 +414,8 @@ public class UserLeague : UiMonoClazz
         SetText(noButton.transform, "Lbl", I18N.T("alliance_6"));
         SetButtonClickEvent(noButton, new EventDelegate.Callback(ClickNo));
 
-        // The inviter label is filled from the alliance name.
-        var inviterName = league.LeagueName;
+        // The inviter label is filled from the inviting player's name.
+        var inviterName = league.InvitePlayerName;
         GetElement<UILabel>(tr, "lbl_InvitorName").text = string.Format(I18N.T("alliance_3_1"), inviterName);
         // Names are cut to 12 characters with "..." appended so the row layout holds.
         var leagueName = UnityEngine.UnityEngineExtends.GetStr(league.LeagueName, 12, "...");

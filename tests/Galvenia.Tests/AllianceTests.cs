@@ -81,5 +81,26 @@ namespace Galvenia.Tests
                 Assert.Equal("[MNW]Moonwatch", GameSession.Text("UIAllianceMain/AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName"));
             }
         }
+
+        [Fact]
+        public void AnInvitationNamesThePlayerWhoInvitedAndTheAlliancesName()
+        {
+            // An alliance whose leader is not the member who invited; its name has a closing bracket before an opening one.
+            using (var session = new GameSession("invitee", state =>
+            {
+                JObject offered = (JObject)state["responses"]["s2c_league_random_leagueList_response"]["league_data_list"][0];
+                state["responses"]["s2c_league_invite_list_response"] = new JObject(new JProperty("league_list", new JArray(new JObject(
+                    new JProperty("league_id", 7002), new JProperty("league_name", "Wolves]of[North"), new JProperty("leader_name", "Aldric"),
+                    new JProperty("league_tag", "WLF"), new JProperty("invit_name", "Odo"), new JProperty("cur_count", 5),
+                    new JProperty("max_count", 50), new JProperty("league_language", 1), new JProperty("league_power", 1000),
+                    new JProperty("league_emblem", offered["league_emblem"])))));
+            }))
+            {
+                session.Click("MainUICamera/UIRoot/Root/UIMainMenu/Bottom/Btns/btn_Alliance", 60);
+                const string Row = Screen + "/Panels/InvitePanel/ScrollView/Grid/7002/";
+                Assert.Equal("Invited by: Odo", GameSession.Text(Row + "lbl_InvitorName"));
+                Assert.Equal("[WLF]Wolves]of[No...", GameSession.Text(Row + "lbl_Name"));
+            }
+        }
     }
 }
