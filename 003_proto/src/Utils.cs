@@ -342,7 +342,7 @@ public static class Utils
                 mBg.width -= 10;
                 mBg.spriteName = quality;
 
-                Transform t = _lbl.InstantiateObj();
+                Transform t = _lbl != null ? _lbl.InstantiateObj() : null;
                 if (!t)
                 {
                     Log.ETag("item", "CreateItemCount _lbl ins fail");
@@ -436,7 +436,7 @@ public static class Utils
                 mBg.topAnchor.Set(0, 20 * scaleY);
                 mBg.updateAnchors = UIRect.AnchorUpdate.OnStart;
 
-                Transform t = _lbl.transform.InstantiateObj();
+                Transform t = _lbl != null ? _lbl.transform.InstantiateObj() : null;
                 if (!t)
                 {
                     Log.ETag("item", "CreateItemCount _lbl ins fail");
