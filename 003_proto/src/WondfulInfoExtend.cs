@@ -20,6 +20,7 @@ jd["need_data"] = obj.need_data;
 jd["get_reward"] = obj.get_reward;
 
 JsonData jd_reward2 = new JsonData();
+jd_reward2.SetJsonType(JsonType.Array);
 foreach (proto.new_message.Reward_Item_Data val in  obj.reward2){
 // Each reward is parsed back from its string form so it nests as an object.
 jd_reward2.Add(JsonMapper.ToObject(val.ToJson()));
