@@ -212,9 +212,9 @@ public class WorkShopMgr
         var buildInfo = castleInfo.BuildData.CityLands[landId].Build;
         var type = (BuildingType)int.Parse(ConfigMgr.Instance.getValue(buildId, "buildingtype", "city_building"));
 
-        // Matches on type alone, so a second building of a type already held updates the first
-        // object instead of adding another.
-        var obj = _resObjs.Find(item => item.Type == type);
+        // Matches on the land id, so an object already held for this land is updated and a new
+        // building on another land gets its own object.
+        var obj = _resObjs.Find(item => item.landID == landId);
         if (obj != null)
         {
             obj.BuildInfo = buildInfo;

@@ -482,6 +482,26 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void ASecondFarmGetsItsOwnGatherIconAndTheCollectionClearsBoth()
+        {
+            using (var session = Start("twofarms"))
+            {
+                Assert.True(session.FramesUntil(() => GatherTips().Length == 2, 300), "no gather icons");
+                // A second farm on the outer land 6, built at once.
+                session.Click(Land + "6");
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/2001");
+                session.Click(Root + "UIBuildingPop/Build/CanBuild/btn_ImmBuild", 20);
+                Assert.Equal(2001, LandInfo(6).Build.BuildID);
+                Assert.True(session.FramesUntil(() => GatherTips().Length == 3, 300), "no gather icon over the new farm");
+                Assert.Equal(new[] { "Btn_shouqu6", "Btn_shouqu5", "Btn_shouqu6" }, GatherTips());
+
+                // Collecting the food takes both farms' icons away; the lumber mill's stays.
+                session.Click("MainUICamera/UIRoot/SceneTag/CityLvTag/ResObjTip", 60);
+                Assert.Equal(new[] { "Btn_shouqu5" }, GatherTips());
+            }
+        }
+
+        [Fact]
         public void TheCastlesCityInfoShowsTheTownHallWithTheCitysBuildings()
         {
             using (var session = Start("mayor"))
