@@ -319,7 +319,7 @@ public class WorldSceneMgr : MonoBehaviour
             newcontPosY = newarearY + change;
 
 
-            oldCotPosX = oldarearX - j;
+            oldCotPosX = newarearX - j;
             oldCotPosY = oldarearY - change;
 
             changeContPosition(newcontPosX, newcontPosY, oldCotPosX, oldCotPosY);
