@@ -13,8 +13,9 @@ public static class c2s_op_mail_requestExtend  {
         if (null != obj)
         {
             jsonData["op"] = (long)obj.op;    //int to long
-            // If mail is empty, the node stays untyped rather than becoming an array.
+            // The node is typed as an array so an empty mail list is written as [].
             JsonData mailJd = new JsonData();
+            mailJd.SetJsonType(JsonType.Array);
             foreach (string item in obj.mail)
             {
                 // Each mail key string is added as it is.
