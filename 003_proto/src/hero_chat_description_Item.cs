@@ -64,8 +64,8 @@ public class ChatLabel :UILabel
         {
             m_spriteList.Add(data);
             string left = str.Substring(0, data.end_index);
-            // left keeps the code itself. GenEmotionLabel swaps it for blanks and stores the
-            // result in m_newEmotionText before right is appended.
+            // left keeps the code itself. GenEmotionLabel swaps it for blanks (or drops it when no
+            // sprite can be made) and stores the result in m_newEmotionText before right is appended.
             string right = str.Substring(data.end_index);
             GenEmotionLabel(data, left);
             m_newEmotionText += right;
@@ -80,7 +80,12 @@ public class ChatLabel :UILabel
     void GenEmotionLabel(EmotionData emoData, string tramString)
     {
         var go = CreateEmotionSprite(emoData);
-        if (!go) return;
+        if (!go)
+        {
+            m_spriteList.RemoveAt(m_spriteList.Count - 1);
+            m_newEmotionText = tramString.Substring(0, emoData.start_index);
+            return;
+        }
         float width =
             NGUIMath.CalculateRelativeWidgetBounds(gameObject.transform, go.transform, true, true).size.x /
             go.transform.localScale.x;         //计算sprite宽
