@@ -85,6 +85,7 @@ public class mDropDownPanel : MonoBehaviour
 
         if (count > 0)
         {
+            viewPanel.gameObject.SetActive(true);
             // Two or fewer items need no fold, so the panel sizes to fit and the button and count
             // are hidden.
             if (count <= 2)
