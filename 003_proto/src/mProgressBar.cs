@@ -385,7 +385,7 @@ public class mProgressBar : UiMono
         }
         else
         {
-            Log.I("progressbar","断线重连，BarID:{0},BarType:{1}",Bar_Value.BarId,Bar_Value.Type);
+            Log.I("progressbar","断线重连，BarID:{0},BarType:{1}",Bar_Value != null ? Bar_Value.BarId : 0,Bar_Value != null ? (object)Bar_Value.Type : null);
         }
     }
 

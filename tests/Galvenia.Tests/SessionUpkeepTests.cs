@@ -171,5 +171,38 @@ namespace Galvenia.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AServerBackWithinTheRetriesIsRejoinedAndAskedForTheCastleWithTheEnergyPageOpen()
+        {
+            using (var session = new GameSession("recharger"))
+            {
+                // The energy page's bar counts points, with no queue behind it.
+                session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
+                session.Click(Root + "UIHeroList/ProgressBarItem/Add", 60);
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp));
+
+                var logged = CaptureLog();
+                int port = session.Server.Port;
+                session.Server.Stop();
+                session.Host.Frames(20);
+                GameServer.Server again = new GameServer.Server(port, session.StatePath);
+                again.Output = s => { };
+                again.Start();
+                try
+                {
+                    // The client's first retry finds the server and logs in again in the same game.
+                    GameMgr before = session.Host.Game;
+                    Assert.True(session.FramesUntil(() => { lock (logged) return logged.Exists(s => s.Contains("req:MSG_ID_Login_Game_Request")); }), "no new login");
+                    session.Host.Frames(30);
+                    Assert.Same(before, session.Host.Game);
+                    lock (logged) Assert.Contains(logged, s => s.Contains("req:MSG_ID_SwitchCastle_Request"));
+                }
+                finally
+                {
+                    again.Stop();
+                }
+            }
+        }
     }
 }
