@@ -9,6 +9,7 @@ public static class magic_card_listExtend
     if (obj != null)
     {
       LitJson.JsonData card_listJson = new LitJson.JsonData();
+      card_listJson.SetJsonType(LitJson.JsonType.Array);
       foreach (var card_list in obj.card_list)
       {
         // Each card is serialised, then parsed back, so the array holds nested objects rather than
