@@ -425,6 +425,11 @@ public class UiChangeHeroEquip : UIBase
             }
             return true;
         });
+        if (CurrentSelectEquip != null)
+        {
+            var previous = CurrentSelectEquip;
+            CurrentSelectEquip = _equipIconGroup.Find(i => i.EquipItemInstId == previous.EquipItemInstId);
+        }
         // If no item is selected yet, the first entry is chosen; that is the worn item when one
         // exists, else the first bag item.
         if (equipitme.IsEquipInAvata != 0)
