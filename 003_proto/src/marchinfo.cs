@@ -275,6 +275,7 @@ public class marchinfo
         info["march_color"] = march_color;
 
         JsonData Aarray = new JsonData();
+        Aarray.SetJsonType(JsonType.Array);
         if (Alist != null && Alist.Count > 0)
         {
             for (int i = 0; i < Alist.Count; i++)
@@ -292,6 +293,7 @@ public class marchinfo
         info["alist"] = Aarray;
 
         JsonData Rarray = new JsonData();
+        Rarray.SetJsonType(JsonType.Array);
         if (Rlist != null && Rlist.Count > 0)
         {
             for (int i = 0; i < Rlist.Count; i++)
