@@ -11,6 +11,7 @@ public static class player_casino_infoExtend
       jsonObj["free_count"] = obj.free_count;
       jsonObj["casino_level"] = obj.casino_level;
       LitJson.JsonData item_listJson = new LitJson.JsonData();
+      item_listJson.SetJsonType(LitJson.JsonType.Array);
       foreach (var item_list in obj.item_list)
       {
         // The round trip through text and ToObject turns each reward into a nested object instead
