@@ -32,6 +32,7 @@ namespace proto.new_message
 			{
 				jsonData["city_id"] = obj.city_id;
 				LitJson.JsonData attr_nameList = new LitJson.JsonData();
+				attr_nameList.SetJsonType(LitJson.JsonType.Array);
 				// A null attr_name throws here. An empty list still produces an array with no
 				// elements.
 				foreach (var v in obj.attr_name)
