@@ -48,6 +48,7 @@ namespace proto.new_message
 				jsonData["city_id"] = obj.city_id;
 				jsonData["build_id"] = obj.build_id;
 				LitJson.JsonData attr_singleList = new LitJson.JsonData();
+				attr_singleList.SetJsonType(LitJson.JsonType.Array);
 				// A null attr_single throws before attr_total is read. An empty list is still sent
 				// as an array with no elements.
 				foreach (var v in obj.attr_single)
@@ -56,6 +57,7 @@ namespace proto.new_message
 				}
 				jsonData["attr_single"] = attr_singleList;
 				LitJson.JsonData attr_totalList = new LitJson.JsonData();
+				attr_totalList.SetJsonType(LitJson.JsonType.Array);
 				// A null attr_total also throws. It is read only after attr_single has been
 				// written.
 				foreach (var v in obj.attr_total)
