@@ -26,6 +26,7 @@ namespace proto.new_message
 			if (obj != null)
 			{
 				LitJson.JsonData guidList = new LitJson.JsonData();
+				guidList.SetJsonType(LitJson.JsonType.Array);
 				// A null guid list throws here. Duplicate guids are sent as they are.
 				foreach (var v in obj.guid)
 				{
