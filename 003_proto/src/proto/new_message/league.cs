@@ -62,11 +62,11 @@ namespace proto.new_message
 
 
         /// <summary>
-        /// Returning null means no extension storage is kept. Fields with tags this class does not
-        /// know are dropped on read and are not echoed back if the object is serialized again.
+        /// Fields with tags this class does not know go to a throwaway store on read, so they are
+        /// dropped and are not echoed back if the object is serialized again.
         /// </summary>
         global::ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-            => null;
+            => createIfMissing ? new global::ProtoBuf.BufferExtension() : null;
     }
 
     /// <summary>
