@@ -32,10 +32,10 @@ namespace proto.new_message {
     #endregion
 
     /// <summary>
-    /// Extensions are not kept: returning null means unknown fields are dropped on read and never
-    /// written back.
+    /// Extensions are not kept: unknown fields go to a throwaway store on read, so they are dropped
+    /// and never written back.
     /// </summary>
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-    { return null; }
+    { return createIfMissing ? new global::ProtoBuf.BufferExtension() : null; }
   }
 }
