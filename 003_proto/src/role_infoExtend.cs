@@ -8,8 +8,8 @@ public static class role_infoExtend
     var jsonObj = new LitJson.JsonData();
     if (obj != null)
     {
-      // The role id passes through double, so values above 2^53 lose their low digits.
-      jsonObj["role_id"] = (double)obj.role_id;
+      // The role id is cast to long so every digit of the 64-bit value is kept.
+      jsonObj["role_id"] = (long)obj.role_id;
       jsonObj["role_name"] = obj.role_name;
       // The casts to long route these fields through a conversion LitJson supports.
       jsonObj["kingdom"] = (long)obj.kingdom;
