@@ -10,9 +10,10 @@ public static class s2c_league_apply_list_responseExtend
         {
             ld["error_code"] = obj.error_code;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Every element is serialized to text and reparsed, which costs one parse per entry.
-            // An empty list leaves item_0 without an array type.
+            // An empty list still yields an empty array.
             foreach (proto.new_message.league_apply_info iterator_0 in obj.apply_list)
             {
                 item_0.Add(LitJson.JsonMapper.ToObject(iterator_0.ToJson()));
