@@ -11,6 +11,7 @@ public static class s2c_league_attr_response_ntfExtend
             // Cast to long because JsonData has no implicit conversion for the field's own type.
             ld["league_id"] = (long)obj.league_id;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Each attr_info becomes an object tree through a text round trip. With no attributes,
             // Add is never called on item_0.
