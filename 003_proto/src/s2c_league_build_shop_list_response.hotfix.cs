@@ -12,9 +12,10 @@ public static class s2c_league_build_shop_list_responseExtend
             // left_time is assigned as is, so its type must be one JsonData accepts implicitly.
             ld["left_time"] = obj.left_time;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Items are reparsed from their own JSON text so the output nests objects. Zero items
-            // means item_0 is never turned into an array here.
+            // leaves item_0 as an empty array.
             foreach (proto.new_message.shop_item iterator_0 in obj.item_list)
             {
                 item_0.Add(LitJson.JsonMapper.ToObject(iterator_0.ToJson()));
