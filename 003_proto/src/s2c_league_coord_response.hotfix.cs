@@ -10,9 +10,10 @@ public static class s2c_league_coord_responseExtend
         {
             ld["error_code"] = obj.error_code;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Each coordinate entry goes through ToJson and back to an object tree. An empty list
-            // leaves item_0 untyped.
+            // leaves item_0 an empty array.
             foreach (proto.new_message.league_coord_info iterator_0 in obj.coord_list)
             {
                 item_0.Add(LitJson.JsonMapper.ToObject(iterator_0.ToJson()));
