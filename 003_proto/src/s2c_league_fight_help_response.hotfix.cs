@@ -9,9 +9,10 @@ public static class s2c_league_fight_help_responseExtend
         if (obj != null)
         {
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Records are reparsed from their own JSON so the array holds objects. With no
-            // records, item_0 gets no array type here.
+            // records, item_0 stays an empty array.
             foreach (proto.new_message.LeagueFailedHelp iterator_0 in obj.help_record)
             {
                 item_0.Add(LitJson.JsonMapper.ToObject(iterator_0.ToJson()));
