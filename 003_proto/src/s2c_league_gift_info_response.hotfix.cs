@@ -9,6 +9,7 @@ public static class s2c_league_gift_info_responseExtend
         if (obj != null)
         {
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Every gift is serialized and reparsed into an object. An empty gift list never calls
             // Add.
