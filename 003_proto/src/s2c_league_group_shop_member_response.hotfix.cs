@@ -10,9 +10,10 @@ public static class s2c_league_group_shop_member_responseExtend
         {
             ld["item_id"] = (long)obj.item_id;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Members go through a text round trip to become nested objects. No members means
-            // item_0 is never made an array here.
+            // item_0 stays an empty array.
             foreach (proto.new_message.LeaugeShopMemberInfo iterator_0 in obj.member_list)
             {
                 item_0.Add(LitJson.JsonMapper.ToObject(iterator_0.ToJson()));
