@@ -9,6 +9,7 @@ public static class s2c_league_invite_list_responseExtend
         if (obj != null)
         {
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Entries are reparsed into objects. With no invitations, Add is never called on
             // item_0.
