@@ -12,6 +12,7 @@ public static class s2c_league_member_info_responseExtend
             // league_id is cast to long so JsonData can hold it.
             ld["league_id"] = (long)obj.league_id;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Members are serialized and reparsed into objects. An empty member list never calls
             // Add.
