@@ -10,6 +10,7 @@ public static class s2c_league_shop_record_responseExtend
         {
             ld["shop_type"] = obj.shop_type;
             LitJson.JsonData item_0 = new LitJson.JsonData();
+            item_0.SetJsonType(LitJson.JsonType.Array);
 
             // Each record becomes a nested object through a text round trip. With no records, Add
             // is never called.
