@@ -2070,7 +2070,7 @@ public class UImarchPrepare :UIBase
                     {
                         if (_totalSelect + num > AllArmyCount)
                         {
-                            _items[i].SetSlider(((float)(AllArmyCount - _totalSelect)) / AllArmyCount);
+                            _items[i].SetSlider(((float)(AllArmyCount - _totalSelect)) / num);
                             _totalSelect = AllArmyCount;
                         }
                         else

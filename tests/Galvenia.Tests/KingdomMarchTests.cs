@@ -69,6 +69,30 @@ namespace Galvenia.Tests
         }
 
         [Fact]
+        public void TheAutoChoiceForAFieldWithNothingLeftFillsTheMarchsLimit()
+        {
+            // The field's amount is 0 (no carry limit), and 800 of the first troop and 300 of the
+            // second are at home: 1,100 for a limit of a thousand.
+            using (var session = new GameSession("autogatherer", state =>
+            {
+                JToken troop = state["responses"]["s2c_get_army_trap_data_response"]["army_list"][0];
+                troop["all_count"] = troop["normal_count"] = 800;
+                state["responses"]["s2c_mappoint_detail_response?target_grid_x=248"]["resDetail"]["resDetail"]["baesInfo"]["rescount"] = 0;
+            }))
+            {
+                session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Map", 150);
+                KingdomMapTests.Tap(session, 248, 252);
+                session.Click(KingdomMapTests.Panel + "BtnRoot/occupation", 60);
+                session.Click(Prepare + "Mid/Btn_Auto", 60);
+                // The first troop goes whole and the second fills the rest of the limit.
+                const string Grid = Prepare + "Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid/";
+                Assert.Equal("800", GameObject.Find(Grid + "101/NumSlider/spr_Input").GetComponent<UIInput>().value);
+                Assert.Equal("200", GameObject.Find(Grid + "201/NumSlider/spr_Input").GetComponent<UIInput>().value);
+                Assert.Equal("1,000/", Text(Prepare + "Top/Number/curNum"));
+            }
+        }
+
+        [Fact]
         public void AttackingAMonsterSendsTheHeroAndTheMarchsEndBringsItsHuntingReport()
         {
             using (var session = KingdomMapTests.OnMap("hunter"))
