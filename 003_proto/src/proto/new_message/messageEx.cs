@@ -28,12 +28,12 @@ namespace proto.new_message
 		}
 
 		/// <summary>
-		/// Always returns null, so no extension storage is kept. Unknown fields from a newer peer
-		/// are dropped on read and not written back out.
+		/// No extension storage is kept: unknown fields from a newer peer go to a throwaway store,
+		/// so they are dropped on read and not written back out.
 		/// </summary>
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{
-			return null;
+			return createIfMissing ? new global::ProtoBuf.BufferExtension() : null;
 		}
 
 		/// <summary>

@@ -56,11 +56,11 @@ namespace proto.new_message {
     }
     
     /// <summary>
-    /// Returning null gives this message no extension storage, so fields the client does not know
-    /// are dropped while reading rather than kept for a later write.
+    /// Fields the client does not know go to a throwaway store, so they are dropped while reading
+    /// rather than kept for a later write.
     /// </summary>
     ProtoBuf.IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
-      { return null; }
+      { return createIfMissing ? new global::ProtoBuf.BufferExtension() : null; }
   }
   
   //拉取州人口
