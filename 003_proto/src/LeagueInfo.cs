@@ -140,8 +140,8 @@ public class SimLeagueInfo : UserLeague
 		this.UpdateProperty<int>(UserLeagueAtt.Language, LeagueLanguage, info.league_language);
 		this.UpdateProperty<int>(UserLeagueAtt.LeagueMebCount, LeagueMebCount, info.cur_count);
 		LeagueFlag = new LeagueFlagInfo(info.league_emblem);
-		// InvitePlayerName takes the leader's name in both Parse overloads.
-		InvitePlayerName = info.leader_name;
+		// InvitePlayerName takes the inviting player's name.
+		InvitePlayerName = info.invit_name;
         this.UpdateProperty<int>(UserLeagueAtt.MaxMemeber, MaxMemeber, info.max_count);
         this.UpdateProperty<string>(UserLeagueAtt.LeagueTag, LeagueTag, info.league_tag);
 	}
