@@ -509,7 +509,7 @@ public class MarchItemsMoudle
                 {
                     if ((_totalSelect + count) > _maxArmy)
                     {
-                        _items[i].SetSlider(((float)(_maxArmy - _totalSelect) / _maxArmy));
+                        _items[i].SetSlider(((float)(_maxArmy - _totalSelect) / count));
                         _totalSelect = _maxArmy;
                     }
                     else
