@@ -22,7 +22,7 @@ public sealed class EventConst
     public const int KindomUI_RequestCollSuccess = ECoreEventType.EID_RequestCollSuccess;
     public const int KindomUI_ShowDisMarkAndCoordTag = EventID.SHOW_NEW_MAIL_WARNING;
     public const int KingdomRaiseInit = EventID.KINGDOM_INIT_FINISH;
-    public const int Mass = 2411;
+    public const int Mass = ECoreEventType.EID_Battle_Mass_User_Item;
     public const int OnClickUiCityViewItem = ECoreEventType.EID_UI_UiCityViewItem;
     public const int OnRefreshCityAddition = ECoreEventType.EID_SetCityAddition;
     public const int OnRefreshCityRace = ECoreEventType.EID_Updata_City_Race;

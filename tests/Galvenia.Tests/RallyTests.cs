@@ -114,6 +114,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIUserBattleMassItem/POP_bg/Bottom_btn/sure", 30);
                 Assert.Equal(43102, BattleMassDataMgr.Instance.ItemBattleMass.itemId);
                 Assert.Equal(1, BattleMassDataMgr.Instance.ItemBattleMass.userItemNum);
+                Assert.Equal("Rally Speed-up II", Text(Root + "UImarchPrepare/Mid/hereItemPos/battleMass/Lbl_name"));
                 session.Click(Root + "UImarchPrepare/Mid/Btn_March", 60);
                 Assert.Null(GameObject.Find(Root + "UImarchPrepare"));
                 // The lord's march to the leader's castle takes a march line.
