@@ -13,9 +13,9 @@ public static class s2c_get_gift_list_response_notifyExtend
         if (obj != null)
         {
             json["error_id"] = obj.error_id;
-            // Only Add turns this JsonData into an array, so an empty giftIDlist leaves it
-            // untyped.
+            // The node is typed as an array, so an empty giftIDlist is written as [].
             JsonData giftIDlist_array = new JsonData();
+            giftIDlist_array.SetJsonType(JsonType.Array);
             foreach (uint giftIDlist in obj.giftIDlist)
             {
                 // Each ID is wrapped in its own JsonData node, in list order.

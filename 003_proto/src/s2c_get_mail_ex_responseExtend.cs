@@ -16,6 +16,7 @@ public static class s2c_get_mail_ex_responseExtend
             json["total"] = obj.total;
             json["total_page"] = obj.total_page;
             JsonData mail_array = new JsonData();
+            mail_array.SetJsonType(JsonType.Array);
             foreach (MailDataEx mail in obj.mail)
             {
                 // Each MailDataEx is re-parsed so it nests as an object within the page.

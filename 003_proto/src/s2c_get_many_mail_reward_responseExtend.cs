@@ -12,8 +12,9 @@ public static class s2c_get_many_mail_reward_responseExtend
         if (obj != null)
         {
             json["error_id"] = obj.error_id;
-            // Only Add makes this an array, so an empty guid list leaves it untyped.
+            // The node is typed as an array, so an empty guid list is written as [].
             JsonData guid_array = new JsonData();
+            guid_array.SetJsonType(JsonType.Array);
             foreach (string guid in obj.guid)
             {
                 guid_array.Add(new JsonData(guid));

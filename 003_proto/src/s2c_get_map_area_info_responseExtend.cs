@@ -12,6 +12,7 @@ public static class s2c_get_map_area_info_responseExtend
         if (obj != null)
         {
             JsonData area_list_array = new JsonData();
+            area_list_array.SetJsonType(JsonType.Array);
             foreach (AreaInfo area_list in obj.area_list)
             {
                 area_list_array.Add(JsonMapper.ToObject(area_list.ToJson()));

@@ -11,6 +11,7 @@ public static class s2c_op_mail_responseExtend
       data.SetJson("error_id", obj.error_id);
       data.SetJson("op", obj.op);
       LitJson.JsonData mail_json = new LitJson.JsonData();
+      mail_json.SetJsonType(LitJson.JsonType.Array);
       // Mail entries are strings wrapped directly; duplicates and order are kept as given.
       foreach (string mail_item in obj.mail)
       {
