@@ -175,10 +175,16 @@ namespace Player
             // The world map's manager: a scene object that nothing in the game creates (a time bar's
             // button asks it whether the world map shows).
             Blank("WorldMap", null).AddComponent<WorldSceneMgr>();
+            // The kingdom thumbnail's manager: a scene object that nothing in the game creates (the world
+            // map takes its item prefab from it); its alliance marker list is the scene's, an empty list.
+            Blank("Thumbnail", null).AddComponent<ThumbnailMgr>().MMemberList = new List<Transform>();
             foreach (string cam in new[] { "Main Camera", "KingdomCamera", "AllianceCamera", "ThumbnailCamera", "WorldMapCamera" })
             {
                 Blank(cam, null).AddComponent<Camera>();
             }
+            // The kingdom overview's camera controller: a scene component on its camera that nothing in the game adds
+            // (its Start takes the camera and hides it until the overview opens).
+            GameObject.Find("ThumbnailCamera").AddComponent<Drag_Zoommap>();
             // A scene's own camera carries the MainCamera tag (Camera.main).
             GameObject.Find("Main Camera").tag = "MainCamera";
             // The scene's roots that the managers find by name.

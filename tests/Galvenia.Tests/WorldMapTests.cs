@@ -48,5 +48,61 @@ namespace Galvenia.Tests
                 Assert.Empty(KindomSceneMgr.Instance.m_Kland_Dic);
             }
         }
+
+        /// <summary>
+        /// The kingdom screen's world-map button opens the world map's kingdom search: text that is no number and a
+        /// kingdom closed to entry show the page's notices; an open kingdom's number leads to its kingdom map.
+        /// </summary>
+        [Fact]
+        public void WorldMapSearchGoesToAnOpenKingdomByItsNumber()
+        {
+            const string Search = GameSession.Root + "UIWorldMap/Top/";
+            using (var session = KingdomMapTests.OnMap("worldmapper"))
+            {
+                session.Click(GameSession.Root + "UIKingdom/Wild/Btns/Btn_WorldMap", 60);
+                Assert.True(WorldSceneMgr.Instance.m_World_Map_State, "the world map is not open");
+                Assert.Equal(I18N.T("country_exterior_4"), GameSession.Text(Search + "Title"));
+
+                session.Host.Command("type " + Search + "Search abc");
+                session.Click(Search + "Btn_Search", 20);
+                Assert.True(GameSession.Notified("country_exterior_11"), "no notice of an unknown kingdom");
+                session.Host.Command("type " + Search + "Search 3");
+                session.Click(Search + "Btn_Search", 20);
+                Assert.True(GameSession.Notified("country_exterior_8"), "no notice of a closed kingdom");
+                Assert.True(WorldSceneMgr.Instance.m_World_Map_State, "the world map closed");
+
+                session.Host.Command("type " + Search + "Search 2");
+                session.Click(Search + "Btn_Search", 20);
+                Assert.True(GameSession.Notified("country_exterior_10"), "no notice of the arrival");
+                Assert.Equal(2, DataMgr.CKingID);
+                Assert.Equal(Scene_Type.Scene_KingDom, SceneMgr.Instance.Cur_Scene);
+                Assert.False(WorldSceneMgr.Instance.m_World_Map_State, "the world map is still open");
+                Assert.Null(GameObject.Find(Search + "Btn_Search"));
+                Assert.NotNull(GameObject.Find(GameSession.Root + "UIKingdom"));
+            }
+        }
+
+        /// <summary>
+        /// The kingdom screen's thumbnail button opens the kingdom's overview with its name and number, without a
+        /// fault; its return button brings back the kingdom map.
+        /// </summary>
+        [Fact]
+        public void ThumbnailButtonOpensTheKingdomOverviewAndItsReturnBringsBackTheMap()
+        {
+            using (var session = KingdomMapTests.OnMap("overviewer"))
+            {
+                var logged = GameSession.CaptureLog();
+                session.Click(GameSession.Root + "UIKingdom/Wild/Btns/Btn_KingdomMap", 60);
+                Assert.Equal("Galvenia#1", GameSession.Text(GameSession.Root + "UIThumbnail/Top/lbl_KingDom_name"));
+                Assert.Null(GameObject.Find(GameSession.Root + "UIKingdom"));
+                Assert.True(Drag_Zoommap.Instance.gameObject.activeSelf, "the overview's camera is off");
+
+                session.Click(GameSession.Root + "UIThumbnail/Btn_Return", 30);
+                Assert.Null(GameObject.Find(GameSession.Root + "UIThumbnail"));
+                Assert.NotNull(GameObject.Find(GameSession.Root + "UIKingdom"));
+                Assert.False(Drag_Zoommap.Instance.gameObject.activeSelf, "the overview's camera is still on");
+                lock (logged) Assert.DoesNotContain(logged, s => s.Contains("Exception"));
+            }
+        }
     }
 }
