@@ -197,6 +197,9 @@ namespace Galvenia.Tests
                     session.Host.Frames(30);
                     Assert.Same(before, session.Host.Game);
                     lock (logged) Assert.Contains(logged, s => s.Contains("req:MSG_ID_SwitchCastle_Request"));
+                    // The castle's answer puts the city back, without a fault.
+                    session.Host.Frames(60);
+                    lock (logged) Assert.DoesNotContain(logged, s => s.Contains("Exception"));
                 }
                 finally
                 {
