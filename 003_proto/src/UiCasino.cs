@@ -561,9 +561,6 @@ public class UiCasino : UIBase
     private void RotateOnceComplete ()
     {
         ShowRewards(_rewards);
-        _rewards = null;
-
-        _light.Stop();
     }
 
     /// <summary>
@@ -582,17 +579,20 @@ public class UiCasino : UIBase
         else
         {
             ShowRewards(_list);
-            _rewards = null;
-            _light.Stop();
         }
     }
 
+    /// <summary>
+    /// Shows the won rewards and ends the spin: the busy state is cleared and the lights stop.
+    /// </summary>
     private void ShowRewards (List<Reward_Item_Data> list)
     {
         List<RewardListItem> rewards = ConfigHelper.Convert_Reward_Item_Data2RewardListItem(list);
 
         CommonRewardUiDataEx data = new CommonRewardUiDataEx(rewards, I18N.T("gamble_06"));
         UIMgr.Instance.OpenWithObj (EUIPage.UI_Get_LiveNessBox2, data);
+        _rewards = null;
+        _light.Stop();
     }
 
     /// <summary>
@@ -619,8 +619,6 @@ public class UiCasino : UIBase
                 Log.ETag("casino", "cant found the reward id {0} type {1} count {2}", _rewards[0].item_id,
                     _rewards[0].item_type, _rewards[0].item_num);
                 ShowRewards (_rewards);
-                _rewards = null;
-                _light.Stop();
             }
             else
             {
@@ -676,8 +674,6 @@ public class UiCasino : UIBase
         if (_rewards.Count == 0)
         {
             ShowRewards(_list);
-            _rewards = null;
-            _light.Stop();
         }
 
         return false;
