@@ -730,8 +730,7 @@ public class UITraining : UIBase
         var pics = _dicArmyNodel[_selArmyId];
         Log.DTag("train", "CenterOn:{0}", pics.name);
         _centerChild.CenterOn(pics);
-        _btnAViewLeft.gameObject.SetActive(_curAmryIndex > 0);
-        _btnAViewRight.gameObject.SetActive(_curAmryIndex < _maxAmryIndex);
+        UpdateArrows();
 
         _btnGoDetail.gameObject.SetActive(true);
         _btnGoTraining.gameObject.SetActive(false);
@@ -1491,26 +1490,17 @@ public class UITraining : UIBase
 
     private void UpdateInfo()
     {
-        // When the index is 0, the left arrow is hidden, and at the end the right arrow is hidden.
-        // The opposite arrow is shown only if there is a unit on that side.
-        if (_curAmryIndex == 0)
-        {
-            _btnAViewLeft.gameObject.SetActive(false);
-            _btnAViewRight.gameObject.SetActive(_curAmryIndex < _maxAmryIndex);
-        }
-        else if (_curAmryIndex == _maxAmryIndex)
-        {
-            _btnAViewLeft.gameObject.SetActive(true);
-            _btnAViewRight.gameObject.SetActive(false);
-        }
-        else
-        {
-            _btnAViewLeft.gameObject.SetActive(true);
-            _btnAViewRight.gameObject.SetActive(true);
-        }
-
+        UpdateArrows();
         ShowResInfo();
         SetDetailInfo();
+    }
+
+    private void UpdateArrows()
+    {
+        // An arrow shows only if there is a unit on its side: none to the left of the first unit,
+        // none to the right of the last.
+        _btnAViewLeft.gameObject.SetActive(_curAmryIndex > 0);
+        _btnAViewRight.gameObject.SetActive(_curAmryIndex < _maxAmryIndex);
     }
 
     /// <summary>
