@@ -33,7 +33,7 @@ namespace proto.new_message
 			{
 				jsonData["league_id"] = obj.league_id;
 				LitJson.JsonData attrList = new LitJson.JsonData();
-				((LitJson.IJsonWrapper)attrList).SetJsonType(LitJson.JsonType.Array);
+				attrList.SetJsonType(LitJson.JsonType.Array);
 				// A null attr list throws. An empty one is sent as an array with no elements.
 				foreach (var v in obj.attr)
 				{
