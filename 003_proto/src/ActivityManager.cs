@@ -202,7 +202,7 @@ public class ActivityManager
         // Dispatched on success and on failure alike, so listeners redraw even when the list was
         // just cleared.
         EventMgr.Instance.DispatchEvent(
-            new CoreEvent<List<GameActType>>((int) Events.ACTIVITY_LIST_RESP, new List<GameActType>() {activityType}));
+            new CoreEvent<List<GameActType>>(Events.ACTIVITY_LIST_RESP, new List<GameActType>() {activityType}));
     }
 
     /// <summary>
@@ -243,11 +243,11 @@ public class ActivityManager
             Log.I("info", "s2c_get_wondful_response---{0}", resp.twinfo.type_id);
 
             EventMgr.Instance.DispatchEvent(
-                new CoreEvent<proto.new_message.s2c_get_wondful_response>((int) Events.ACT_DETAIL_INFO_RESP, resp));
+                new CoreEvent<proto.new_message.s2c_get_wondful_response>(Events.ACT_DETAIL_INFO_RESP, resp));
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int) resp.error_id);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_id);
         }
     }
 
@@ -284,12 +284,12 @@ public class ActivityManager
         if (resp.error_code == 0)
         {
             EventMgr.Instance.DispatchEvent(
-                new CoreEvent<proto.new_message.s2c_get_wondful_reward_response>((int) Events.ACT_DETAIL_REWARD_RESP,
+                new CoreEvent<proto.new_message.s2c_get_wondful_reward_response>(Events.ACT_DETAIL_REWARD_RESP,
                     resp));
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int) resp.error_code);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_code);
         }
     }
 
@@ -324,11 +324,11 @@ public class ActivityManager
         if (resp.error_code == 0)
         {
             // Listeners receive the card id echoed by the server, not the id that was requested.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)Events.ACT_MONTH_CARD_REWARD_RESP, (int)resp.card_id));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(Events.ACT_MONTH_CARD_REWARD_RESP, (int)resp.card_id));
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int)resp.error_code);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_code);
         }
     }
 
@@ -361,11 +361,11 @@ public class ActivityManager
         if (resp.error_id == 0)
         {
             // The payload is a fixed 1; listeners only learn that the claim succeeded.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)Events.ACT_FAV_REWARD_RESP, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(Events.ACT_FAV_REWARD_RESP, 1));
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int)resp.error_id);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_id);
         }
     }
 
@@ -388,10 +388,10 @@ public class ActivityManager
         // The gift list is replaced wholesale by the server list, never merged.
         DataMgr.Instance.FavList.Clear();
         DataMgr.Instance.FavList.AddRange(resp.perfer_list);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)Events.ACT_FAV_DATA_RESP, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(Events.ACT_FAV_DATA_RESP, true));
         // Favourable is updated with true while the list lacks 1 and false once it contains 1.
         DataMgr.Instance.UpdateActs(GameActSubType.Favourable, DataMgr.Instance.FavList.Contains(1) == false);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<GameActSubType>((int)Events.ACT_CONTENT_TOGGLE, GameActSubType.Favourable));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<GameActSubType>(Events.ACT_CONTENT_TOGGLE, GameActSubType.Favourable));
     }
 
     /// <summary>
@@ -421,11 +421,11 @@ public class ActivityManager
         // so the listeners read the new values.
         if (resp.found_id > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)Events.SHOW_FUND_UI, 10));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(Events.SHOW_FUND_UI, 10));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)Events.SHOW_FUND_UI, 13));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(Events.SHOW_FUND_UI, 13));
         }
     }
 }

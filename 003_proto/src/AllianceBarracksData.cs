@@ -424,7 +424,7 @@ public class AllianceBarracksData
                 // Allows the countdown to send the next create request when it expires.
                 this.UpCreateArms = true;
                 BarracksData cached;
-                this.barracksDatas.TryGetValue((int)response.armsId, out cached);
+                this.barracksDatas.TryGetValue(response.armsId, out cached);
                 this.creataData = new BarracksData
                 {
                     armsId = response.armsId,

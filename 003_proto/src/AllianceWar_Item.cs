@@ -45,7 +45,7 @@ public class AllianceWar_Item : MonoBehaviour
         // listener removes this object.
         if (count_Time <= 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int) EventEnum.UIAllianceWarReMoveMassitem, m_go.name));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<string>(EventEnum.UIAllianceWarReMoveMassitem, m_go.name));
         }
         else
         {
@@ -80,11 +80,11 @@ public class AllianceWar_Item : MonoBehaviour
         {
             if (m_state == 0)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int) EventEnum.UIAllianceWarReMoveAttackitem, m_go.name));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(EventEnum.UIAllianceWarReMoveAttackitem, m_go.name));
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int) EventEnum.UIAllianceWarReMoveDefenceitem, m_go.name));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(EventEnum.UIAllianceWarReMoveDefenceitem, m_go.name));
             }
         }
         else

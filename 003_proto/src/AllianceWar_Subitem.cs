@@ -69,8 +69,8 @@ public class Enemy_LeagueInfo
 	/// <summary>
 	/// Narrows the message's id, level, power, language and state fields to int.
 	/// </summary>
-	public Enemy_LeagueInfo(EnemyLeagueInfo info):this((int)info.league_id,info.league_name,info.league_tag,(int)info.league_lv,new Vctor2(info.leaguecastle_x, info.leaguecastle_y),
-		                                                   info.kingdom_id,(int)info.league_power,(int)info.league_language,(int)info.protocol_state,info.protocol_content)
+	public Enemy_LeagueInfo(EnemyLeagueInfo info):this((int)info.league_id,info.league_name,info.league_tag,info.league_lv,new Vctor2(info.leaguecastle_x, info.leaguecastle_y),
+		                                                   info.kingdom_id,info.league_power,info.league_language,info.protocol_state,info.protocol_content)
 	{
 		
 	}
@@ -313,7 +313,7 @@ public class History_WarInfo {
 		// Age of the war end in whole seconds. The display caps at 30 days and uses hours when
 		// under a day; e.g. 90000 s is 1500 min, 25 h, 1 day, so it shows "1" plus the day suffix.
 		int timeSpan = (int)((long)DateTimeUtil.ServerTime - end_time);
-		int timeMint = (int)timeSpan / 60;
+		int timeMint = timeSpan / 60;
 		int timeHour = timeMint / 60;
 		int timeDay = timeHour / 24;
 		if (timeDay >= 30) {
@@ -408,7 +408,7 @@ public class Player_FightInfo : MapCoord {
 		this.Vec.x = x ;
 		this.Vec.y = y ;
 	}
-	public Player_FightInfo(PlayerFightInfo fightInfo) : this(fightInfo.player_name,(int)fightInfo.icon_id,fightInfo.league_tag,(int)fightInfo.kingdom_id,fightInfo.posx,fightInfo.posy){
+	public Player_FightInfo(PlayerFightInfo fightInfo) : this(fightInfo.player_name,fightInfo.icon_id,fightInfo.league_tag,fightInfo.kingdom_id,fightInfo.posx,fightInfo.posy){
 
 	}
 	public override string ToString ()
@@ -436,9 +436,9 @@ public class Mass_B_Info : MapCoord{
 	/// <summary>
 	/// The owner's name, flag, kingdom and grid come from the nested castle of the mass info.
 	/// </summary>
-	public Mass_B_Info(Mass_Base_Info info):this((int)info.mass_id,(uint)info.mass_state,(string)info.castle.userName,
-		(string)info.castle.league_flag,(uint)info.castle.kingID,(int)info.castle.gridX,(int)info.castle.gridY,(int)info.total_time,
-		(int)info.left_time,(uint)info.allow_army,(uint)info.cur_army){
+	public Mass_B_Info(Mass_Base_Info info):this((int)info.mass_id,info.mass_state,info.castle.userName,
+		info.castle.league_flag,info.castle.kingID,info.castle.gridX,info.castle.gridY,info.total_time,
+		info.left_time,info.allow_army,info.cur_army){
 
 	}
 	Mass_B_Info(int id , uint state,string name ,string flag, uint k, int x ,int y,int tTime ,int ltime ,uint army, uint carmy){
@@ -483,7 +483,7 @@ public class League_CastleFightInfo : MapCoord{
 		this.Vec.x = x ;
 		this.Vec.y = y ;
 	}
-	public League_CastleFightInfo(LeagueCastleFightInfo info) :this(info.league_tag,(int)info.kingdom_id,info.posx,info.posy){
+	public League_CastleFightInfo(LeagueCastleFightInfo info) :this(info.league_tag,info.kingdom_id,info.posx,info.posy){
 
 	}
 
@@ -564,7 +564,7 @@ public class War_Record_Info : MapCoord{
 	public int war_time{get; private set;}
 
 	public War_Record_Info(WarRecord record):this((int)record.war_type,record.attacker,record.attack_tag,record.defender,
-		record.defend_tag,(int)record.war_result,(int)record.war_time,(int)record.kindom_id,record.fight_x,record.fight_y){
+		record.defend_tag,record.war_result,record.war_time,record.kindom_id,record.fight_x,record.fight_y){
 
 	}
 

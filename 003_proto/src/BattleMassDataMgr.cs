@@ -447,7 +447,7 @@ public class BattleMassDataMgr
         // Each target kind has its own fields. For guild and tribe targets, kingdom comes from the
         // launcher's castle. For zone targets it comes from the local player. An unknown type is
         // reported, and beMassRoleInfo stays null.
-        switch ((PointType) massInfo.mass_info.target.Ptype)
+        switch (massInfo.mass_info.target.Ptype)
         {
             case PointType.type_playercastle:
                 battleMassMessage.beMassRoleInfo = new MassRoleInfo()
@@ -488,7 +488,7 @@ public class BattleMassDataMgr
 					grid = new Vctor2(massInfo.mass_info.target.zone_info.gridX,
 						      massInfo.mass_info.target.zone_info.gridY),
 					kingdom = DataMgr.CKingID,
-					name = I18N.T(ConfigMgr.Instance.getValue((int) massInfo.mass_info.target.zone_info.zone_id,
+					name = I18N.T(ConfigMgr.Instance.getValue(massInfo.mass_info.target.zone_info.zone_id,
 						                "name", "map_zone_node")),
 					leagueFlag = string.Empty
 				};

@@ -95,7 +95,7 @@ public class BottomPart_3 : BottomPart
 
         // This listener stays registered until OnDestroy runs, which JalleMexObject triggers
         // when trans is destroyed.
-        EventMgr.Instance.AddEventListener<int>((int)GameEvent.EVT_Refresh_Army_Loss, OnRefreshProgressBar);
+        EventMgr.Instance.AddEventListener<int>(GameEvent.EVT_Refresh_Army_Loss, OnRefreshProgressBar);
         // Assumes the label exists; only the button is null-checked.
         lable.text = I18N.T("research_btn_1");
 
@@ -136,7 +136,7 @@ public class BottomPart_3 : BottomPart
 
     private void OnDestroy(JalleMexObject galveniaObj)
     {
-        EventMgr.Instance.RemoveEventListener<int>((int)GameEvent.EVT_Refresh_Army_Loss, OnRefreshProgressBar);
+        EventMgr.Instance.RemoveEventListener<int>(GameEvent.EVT_Refresh_Army_Loss, OnRefreshProgressBar);
     }
 }
 

@@ -602,7 +602,7 @@ public class CameraDrag : MonoBehaviour
         {
             if (SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_KingDom)
             {
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)EventDefine.KINGDOM_CHANGED_POSITION_REQUEST, true));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventDefine.KINGDOM_CHANGED_POSITION_REQUEST, true));
             }
         }
     }

@@ -11,7 +11,7 @@ public class ClockWiseTimeBar : TimeBarBase
 
 	protected override void UptateBar()
 	{
-		TimeSlider.value = (float)CurTime / MaxTime;
+		TimeSlider.value = CurTime / MaxTime;
 		// Assumes this runs every 0.2 seconds.
 		CurTime += 0.2f;
 		if (CurTime > MaxTime)

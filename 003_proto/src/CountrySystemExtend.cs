@@ -13,7 +13,7 @@ public static class CountrySystemExtend
         {
             jsonCountrySystem["sys_id"] = (long)obj.sys_id;
             // The state is cast to int so JsonData accepts it.
-            jsonCountrySystem["sys_state"] = (int)obj.sys_state;
+            jsonCountrySystem["sys_state"] = obj.sys_state;
             jsonCountrySystem["sys_active"] = obj.sys_active;
         } 
         return jsonCountrySystem.ToJson();

@@ -335,15 +335,15 @@ public class DailyTaskMgr
     private TatotCard CreateTatotCard(TarotCard tarotCard)
     {
         TatotCard card = new TatotCard();
-        card.cradId = (int) tarotCard.tarotID;
+        card.cradId = tarotCard.tarotID;
         card.ciphers = new List<Cipher>();
         for (int j = 0; j < tarotCard.cipher.Count; j++)
         {
             TatotCipher cipher = tarotCard.cipher[j];
             Cipher ca = new Cipher()
             {
-                cipherId = (int) cipher.cipherID,
-                cipherState = (int) cipher.cipherState
+                cipherId = cipher.cipherID,
+                cipherState = cipher.cipherState
             };
             card.ciphers.Add(ca);
         }

@@ -480,8 +480,8 @@ public static class ConfigHelper
             {
                 var ri = new RewardListItem()
                 {
-                    ItemId = (int)items[i].item_id,
-                    ItemCount = (int)items[i].item_num,
+                    ItemId = items[i].item_id,
+                    ItemCount = items[i].item_num,
                 };
 
                 ri.ItemType = ItemMgr.Instance.GetItemTypeByType(items[i].item_type);

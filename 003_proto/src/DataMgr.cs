@@ -456,7 +456,7 @@ public class DataMgr
             for (int i = 0, max = statusList.Count; i < max; i++)
             {
                 // The cast is redundant since the parameter already has this type.
-                if (statusList[i].Type == (GameActSubType)subActType)
+                if (statusList[i].Type == subActType)
                 {
                     find = true;
                     statusList[i].Status = show ? 1 : 0;
@@ -2501,7 +2501,7 @@ public class DataMgr
         {
             Placard placard = resp.placard[i];
             var item = new SystemBulltinData();
-            item.Type = (int)placard.type_id;
+            item.Type = placard.type_id;
             item.Lines = placard.content;
             item.Pic = placard.image;
             data.Enqueue(item);

@@ -89,7 +89,7 @@ public class DragonFly : MonoBehaviour
     {
         Log.I("build", "begin LoadTag type {0}", type);
         // Type 1 is the gift tag that shows the countdown, and any other type is the chest tag.
-        var org = type == 1 ? (Transform)UIMgr.Instance.GetTag("Dragon_gift", false) : (Transform)UIMgr.Instance.GetTag("Dragon_chest", false);
+        var org = type == 1 ? UIMgr.Instance.GetTag("Dragon_gift", false) : UIMgr.Instance.GetTag("Dragon_chest", false);
         if (org == null)
         {
             Log.I("build", "end LoadTag type {0}", type);

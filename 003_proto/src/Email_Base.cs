@@ -157,7 +157,7 @@ public abstract class Email_Base : UIBase
     /// <param name="mails"></param>
     protected virtual void Set_Collected_callback(MailOp op, List<string> mails)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)GameEventType.EMAIL_MAIL_COLLECT, mails));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(GameEventType.EMAIL_MAIL_COLLECT, mails));
 
         // The page is refreshed only after the server confirms, through the callback.
         MailTitleInfo.isCollceted = true;
@@ -182,7 +182,7 @@ public abstract class Email_Base : UIBase
     /// <param name="mails"></param>
     protected virtual void Set_UnCollected_callback(MailOp op, List<string> mails)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)GameEventType.EMAIL_MAIL_CANCEL_COLLECT, mails));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(GameEventType.EMAIL_MAIL_CANCEL_COLLECT, mails));
 
         MailTitleInfo.isCollceted = false;
         if (BtnDel)
@@ -224,7 +224,7 @@ public abstract class Email_Base : UIBase
         List<string> ids = new List<string>() { MailTitleInfo.email_id };
 
         // Deletion is handed to event listeners by id; this page then closes.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)GameEventType.EMAIL_MAIL_DELETE, ids));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(GameEventType.EMAIL_MAIL_DELETE, ids));
         ClosePage_Base();
     }
 

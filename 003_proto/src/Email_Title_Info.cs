@@ -43,7 +43,7 @@ public class Email_Title_Info
 
         m_type = (EmailType)(mailData.type);
 
-        Email_Sub_Type = (int)mailData.subType;
+        Email_Sub_Type = mailData.subType;
 
         // Gather mail carries its amount in the digest JSON under "p1" and uses the sub type as
         // the resource id; it gets no content string, so email_content stays null.
@@ -65,8 +65,8 @@ public class Email_Title_Info
 
         email_Pic = ConfigMgr.Instance.getValue(templet_id,"banner","mail_type");
 
-        get_reward = (int)mailData.get;
-        time_stamp = (int)mailData.stamp;
+        get_reward = mailData.get;
+        time_stamp = mailData.stamp;
 
         // State 1 means unread; any other value counts as read, and only 3 also marks the mail as
         // claimed.

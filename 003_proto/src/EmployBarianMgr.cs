@@ -168,6 +168,6 @@ public class EmployBarianMgr : MonoBehaviour
 			UIMgr.Instance.PopupServerErrorDialog(null, c2s_march_response.error_code);
 		}
 		
-		EventSysteam.Raise_EmployRequestCollBack((int)c2s_march_response.error_code);
+		EventSysteam.Raise_EmployRequestCollBack(c2s_march_response.error_code);
 	}
 }

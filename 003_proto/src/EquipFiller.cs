@@ -44,14 +44,14 @@ public class EquipFiller
 
   private void AddEventListener()
   {
-    EventMgr.Instance.AddEventListener<EquipEventContext>((int) CoreEvent.ForgeEquipUpdate,OnEquipUpdate);
-    EventMgr.Instance.AddEventListener<List<EquipData>>((int) CoreEvent.EquipItemChanged,OnEquipItemChanged);
+    EventMgr.Instance.AddEventListener<EquipEventContext>(CoreEvent.ForgeEquipUpdate,OnEquipUpdate);
+    EventMgr.Instance.AddEventListener<List<EquipData>>(CoreEvent.EquipItemChanged,OnEquipItemChanged);
   }
 
   private void RemoveEventListener()
   {
-    EventMgr.Instance.RemoveEventListener<EquipEventContext>((int) CoreEvent.ForgeEquipUpdate,OnEquipUpdate);
-    EventMgr.Instance.RemoveEventListener<List<EquipData>>((int) CoreEvent.EquipItemChanged,OnEquipItemChanged);
+    EventMgr.Instance.RemoveEventListener<EquipEventContext>(CoreEvent.ForgeEquipUpdate,OnEquipUpdate);
+    EventMgr.Instance.RemoveEventListener<List<EquipData>>(CoreEvent.EquipItemChanged,OnEquipItemChanged);
   }
 
   private void OnEquipItemChanged(CoreEvent<List<EquipData>> arg)

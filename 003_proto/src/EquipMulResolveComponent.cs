@@ -154,6 +154,6 @@ public class EquipMulResolveComponent
   private void Dispatcher(bool res)
   {
     // Tells listeners whether bulk-dismantle mode is on (true) or off (false).
-    EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)CoreEvent.ResolveEquip,res));
+    EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(CoreEvent.ResolveEquip,res));
   }
 }

@@ -36,13 +36,13 @@ public class GNeedItem : MonoBehaviour
 		// The handlers added here are removed in OnDestroy so the static event and EventMgr do not
 		// keep a destroyed row alive.
 		EventSysteam.Rechange_EmploySelectValue += Rechange_EmploySelectValueFunc;
-		EventMgr.Instance.AddEventListener<int> ((int)ECoreEventType.EID_MainMenuRefresh, OnRefreshResource);
+		EventMgr.Instance.AddEventListener<int> (ECoreEventType.EID_MainMenuRefresh, OnRefreshResource);
 	}
 
 	public void OnDestroy()
 	{
 		EventSysteam.Rechange_EmploySelectValue -= Rechange_EmploySelectValueFunc;
-		EventMgr.Instance.RemoveEventListener<int> ((int)ECoreEventType.EID_MainMenuRefresh, OnRefreshResource);
+		EventMgr.Instance.RemoveEventListener<int> (ECoreEventType.EID_MainMenuRefresh, OnRefreshResource);
 	}
 
 	private void Rechange_EmploySelectValueFunc(int value)

@@ -250,14 +250,14 @@ public static class GalveniaSDK {
     {
         // This only raises the install event. Installing is left to whichever listener handles
         // EVT_APK_INSTALL.
-        EventMgr.Instance.DispatchEvent( new CoreEvent<bool>((int)GameEvent.EVT_APK_INSTALL, true));
+        EventMgr.Instance.DispatchEvent( new CoreEvent<bool>(GameEvent.EVT_APK_INSTALL, true));
     }
 
     private static void DownloadApk()
     {
         // The listener receives the version result, which holds the expected MD5 among other
         // things.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<ApkVersion.GamepackageChannelVersion>((int)GameEvent.EVT_APK_NEW_ONE, Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<ApkVersion.GamepackageChannelVersion>(GameEvent.EVT_APK_NEW_ONE, Result));
     }
 
 
@@ -267,7 +267,7 @@ public static class GalveniaSDK {
     {
         Log.I("sdk", "does not need update apk");
         // This event tells listeners that no package update is needed and the game can go on.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)GameEvent.EVT_APK_NO_UPDATE,true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(GameEvent.EVT_APK_NO_UPDATE,true));
     }
 
     /// <summary>

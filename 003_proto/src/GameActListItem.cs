@@ -27,7 +27,7 @@ public class GameActListItem:UiComponent
     {
         // Must pair with the listener added in Init, or a disposed row keeps handling reward
         // responses.
-        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_get_wondful_reward_response>((int)GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
+        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_get_wondful_reward_response>(GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class GameActListItem:UiComponent
         Trans = child;
         // Registered per row; OnGetActReward filters by Id because every row receives every reward
         // response.
-        EventMgr.Instance.AddEventListener<proto.new_message.s2c_get_wondful_reward_response>((int)GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
+        EventMgr.Instance.AddEventListener<proto.new_message.s2c_get_wondful_reward_response>(GameEvent.S2C_GET_WONDFUL_REWARD_RESPONSE, OnGetActReward);
         UILabel lblTitle = GetElement<UILabel>(child,"Title");
         if (lblTitle)
         {
@@ -222,7 +222,7 @@ public class GameActListItem:UiComponent
             // Marks the row as claimed before telling the page, so listeners see the new state.
             Status = 1;
             UpdateBtnStatus();
-            EventMgr.Instance.DispatchEvent<GameActListItem>(new CoreEvent<GameActListItem>((int)GameEvent.GAME_ACT_UPDATE, this));
+            EventMgr.Instance.DispatchEvent<GameActListItem>(new CoreEvent<GameActListItem>(GameEvent.GAME_ACT_UPDATE, this));
         }
     }
 

@@ -203,8 +203,8 @@ public abstract class GameActListPage : BaseGameActPage
     protected RewardListItem ConvertReward_Item_Data2RewardListItem(Reward_Item_Data data)
     {
         RewardListItem item = new RewardListItem();
-        item.ItemId = (int)data.item_id;
-        item.ItemCount = (int)data.item_num;
+        item.ItemId = data.item_id;
+        item.ItemCount = data.item_num;
         item.ItemType = ItemMgr.Instance.GetItemTypeByType(data.item_type);
         item.RewardType = ItemMgr.Instance.GetRewardType(data.item_type);
         return item;

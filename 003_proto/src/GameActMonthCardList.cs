@@ -129,12 +129,12 @@ public class GameActMonthCardList : CsInsList<int>
 
         private void ClickBuy()
         {
-            Utils.ReqBuyGoldEx((int)Data);
+            Utils.ReqBuyGoldEx(Data);
         }
 
         private void ClickGet()
         {
-            NetMgr.Instance.UIActivityManager.ReqMonthCardReward((int)Data);
+            NetMgr.Instance.UIActivityManager.ReqMonthCardReward(Data);
         }
 
         /// <summary>

@@ -567,7 +567,7 @@ public class HeroMgr : MonoBehaviour
 
         // Replaces the whole equipment list for that hero, so HasPuton reflects only the latest
         // reply for each hero.
-        EquipmentGroupInHeroBody[(int)resp.heroid] = resp.equiplist;
+        EquipmentGroupInHeroBody[resp.heroid] = resp.equiplist;
         for (int i = 0,imax = resp.equiplist.Count; i < imax; i++)
         {
             if (resp.equiplist[i].equip != null)
@@ -582,7 +582,7 @@ public class HeroMgr : MonoBehaviour
         // EveRespHeroEquip event above still fires.
         if (!GuideMgr.Instance.IsGuideing)
         {
-            EventSysteam.RaiseNotifyHeroEquipList((int)resp.heroid);
+            EventSysteam.RaiseNotifyHeroEquipList(resp.heroid);
         }
     }
 
@@ -620,8 +620,8 @@ public class HeroMgr : MonoBehaviour
             EquipChangeData data = default(EquipChangeData);
             var datachange = data;
             datachange.State = EquipState.On;
-            datachange.equipId = (int)type.equipid;
-            datachange.Pos = (int)type.pos;
+            datachange.equipId = type.equipid;
+            datachange.Pos = type.pos;
             data = datachange;
           
             EventMgr.Instance.DispatchEvent(new CoreEvent<EquipChangeData>(EventNameDefine.EquipChange, data));
@@ -662,7 +662,7 @@ public class HeroMgr : MonoBehaviour
             EquipChangeData data = default(EquipChangeData);
             var datachange = data;
             datachange.State = EquipState.Off;
-            datachange.Pos = (int)type.pos;
+            datachange.Pos = type.pos;
             data = datachange;
           
             EventMgr.Instance.DispatchEvent(new CoreEvent<EquipChangeData>(EventNameDefine.EquipChange, data));
@@ -698,7 +698,7 @@ public class HeroMgr : MonoBehaviour
         if (resp.error_id == 0)
         {
             UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_21"));
-            EventSysteam.RaiseSetJobSuccess((int)resp.heroid);
+            EventSysteam.RaiseSetJobSuccess(resp.heroid);
             // On success the whole hero list is re-fetched, which also re-requests properties,
             // equipment and skills for every hero.
             Send_c2s_get_hero_request();
@@ -770,7 +770,7 @@ public class HeroMgr : MonoBehaviour
     public void RespHeroProperty(byte[] msg)
     {
         var resp = Serialize.Gamelogic_Deserialize<s2c_hero_property_response>(msg);
-        UpdateHeroProperty((int)resp.heroid, resp.hero_property);
+        UpdateHeroProperty(resp.heroid, resp.hero_property);
     }
 
     public void UpdateExtend(int heroId, string extend)

@@ -464,7 +464,7 @@ public class ItemMgr : MonoBehaviour
         };
 
         byte[] bytes = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)Cmd.eCmd_Get_PlayerItem_Request, bytes, null);
+        NetMgr.Instance.SendMessageToGameSvr(Cmd.eCmd_Get_PlayerItem_Request, bytes, null);
     }
     /// <summary>
     /// Brings dic in line with the server list. Ids missing from items are removed and reported in
@@ -660,7 +660,7 @@ public class ItemMgr : MonoBehaviour
             param = param
         };
         byte[] bytes = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)Cmd.eCmd_Use_Item_Request, bytes, null);
+        NetMgr.Instance.SendMessageToGameSvr(Cmd.eCmd_Use_Item_Request, bytes, null);
     }
 
     private void ProcessUseItemSuc(s2c_useitem_response resp)
@@ -750,7 +750,7 @@ public class ItemMgr : MonoBehaviour
             // This static event is raised on every successful use, whatever the item.
             Op_Item_event();
 
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)Cmd.eCmd_GS2C_Item_Use_Response, (int)resp.item_id);//完成道具
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, Cmd.eCmd_GS2C_Item_Use_Response, (int)resp.item_id);//完成道具
 
             RelicsDataMgr.Instance.OpenHolyPop((int)resp.item_id, resp.param);
         }
@@ -782,7 +782,7 @@ public class ItemMgr : MonoBehaviour
         bytes = Serialize.GetProtocolBuffer(req);
         // The reply is handled by the callback given here, so BuyItem_Response also runs for this
         // request.
-        NetMgr.Instance.SendMessageToGameSvr((int)Cmd.eCmd_Buy_Item_Request, bytes, BuyItem_Response);
+        NetMgr.Instance.SendMessageToGameSvr(Cmd.eCmd_Buy_Item_Request, bytes, BuyItem_Response);
         ++m_order_number;
     }
     /// <summary>
@@ -796,7 +796,7 @@ public class ItemMgr : MonoBehaviour
         };
 
         byte[] bytes = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)Cmd.CMD_MShop_item_req, bytes, BuyMyStical_Response);
+        NetMgr.Instance.SendMessageToGameSvr(Cmd.CMD_MShop_item_req, bytes, BuyMyStical_Response);
     }
 
     public void BuyMyStical_Response(byte[] msg)
@@ -814,7 +814,7 @@ public class ItemMgr : MonoBehaviour
             UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_24"), false);  //游戏界面购买完成！的字符串
             EventSysteam.RaiseNotifyItemUpdata((int)resp.item_id, GetHaveCountByItemID_Bag((int)resp.item_id));
             EventSysteam.RaiseNotifyItemUpdata2((int)resp.item_id, 1);
-            EventSysteam.RaiseNotifyMycticalItemUpdata((int)resp.item_id, resp.exp, (int)resp.level);
+            EventSysteam.RaiseNotifyMycticalItemUpdata((int)resp.item_id, resp.exp, resp.level);
             EventSysteam.RaiseAfterMySctical(); //完成神秘商店购买后的事件广播
         }
         else
@@ -956,7 +956,7 @@ public class ItemMgr : MonoBehaviour
         };
 
         bytes = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)Cmd.eCmd_Buy_And_Use_Item_Request, bytes, buyitem_use_Response);
+        NetMgr.Instance.SendMessageToGameSvr(Cmd.eCmd_Buy_And_Use_Item_Request, bytes, buyitem_use_Response);
 
         ++m_order_number;
     }

@@ -46,7 +46,7 @@ public class JobDataMgr
         msg.jobid = (uint)jobId;
 
         var buffer = Serialize.GetProtocolBuffer<c2s_hero_job_unlock_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Protocol.C2S_HERO_JOB_UNLOCK, buffer, UnlockJobResponse);
+        NetMgr.Instance.SendMessageToGameSvr(Protocol.C2S_HERO_JOB_UNLOCK, buffer, UnlockJobResponse);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class JobDataMgr
                 jobInfos[index] = info;
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_JOB_UNLOCK, (int)response.jobid));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_JOB_UNLOCK, response.jobid));
         }
         else
         {
@@ -92,7 +92,7 @@ public class JobDataMgr
         _msg.jobpos                     = (uint)jobId;
 
         buffer = Serialize.GetProtocolBuffer<c2s_set_herojob_request>(_msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Protocol.C2S_SET_HEROJOB, buffer, SetHeroJobResponse);
+        NetMgr.Instance.SendMessageToGameSvr(Protocol.C2S_SET_HEROJOB, buffer, SetHeroJobResponse);
     }
 
     private void SetHeroJobResponse(byte[] msg)
@@ -114,7 +114,7 @@ public class JobDataMgr
                 _info.state = 1;
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_HERO_JOBED, (int)responseMsg.jobpos));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_HERO_JOBED, responseMsg.jobpos));
             HeroMgr.Instance.Send_c2s_get_hero_request();
         }
         else
@@ -133,7 +133,7 @@ public class JobDataMgr
         msg.user_id = (uint)DataMgr.Instance.UserData.UserId;
 
         var buffer = Serialize.GetProtocolBuffer<c2s_hero_job_info_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Protocol.C2S_HERO_JOB_INFO, buffer, SyncJobResponse);
+        NetMgr.Instance.SendMessageToGameSvr(Protocol.C2S_HERO_JOB_INFO, buffer, SyncJobResponse);
     }
 
     private void SyncJobResponse(byte[] msg)
@@ -164,7 +164,7 @@ public class JobDataMgr
             for (int i = 0, max = jobInfos.Count; i < max; i++)
             {
                 PlayerJobInfo item = jobInfos[i];
-                dictJob[(int)item.type] = item;
+                dictJob[item.type] = item;
             }
         }
         return dictJob;
@@ -189,7 +189,7 @@ public class JobDataMgr
                     {
                         result += ",";
                     }
-                    result += I18N.T(ConfigMgr.Instance.getValue((int)list[i].type, "job", "hero_job"));
+                    result += I18N.T(ConfigMgr.Instance.getValue(list[i].type, "job", "hero_job"));
                 }
             }
         }

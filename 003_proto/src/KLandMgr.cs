@@ -449,7 +449,7 @@ protected void OnMouseUp ()
             // the selection and does nothing else.
             if(UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay) != null)
             {
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)EventID.UPDATE_MAGICPLAY_SELECT, true));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventID.UPDATE_MAGICPLAY_SELECT, true));
                 return;
             }
             KindomSceneMgr.Instance.Set_SkillCasting_distance_State();

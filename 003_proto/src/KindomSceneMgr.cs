@@ -2453,7 +2453,7 @@ public class KindomSceneMgr : MonoBehaviour
     {
         Log.DTag("march","CreateMarchGoMapView(MarchInfo marchInfo)");
         int marchId = (int)marchInfo.march_id;
-        if (!DataMgr.Instance.marchingInfoDictionary.ContainsKey(marchId) || (int)marchInfo.Mtype == (int)march_Type.transport_army_go)
+        if (!DataMgr.Instance.marchingInfoDictionary.ContainsKey(marchId) || marchInfo.Mtype == (int)march_Type.transport_army_go)
         {
             DataMgr.Instance.marchingInfoDictionary[marchId] = UIUsefulTool.ConvertMarchSpeedInfo(new marchinfo( marchInfo));
         }

@@ -12,7 +12,7 @@ public static class LeagueFightInfoExtend
         if (obj != null)
         {
             // The fight type is cast to int so JsonData accepts it.
-            jsonLeagueFightInfo["fight_type"] = (int)obj.fight_type;
+            jsonLeagueFightInfo["fight_type"] = obj.fight_type;
             // Each side is written as its own JSON string, and a null side still yields a key with
             // the empty result.
             jsonLeagueFightInfo["player_attacker"] = PlayerFightInfoExtend.ToJson(obj.player_attacker);

@@ -13,7 +13,7 @@ public static class LeagueGroupShopInfoExtend
         {
             jsonLeagueGroupShopInfo["item_id"] = (long)obj.item_id;
             jsonLeagueGroupShopInfo["members"] = obj.members;
-            jsonLeagueGroupShopInfo["item_count"] = (int)obj.item_count;
+            jsonLeagueGroupShopInfo["item_count"] = obj.item_count;
             jsonLeagueGroupShopInfo["quality"] = (long)obj.quality;
             jsonLeagueGroupShopInfo["price"] = obj.price;
             // Joined ids are uint and are widened to long one by one, since JsonData has no uint

@@ -37,7 +37,7 @@ public class LeagueMemberData : UiMonoClazz
 
         if(Tool.GetIsNew())
         {
-            UserId = (int)info.player_id;
+            UserId = info.player_id;
             Name = Tool.GetJsonValue("name").ToString();
             IconId = info.player_icon;
             Fighting = info.player_power;
@@ -46,7 +46,7 @@ public class LeagueMemberData : UiMonoClazz
         }
         else
         {
-            UserId = (int)info.player_id;
+            UserId = info.player_id;
             Name = info.player_name;
             IconId = info.player_icon;
             Fighting = info.player_power;
@@ -199,7 +199,7 @@ public class LeagueMemberData : UiMonoClazz
         req.user_id = (uint)UserId;
 
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_revoke_invite_request>(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)GameEvent.C2S_REQUEST_REVOKE_INVITE, bytes, RespCancelInvite);
+        NetMgr.Instance.SendMessageToGameSvr(GameEvent.C2S_REQUEST_REVOKE_INVITE, bytes, RespCancelInvite);
     }
 
     /// <summary>
@@ -213,7 +213,7 @@ public class LeagueMemberData : UiMonoClazz
         req.reply_type = opType;
 
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_approval_join_league_request>(req);
-        NetMgr.Instance.SendMessageToGameSvr((int)GameEvent.C2S_APPROVAL_JOIN_LEAGUE, bytes, RespJoinOption);
+        NetMgr.Instance.SendMessageToGameSvr(GameEvent.C2S_APPROVAL_JOIN_LEAGUE, bytes, RespJoinOption);
 
     }
 
@@ -228,7 +228,7 @@ public class LeagueMemberData : UiMonoClazz
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_league_invite_request>(req);
         // Blocks input until RespInvitePlayer closes the block; only the invite request does this.
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr((int)GameEvent.C2S_REQUEST_LEAGUE_INVITE, bytes, RespInvitePlayer);
+        NetMgr.Instance.SendMessageToGameSvr(GameEvent.C2S_REQUEST_LEAGUE_INVITE, bytes, RespInvitePlayer);
     }
 
     private void RespCancelInvite(byte[] msg)
@@ -274,8 +274,8 @@ public class LeagueMemberData : UiMonoClazz
             UIMgr.Instance.AddMainUINotify(string.Format(I18N.T(msg),Name),false);
             // Both events fire only on success; reply_id lets the record view drop the handled
             // entry.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<ulong>((int)GameEvent.ViewJoinRecordNotice, response.reply_id));
-            EventMgr.Instance.DispatchEvent(new CoreEvent<LeagueMemberData>((int)GameEvent.LEAGUE_MEMBER_OPTION, this));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<ulong>(GameEvent.ViewJoinRecordNotice, response.reply_id));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<LeagueMemberData>(GameEvent.LEAGUE_MEMBER_OPTION, this));
         }
         else{
             UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
@@ -288,7 +288,7 @@ public class LeagueMemberData : UiMonoClazz
         if(resp.error_id == 0)
         {
             UIMgr.Instance.AddMainUINotify(I18N.T("union_info_4"),false);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<LeagueMemberData>((int)GameEvent.LEAGUE_MEMBER_CANCEL, this));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<LeagueMemberData>(GameEvent.LEAGUE_MEMBER_CANCEL, this));
         }
         else
         {
@@ -301,7 +301,7 @@ public class LeagueMemberData : UiMonoClazz
         if (resp.error_id == 0)
         {
             UIMgr.Instance.AddMainUINotify(I18N.T("union_info_5"), false);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<LeagueMemberData>((int)GameEvent.LEAGUE_MEMBER_OPTION, this));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<LeagueMemberData>(GameEvent.LEAGUE_MEMBER_OPTION, this));
         }
         else
         {

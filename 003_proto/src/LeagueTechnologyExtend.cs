@@ -11,8 +11,8 @@ public static class LeagueTechnologyExtend
 
         if (obj != null)
         {
-            jsonLeagueTechnology["tech_type"] = (int)obj.tech_type;
-            jsonLeagueTechnology["tech_id"] = (int)obj.tech_id;
+            jsonLeagueTechnology["tech_type"] = obj.tech_type;
+            jsonLeagueTechnology["tech_id"] = obj.tech_id;
             jsonLeagueTechnology["tech_level"] = obj.tech_level;
             jsonLeagueTechnology["tech_point"] = obj.tech_point;
             jsonLeagueTechnology["tech_status"] = obj.tech_status;

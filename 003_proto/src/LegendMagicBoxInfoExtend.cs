@@ -14,8 +14,8 @@ public static class LegendMagicBoxInfoExtend
             jsonLegendMagicBoxInfo["itemid"] = (long)obj.itemid;
             jsonLegendMagicBoxInfo["state"] = obj.state;
             // The times are cast to int so JsonData accepts them.
-            jsonLegendMagicBoxInfo["total_time"] = (int)obj.total_time;
-            jsonLegendMagicBoxInfo["cur_time"] = (int)obj.cur_time;
+            jsonLegendMagicBoxInfo["total_time"] = obj.total_time;
+            jsonLegendMagicBoxInfo["cur_time"] = obj.cur_time;
         } 
         return jsonLegendMagicBoxInfo.ToJson();
     }

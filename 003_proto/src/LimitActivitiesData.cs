@@ -49,7 +49,7 @@ public class LimitActivitiesData
 
         // No callback is passed, so the reply has to reach LimitActivitiesInfoResponse by another
         // route.
-        NetMgr.Instance.SendMessageToGameSvr((int)Protocol.C2S_LIMIT_ACTIVITIES_INFO, buffer);
+        NetMgr.Instance.SendMessageToGameSvr(Protocol.C2S_LIMIT_ACTIVITIES_INFO, buffer);
 
     }
 
@@ -89,13 +89,13 @@ public class LimitActivitiesData
         // activity without re-adding it.
         if (data.activities_tate == 0 && LimitActivitiesDatas.Count <= 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_NO_ACTIVITES, 4));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_NO_ACTIVITES, 4));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_NO_ACTIVITES, 2));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_NO_ACTIVITES, 2));
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<proto.new_message.LimitActivitiesInfo>((int)GameEvent.RSP_ADD_LIMIT_ACTIVITY, data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<proto.new_message.LimitActivitiesInfo>(GameEvent.RSP_ADD_LIMIT_ACTIVITY, data));
     }
 
     private void RefreshNewLimitActivitiesDatas(proto.new_message.s2c_limit_activities_info_response response)
@@ -203,7 +203,7 @@ public class LimitActivitiesData
         RemoveAllTime();
         if (response.activities_list == null || response.activities_list.Count <= 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_NO_ACTIVITES, 4));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_NO_ACTIVITES, 4));
         }
         else
         {
@@ -211,7 +211,7 @@ public class LimitActivitiesData
             {
                 UpActivitesTimer(LimitActivitiesDatas[i]);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_NO_ACTIVITES, 2));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_NO_ACTIVITES, 2));
         }
     }
 
@@ -254,7 +254,7 @@ public class LimitActivitiesData
                 NewLimitActivitiesDatas.RemoveAll(x => { return x.activities_id == activities.activities_id; });
                 if (LimitActivitiesDatas.Count <= 0)
                 {
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_NO_ACTIVITES, 4));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_NO_ACTIVITES, 4));
                 }
                 return false;
             }
@@ -297,7 +297,7 @@ public class LimitActivitiesData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.RSP_NO_ACTIVITES, 1));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.RSP_NO_ACTIVITES, 1));
 
     }
     /// <summary>

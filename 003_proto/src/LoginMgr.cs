@@ -302,13 +302,13 @@ public class LoginMgr : IDisposable
         {
             Log.I("login", "登录登录服务器成功,用户id:{0},王国Id:{1},网关服务器Ip:{2},网关服务器端口:{3}", resp.user_id, resp.kingdom, resp.sever_ip, resp.sever_port);
             IsAuthPass = true;
-            UserId = (int)resp.user_id;
+            UserId = resp.user_id;
             GameMgr.Instance.m_playerprefsCfg = new PlayerPrefsCfg(UserId);
             _kingdom = resp.kingdom;
             DataMgr.CKingID = (int)resp.kingdom;
             SessionKey = resp.session_key;
             GateServerIp = resp.sever_ip;
-            _gateServerPort = (int)resp.sever_port;
+            _gateServerPort = resp.sever_port;
             PlayerPrefs.SetString("ip", GateServerIp);
             LastLoginTime = resp.last_login_time;
             Log.I("logic", "上次登录时间:{0}", DateTimeUtil.GetServerTime(LastLoginTime + string.Empty).ToString("yyyy-MM-dd HH:mm:ss"));

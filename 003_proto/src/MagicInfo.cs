@@ -38,11 +38,11 @@ public class Buffinfo
         // example, 1234567 becomes 12345.
         t_idStr = t_idStr.Substring(0, 5);
         buff_id = int.Parse(t_idStr);
-        buff_from_id = (int)info.buff_from_id;
+        buff_from_id = info.buff_from_id;
         userName = info.player_name;
         left_time = info.left_time;
         total_time = info.total_time;
-        Pos_K = (int)info.kingdom;
+        Pos_K = info.kingdom;
         Pos = new Vctor2(info.buff_from_x, info.buff_from_y);
         // Stores Time.time at parse, alongside left_time and total_time.
         gameRunTime = UnityEngine.Time.time;
@@ -58,10 +58,10 @@ public class Buffinfo
         Parse(info);
 
         //特殊处理中级以上的buffid
-        string t_magicID = ConfigMgr.Instance.getValue((int)info.buff_id, "tpye", "magic_exp");
+        string t_magicID = ConfigMgr.Instance.getValue(info.buff_id, "tpye", "magic_exp");
         if (!string.IsNullOrEmpty(t_magicID))
         {
-            buff_level = int.Parse(ConfigMgr.Instance.getValue((int)info.buff_id, "lv", "magic_exp"));
+            buff_level = int.Parse(ConfigMgr.Instance.getValue(info.buff_id, "lv", "magic_exp"));
             buff_id = int.Parse(t_magicID);
         }
 

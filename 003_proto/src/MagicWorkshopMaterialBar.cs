@@ -240,13 +240,13 @@ public class MagicWorkshopMaterialBar : BaseTimeBar
             // Cleared here and expected to be set again after the scene switch; OnTick waits for
             // it.
             UIMgr.Instance.HasClearPanel = false;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.OpenCityTimelyMuseum, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.OpenCityTimelyMuseum, 1));
         }
         else if (SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_Alliance)
         {
             ClickChecked = true;
             UIMgr.Instance.HasClearPanel = false;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.OpenCityTimelyMuseum, 2));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.OpenCityTimelyMuseum, 2));
         }
         else
         {

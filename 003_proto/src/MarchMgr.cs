@@ -147,7 +147,7 @@ public class MarchMgr : MonoBehaviour
             if (minfo.MType == march_Type.tribeAttackCastle_back 
                 && minfo.target_userid == DataMgr.Instance.UserData.UserId)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventID.TribeCastleID,
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventID.TribeCastleID,
                     (int)EventID.TribeCastleArg.BACK));
             }
             
@@ -208,7 +208,7 @@ public class MarchMgr : MonoBehaviour
             if (minfo.MType == march_Type.tribeAttackCastle_go && minfo.target_userid == DataMgr.Instance.UserData.UserId)
             {
                 //召唤tribe城堡派兵 
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventID.TribeCastleID,
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventID.TribeCastleID,
                     (int)EventID.TribeCastleArg.GO));
             }
 

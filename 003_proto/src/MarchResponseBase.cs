@@ -37,7 +37,7 @@ public class MarchResponseBase
                 MarchId = (int)temp.marching_id,
                 MarchLeftTime = temp.marching_left_time,
                 SpeedList = temp.Speedlist,
-                ErrorCode = (int)temp.error_code,
+                ErrorCode = temp.error_code,
                 MarchColor = temp.marching_color,
                 Reverse = temp.reserve,
             };
@@ -53,7 +53,7 @@ public class MarchResponseBase
                 MarchId = (int)temp.marching_id,
                 MarchLeftTime = temp.marching_left_time,
                 SpeedList = temp.Speedlist,
-                ErrorCode = (int)temp.error_code,
+                ErrorCode = temp.error_code,
                 MarchColor = temp.marching_color,
                 Reverse = string.Empty,
             };

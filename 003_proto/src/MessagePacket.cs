@@ -129,34 +129,34 @@ public class MessagePacket
         // EventSysteam.Raise_ServerResp.
         switch (mp.protocolID)
         {
-            case (int)ProtoNewID.Protocol_S2C_New_Marching_Return_notify:
+            case ProtoNewID.Protocol_S2C_New_Marching_Return_notify:
                 S2C.ProtoKingdomMgr.Recievemarching_Return_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_ADD_New_MapObj_Notify:
+            case ProtoNewID.Protocol_S2C_ADD_New_MapObj_Notify:
                 S2C.ProtoKingdomMgr.Recievenew_mapobj_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_CHANGE_MapObj_Notify:
+            case ProtoNewID.Protocol_S2C_CHANGE_MapObj_Notify:
                 S2C.ProtoKingdomMgr.s2c_change_mapobj_Notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_March_Event_Notify:
+            case ProtoNewID.Protocol_S2C_March_Event_Notify:
                 S2C.ProtoKingdomMgr.Update_March_Event_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Map_Disappear_Notify:
+            case ProtoNewID.Protocol_S2C_Map_Disappear_Notify:
                 S2C.ProtoKingdomMgr.Recieve_Map_Disappear_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_move_out_castle_notify:
+            case ProtoNewID.Protocol_S2C_move_out_castle_notify:
                 S2C.ProtoKingdomMgr.s2c_move_out_castle_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_move_in_castle_notify:
+            case ProtoNewID.Protocol_S2C_move_in_castle_notify:
                 S2C.ProtoKingdomMgr.s2c_move_in_castle_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_move_self_castle_notify:
+            case ProtoNewID.Protocol_S2C_move_self_castle_notify:
                 S2C.ProtoKingdomMgr.s2c_move_self_castle_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Self_Marching_TimeOut_Notify:
+            case ProtoNewID.Protocol_S2C_Self_Marching_TimeOut_Notify:
                 NetMgr.Instance.UINetCastleMsg.Self_Marching_TimeOut_Notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Related_Event_Notify:
+            case ProtoNewID.Protocol_S2C_Related_Event_Notify:
                 {
                     EventSysteam.Raise_ServerResp(mp);
                     break;
@@ -164,13 +164,13 @@ public class MessagePacket
             case 4734:
                 MarginMgr.Instance.NotifyMargin(mp);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Marching_Related_Event_Notify:
+            case ProtoNewID.Protocol_S2C_Marching_Related_Event_Notify:
                 {
                     var protoObj = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_marchinging_related_event_notify>(mp.buffer);
 
                     // Only a march that targets this user can lower the castle's defense timer. A
                     // march by anyone else only updates a progress bar.
-                    if ((int)protoObj.marching_info.targert_userID == DataMgr.Instance.UserData.UserId)
+                    if (protoObj.marching_info.targert_userID == DataMgr.Instance.UserData.UserId)
                     {
                         if (protoObj.march_event == (int)Marching_Event.Castle_Lost)
                         {
@@ -224,52 +224,52 @@ public class MessagePacket
                     }
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_March_Arrive_Notify:
+            case ProtoNewID.Protocol_S2C_March_Arrive_Notify:
                 NetMgr.Instance.UINetCastleMsg.March_Alarm_Notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_marchinginfo_response:
+            case ProtoNewID.Protocol_S2C_marchinginfo_response:
                 NetMgr.Instance.UINetCastleMsg.Receive_marchInfo_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Recon_Time_Change_Notify:
+            case ProtoNewID.Protocol_S2C_Recon_Time_Change_Notify:
                 ReconMgr.Instance.ChangeTimeNotify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Resource_DetailInfo_Response:
+            case ProtoNewID.Protocol_S2C_Resource_DetailInfo_Response:
                 NetMgr.Instance.UINetCastleMsg.Resource_DetailInfo_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_GetEggStarInfo_Response:
+            case ProtoNewID.Protocol_S2C_GetEggStarInfo_Response:
                 DataMgr.Instance.ProcessEggInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_EggReward_Response:
+            case ProtoNewID.Protocol_S2C_EggReward_Response:
                 CityEggMgr.Instance.ProcessEggReward(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Get_Ship_Trade_Info_Response:
+            case ProtoNewID.Protocol_S2C_Get_Ship_Trade_Info_Response:
                 DataMgr.Instance.ProcessShipTradeInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_receive_ship_trade_reward_response:
+            case ProtoNewID.Protocol_S2C_receive_ship_trade_reward_response:
                 ShipTradeMgr.Instance.ProcessShipTradeReward(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_receive_military_reward_response:
+            case ProtoNewID.Protocol_S2C_receive_military_reward_response:
                 CityArmyMgr.Instance.ProcessArmyReward(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_request_get_alliance_hero_info_response:
+            case ProtoNewID.Protocol_S2C_request_get_alliance_hero_info_response:
                 DataMgr.Instance.ProcessAllianceHeroInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_receive_alliance_reward_response:
+            case ProtoNewID.Protocol_S2C_receive_alliance_reward_response:
                 CityAllianceHeroMgr.Instance.ProcessAllianceHeroReward(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_OtherTime_Change_Notify:
+            case ProtoNewID.Protocol_S2C_OtherTime_Change_Notify:
                 NetMgr.Instance.UINetCastleMsg.Internal_OperateTime_Change_NotifyEx(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_OfflineReward_Notify:
+            case ProtoNewID.Protocol_S2C_OfflineReward_Notify:
                 DataMgr.Instance.ProcessOfflineInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_GetSmithyInfo_Response:
+            case ProtoNewID.Protocol_S2C_GetSmithyInfo_Response:
                 DataMgr.Instance.ProcessWorkShopInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_MilitaryInfo_Response:
+            case ProtoNewID.Protocol_S2C_MilitaryInfo_Response:
                 TroopArmyMgr.Instance.ProcessTroopArmy(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_ProductSmithy_Response:
+            case ProtoNewID.Protocol_S2C_ProductSmithy_Response:
                 WorkShopMgr.Instance.ProcessWorkShopReward(mp.buffer);
                 break;
             case 4774:
@@ -302,14 +302,14 @@ public class MessagePacket
             case 8008:
                 S2C.s2c_get_lottory_history_response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Refresh_Mshop_Ntf:
+            case ProtoNewID.Protocol_S2C_Refresh_Mshop_Ntf:
                 {
                     var temp = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_mshop_info_ntf>(mp.buffer);
                     EventMgr.Instance.DispatchEvent<s2c_mshop_info_ntf>(new CoreEvent<s2c_mshop_info_ntf>(
                             CoreEvType.CASTLE_MAGICSHOP_SHOWITEM, temp));
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_After_Battle_notify:
+            case ProtoNewID.Protocol_S2C_After_Battle_notify:
                 {
                     var protoObj = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_After_Battle_notify>(mp.buffer);
                     EventMgr.Instance.DispatchEvent<s2c_After_Battle_notify>(new CoreEvent<s2c_After_Battle_notify>(CoreEvType.CASTL_MAGIC_REWARD, protoObj));
@@ -347,13 +347,13 @@ public class MessagePacket
                     }
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Recommend_League_Ntf:
+            case ProtoNewID.Protocol_S2C_Recommend_League_Ntf:
                 {
                     s2c_recommend_league_ntf protoObj = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_recommend_league_ntf>(mp.buffer);
                     UIMgr.Instance.OpenWithObj(EUIPage.UI_JoinAlliance_pop, protoObj);
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_LeagueFight_Help_Ntf:
+            case ProtoNewID.Protocol_S2C_LeagueFight_Help_Ntf:
                 {
                     proto.new_message.s2c_league_fight_help_ntf protoObj = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_league_fight_help_ntf>(mp.buffer);
                     EventMgr.Instance.DispatchEvent<proto.new_message.LeagueFailedHelp>(new CoreEvent<proto.new_message.LeagueFailedHelp>(CoreEvType.LeagueFailedHelp, protoObj.help_record));
@@ -431,31 +431,31 @@ public class MessagePacket
                     GameMgr.Instance.Enqueue(NetMgr.Instance.AfterConnectGateServer);
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_StaminaOutput_TimeOutCheckResponse:
+            case ProtoNewID.Protocol_S2C_StaminaOutput_TimeOutCheckResponse:
                 NetMgr.Instance.UINetCastleMsg.SendTimeOutCheckResp(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_TaskFinish_Notify:
+            case ProtoNewID.Protocol_S2C_TaskFinish_Notify:
                 NetMgr.Instance.UINetMsgTask.Task_Change_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Hero_Property_Response:
+            case ProtoNewID.Protocol_S2C_Hero_Property_Response:
                 HeroMgr.Instance.s2c_get_hero_response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_UpdatethePotExperience_Response:
+            case ProtoNewID.Protocol_S2C_UpdatethePotExperience_Response:
                 HeroMgr.Instance.RespHeroEquip(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_get_items_response:
+            case ProtoNewID.Protocol_S2C_get_items_response:
                 ItemMgr.Instance.RespPlayerItems(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_request_get_internal_time_response:
+            case ProtoNewID.Protocol_S2C_request_get_internal_time_response:
                 NetMgr.Instance.UINetCastleMsg.Internal_OperateTime_Change_Notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_single_attribute_addition_response:
+            case ProtoNewID.Protocol_S2C_single_attribute_addition_response:
                 NetMgr.Instance.UINetCastleMsg.Single_Attribute_Addition_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_use_item_response:
+            case ProtoNewID.Protocol_S2C_use_item_response:
                 ItemMgr.Instance.UseItem_ResponseEx(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_buy_gift_response:
+            case ProtoNewID.Protocol_S2C_buy_gift_response:
                 {
                     var protoObj = Serialize.Gamelogic_Deserialize<s2c_buy_gift_response_notify>(mp.buffer);
                     // Only a zero error_id counts as a completed purchase. Anything else is only
@@ -501,40 +501,40 @@ public class MessagePacket
                     }
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_DailyTaskOrder_Notify:
+            case ProtoNewID.Protocol_S2C_DailyTaskOrder_Notify:
                 DailyTaskMgr.Instance.Up_Daily_Task_Data(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_SetTargetSystem_Response:
+            case ProtoNewID.Protocol_S2C_SetTargetSystem_Response:
                 SystemDataMgr.Instance.Set_Target_System_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_ReformSystem_Response:
+            case ProtoNewID.Protocol_S2C_ReformSystem_Response:
                 SystemDataMgr.Instance.Reform_System_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_packagegift_query_response:
+            case ProtoNewID.Protocol_S2C_packagegift_query_response:
                 TickMgr.Instance.RespGiftBag(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_request_cure_task_response:
+            case ProtoNewID.Protocol_S2C_request_cure_task_response:
                 NetMgr.Instance.UINetCastleMsg.Treat_Army_Response(mp.buffer);
                 break;
             case 4716:
                 LimitActivitiesData.Instance.LimitActivitiesInfoResponse(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_magic_tower_new_event_notify:
+            case ProtoNewID.Protocol_S2C_magic_tower_new_event_notify:
                 NetMgr.Instance.UINetMagicMsg.Castle_magic_event_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_magic_tower_prepare_notify:
+            case ProtoNewID.Protocol_S2C_magic_tower_prepare_notify:
                 NetMgr.Instance.UINetMagicMsg.Castle_magic_finish_prepare_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_League_Help_Cont_Response:
+            case ProtoNewID.Protocol_S2C_League_Help_Cont_Response:
                 NetMgr.Instance.UINetAlliaceMsg.LeagueHelpCont_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_League_Help_Cont_Time_Reduce_Notify:
+            case ProtoNewID.Protocol_S2C_League_Help_Cont_Time_Reduce_Notify:
                 NetMgr.Instance.UINetAlliaceMsg.LeagueHelp_TimeReduce_Notify(mp.buffer);
                 break;
             case 4717:
                 LimitActivitiesData.Instance.UpLimitActivitiesInfoResponse(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Friend_State_Ntf:
+            case ProtoNewID.Protocol_S2C_Friend_State_Ntf:
                 {
                     var temp = Serialize.Gamelogic_Deserialize<s2c_Friend_State_Ntf>(mp.buffer);
                     privateFriendData friendData = new privateFriendData();
@@ -544,19 +544,19 @@ public class MessagePacket
                     DataMgr.Instance.UpdateUserFriendInfoByNtf(friendData);
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_New_Friend_Ntf:
+            case ProtoNewID.Protocol_S2C_New_Friend_Ntf:
                 {
                     var temp = Serialize.Gamelogic_Deserialize<s2c_New_Friend_Ntf>(mp.buffer);
                     DataMgr.Instance.Updat_s2c_New_Friend_Ntf(temp);
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_magic_tower_user_info_Response:
+            case ProtoNewID.Protocol_S2C_magic_tower_user_info_Response:
                 NetMgr.Instance.UINetMagicMsg.Self_magic_tower_info_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_RespPlayerInfo:
+            case ProtoNewID.Protocol_S2C_RespPlayerInfo:
                 NetMgr.Instance.UINetCastleMsg.RespPlayerInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Prison_Hero_Info_Response:
+            case ProtoNewID.Protocol_S2C_Prison_Hero_Info_Response:
                 {
                     var cityInfo = DataMgr.CurCastleInfo;
                     // Without a current castle the response is ignored.
@@ -592,34 +592,34 @@ public class MessagePacket
                     }
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_updatethepot_defenitions_response:
+            case ProtoNewID.Protocol_S2C_updatethepot_defenitions_response:
                 DataMgr.Instance.RespConfig(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Get_Card_Help_Info_Response:
+            case ProtoNewID.Protocol_S2C_Get_Card_Help_Info_Response:
                 NetMgr.Instance.UINetMagicMsg.Get_Card_Help_Info_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_GetAuctionInfo_Response:
+            case ProtoNewID.Protocol_S2C_GetAuctionInfo_Response:
                 DataMgr.Instance.ProcessBulltinData(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_new_mail_notify:
+            case ProtoNewID.Protocol_S2C_new_mail_notify:
                 NetMgr.Instance.UINetEmailMsgNew.New_mail_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Show_Reward_Notify:
+            case ProtoNewID.Protocol_S2C_Show_Reward_Notify:
                 NetMgr.Instance.UINetMsgTask.Show_Reward_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Internal_timeout_notify:
+            case ProtoNewID.Protocol_S2C_Internal_timeout_notify:
                 NetMgr.Instance.UINetCastleMsg.ReceiveInternal_timeout_notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Login_Kick_Notify:
+            case ProtoNewID.Protocol_S2C_Login_Kick_Notify:
                 NetMgr.Instance.Login_Kick_Notify(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Liveness_Info_Response:
+            case ProtoNewID.Protocol_S2C_Liveness_Info_Response:
                 GameMgr.Instance.LiveNessController.RespLiveNess(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Chapter_Info_Response:
+            case ProtoNewID.Protocol_S2C_Chapter_Info_Response:
                 ChapterMoudle.ChapterInfoResp(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_CastleLevel_And_Attr_Notify:
+            case ProtoNewID.Protocol_S2C_CastleLevel_And_Attr_Notify:
                 {
                     var protoObj = Serialize.Gamelogic_Deserialize<s2c_attr_response_ntf>(mp.buffer);
                     NetUsefulTool.HandleAttiMsg((int)protoObj.user_id, (int)protoObj.city_id, (int)protoObj.hero_id, protoObj.attr);
@@ -627,40 +627,40 @@ public class MessagePacket
                     EventSysteam.Raise_UpdateHeroEXP((int)protoObj.hero_id);
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Sign_Info_Response:
+            case ProtoNewID.Protocol_S2C_Sign_Info_Response:
                 MarginMgr.Instance.NotifyMargin(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Recruit_Response:
+            case ProtoNewID.Protocol_S2C_Recruit_Response:
                 NetMgr.Instance.UINetCastleMsg.RespBuffInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Get_Equip_Info_Response:
+            case ProtoNewID.Protocol_S2C_Get_Equip_Info_Response:
                 ForgeDataMgr.Instance.GetEquipInfosResponse(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_C2S_request_get_made_info_Request:
+            case ProtoNewID.Protocol_C2S_request_get_made_info_Request:
                 // Nothing to do with it
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Query_All_Patient_Num_Response:
+            case ProtoNewID.Protocol_S2C_Query_All_Patient_Num_Response:
                 DataMgr.Instance.RespWorkShopMaterialInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Get_RewardInfo_Response:
+            case ProtoNewID.Protocol_S2C_Get_RewardInfo_Response:
                 NetMgr.Instance.UINetCastleMsg.Get_RewardInfo_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_buy_item_response:
+            case ProtoNewID.Protocol_S2C_buy_item_response:
                 ItemMgr.Instance.BuyItem_Response(mp.buffer);
                 break;
             case 2628:
                 NetMgr.Instance.UINetCastleMsg.ArmyInfo_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Hero_Basic_Info_Response:
+            case ProtoNewID.Protocol_S2C_Hero_Basic_Info_Response:
                 HeroMgr.Instance.RespHeroProperty(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_recruit_castle_sign_info_response:
+            case ProtoNewID.Protocol_S2C_recruit_castle_sign_info_response:
                 NetMgr.Instance.NetMsgAllianceCastle.Get_League_Castle_Response_Nty(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_recruit_castle_attribute_response:
+            case ProtoNewID.Protocol_S2C_recruit_castle_attribute_response:
                 NetMgr.Instance.NetMsgAllianceCastle.Get_League_Attribute_Response_Nty(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_activity_info_response:
+            case ProtoNewID.Protocol_S2C_activity_info_response:
                 NetMgr.Instance.NetMsgAllianceCastle.League_Technology_Base_Info_Response(mp.buffer);
                 break;
             case 2742:
@@ -683,22 +683,22 @@ public class MessagePacket
                     }
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_GetSystemInfo_Notify:
+            case ProtoNewID.Protocol_S2C_GetSystemInfo_Notify:
                 SystemDataMgr.Instance.System_Info_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_BufferState_Notify:
+            case ProtoNewID.Protocol_S2C_BufferState_Notify:
                 NetMgr.Instance.UINetCastleMsg.UpCityBuffState(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Get_Relic_Info_Response:
+            case ProtoNewID.Protocol_S2C_Get_Relic_Info_Response:
                 RelicsDataMgr.Instance.GetCityRelicsDataResponse(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Activity_Sign_Info_Response:
+            case ProtoNewID.Protocol_S2C_Activity_Sign_Info_Response:
                 NetMgr.Instance.UIMsgActivity.Activity_Sign_Info_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Get_UploadTokenForRechargeLog_Response:
+            case ProtoNewID.Protocol_S2C_Get_UploadTokenForRechargeLog_Response:
                 GameMgr.Instance.DoUploadFileCmd();
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Save_CurrentGuide_Response:
+            case ProtoNewID.Protocol_S2C_Save_CurrentGuide_Response:
                 {
                     var protoObj = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_save_currentguide_response>(mp.buffer);
                     if (protoObj.error_id == 0)
@@ -711,10 +711,10 @@ public class MessagePacket
                     }
                 }
                 break;
-            case (int)ProtoNewID.Protocol_S2C_TaskBriefNotify_Response:
+            case ProtoNewID.Protocol_S2C_TaskBriefNotify_Response:
                 DailyTaskMgr.Instance.Task_Brief_Response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_Self_Order_Rank_Response:
+            case ProtoNewID.Protocol_S2C_Self_Order_Rank_Response:
                 {
                     var protoObj = Serialize.Gamelogic_Deserialize<s2c_self_order_rank_response>(mp.buffer);
                     Log.ETag("assets", "order_type:{0},order_rank:{1}", protoObj.order_type, protoObj.order_rank);
@@ -723,16 +723,16 @@ public class MessagePacket
             case (int)message_id.MSG_ID_league_invite_list_response:
                 UIAllianceNew.Instance.RespInviteList(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_New_Append_Info_Response:
+            case ProtoNewID.Protocol_S2C_New_Append_Info_Response:
                 NetMgr.Instance.UIActivityManager.RespFundInfo(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_equip_decompose_response:
+            case ProtoNewID.Protocol_S2C_equip_decompose_response:
                 S2C.s2c_equip_decompose_response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_set_league_languages_response:
+            case ProtoNewID.Protocol_S2C_set_league_languages_response:
                 S2C.s2c_set_league_language_response(mp.buffer);
                 break;
-            case (int)ProtoNewID.Protocol_S2C_client_action__response:
+            case ProtoNewID.Protocol_S2C_client_action__response:
                 S2C.s2c_client_action__response(mp.buffer);
                 break;
             default:

@@ -78,7 +78,7 @@ public class NetMgr : MonoBehaviour
 
     public void OnNetReConnectSucceed()
     {
-        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventMgrEventType.EventMgrEventType_NetReConnectSucceed, 1));
+        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventMgrEventType.EventMgrEventType_NetReConnectSucceed, 1));
         // -1 matches no land id, so the next land comparison after reconnect always counts as a
         // change.
         NetMgr.Instance.UINetCastleMsg.previousLandId = -1;
@@ -138,7 +138,7 @@ public class NetMgr : MonoBehaviour
             UIMgr.Instance.Open(EUIPage.UI_Popup);
             this.notifyNetDisconnected = true;
             // 0 tells listeners the network is down; the reconnect event carries 1.
-            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventMgrEventType.EventMgrEventType_NetWorkState, 0));
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventMgrEventType.EventMgrEventType_NetWorkState, 0));
             NetMgr.Instance.UINetCastleMsg.isUnlock = false;
         }
         return true;

@@ -47,9 +47,9 @@ public static class NetUsefulTool
 
         if (infos != null)
         {
-            EventMgr.Instance.DispatchEvent<PlayerAttributeData>(new CoreEvent<PlayerAttributeData>((int)EventID.EVENT_UI_PLAYERATT_UPDATE,  
+            EventMgr.Instance.DispatchEvent<PlayerAttributeData>(new CoreEvent<PlayerAttributeData>(EventID.EVENT_UI_PLAYERATT_UPDATE,  
                 new PlayerAttributeData(userId, infos)));
-            EventMgr.Instance.DispatchEvent<Dictionary<int, attr_info>>(new CoreEvent<Dictionary<int, attr_info>>((int)EventID.EVENT_UI_TECHATTRIBUTE, infos));
+            EventMgr.Instance.DispatchEvent<Dictionary<int, attr_info>>(new CoreEvent<Dictionary<int, attr_info>>(EventID.EVENT_UI_TECHATTRIBUTE, infos));
         }
     }
 
@@ -162,11 +162,11 @@ public static class NetUsefulTool
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_FIRST_JOIN:
                 userD.HadNotJoinAlliance = (att.int32value != 1);
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UN_UPDATEPOWER, 0));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_ZONE_BUY_TIMES_PERSON:
                 userD.ZoneBuyTimes = att.int32value;
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATE_ZONEBUY_TIMES, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UN_UPDATE_ZONEBUY_TIMES, 0));
                 break;
             //# 玩家特权
             case ATTR_MSG_TYPE.ATTR_TYPE_PRIVILEGE:
@@ -234,11 +234,11 @@ public static class NetUsefulTool
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_POWER:
                 userD.UpdateUserPower(att.int64value);
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UN_UPDATEPOWER, 0));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL:
                 userD.UpdateUserLevel(att.int32value);
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UN_UPDATEPOWER, 0));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_LESSON_STEP:
                 userD.UpdateUserLessonStep(att.int32value);
@@ -258,7 +258,7 @@ public static class NetUsefulTool
 
                     if (UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew) != null || UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) != null)
                     {
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UIALLIANCE_UPDATE, 2));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UIALLIANCE_UPDATE, 2));
                     }
                     // 请求刷新此联盟的信息 
                     NetMgr.Instance.UINetAlliaceMsg.Send_GetLeagueInfo_Request_EX(DataMgr.Instance.LeagueData.SelfLeagueID);
@@ -275,19 +275,19 @@ public static class NetUsefulTool
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_HELP_NUM:
                 DataMgr.Instance.LeagueData.UserLeagueInfo.UpdateProperty(UserLeagueAtt.AllianceHelpNum, DataMgr.Instance.LeagueData.UserLeagueInfo.AllianceHelpNum, att.int32value);
-                EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EventID.EVENT_BTN_ALLIANCE_BTN, EButton.BtnAlliance));
+                EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>(EventID.EVENT_BTN_ALLIANCE_BTN, EButton.BtnAlliance));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_TIME_HELP_NUM:
                 userD.UpdateUser_LeagueTIME_HELP_NUM(att.int32value);
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UIALLIANCE_STATE_UPDATE, 1));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UIALLIANCE_STATE_UPDATE, 1));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_CARD_HELP_NUM:
                 userD.UpdateUser_LeagueCARD_HELP_NUM(att.int32value);
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UIALLIANCE_STATE_UPDATE, 2));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UIALLIANCE_STATE_UPDATE, 2));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_LEAGUE_GIFT:
                 DataMgr.Instance.LeagueData.UserLeagueInfo.UpdateProperty(UserLeagueAtt.AllianceLeagueGift, DataMgr.Instance.LeagueData.UserLeagueInfo.AllianceLeagueGift, att.int32value);
-                EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EventID.EVENT_BTN_ALLIANCE_BTN, EButton.BtnAlliance));
+                EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>(EventID.EVENT_BTN_ALLIANCE_BTN, EButton.BtnAlliance));
                 break;
             case ATTR_MSG_TYPE.ATTR_TYPE_CITY_LEVEL:
                 if (castle != null)
@@ -295,7 +295,7 @@ public static class NetUsefulTool
                     castle.UpdateCityLevel(cityId, att.int32value);
                     if (cityId == DataMgr.CCastleGuid)
                     {
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 1));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UN_UPDATEPOWER, 1));
                     }
                 }
                 else
@@ -617,7 +617,7 @@ public static class NetUsefulTool
                 if (castle != null)
                 {
                     castle.CityBuffType = new KeyValuePair<int, int>(1, att.int32value);
-                    EventMgr.Instance.DispatchEvent<KeyValuePair<int, int>>(new CoreEvent<KeyValuePair<int, int>>((int)EventID.EVENT_UI_CITYBUFFCHANGED,
+                    EventMgr.Instance.DispatchEvent<KeyValuePair<int, int>>(new CoreEvent<KeyValuePair<int, int>>(EventID.EVENT_UI_CITYBUFFCHANGED,
                     castle.CityBuffType));
                 }
                 else
@@ -629,7 +629,7 @@ public static class NetUsefulTool
                 if (castle != null)
                 {
                     castle.CityMagicType = new KeyValuePair<int, int>(2, att.int32value);
-                    EventMgr.Instance.DispatchEvent<KeyValuePair<int, int>>(new CoreEvent<KeyValuePair<int, int>>((int)EventID.EVENT_UI_CITYBUFFCHANGED,
+                    EventMgr.Instance.DispatchEvent<KeyValuePair<int, int>>(new CoreEvent<KeyValuePair<int, int>>(EventID.EVENT_UI_CITYBUFFCHANGED,
                     castle.CityMagicType));
                 }
                 else
@@ -1087,7 +1087,7 @@ public static class NetUsefulTool
 
         if (cityId == DataMgr.CCastleGuid)
         {
-            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UI_PROGRESS_BAR, 2));
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UI_PROGRESS_BAR, 2));
         }
     }
 
@@ -1099,11 +1099,11 @@ public static class NetUsefulTool
         {
             if (rType == Res_Type.magic)
             {
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UI_MAGIC_VALUE_UPDATE, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UI_MAGIC_VALUE_UPDATE, 0));
             }
             else
             {
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EventID.EVENT_UN_UPDATEPOWER, 3));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(EventID.EVENT_UN_UPDATEPOWER, 3));
                 //资源更新
             }
         }

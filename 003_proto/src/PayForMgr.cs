@@ -50,7 +50,7 @@ public class PayForMgr
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int)response.error_id);
+            UIMgr.Instance.PopupServerErrorDialog(null, response.error_id);
         }
     }
 }

@@ -41,12 +41,12 @@ public class PlayerInfoItem
         _finder.GetElement<UILabel>("lbl_Name").text = string.Format("{0}：", I18N.T(data["key_name"]));
         // Subscribes at construction; Dispose must be called or the handler stays registered after
         // the row is gone.
-        EventMgr.Instance.AddEventListener<PlayerAttributeData>((int)Events.ATTR_INFO_UPDATED, SetBottomPartInfo);
+        EventMgr.Instance.AddEventListener<PlayerAttributeData>(Events.ATTR_INFO_UPDATED, SetBottomPartInfo);
     }
 
     public void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener<PlayerAttributeData>((int)Events.ATTR_INFO_UPDATED, SetBottomPartInfo);
+        EventMgr.Instance.RemoveEventListener<PlayerAttributeData>(Events.ATTR_INFO_UPDATED, SetBottomPartInfo);
     }
 
     private void SetBottomPartInfo(CoreEvent<PlayerAttributeData> e)

@@ -192,7 +192,7 @@ public class PopulationBar : BaseTimeBar
     {
         //判断等级 选择种族
         if (DataMgr.CurCastleInfo.Level == DataMgr.Instance.SelectRaceLevel -1 
-            && (RaceType)DataMgr.CurCastleInfo.Race == RaceType.none)
+            && DataMgr.CurCastleInfo.Race == RaceType.none)
         {
             UIMgr.Instance.OpenWithInt(EUIPage.UI_RaceSelect, 1);
         }

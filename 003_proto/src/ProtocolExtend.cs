@@ -264,7 +264,7 @@ public static class ProtocolExtend
             return rupoint;
         }
         rupoint = new PointInfo();
-        rupoint.m_Relic_id = (int)info.relic_id;//遗迹计数
+        rupoint.m_Relic_id = info.relic_id;//遗迹计数
         rupoint.m_Relic_Level = info.relic_level;//遗迹等级
         rupoint.m_cur_life = (info.cur_carry);//当前存
         rupoint.m_total_life = (info.total_carry);//总的
@@ -284,7 +284,7 @@ public static class ProtocolExtend
             return rupoint;
         }
         // Returns null when the zone has no config line.
-        var value = ConfigMgr.Instance.getLine((int)info.zone_id, "map_zone_node");
+        var value = ConfigMgr.Instance.getLine(info.zone_id, "map_zone_node");
 
         if (value == null)
         {
@@ -293,7 +293,7 @@ public static class ProtocolExtend
         }
 
         rupoint = new PointInfo();
-        rupoint.m_Relic_id = (int)info.zone_id;//奥秘之源计数
+        rupoint.m_Relic_id = info.zone_id;//奥秘之源计数
         // For zones, the node type from config is kept in m_Relic_Level and the zone id in
         // m_Relic_id.
         rupoint.m_Relic_Level = int.Parse(value["node_type"]);
@@ -301,7 +301,7 @@ public static class ProtocolExtend
         rupoint.GridPos = (new Vctor2(info.gridX, info.gridY));
         rupoint.m_state = info.zone_state;//奥秘之源状态
         rupoint.res_lefttime = info.left_time;//血池剩余时间
-        rupoint.league_id = (int)info.league_id;//联盟计数
+        rupoint.league_id = info.league_id;//联盟计数
         rupoint.league_tag = info.league_tag;//联盟标签
         rupoint.Ptype = PointType.type_MagicNet;
         return rupoint;
@@ -532,7 +532,7 @@ public static class ProtocolExtend
         }
         // The id is type times 10000 plus subType, so type 1 with subType 7 gives 10007. Ids stay
         // distinct only while subType is below 10000.
-        value = (int)((int)mailData.type * 10000 + mailData.subType);
+        value = ((int)mailData.type * 10000 + mailData.subType);
         return value;
     }
    

@@ -101,7 +101,7 @@ public class RankingDataMgr {
                     }
 
                     rankingDatas.rankingDatas = datas;
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<RankingDatas>((int)EGameEvent.GameEvent_Update_Ranking_List,
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<RankingDatas>(EGameEvent.GameEvent_Update_Ranking_List,
                         rankingDatas));
                     return;
                 case OrederType.oreder_type_league_money:
@@ -111,7 +111,7 @@ public class RankingDataMgr {
                     }
 
                     rankingDatas.rankingDatas = datas;
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<RankingDatas>((int)EGameEvent.GameEvent_Update_Ranking_List,
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<RankingDatas>(EGameEvent.GameEvent_Update_Ranking_List,
                         rankingDatas));
                     return;
             }
@@ -140,7 +140,7 @@ public class RankingDataMgr {
                 viplv = int.Parse(j.GetJsonValue("vip_level").ToString()),
                 legueTag = orderPlayerData.league_tag,
                 scores = orderPlayerData.scores,
-                playerID = (int)orderPlayerData.roleid
+                playerID = orderPlayerData.roleid
             };
 
             return rankingData;
@@ -152,7 +152,7 @@ public class RankingDataMgr {
             leagueName = orderPlayerData.league_name,
             legueTag = orderPlayerData.league_tag,
             scores = orderPlayerData.scores,
-            playerID = (int)orderPlayerData.roleid
+            playerID = orderPlayerData.roleid
         };
 
         return rankingData;
@@ -177,7 +177,7 @@ public class RankingDataMgr {
             leagueName = orderLeagueData.league_name,
             leagueFlagInfo = orderLeagueData.flag_info,
             scores = orderLeagueData.scores,
-            legueID = (int)orderLeagueData.league_id
+            legueID = orderLeagueData.league_id
         };
         return rankingData;
     }

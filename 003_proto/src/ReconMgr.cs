@@ -404,7 +404,7 @@ public class ReconMgr : MonoBehaviour
         {
             return;
         }
-        usercstinfo.UpdateOtherMarchInfoLeftTime(mid, (int)notify.left_time);
+        usercstinfo.UpdateOtherMarchInfoLeftTime(mid, notify.left_time);
     }
     #endregion  被动侦查
 

@@ -173,7 +173,7 @@ public class RelicsDataMgr {
         }
         castle.RelicData.UpdateOblationRelics(response.pos_list);
         castle.RelicData.UpdateDisappearRelics(response.disapper_list);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EGameEvent.GameEvent_Change_Ob, (int)response.city_id));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EGameEvent.GameEvent_Change_Ob, (int)response.city_id));
         UIMgr.Instance.Open(EUIPage.UI_Relics_Worship);
     }
 
@@ -198,7 +198,7 @@ public class RelicsDataMgr {
                 return;
             }
             castle.RelicData.UpdateOblationRelics(response.pos_list);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EGameEvent.GameEvent_Change_Relic, (int)response.city_id));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EGameEvent.GameEvent_Change_Relic, (int)response.city_id));
         } else {
             UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
         }

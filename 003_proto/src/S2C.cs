@@ -511,7 +511,7 @@ public static class S2C
             else
             {
                 Log.ETag("map", "LeaveMapInfoResponse fail");
-                UIMgr.Instance.EchoErrorMsg((int)message.ErrCode);
+                UIMgr.Instance.EchoErrorMsg(message.ErrCode);
             }
         }
 
@@ -797,9 +797,9 @@ public static class S2C
                     pvip = int.Parse(jsontool.GetJsonValue("vip_level").ToString());
                 }
                 Hand_Holy_Info HHI = new Hand_Holy_Info();
-                HHI.Relic_Type_id = (int)response.resDetail.relicDetail.base_info.relic_id;
+                HHI.Relic_Type_id = response.resDetail.relicDetail.base_info.relic_id;
                 HHI.Relic_level = response.resDetail.relicDetail.base_info.relic_level;
-                HHI.player_icon_id = (int)response.resDetail.relicDetail.carry_info.player_icon;
+                HHI.player_icon_id = response.resDetail.relicDetail.carry_info.player_icon;
                 HHI.player_level = response.resDetail.relicDetail.carry_info.player_level;
                 HHI.palyer_strength = response.resDetail.relicDetail.carry_info.player_power;
                 HHI.palyer_name = response.resDetail.relicDetail.carry_info.player_name;
@@ -814,7 +814,7 @@ public static class S2C
                 // m_Type is 1 when the carrier is this player or in this player's league, and 2
                 // otherwise.
                 if ((int)response.resDetail.relicDetail.carry_info.player_id == DataMgr.Instance.UserData.UserId ||
-                    DataMgr.Instance.Leagueid_Is_My((int)response.resDetail.relicDetail.carry_info.league_id))
+                    DataMgr.Instance.Leagueid_Is_My(response.resDetail.relicDetail.carry_info.league_id))
                 {
                     HHI.m_Type = 1;
                 }

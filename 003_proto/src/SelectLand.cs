@@ -254,7 +254,7 @@ public class SelectLand : MonoBehaviour
     /// </summary>
     private void ProcessUnlockBuild(s2c_unlock_building_response resp)
     {
-        if ((int)resp.error_code == 0)
+        if (resp.error_code == 0)
         {
             UIMgr.Instance.AddMainUINotify(I18N.T("building_unlock_tips_01"), false);//show message of unlocking intime
             LandInfo.Build.UpdateInfo(resp.build_info);
@@ -264,7 +264,7 @@ public class SelectLand : MonoBehaviour
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int)resp.error_code);
+            UIMgr.Instance.PopupServerErrorDialog(null, resp.error_code);
         }
     }
     #endregion

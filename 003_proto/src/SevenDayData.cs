@@ -273,7 +273,7 @@ public class SevenDayData
         }
         else
         {
-            UIMgr.Instance.PopupServerErrorDialog(null, (int)response.error_code);
+            UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
         }
     }
     /// <summary>

@@ -19,7 +19,7 @@ public class ShipTradeData
         RightTradeItem = (int)resp.right_trade_id;
 
         // Any trade type outside 1 to 3 is reported and TradeType keeps its default value.
-        switch ((int)resp.trade_type)
+        switch (resp.trade_type)
         {
             case 1:
                 TradeType = ShipTradeType.ProductProcess;

@@ -155,7 +155,7 @@ public class ShipTradeMgr
     {
         c2s_fleet_trade_info_request req = new c2s_fleet_trade_info_request { city_id = (uint)cityid};
 		byte[] Msg = Serialize.GetProtocolBuffer<c2s_fleet_trade_info_request>(req);
-		NetMgr.Instance.SendMessageToGameSvr((int)Cmd.CMD_FLEET_TRADE_INFO, Msg);
+		NetMgr.Instance.SendMessageToGameSvr(Cmd.CMD_FLEET_TRADE_INFO, Msg);
 	}
 
 	public void ReqShipTradeReward(int cityid, int tradeid)
@@ -170,7 +170,7 @@ public class ShipTradeMgr
 		// Input is blocked until the response arrives; ProcessShipTradeReward closes the block
 		// before anything else, including on server errors.
 		UIMgr.Instance.OpenReqBlock();
-		NetMgr.Instance.SendMessageToGameSvr((int)Cmd.CMD_FLEET_TRADE_REWARD, Serialize.GetProtocolBuffer<c2s_fleet_trade_reward_request>(req));
+		NetMgr.Instance.SendMessageToGameSvr(Cmd.CMD_FLEET_TRADE_REWARD, Serialize.GetProtocolBuffer<c2s_fleet_trade_reward_request>(req));
 	}
 
 	// hide all ship obj's task icon
@@ -219,7 +219,7 @@ public class ShipTradeMgr
 		}
 		else
 		{
-			UIMgr.Instance.PopupServerErrorDialog(null, (int)ret.error_id);
+			UIMgr.Instance.PopupServerErrorDialog(null, ret.error_id);
 		}
 	}
 

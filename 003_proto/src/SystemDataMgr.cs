@@ -51,13 +51,13 @@ public class SystemDataMgr
         if (response.error_id == 0)
         {
             TargetSystemData appenddata = new TargetSystemData();
-            appenddata.systemId = (int)response.sys_id;
+            appenddata.systemId = response.sys_id;
             appenddata.type = response.type;
             // The event and the time bar still use the response data when systemData is not loaded
             // yet. Only the culture bar is skipped.
             if (systemData != null)
             {
-                systemData.target_system = (int)response.sys_id;
+                systemData.target_system = response.sys_id;
             }
 
             EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(EventConst.Set_Systeo_Success, appenddata));
@@ -360,7 +360,7 @@ public class SystemDataMgr
         // Each response builds a fresh snapshot. A branch whose list is null stays null, which
         // later code checks for.
         systemData = new SystemInfoData();
-        systemData.target_system = (int)response.target_system;
+        systemData.target_system = response.target_system;
         systemData.reformInterior = response.interior_reform;
         systemData.reformMilitary = response.military_reform;
         systemData.systemDatas = new List<int>();
@@ -372,8 +372,8 @@ public class SystemDataMgr
             {
                 RuleSystem temp = response.freedom_list[i];
                 SystemData data = new SystemData();
-                data.system_pos = (int)temp.sys_pos;
-                data.system_id = (int)temp.sys_id;
+                data.system_pos = temp.sys_pos;
+                data.system_id = temp.sys_id;
                 data.system_level = temp.sys_level;
                 // For each owned policy, all policies of the same type2 at or below its level
                 // count as researched. Duplicates can build up.
@@ -389,8 +389,8 @@ public class SystemDataMgr
             {
                 RuleSystem temp = response.resson_list[i];
                 SystemData data = new SystemData();
-                data.system_pos = (int)temp.sys_pos;
-                data.system_id = (int)temp.sys_id;
+                data.system_pos = temp.sys_pos;
+                data.system_id = temp.sys_id;
                 data.system_level = temp.sys_level;
                 systemData.systemDatas.AddRange(FindSystemType(ConfigMgr.Instance.getLine(data.system_id, ConfigKeyWords.FILE_POLICIES)));
                 systemData.ressonDatas.Add(data);
@@ -403,8 +403,8 @@ public class SystemDataMgr
             {
                 RuleSystem temp = response.honour_list[i];
                 SystemData data = new SystemData();
-                data.system_pos = (int)temp.sys_pos;
-                data.system_id = (int)temp.sys_id;
+                data.system_pos = temp.sys_pos;
+                data.system_id = temp.sys_id;
                 data.system_level = temp.sys_level;
                 systemData.systemDatas.AddRange(FindSystemType(ConfigMgr.Instance.getLine(data.system_id, ConfigKeyWords.FILE_POLICIES)));
                 systemData.honourDatas.Add(data);

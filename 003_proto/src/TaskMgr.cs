@@ -108,23 +108,23 @@ public class TaskMgr
     }
     public void AddTaskToFinished(Task task)
     {
-        if (_finishedTask.Contains((int) task.taskid))
+        if (_finishedTask.Contains(task.taskid))
         {
             Log.ETag("task","已经包含了该任务:{0}",task.taskid);
             return;
         }
-        _finishedTask.Add((int)task.taskid);
+        _finishedTask.Add(task.taskid);
         EventSysteam.RaiseFinishedTaskCountChanged();
         // The finished list is kept sorted so FirstFinishedTask returns the smallest finished id.
         _finishedTask.Sort();
         // Only the first entry of taskData is stored; an empty taskData throws here after the id
         // is already added.
-        TaskData[(int)task.taskid] = new Vctor2(task.taskData[0].cur, task.taskData[0].need);
+        TaskData[task.taskid] = new Vctor2(task.taskData[0].cur, task.taskData[0].need);
     }
 
     public void AddTask(Task task)
     {
-        TaskData[(int)task.taskid] = new Vctor2(task.taskData[0].cur, task.taskData[0].need);
+        TaskData[task.taskid] = new Vctor2(task.taskData[0].cur, task.taskData[0].need);
     }
     public void Clear_Data()
     {

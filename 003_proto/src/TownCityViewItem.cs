@@ -71,7 +71,7 @@ public class TownCityViewItem : MonoBehaviour
             Log.ETag("ui", "ChangeRace is null");
 
         EventSysteam.SelfMagic += SelfMagicFunc;
-		EventMgr.Instance.AddEventListener<UserCastleInfo>((int)GameEventType.GE_OnCastle_Race_Change, UpdateCityRace);
+		EventMgr.Instance.AddEventListener<UserCastleInfo>(GameEventType.GE_OnCastle_Race_Change, UpdateCityRace);
         RenameUI.gameObject.SetActive(false);
     }
 
@@ -91,7 +91,7 @@ public class TownCityViewItem : MonoBehaviour
     void OnDestroy()
     {
         EventSysteam.SelfMagic -= SelfMagicFunc;
-		EventMgr.Instance.RemoveEventListener<UserCastleInfo>((int)GameEventType.GE_OnCastle_Race_Change, UpdateCityRace);
+		EventMgr.Instance.RemoveEventListener<UserCastleInfo>(GameEventType.GE_OnCastle_Race_Change, UpdateCityRace);
     }
 
     void SelfMagicFunc()

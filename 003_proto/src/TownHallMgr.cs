@@ -776,7 +776,7 @@ public class TownHallMgr :MonoBehaviour {
         if2.buff_id = info.buff_id;
         if2.left_time = info.left_time;
         // The uint castle id is cast to int to match the dictionary key type.
-        int cityID = (int)info.castle_id;
+        int cityID = info.castle_id;
         // Insert or overwrite, so each castle keeps only its most recent buff status.
         if (SelfBuffByCityIDGroup.ContainsKey(cityID))
         {

@@ -354,10 +354,10 @@ public class UIActivityRank : UiComponent
             var act = new ActListItem()
             {
                 Type = _gameActSubType,
-                Start = (int)list[i].need_data / 1000,
-                End = (int)list[i].need_data % 1000,
-                Status = (int)list[i].get_reward,
-                Id = (int)list[i].wondul_id,
+                Start = list[i].need_data / 1000,
+                End = list[i].need_data % 1000,
+                Status = list[i].get_reward,
+                Id = list[i].wondul_id,
             };
             var rewards = list[i].reward2;
             act.Items = new List<RewardListItem>();
@@ -375,8 +375,8 @@ public class UIActivityRank : UiComponent
     protected RewardListItem ConvertReward_Item_Data2RewardListItem(proto.new_message.Reward_Item_Data data)
     {
         var item = new RewardListItem();
-        item.ItemId = (int)data.item_id;
-        item.ItemCount = (int)data.item_num;
+        item.ItemId = data.item_id;
+        item.ItemCount = data.item_num;
         item.ItemType =ItemMgr.Instance.GetItemTypeByType(data.item_type);
         item.RewardType =ItemMgr.Instance.GetRewardType(data.item_type);
         return item;

@@ -33,7 +33,7 @@ public class UIActivitySign : UIBase
 
     protected override void fillContent()
     {
-        ((UILabel)getChild("Title/lbl_Title").GetComponent<UILabel>()).text = (I18N.T("signin_info_1"));
+        getChild("Title/lbl_Title").GetComponent<UILabel>().text = (I18N.T("signin_info_1"));
         SetButtonClickEvent(getChild("Title/Btn_Back").GetComponent<UIButton>(), OnClosePanel);
         _mLblSignTitle = getElement<UILabel>("Upper/lbl_Upper");
         _mLblTime = getElement<UILabel>("bottom/Time_bg/lbl_Time");
@@ -53,7 +53,7 @@ public class UIActivitySign : UIBase
         Transform btnHelp = getChild("Title/Btn_Help");
         UIEventListener.Get(btnHelp).onPress = (go,state) =>
         {
-            UIMgr.Instance.ExplainTips(I18N.T("signin_info_7"), state, ((Transform) btnHelp).transform.position,
+            UIMgr.Instance.ExplainTips(I18N.T("signin_info_7"), state, btnHelp.transform.position,
                 TipDirection.Bottom2Top, false, new Vector2(-200, -100), false);
         };
         // Input is blocked until the sign info reply arrives; Update_Sign_Item lifts the block.

@@ -32,7 +32,7 @@ public class UIAlert_message : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((int)GameEventType.NOTIFY_NEWS, OnAddNotify);
+        EventMgr.Instance.AddEventListener<int>(GameEventType.NOTIFY_NEWS, OnAddNotify);
     }
 
 
@@ -54,7 +54,7 @@ public class UIAlert_message : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((int)GameEventType.NOTIFY_NEWS, OnAddNotify);
+        EventMgr.Instance.RemoveEventListener<int>(GameEventType.NOTIFY_NEWS, OnAddNotify);
     }
 
     public override void Dispose()

@@ -416,7 +416,7 @@ public class AllianceGiftItem : MonoBehaviour
             return;
         }
         var t = gift.item_list[0];
-        int id = (int)t.item_id;
+        int id = t.item_id;
         long num = t.item_num;
         var conf = ConfigMgr.Instance.getLine(id, "item_bag");
         var table = ConfigMgr.Instance.getLine((int)gift.gift_id, "union_gift");
@@ -502,7 +502,7 @@ public class AllianceGiftItem : MonoBehaviour
         else
         {
             var t = gift.item_list[0];
-            int iid = (int)t.item_id;
+            int iid = t.item_id;
             long num = t.item_num;
 
             var conf = ConfigMgr.Instance.getLine(iid, "item_bag");

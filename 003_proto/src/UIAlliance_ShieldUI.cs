@@ -256,7 +256,7 @@ public class UIAlliance_ShieldUI : UIBase
             }
 
             // Type 1 fills a player row; alliance tag and leader name are unused for it.
-            SetEleInfoShow(playItem, 1, (int)info.player_id, info.player_name, string.Empty, info.player_power, string.Empty);
+            SetEleInfoShow(playItem, 1, info.player_id, info.player_name, string.Empty, info.player_power, string.Empty);
 
             var item = playItem.GetComponent<Shield_Item>();
             item.Icon.transform.SetPlayerHeadIconGroup("icon", info.player_icon, vipLeval);
@@ -280,7 +280,7 @@ public class UIAlliance_ShieldUI : UIBase
 
             var info = NetMgr.Instance.UINetAlliaceMsg.ShieldLeagueListGroup[i];
 
-            SetEleInfoShow(alliceItem, 2, (int)info.league_id, info.league_name, info.league_tag, 0, info.leader_name);
+            SetEleInfoShow(alliceItem, 2, info.league_id, info.league_name, info.league_tag, 0, info.leader_name);
 
             //创建国旗元素
             var item = alliceItem.GetComponent<Shield_Item>();
@@ -480,7 +480,7 @@ public class UIAlliance_ShieldUI : UIBase
         script.blockType = 1;
         // optType 1 marks a search row, whose button blocks rather than unblocks.
         script.optType = 1;
-        script._id = (int)_rechangePlayerGroup[index].player_id;
+        script._id = _rechangePlayerGroup[index].player_id;
         script.m_name = _rechangePlayerGroup[index].player_name;
 
         playItem.name = script._id.ToString();
@@ -495,7 +495,7 @@ public class UIAlliance_ShieldUI : UIBase
         }
 
         // The player's own row gets no block action.
-        if ((int)info.player_id == DataMgr.Instance.UserData.UserId)
+        if (info.player_id == DataMgr.Instance.UserData.UserId)
             script.SetSelf();
         else
             script.SetShielEvent();
@@ -547,7 +547,7 @@ public class UIAlliance_ShieldUI : UIBase
         script.ShieldButton = allianceitem.transform.Find("Btn_Shield").gameObject;
         script.blockType = 2;
         script.optType = 1;
-        script._id = (int)_rechangeLeagueGroup[index].league_id;
+        script._id = _rechangeLeagueGroup[index].league_id;
         script.m_name = _rechangeLeagueGroup[index].league_name;
         script.league_tag = _rechangeLeagueGroup[index].league_tag;
         script.setShow(_rechangeLeagueGroup[index].leader_name.ToString());

@@ -94,7 +94,7 @@ public class UIBattleReport : Email_Base
     protected override void fillContent ()
     {
         base.fillContent ();
-        m_cur_email_info = (Email_Battle_Info)GetArgData<Email_Battle_Info>();
+        m_cur_email_info = GetArgData<Email_Battle_Info>();
         InitFields();
     }
 

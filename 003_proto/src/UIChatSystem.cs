@@ -107,12 +107,12 @@ public class UIChatSystem : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>((int) GameEventType.SendChatResult,
+        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(GameEventType.SendChatResult,
             SendChatResult);
-        EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>((int) GameEventType.GetHistoryChatDetails,
+        EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>(GameEventType.GetHistoryChatDetails,
             OnUpChatInfo);
         EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>(
-            (int)GameEventType.RemoveChatPrefab, RemoveChatPrefab);
+            GameEventType.RemoveChatPrefab, RemoveChatPrefab);
     }
 
     protected override void fillContent()
@@ -193,13 +193,13 @@ public class UIChatSystem : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>((int) GameEventType.SendChatResult,
+        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(GameEventType.SendChatResult,
             SendChatResult);
         EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(
-            (int) GameEventType.GetHistoryChatDetails,
+            GameEventType.GetHistoryChatDetails,
             OnUpChatInfo);
         EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(
-            (int)GameEventType.RemoveChatPrefab, RemoveChatPrefab);
+            GameEventType.RemoveChatPrefab, RemoveChatPrefab);
     }
     
     protected override void UserGameDataChanged(UserGameContext context)
@@ -590,7 +590,7 @@ public class UIChatSystem : UIBase
                 privateFriendData data = new privateFriendData();
                 data.Parse(chatDetails);
                 UIMgr.Instance.OpenWithObj(EUIPage.UI_PrivateChatSystem, data);
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int) GameEventType.PrivateChatCountChanged,
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEventType.PrivateChatCountChanged,
                     ChatSytemData.Instance.PrivateDic.Count));
             };
         // The name is the lookup key used by CreateChatPrefab. Changing it creates duplicate rows.
@@ -970,7 +970,7 @@ public class UIChatSystem : UIBase
         _mask.gameObject.SetActive(!ChatSytemData.Instance.NewName);
         ChatSytemData.Instance.chatType = ChatMessageType.Alliance;
         GetHistoryChatDetails(); //更新聊天信息
-        EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>((int) GameEventType.ChatTypeChanged,
+        EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>(GameEventType.ChatTypeChanged,
             ChatMessageType.Alliance));
     }
 
@@ -984,7 +984,7 @@ public class UIChatSystem : UIBase
             ChatSytemData.Instance.chatType = ChatMessageType.Kingdom;
             GetHistoryChatDetails(); //更新聊天信息
             _bottomTra.gameObject.SetActive(true);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>((int) GameEventType.ChatTypeChanged,
+            EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>(GameEventType.ChatTypeChanged,
                 ChatMessageType.Kingdom));
         }
     }

@@ -47,7 +47,7 @@ public class UIEmail_System : Email_Base
     protected override void addEventListener()
     {
         base.addEventListener();
-        EventMgr.Instance.AddEventListener<List<string>>((int) EGameEvent.EGET_MAIL_GET_REWARD_SUCCESS,
+        EventMgr.Instance.AddEventListener<List<string>>(EGameEvent.EGET_MAIL_GET_REWARD_SUCCESS,
             Get_Reward_Success);
     }
 
@@ -63,7 +63,7 @@ public class UIEmail_System : Email_Base
     protected override void removeEventListener()
     {
         base.removeEventListener();
-        EventMgr.Instance.RemoveEventListener<List<string>>((int) EGameEvent.EGET_MAIL_GET_REWARD_SUCCESS,
+        EventMgr.Instance.RemoveEventListener<List<string>>(EGameEvent.EGET_MAIL_GET_REWARD_SUCCESS,
             Get_Reward_Success);
     }
 
@@ -458,7 +458,7 @@ public class UIEmail_System : Email_Base
     {
         Log.I("mail", "通知二级界面改变邮件附件的状态,邮件idList:{0}", string.Join(",", e.Data.ToArray()));
         m_cur_email_info.get_reward = 1;
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int) EGameEvent.EGET_MAIL_UPDATE_GET_REWARD_STATE, e.Data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(EGameEvent.EGET_MAIL_UPDATE_GET_REWARD_STATE, e.Data));
         _btnRecv.isEnabled = false;
     }
 

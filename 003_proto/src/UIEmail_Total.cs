@@ -35,12 +35,12 @@ public class UIEmail_Total : UIBase
     protected override void onLoadRes(List<GameObject> gos)
     {
         base.onLoadRes(gos);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int) EGameEvent.EGET_FINANCE_UPDATE, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EGameEvent.EGET_FINANCE_UPDATE, true));
     }
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((int) EGameEvent.EGET_MAIL_UPDATE_NUM, UpdateEmailItem);
+        EventMgr.Instance.AddEventListener<int>(EGameEvent.EGET_MAIL_UPDATE_NUM, UpdateEmailItem);
     }
 
     protected override void fillContent()
@@ -78,7 +78,7 @@ public class UIEmail_Total : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((int) EGameEvent.EGET_MAIL_UPDATE_NUM, UpdateEmailItem);
+        EventMgr.Instance.RemoveEventListener<int>(EGameEvent.EGET_MAIL_UPDATE_NUM, UpdateEmailItem);
     }
 
     public override void Dispose()
@@ -88,8 +88,8 @@ public class UIEmail_Total : UIBase
         // The unread list is emptied, so it must be refilled before the next open;
         // InitAllTypesMail builds one row per entry.
         DataMgr.Instance.EmailDataMgr.email_unread_num_list.Clear();
-        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int) EGameEvent.EGET_LBUTTON_CHANGSELECTURE, EButton.BtnMail));
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int) EGameEvent.EGET_FINANCE_UPDATE, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(EGameEvent.EGET_LBUTTON_CHANGSELECTURE, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EGameEvent.EGET_FINANCE_UPDATE, true));
         base.Dispose();
     }
 
@@ -160,7 +160,7 @@ public class UIEmail_Total : UIBase
 
     private void OnClosePanel()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int) EGameEvent.EGET_LBUTTON_CHANGESTATE, 4));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EGameEvent.EGET_LBUTTON_CHANGESTATE, 4));
     }
 
     #region 邮件类型项

@@ -168,7 +168,7 @@ public class UIEquipRefin : UIBase
         title.text = string.Format(I18N.T(ConfigMgr.Instance.getValue(itemId, "key_name", "item_material")),
             ConfigMgr.Instance.getValue(itemId, "lv", "item_material"));
         var count = getElement<UILabel>(t, "Item_Info");
-        var storeNum = (int)ItemMgr.Instance.GetWarehouseMaterialNum(itemId);
+        var storeNum = ItemMgr.Instance.GetWarehouseMaterialNum(itemId);
         count.text = $"{storeNum:N0}/{num:N0}";
         var chaGou = getElement<UISprite>(t, "full");
         // A cross is shown when stock is short and a tick when it covers the need. Equal amounts

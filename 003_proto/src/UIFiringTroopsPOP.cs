@@ -71,15 +71,15 @@ public class UIFiringTroopsPOP : UIBase
         _lblTitle.text = _data.Type == 1 ? I18N.T("army_info_34") : I18N.T("army_info_35");
 
         army_num_info e_army = _data.Info;
-        int _config_id = (int)e_army.config_id;
+        int _config_id = e_army.config_id;
 
         _armylv = getElement<UISprite>("Top_info/Icon/Rank/grade");
                
-        _sprArmyIcon.spriteName = reserveServiceMgr.Instance.GetArmyIconRes((int)e_army.config_id);
+        _sprArmyIcon.spriteName = reserveServiceMgr.Instance.GetArmyIconRes(e_army.config_id);
 
         _armylv.spriteName = FGetTableValue.Get_Arms_Icon(_config_id);
 
-        _lblArmyName.text = reserveServiceMgr.Instance.GetArmyTypeName((int)e_army.config_id);
+        _lblArmyName.text = reserveServiceMgr.Instance.GetArmyTypeName(e_army.config_id);
 
         _lblArmyDesc.text = I18N.T(ConfigMgr.Instance.getValue(_config_id, "description_key", "fight_arms"));
 
@@ -108,7 +108,7 @@ public class UIFiringTroopsPOP : UIBase
     private void RefreshUI()
     {
         army_num_info e_army = _data.Info;
-        int _config_id = (int)e_army.config_id;
+        int _config_id = e_army.config_id;
         Transform grid = getChild("Grid");
         Transform cell;
         var data = ConfigMgr.Instance.getLine(_config_id, "fight_arms");

@@ -351,9 +351,9 @@ public class UIGarrison: UIBase
         // zone_army_go.
         var speedGain = March_Time_Compute.Get_March_Speed_Gain(0, march_Type.league_army_go);
         var currMarchtime = March_Time_Compute.Get_March_Speed_Time(speedGain, 0, arms, march_Type.league_army_go, DataMgr.CurCastleInfo.Pos, DataMgr.Instance.CSPointInfo.GridPos);
-        _marchTimer.text = UIUsefulTool.FormatTimeStr((int)(currMarchtime));
+        _marchTimer.text = UIUsefulTool.FormatTimeStr(currMarchtime);
         // The displayed time is truncated to whole seconds, and the request uses that same value.
-        this.March_Time = (int)currMarchtime;
+        this.March_Time = currMarchtime;
     }
 
     void ToggleChanged()

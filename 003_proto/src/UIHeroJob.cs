@@ -227,7 +227,7 @@ public class UIHeroJob : UIBase
             UIEventListener.Get(job).onClick = delegate
             {
                 HeroMgr.Instance.CurrentHeroChoiseType = HeroMgr.CommonHeroChoise.SetJob;
-                UIHeroChangeCommon.defaultHeroID = (int) _jobInfos[e.Data].heroID;
+                UIHeroChangeCommon.defaultHeroID = _jobInfos[e.Data].heroID;
                 HeroMgr.Instance.CurrentJobOnClick = e.Data;
                 UIMgr.Instance.OpenWithInt(EUIPage.UI_HeroChangeCommon, DataMgr.CCastleGuid);
             };
@@ -311,7 +311,7 @@ public class UIHeroJob : UIBase
             UIEventListener.Get(jobExamples).onClick = delegate
             {
                 HeroMgr.Instance.CurrentHeroChoiseType = HeroMgr.CommonHeroChoise.SetJob;
-                UIHeroChangeCommon.defaultHeroID = (int) _jobInfos[jobIndex].heroID;
+                UIHeroChangeCommon.defaultHeroID = _jobInfos[jobIndex].heroID;
                 HeroMgr.Instance.CurrentJobOnClick = jobIndex;
                 int cgid = DataMgr.CCastleGuid;
                 // Posts 1 to 3 belong to castles in CastlesInfo order (post 1 is index 0). This
@@ -328,7 +328,7 @@ public class UIHeroJob : UIBase
             UIEventListener.Get(jobExamples).onClick = delegate
             {
                 HeroMgr.Instance.CurrentHeroChoiseType = HeroMgr.CommonHeroChoise.SetJob;
-                UIHeroChangeCommon.defaultHeroID = (int) _jobInfos[jobIndex].heroID;
+                UIHeroChangeCommon.defaultHeroID = _jobInfos[jobIndex].heroID;
                 HeroMgr.Instance.CurrentJobOnClick = jobIndex;
                 int cgid = DataMgr.CCastleGuid;
                 if (jobIndex <= 3)

@@ -307,7 +307,7 @@ public class UIItemBackpackAndShop : UIBase
     {
         if (args.Toggle.value)
         {
-            int index = (int) args.Panel.GetTag<int>();
+            int index = args.Panel.GetTag<int>();
             switch (index)
             {
                 case 0: //道具背包

@@ -165,10 +165,10 @@ public class UIMagicCards : UIBase
         EventMgr.Instance.AddEventListener<MagicCard>(EventID.EventBuildCardResearch, UpGradeCard_Success);
         EventMgr.Instance.AddEventListener<MagicCard>(EventID.EventBuildCard, SelectCard);
         EventMgr.Instance.AddEventListener<List<int>>(EventID.EventReady_Success, SendReady_Success);
-        EventMgr.Instance.AddEventListener<List<System.Int32>>((int)EventID.EventDispatchEffect_Ready, Show_Effect_Ready);
-        EventMgr.Instance.AddEventListener<bool>((int)EventID.EventMagic_ExpChanghge, Update_Magic_Exp);
-        EventMgr.Instance.AddEventListener<Int32>((int)EventID.EventKingDark_Remove_AlReady_Card, Delete_AlReady_Card);
-        EventMgr.Instance.AddEventListener<Int32>((int)EventID.EventKingDark_Card_Update_Count, Update_Card_count_E);
+        EventMgr.Instance.AddEventListener<List<System.Int32>>(EventID.EventDispatchEffect_Ready, Show_Effect_Ready);
+        EventMgr.Instance.AddEventListener<bool>(EventID.EventMagic_ExpChanghge, Update_Magic_Exp);
+        EventMgr.Instance.AddEventListener<Int32>(EventID.EventKingDark_Remove_AlReady_Card, Delete_AlReady_Card);
+        EventMgr.Instance.AddEventListener<Int32>(EventID.EventKingDark_Card_Update_Count, Update_Card_count_E);
     }
 
     protected override void fillContent()
@@ -193,10 +193,10 @@ public class UIMagicCards : UIBase
         EventMgr.Instance.RemoveEventListener<MagicCard>(EventID.EventBuildCardResearch, UpGradeCard_Success);
         EventMgr.Instance.RemoveEventListener<MagicCard>(EventID.EventBuildCard, SelectCard);
         EventMgr.Instance.RemoveEventListener<List<int>>(EventID.EventReady_Success, SendReady_Success);
-        EventMgr.Instance.RemoveEventListener<List<System.Int32>>((int)EventID.EventDispatchEffect_Ready, Show_Effect_Ready);
-        EventMgr.Instance.RemoveEventListener<bool>((int)EventID.EventMagic_ExpChanghge, Update_Magic_Exp);
-        EventMgr.Instance.RemoveEventListener<Int32>((int)EventID.EventKingDark_Remove_AlReady_Card, Delete_AlReady_Card);
-        EventMgr.Instance.RemoveEventListener<Int32>((int)EventID.EventKingDark_Card_Update_Count, Update_Card_count_E);
+        EventMgr.Instance.RemoveEventListener<List<System.Int32>>(EventID.EventDispatchEffect_Ready, Show_Effect_Ready);
+        EventMgr.Instance.RemoveEventListener<bool>(EventID.EventMagic_ExpChanghge, Update_Magic_Exp);
+        EventMgr.Instance.RemoveEventListener<Int32>(EventID.EventKingDark_Remove_AlReady_Card, Delete_AlReady_Card);
+        EventMgr.Instance.RemoveEventListener<Int32>(EventID.EventKingDark_Card_Update_Count, Update_Card_count_E);
     }
 
 
@@ -623,7 +623,7 @@ public class UIMagicCards : UIBase
                 }
                 else
                 {
-                    ((GameObject)m_ReadCardList[_id].gameObject).AddComponent<Delete_GameObj>().Init(0.35f, 0.3f, new Vector3(m_ReadCardList[_id].transform.localPosition.x, m_ReadCardList[_id].transform.localPosition.y + 100, m_ReadCardList[_id].transform.localPosition.z));
+                    m_ReadCardList[_id].gameObject.AddComponent<Delete_GameObj>().Init(0.35f, 0.3f, new Vector3(m_ReadCardList[_id].transform.localPosition.x, m_ReadCardList[_id].transform.localPosition.y + 100, m_ReadCardList[_id].transform.localPosition.z));
                     Remove_From_Ready(_id);
                     if (m_Show_Card.ContainsKey(_id)) Set_Card_Color(m_Show_Card[_id], true);
                 }
@@ -654,7 +654,7 @@ public class UIMagicCards : UIBase
                 Transform highLight = go.transform.FindChild("HighBox");
                 if (highLight)
                 {
-                    BoxCollider boxColl = ((Transform)go.transform).GetComponent<BoxCollider>();
+                    BoxCollider boxColl = go.transform.GetComponent<BoxCollider>();
                     if (boxColl)
                     {
                         // The clone's collider is shrunk to one hundredth, which makes it

@@ -84,7 +84,7 @@ public class UIMagicCards_Treasure : UIBase
     }
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<MagicAllBoxInfo>((int)GameEvent.MagicBox_AllUpdate, Update_Box);
+        EventMgr.Instance.AddEventListener<MagicAllBoxInfo>(GameEvent.MagicBox_AllUpdate, Update_Box);
 
         EventSysteam.UpdateUserGold += Update_Buy_box_Event;
         EventSysteam.UpdateUserGold += ShowGold;
@@ -103,7 +103,7 @@ public class UIMagicCards_Treasure : UIBase
     }
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<MagicAllBoxInfo>((int)GameEvent.MagicBox_AllUpdate, Update_Box);
+        EventMgr.Instance.RemoveEventListener<MagicAllBoxInfo>(GameEvent.MagicBox_AllUpdate, Update_Box);
 
         EventSysteam.UpdateUserGold -= Update_Buy_box_Event;
         EventSysteam.UpdateUserGold -= ShowGold;

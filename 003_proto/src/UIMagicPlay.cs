@@ -42,12 +42,12 @@ public class UIMagicPlay : UIBase {
 
 	protected override void addEventListener ()
 	{
-		EventMgr.Instance.AddEventListener<Buffinfo>((int)EventEnum.RealsesSkillSuccess, ReleaseSkill_Success);
-		EventMgr.Instance.AddEventListener<bool>((int)EventEnum.ReisesSkill_Show, ReleaseSkill_fail);
-		EventMgr.Instance.AddEventListener<int>((int)EventEnum.MagicPlay_ResetCards, ResetCardPosition);
-		EventMgr.Instance.AddEventListener<MagicCard>((int)EventEnum.SetCard_CardInfo, Show_Card_info);
-		EventMgr.Instance.AddEventListener<bool>((int)EventEnum.CloseUi, Event_CloseUI);
-		EventMgr.Instance.AddEventListener<bool>((int)EventEnum.MagicPrepareFinidhed, OnMagicPrepareFinidhed);
+		EventMgr.Instance.AddEventListener<Buffinfo>(EventEnum.RealsesSkillSuccess, ReleaseSkill_Success);
+		EventMgr.Instance.AddEventListener<bool>(EventEnum.ReisesSkill_Show, ReleaseSkill_fail);
+		EventMgr.Instance.AddEventListener<int>(EventEnum.MagicPlay_ResetCards, ResetCardPosition);
+		EventMgr.Instance.AddEventListener<MagicCard>(EventEnum.SetCard_CardInfo, Show_Card_info);
+		EventMgr.Instance.AddEventListener<bool>(EventEnum.CloseUi, Event_CloseUI);
+		EventMgr.Instance.AddEventListener<bool>(EventEnum.MagicPrepareFinidhed, OnMagicPrepareFinidhed);
 	}
 
 	void OnMagicPrepareFinidhed(CoreEvent<bool> arg)
@@ -70,12 +70,12 @@ public class UIMagicPlay : UIBase {
 
 	protected override void removeEventListener ()
 	{
-		EventMgr.Instance.RemoveEventListener<Buffinfo>((int)EventEnum.RealsesSkillSuccess, ReleaseSkill_Success);
-		EventMgr.Instance.RemoveEventListener<bool>((int)EventEnum.ReisesSkill_Show, ReleaseSkill_fail);
-		EventMgr.Instance.RemoveEventListener<int>((int)EventEnum.MagicPlay_ResetCards, ResetCardPosition);
-		EventMgr.Instance.RemoveEventListener<MagicCard>((int)EventEnum.SetCard_CardInfo, Show_Card_info);
-		EventMgr.Instance.RemoveEventListener<bool>((int)EventEnum.CloseUi, Event_CloseUI);
-		EventMgr.Instance.RemoveEventListener<bool>((int)EventEnum.MagicPrepareFinidhed, OnMagicPrepareFinidhed);
+		EventMgr.Instance.RemoveEventListener<Buffinfo>(EventEnum.RealsesSkillSuccess, ReleaseSkill_Success);
+		EventMgr.Instance.RemoveEventListener<bool>(EventEnum.ReisesSkill_Show, ReleaseSkill_fail);
+		EventMgr.Instance.RemoveEventListener<int>(EventEnum.MagicPlay_ResetCards, ResetCardPosition);
+		EventMgr.Instance.RemoveEventListener<MagicCard>(EventEnum.SetCard_CardInfo, Show_Card_info);
+		EventMgr.Instance.RemoveEventListener<bool>(EventEnum.CloseUi, Event_CloseUI);
+		EventMgr.Instance.RemoveEventListener<bool>(EventEnum.MagicPrepareFinidhed, OnMagicPrepareFinidhed);
 	}
 
 	protected override void afterFillContent ()
@@ -89,7 +89,7 @@ public class UIMagicPlay : UIBase {
 		// list.
 		ClearCards();
 		Show_Hide_Page(true);
-		EventMgr.Instance.DispatchEvent((int)EventEnum.Send_Castle_Data,true);
+		EventMgr.Instance.DispatchEvent(EventEnum.Send_Castle_Data,true);
 		// The casting target is reset so that a later cast does not reuse this castle.
 		NetMgr.Instance.UINetMagicMsg.magic_targert_castleID = 0;
 		mDetail_info = null;
@@ -702,7 +702,7 @@ public class UIMagicPlay : UIBase {
 		if(_isShow)
 		{
 			UIMgr.Instance.Show(EUIPage.UI_Kingdom);
-			EventMgr.Instance.DispatchEvent((int)EventEnum.BtnOff_OnOff,1);
+			EventMgr.Instance.DispatchEvent(EventEnum.BtnOff_OnOff,1);
 			UIMgr.Instance.Offset(EUIPage.UI_MainMenu,false);
 		}else
 		{

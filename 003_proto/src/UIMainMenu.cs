@@ -142,8 +142,8 @@ public class UIMainMenu : UIBase
         // These are registered in Awake, before Open. CityLoadDone is removed by its own coroutine
         // and the other two in removeEventListener.
         EventMgr.Instance.AddEventListener<bool>(EventConstant.OpenCloudMaskEvt, OpenCloudMask);
-        EventMgr.Instance.AddEventListener<bool>((int) EventType.CloseMask, CorEvent_CloseMask);
-        EventMgr.Instance.AddEventListener<int>((int) EventType.CityLoadDone, OnCityLoadDone);
+        EventMgr.Instance.AddEventListener<bool>(EventType.CloseMask, CorEvent_CloseMask);
+        EventMgr.Instance.AddEventListener<int>(EventType.CityLoadDone, OnCityLoadDone);
     }
 
     protected override void OnDestroy()
@@ -187,30 +187,30 @@ public class UIMainMenu : UIBase
     {
         base.addEventListener();
 
-        EventMgr.Instance.AddEventListener<GameActSubType>((int) EventType.OnUpdateGameActStatus, OnUpdateGameActStatus);
-        EventMgr.Instance.AddEventListener<string>((int) EventType.OnCloseWeb, OnCloseWeb);
-        EventMgr.Instance.AddEventListener<List<GameActType>>((int) EventType.OnActivityListChanged, OnActivityListChanged);
-        EventMgr.Instance.AddEventListener<int>((int) EventType.UserLevelChanged, OnUserLevelChanged);
+        EventMgr.Instance.AddEventListener<GameActSubType>(EventType.OnUpdateGameActStatus, OnUpdateGameActStatus);
+        EventMgr.Instance.AddEventListener<string>(EventType.OnCloseWeb, OnCloseWeb);
+        EventMgr.Instance.AddEventListener<List<GameActType>>(EventType.OnActivityListChanged, OnActivityListChanged);
+        EventMgr.Instance.AddEventListener<int>(EventType.UserLevelChanged, OnUserLevelChanged);
         EventMgr.Instance.AddEventListener<int>(EventConstant.Notify_OtherMarchInfoAdd, OnOtherMarchInfoAdd);
 
         EventMgr.Instance.AddEventListener<proto.new_message.LeagueFailedHelp>(EventConstant.LeagueFailedHelpResponse, LeagueFailedHelpResponse);
         EventMgr.Instance.AddEventListener<bool>(EventConstant.Server_Response_OnLine_Box_Info_Changed, OnAfterOverViewToggleComplete);
-        EventMgr.Instance.AddEventListener<bool>((int) EventType.Refresh_RedPot, OnRefresh_RedPot);
-        EventMgr.Instance.AddEventListener<int>((int) EventType.Refresh_MainMenu, OnRefresh_MainMenu);
+        EventMgr.Instance.AddEventListener<bool>(EventType.Refresh_RedPot, OnRefresh_RedPot);
+        EventMgr.Instance.AddEventListener<int>(EventType.Refresh_MainMenu, OnRefresh_MainMenu);
 
         EventMgr.Instance.AddEventListener<CastleFace>(EventConstant.OnCurrentCastleFaceIdChanged,
             OnCurrentCastleFaceIdChanged);
 
         EventMgr.Instance.AddEventListener<int>(EventConstant.Event_TimeBarMgr_UpdateMagic_View, OnUpdateMagicView);
 
-        EventMgr.Instance.AddEventListener<BaseBar>((int) EventType.TimeBarFinish, OnTimeBarFinished);
+        EventMgr.Instance.AddEventListener<BaseBar>(EventType.TimeBarFinish, OnTimeBarFinished);
 
-        EventMgr.Instance.AddEventListener<int>((int) EventType.SetAlert, OnSetAlert);
-        EventMgr.Instance.AddEventListener<int>((int)EventType.SetAlert2, OnSetAlert2);
+        EventMgr.Instance.AddEventListener<int>(EventType.SetAlert, OnSetAlert);
+        EventMgr.Instance.AddEventListener<int>(EventType.SetAlert2, OnSetAlert2);
 
         EventMgr.Instance.AddEventListener<int>(EventConstant.UpdateAlArmNum, UpdateAlarmNum);
 
-        EventMgr.Instance.AddEventListener<Vctor3>((int) EventType.ChangeMap_Link, OnChangeMap_Link);
+        EventMgr.Instance.AddEventListener<Vctor3>(EventType.ChangeMap_Link, OnChangeMap_Link);
 
         EventMgr.Instance.AddEventListener<EButton>(EventConstant.Set_Main_Btn_Num_State_Event, Set_Main_Btn_Num_State);
 
@@ -231,9 +231,9 @@ public class UIMainMenu : UIBase
         EventMgr.Instance.AddEventListener<bool>(EventConstant.ChangeButtomDepth, ChangButtomDepth);
 
         EventMgr.Instance.AddEventListener<int>(EventConstant.Update_Task_Id, Update_Task_Id);
-        EventMgr.Instance.AddEventListener<bool>((int) EventType.ChangeMap_Event, ChangMap_Event);
+        EventMgr.Instance.AddEventListener<bool>(EventType.ChangeMap_Event, ChangMap_Event);
 
-        EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>((int) EventType.OnUpChatInformation, OnUpChatInfo);
+        EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>(EventType.OnUpChatInformation, OnUpChatInfo);
 
         EventMgr.Instance.AddEventListener<ChatMessageType>(EventConstant.Event_Switch_chat_Type, SwitchChatType);
 
@@ -242,7 +242,7 @@ public class UIMainMenu : UIBase
         EventMgr.Instance.AddEventListener<bool>(EventConstant.Set_Magic_Debuff_Effect, OnSet_Magic_Debuff_Effect);
         EventMgr.Instance.AddEventListener<int>(EventConstant.OpenFaceBookSetupEvt, OpenFaceBookBtns);
         EventMgr.Instance.AddEventListener<int>(EventConstant.MoveDownBottomBtn, MoveDownBottomBtn);
-        EventMgr.Instance.AddEventListener<PlayerAttributeData>((int) EventType.SetBottomPartInfo, SetBottomPartInfo);
+        EventMgr.Instance.AddEventListener<PlayerAttributeData>(EventType.SetBottomPartInfo, SetBottomPartInfo);
         EventMgr.Instance.AddEventListener<bool>(EventConstant.City_Change_Check_Event, City_Change_Check_Event);
         EventMgr.Instance.AddEventListener<TimeQueueType>(EventConstant.Bar_Guide_MianMenu, Bar_Guide_MianMenu);
         EventMgr.Instance.AddEventListener<int>(EventConstant.ReConnect_TaskEvent, ReConnect_TaskEvent);
@@ -254,11 +254,11 @@ public class UIMainMenu : UIBase
 
 
         EventMgr.Instance.AddEventListener<s2c_mshop_info_ntf>
-            ((int) EventType.MysticalResponse, UpdateMysticalResponse);
+            (EventType.MysticalResponse, UpdateMysticalResponse);
 
 
         EventMgr.Instance.AddEventListener<s2c_After_Battle_notify>
-                    ((int) EventType.JieSuanBattle, JIeSuanBattle);
+                    (EventType.JieSuanBattle, JIeSuanBattle);
 
         EventMgr.Instance.AddEventListener<int>(EventConstant.OnLineNtfEvt, OnLineNumChange);
         EventMgr.Instance.AddEventListener<int>(EventConstant.OnUnReadNumEvt, UnReadNumChange);
@@ -592,31 +592,31 @@ public class UIMainMenu : UIBase
     private void OnUpdateGameActStatus(CoreEvent<GameActSubType> arg)
     {
         var type = ActivityManager.ToGameActType(arg.Data);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<GameActType>(EventConstant.ActDataChanged, (GameActType) type));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<GameActType>(EventConstant.ActDataChanged, type));
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<GameActSubType>((int) EventType.OnUpdateGameActStatus, OnUpdateGameActStatus);
-        EventMgr.Instance.RemoveEventListener<string>((int) EventType.OnCloseWeb, OnCloseWeb);
-        EventMgr.Instance.RemoveEventListener<List<GameActType>>((int) EventType.OnActivityListChanged, OnActivityListChanged);
-        EventMgr.Instance.RemoveEventListener<int>((int) EventType.UserLevelChanged, OnUserLevelChanged);
+        EventMgr.Instance.RemoveEventListener<GameActSubType>(EventType.OnUpdateGameActStatus, OnUpdateGameActStatus);
+        EventMgr.Instance.RemoveEventListener<string>(EventType.OnCloseWeb, OnCloseWeb);
+        EventMgr.Instance.RemoveEventListener<List<GameActType>>(EventType.OnActivityListChanged, OnActivityListChanged);
+        EventMgr.Instance.RemoveEventListener<int>(EventType.UserLevelChanged, OnUserLevelChanged);
         EventMgr.Instance.RemoveEventListener<int>(EventConstant.Notify_OtherMarchInfoAdd, OnOtherMarchInfoAdd);
 
         EventMgr.Instance.RemoveEventListener<proto.new_message.LeagueFailedHelp>(EventConstant.LeagueFailedHelpResponse, LeagueFailedHelpResponse);
-        EventMgr.Instance.RemoveEventListener<bool>((int) EventType.Refresh_RedPot, OnRefresh_RedPot);
-        EventMgr.Instance.RemoveEventListener<int>((int) EventType.Refresh_MainMenu, OnRefresh_MainMenu);
+        EventMgr.Instance.RemoveEventListener<bool>(EventType.Refresh_RedPot, OnRefresh_RedPot);
+        EventMgr.Instance.RemoveEventListener<int>(EventType.Refresh_MainMenu, OnRefresh_MainMenu);
 
         EventMgr.Instance.RemoveEventListener<CastleFace>(EventConstant.OnCurrentCastleFaceIdChanged,
             OnCurrentCastleFaceIdChanged);
 
-        EventMgr.Instance.RemoveEventListener<BaseBar>((int) EventType.TimeBarFinish, OnTimeBarFinished);
+        EventMgr.Instance.RemoveEventListener<BaseBar>(EventType.TimeBarFinish, OnTimeBarFinished);
 
-        EventMgr.Instance.RemoveEventListener<int>((int) EventType.SetAlert, OnSetAlert);
-        EventMgr.Instance.RemoveEventListener<int>((int)EventType.SetAlert2, OnSetAlert2);
+        EventMgr.Instance.RemoveEventListener<int>(EventType.SetAlert, OnSetAlert);
+        EventMgr.Instance.RemoveEventListener<int>(EventType.SetAlert2, OnSetAlert2);
         EventMgr.Instance.RemoveEventListener<int>(EventConstant.UpdateAlArmNum, UpdateAlarmNum);
 
-        EventMgr.Instance.RemoveEventListener<Vctor3>((int) EventType.ChangeMap_Link, OnChangeMap_Link);
+        EventMgr.Instance.RemoveEventListener<Vctor3>(EventType.ChangeMap_Link, OnChangeMap_Link);
 
         EventMgr.Instance.RemoveEventListener<EButton>(EventConstant.Set_Main_Btn_Num_State_Event,
             Set_Main_Btn_Num_State);
@@ -643,10 +643,10 @@ public class UIMainMenu : UIBase
 
         EventMgr.Instance.RemoveEventListener<int>(EventConstant.Update_Task_Id, Update_Task_Id);
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.OpenCloudMaskEvt, OpenCloudMask);
-        EventMgr.Instance.RemoveEventListener<bool>((int) EventType.ChangeMap_Event, ChangMap_Event);
+        EventMgr.Instance.RemoveEventListener<bool>(EventType.ChangeMap_Event, ChangMap_Event);
 
         EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(
-            (int) EventType.OnUpChatInformation, OnUpChatInfo);
+            EventType.OnUpChatInformation, OnUpChatInfo);
         EventMgr.Instance.RemoveEventListener<ChatMessageType>(EventConstant.Event_Switch_chat_Type, SwitchChatType);
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.Change_Top_State, Change_Top_State);
         EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(401,
@@ -654,9 +654,9 @@ public class UIMainMenu : UIBase
 
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.Task_Guid_MainMenu, Update_Task_Guide_MianMenu);
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.Set_Magic_Debuff_Effect, OnSet_Magic_Debuff_Effect);
-        EventMgr.Instance.RemoveEventListener<bool>((int) EventType.CloseMask, CorEvent_CloseMask);
+        EventMgr.Instance.RemoveEventListener<bool>(EventType.CloseMask, CorEvent_CloseMask);
         EventMgr.Instance.RemoveEventListener<int>(EventConstant.MoveDownBottomBtn, MoveDownBottomBtn);
-        EventMgr.Instance.RemoveEventListener<PlayerAttributeData>((int) EventType.SetBottomPartInfo, SetBottomPartInfo);
+        EventMgr.Instance.RemoveEventListener<PlayerAttributeData>(EventType.SetBottomPartInfo, SetBottomPartInfo);
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.City_Change_Check_Event, City_Change_Check_Event);
         EventMgr.Instance.RemoveEventListener<TimeQueueType>(EventConstant.Bar_Guide_MianMenu, Bar_Guide_MianMenu);
         EventMgr.Instance.RemoveEventListener<int>(EventConstant.ReConnect_TaskEvent, ReConnect_TaskEvent);
@@ -668,10 +668,10 @@ public class UIMainMenu : UIBase
         EventMgr.Instance.RemoveEventListener<UILiveNessMeditor>(EventConstant.LiveNessChanged, OnLiveNessChanged);
 
         EventMgr.Instance.RemoveEventListener<s2c_mshop_info_ntf>
-      ((int) EventType.MysticalResponse, UpdateMysticalResponse);
+      (EventType.MysticalResponse, UpdateMysticalResponse);
 
         EventMgr.Instance.RemoveEventListener<s2c_After_Battle_notify>
-               ((int) EventType.JieSuanBattle, JIeSuanBattle);
+               (EventType.JieSuanBattle, JIeSuanBattle);
         EventMgr.Instance.RemoveEventListener<int>(EventConstant.OpenFaceBookSetupEvt, OpenFaceBookBtns);
 
 
@@ -2225,7 +2225,7 @@ public class UIMainMenu : UIBase
         }
 
         // Every finished bar is reset afterwards, including types with no handling above.
-        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>((int) EventType.TimeBarReset, bar));
+        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>(EventType.TimeBarReset, bar));
     }
 
     //建筑完成
@@ -2312,8 +2312,8 @@ public class UIMainMenu : UIBase
         }
         NotifyInfo notifyCall = new NotifyInfo(NotifyPicture.Null, txt, bar.TipContent, true);
         UIMgr.Instance.AddMainUINotify(notifyCall);
-        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>((int) EventType.CreateArmy, bar));
-        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>((int) EventType.UpdateTroopNum, bar));
+        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>(EventType.CreateArmy, bar));
+        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>(EventType.UpdateTroopNum, bar));
     }
 
     //解锁
@@ -2329,7 +2329,7 @@ public class UIMainMenu : UIBase
 
         UIMgr.Instance.SetLocklandTag(cInfo);
         bar.LandInfo = cInfo;
-        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>((int) EventType.UnlockLandEnd, bar));
+        EventMgr.Instance.DispatchEvent<BaseBar>(new CoreEvent<BaseBar>(EventType.UnlockLandEnd, bar));
 
         Add_GridBuildTips(TimeQueueType.UnlockLand, 0);
     }
@@ -2347,7 +2347,7 @@ public class UIMainMenu : UIBase
             techInfo.Level++;
             techInfo.ReseState = 1;
             DataMgr.Instance.TechMgr.AddTechInfo(techInfo);
-            EventMgr.Instance.DispatchEvent<CityTechInfo>(new CoreEvent<CityTechInfo>((int) EventType.UpCityTech,
+            EventMgr.Instance.DispatchEvent<CityTechInfo>(new CoreEvent<CityTechInfo>(EventType.UpCityTech,
                 techInfo));
         }
     }
@@ -3410,7 +3410,7 @@ public class UIMainMenu : UIBase
 
         if (ChatSytemData.Instance.chatList.Count > 0)
         {
-            OnUpChatInfo(new CoreEvent<List<ChatSytemData.ChatMessageDetails>>((int) EventType.OnUpChatInformation,
+            OnUpChatInfo(new CoreEvent<List<ChatSytemData.ChatMessageDetails>>(EventType.OnUpChatInformation,
                 ChatSytemData.Instance.chatList));
         }
     }
@@ -4651,7 +4651,7 @@ public class UIMainMenu : UIBase
         }
         CitySceneMgr.Instance.InitCityView(DataMgr.CCastleGuid);
 
-        EventMgr.Instance.RemoveEventListener<int>((int)EventType.CityLoadDone, OnCityLoadDone);
+        EventMgr.Instance.RemoveEventListener<int>(EventType.CityLoadDone, OnCityLoadDone);
     }
 
     private void Btn_returnFunc(GameObject go)

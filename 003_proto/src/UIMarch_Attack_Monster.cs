@@ -315,7 +315,7 @@ public class UIMarch_Attack_Monster : UIBase
         int m_Speed_Gain = March_Time_Compute.Get_March_Speed_Gain(m_Hero_id, march_Type.hero_go);
         int Tmarch = March_Time_Compute.Get_March_Speed_Time(m_Speed_Gain, m_Hero_id, null, march_Type.hero_go, castle.Pos, DataMgr.Instance.CSPointInfo.GridPos);
         getElement<UILabel>("MonsterPanel/Attack/Bg_time/Lbl_time").text = UIUsefulTool.FormatTimeStr(Tmarch);
-        March_Time = (int)Tmarch;
+        March_Time = Tmarch;
     }
 
     /// <summary>

@@ -38,7 +38,7 @@ public class UIMoreMenu : UIBase
     {
         UIMgr.Instance.Close(EUIPage.UI_MoreMenu);
         //触发一个更多面板关闭事件，为了刷新任务和魔力的数量
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventId.MoreMenuClosed, 3));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventId.MoreMenuClosed, 3));
     }
 
     public override void Open(UIData uidata, object data = null)
@@ -52,7 +52,7 @@ public class UIMoreMenu : UIBase
         base.onLoadRes(gos);
         // Dispatched again in Dispose, so the main UI receives the same signal on both load and
         // teardown.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventId.SetMainUI, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventId.SetMainUI, true));
     }
 
     protected override void addEventListener()
@@ -77,7 +77,7 @@ public class UIMoreMenu : UIBase
 
     public override void Dispose()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventId.SetMainUI, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventId.SetMainUI, true));
         base.Dispose();
     }
 
@@ -137,7 +137,7 @@ public class UIMoreMenu : UIBase
         EventSysteam.OnVipTimeChanged += OnVipTimeChanged;
         EventSysteam.OnLeaveOrJoinAlliance += OnLeaveOrJoinAlliance;
         
-        EventMgr.Instance.AddEventListener<EButton>((int)EventId.RedPotNumChanged, Upadte_Item_Count);
+        EventMgr.Instance.AddEventListener<EButton>(EventId.RedPotNumChanged, Upadte_Item_Count);
     }
 
     private void RemoveRedPotListener()
@@ -146,7 +146,7 @@ public class UIMoreMenu : UIBase
         EventSysteam.OnVipTimeChanged -= OnVipTimeChanged;
         EventSysteam.OnLeaveOrJoinAlliance -= OnLeaveOrJoinAlliance;
         
-         EventMgr.Instance.RemoveEventListener<EButton>((int)EventId.RedPotNumChanged, Upadte_Item_Count);
+         EventMgr.Instance.RemoveEventListener<EButton>(EventId.RedPotNumChanged, Upadte_Item_Count);
     }
 
     private void OnBriefDataChanged()
@@ -412,7 +412,7 @@ public class UIMoreMenu : UIBase
         UIMgr.Instance.ClearLockTag();
         // Sent the same event as closing the menu, so task and magic counts refresh before the
         // switch request goes out.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventId.MoreMenuClosed, 3)); 
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventId.MoreMenuClosed, 3)); 
         NetMgr.Instance.UINetCastleMsg.Send_Switch_City_Request(city.GUID, true);
     }
 }

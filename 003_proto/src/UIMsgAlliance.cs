@@ -508,7 +508,7 @@ public class UIMsgAlliance {
         if (url.error_code == (int)ErrorCode.NoneError)
         {
             UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_31"));
-            Get_LeagueMember_List_Request((int)DataMgr.Instance.LeagueData.SelfLeagueID);
+            Get_LeagueMember_List_Request(DataMgr.Instance.LeagueData.SelfLeagueID);
         }
         else if (url.error_code == (int)ErrorCode.Denyed_AssociateRankGreaterThanLeaguerRank)
         {
@@ -1050,8 +1050,8 @@ public class UIMsgAlliance {
                 switch(response.artware_list[i].state)
                 {
                     case 1:
-                        ware_info.left_time = (ulong)response.artware_list[i].left_time;
-                        ware_info.total_time = (ulong)response.artware_list[i].total_time;
+                        ware_info.left_time = response.artware_list[i].left_time;
+                        ware_info.total_time = response.artware_list[i].total_time;
                         break;
                     case 2:
                         ware_info.quality = (int)response.artware_list[i].quality;

@@ -673,7 +673,7 @@ public class UIMsgCastle
         proto.type = (uint)type;
         proto_a = Serialize.GetProtocolBuffer(proto);
         NetMgr.Instance.SendMessageToGameSvr(
-            (int)GameServerMessageId.MSG_ID_March_Info_Request,
+            GameServerMessageId.MSG_ID_March_Info_Request,
             proto_a,
             null
         );
@@ -767,7 +767,7 @@ public class UIMsgCastle
 
             byte[] data = Serialize.GetProtocolBuffer(proto);
             NetMgr.Instance.SendMessageToGameSvr(
-                (int)GameServerMessageId.MSG_ID_mappoint_detail_request,
+                GameServerMessageId.MSG_ID_mappoint_detail_request,
                 data,
                 null
             );
@@ -802,7 +802,7 @@ public class UIMsgCastle
                         }
                         break;
                     case 9:
-                        tempBar.MarchBarInfo.relic_type = (int)response.resDetail.relicDetail.base_info.relic_id;
+                        tempBar.MarchBarInfo.relic_type = response.resDetail.relicDetail.base_info.relic_id;
                         tempBar.MarchBarInfo.relic_level = response.resDetail.relicDetail.base_info.relic_level;
                         tempBar.MarchBarInfo.pre_guy_carry = response.resDetail.relicDetail.base_info.cur_carry;
                         break;
@@ -861,10 +861,10 @@ public class UIMsgCastle
             if (GuideMgr.Instance.IsGuideing){
                 // During the guide the completion is raised as a response so the guide step can
                 // advance; otherwise it is raised as a trigger.
-                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_Id_create_levelup_building_response, (int)resp.build_info.build_id);
+                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_Id_create_levelup_building_response, (int)resp.build_info.build_id);
             }
             else{
-                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Trigger, (int)GameServerMessageId.MSG_Id_create_levelup_building_response, (int)resp.build_info.build_id);
+                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Trigger, GameServerMessageId.MSG_Id_create_levelup_building_response, (int)resp.build_info.build_id);
             }
 
             //建筑计时
@@ -1010,12 +1010,12 @@ public class UIMsgCastle
         s2c_internal_operate_timeout_notify nft = Serialize.Gamelogic_Deserialize<s2c_internal_operate_timeout_notify>(msg);
         Log.DTag("net", "s2c_internal_operate_timeout_notify type:{0},cityid:{1},config:{2},posIndex:{3}",
             nft.building_operate_type, nft.city_id, nft.building_config_id, nft.pos_index);
-        if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_delete_build)
+        if (nft.building_operate_type == (int)internal_operate_type.internal_operate_type_delete_build)
         {
             CitySceneMgr.Instance.ClearCityBuild((int)nft.city_id, nft.pos_index, true);
         }
         int id = 0;
-        if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_build)
+        if (nft.building_operate_type == (int)internal_operate_type.internal_operate_type_build)
         {
             id = nft.building_config_id;
         }
@@ -1034,7 +1034,7 @@ public class UIMsgCastle
             UIMgr.Instance.AddMainUINotify(string.Format(I18N.T("prompt_info_19"), I18N.T(string.Format("race_name_{0}", nft.building_config_id))));
             CitySceneMgr.Instance.ClearCityBuild((int)nft.city_id, 14, true);
         }
-        EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_ID_internal_operate_timeout_notify, nft.building_config_id);
+        EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_ID_internal_operate_timeout_notify, nft.building_config_id);
     }
 
 
@@ -1170,7 +1170,7 @@ public class UIMsgCastle
             // panels that show them are built for the current castle.
             if ((long)response.city_id == DataMgr.CCastleGuid) {
                 TimeQueueType tp = NetUsefulTool.ConvertProtoOperateType(response.op_type);
-                ImmediateData aa = new ImmediateData((int)response.actual_gold, (int)response.actual_time);
+                ImmediateData aa = new ImmediateData(response.actual_gold, response.actual_time);
 
                 switch (tp) {
                     case TimeQueueType.Develop:
@@ -1286,7 +1286,7 @@ public class UIMsgCastle
                     }
                     else
                     {
-                        EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Trigger, (int)GameServerMessageId.MSG_ID_use_timegold_response, bid);
+                        EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Trigger, GameServerMessageId.MSG_ID_use_timegold_response, bid);
                     }
                     //建筑计时
                     UpdateWorkTime((int)resp.city_id, bid);
@@ -1378,7 +1378,7 @@ public class UIMsgCastle
             }
 
             UIMgr.Instance.AddMainUINotify(string.Format(I18N.T("prompt_info_35"), resp.city_level));
-            UIMgr.Instance.RewardViewMgr.CityLevelUpView((int)resp.city_level);
+            UIMgr.Instance.RewardViewMgr.CityLevelUpView(resp.city_level);
             // The mystical shop icon is made once, the first time the level reaches the threshold.
             // Failures are logged so the rest of the level-up still runs.
             if (resp.city_level >= DataMgr.Instance.MySticalShop && UIMgr.Instance.ShopHeadIcon == null) {
@@ -1394,7 +1394,7 @@ public class UIMsgCastle
             {
                 Log.D("-------已经有商人头像------- ");
             }
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_ID_castle_upgrage_response, (int)resp.city_level);
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_ID_castle_upgrage_response, resp.city_level);
         }
         else
         {
@@ -1433,7 +1433,7 @@ public class UIMsgCastle
             troopinfoList.Add(troopInfo);
             // Total wounded count over all entries decides whether the hospital or wall effect is
             // shown.
-            Hurtnumber += (int)troopInfo.HurtNum;
+            Hurtnumber += troopInfo.HurtNum;
         }
         //专门检查里面是否有搜索奇物的军队
         Show_Build_Effect(response.reserve, Hurtnumber);
@@ -1459,7 +1459,7 @@ public class UIMsgCastle
         RechangeArmyData((int)response.city_id, response.oper_type, response.army_list);
         if (GuideMgr.Instance.IsGuideing)
         {
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_ID_get_army_trap_data_response);
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_ID_get_army_trap_data_response);
         }
     }
 
@@ -1626,7 +1626,7 @@ public class UIMsgCastle
                     bar.BarCount = resp.count;
                     EventMgr.Instance.DispatchEvent<BaseBar>(EventID.HandleProgressbar, bar);
                 }
-                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_ID_create_fire_army_trap_response, resp.config_id);
+                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_ID_create_fire_army_trap_response, resp.config_id);
             }
             else
             {
@@ -1980,7 +1980,7 @@ public class UIMsgCastle
 
         if (resp.error_code == 0)
         {
-            UserCastleInfo userCastleInfo = DataMgr.Instance.GetCastleInfoByGuid((int)resp.castle_id);
+            UserCastleInfo userCastleInfo = DataMgr.Instance.GetCastleInfoByGuid(resp.castle_id);
             if (userCastleInfo == null)
                 return;
             List<buff_info> buffInfo2Size = resp.buff_info_list;
@@ -1997,7 +1997,7 @@ public class UIMsgCastle
                     // by 1000. Table type "2" or buff id 10100 marks a shield.
                     if (buffInfo2Size[i].buff_id >= 10000000)
                     {
-                        if (FGetTableValue.Get_Buff_Effect_Str((int)buffInfo2Size[i].buff_id / 1000, "type") == "2")
+                        if (FGetTableValue.Get_Buff_Effect_Str(buffInfo2Size[i].buff_id / 1000, "type") == "2")
                         {
                             isShiled = true;
                             break;
@@ -2015,7 +2015,7 @@ public class UIMsgCastle
                     Buffinfo tempBuff = new Buffinfo();
                     tempBuff.ParseMagic(buffInfo2Size[i]);
                     userCastleInfo.AddCityBuffInfo(tempBuff);
-                    UpCityBuffState((int)resp.castle_id, (int)buffInfo2Size[i].buff_id);
+                    UpCityBuffState(resp.castle_id, buffInfo2Size[i].buff_id);
                 }
                 //魔法盾检测
                 EventMgr.Instance.DispatchEvent<bool>(EventID.IsSend_Skill_onlyCard_Plus, isShiled);
@@ -2027,7 +2027,7 @@ public class UIMsgCastle
                     Buffinfo tempBuff = new Buffinfo();
                     tempBuff.Parse(buffInfo2Size[i]);
                     userCastleInfo.AddCityBuffInfo(tempBuff);
-                    UpCityBuffState((int)resp.castle_id, (int)buffInfo2Size[i].buff_id);
+                    UpCityBuffState(resp.castle_id, buffInfo2Size[i].buff_id);
                 }
                 EventMgr.Instance.DispatchEvent<int>( EventID.CityAddition_SetUp, buffInfo2Size.Count);
             }
@@ -2050,7 +2050,7 @@ public class UIMsgCastle
         {
             if (proto.left_time > 0)
             {
-                if ((int)proto.building_operate_type == (int)internal_operate_type.internal_operate_type_create_army)
+                if (proto.building_operate_type == (int)internal_operate_type.internal_operate_type_create_army)
                 {
                     var tempBar = DataMgr.Instance.GetCityTimeBarInfo(DataMgr.CCastleGuid, TimeQueueType.Troop, 0);
                     if (tempBar != null)
@@ -2078,18 +2078,18 @@ public class UIMsgCastle
             // of that type.
             if (nft.left_time == 0)
             {
-                if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_delete_build)
+                if (nft.building_operate_type == (int)internal_operate_type.internal_operate_type_delete_build)
                 {
                     CitySceneMgr.Instance.ClearCityBuild((int)nft.city_id, nft.pos_index, true);
                 }
                 int barId = DataMgr.Instance.CalulateBarId(nft);
                 int id = 0;
-                if ((int)nft.building_operate_type == (int)internal_operate_type.internal_operate_type_build)
+                if (nft.building_operate_type == (int)internal_operate_type.internal_operate_type_build)
                 {
                     id = nft.building_config_id;
                 }
                 DataMgr.Instance.FinishCityBarByGuid(barId, id);
-                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_ID_internal_operate_time_change_notify, nft.building_config_id);
+                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_ID_internal_operate_time_change_notify, nft.building_config_id);
             }
             else
             {
@@ -2160,13 +2160,13 @@ public class UIMsgCastle
         {
             CityTechInfo mInfo = NetUsefulTool.SetTechMsgInfo(resp.tech_info);
             DataMgr.Instance.TechMgr.AddTechInfo(mInfo);
-            var bar = new TechnologyBar(mInfo, mInfo.ReseCity, (int)resp.tech_info.total_time,
-                (int)(resp.tech_info.total_time - resp.tech_info.left_time));
+            var bar = new TechnologyBar(mInfo, mInfo.ReseCity, resp.tech_info.total_time,
+                (resp.tech_info.total_time - resp.tech_info.left_time));
             // The bar shows the level being researched, one above the current level.
             bar.BarCount = mInfo.Level + 1;
             EventMgr.Instance.DispatchEvent<BaseBar>(EventID.HandleProgressbar, bar);
             EventMgr.Instance.DispatchEvent<CityTechInfo>(EventID.On_Updata_ResearchInfo, mInfo);
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)GameServerMessageId.MSG_ID_develop_technology_response, (int)resp.tech_info.tech_id);
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, GameServerMessageId.MSG_ID_develop_technology_response, (int)resp.tech_info.tech_id);
         }
         else
         {
@@ -2197,7 +2197,7 @@ public class UIMsgCastle
             if (tp.HurtNum <= 0) continue;
             var hurt = tp.ToHurtInfo();
             proto.hurt_list.Add(hurt);
-            temp += (int)hurt.count;
+            temp += hurt.count;
         }
         _treatSum[posIndex] = temp;
         proto_a = Serialize.GetProtocolBuffer(proto);
@@ -2217,14 +2217,14 @@ public class UIMsgCastle
             {
                 var troopBar = DataMgr.Instance.GetCityTimeBarInfo((int)resp.city_id, TimeQueueType.Recover_Troop, 0);
                 if (troopBar == null) {
-                    troopBar = new RecoverTroopBar((int)resp.city_id, (int)resp.treat_time, 0);
+                    troopBar = new RecoverTroopBar((int)resp.city_id, resp.treat_time, 0);
                     // Throws KeyNotFoundException if no request was sent from this client for that
                     // position.
-                    troopBar.BarCount = _treatSum[(int)resp.pos_index];
+                    troopBar.BarCount = _treatSum[resp.pos_index];
                     DataMgr.Instance.AddCityTimeQueue(troopBar, true);
                 }
                 else {
-                    troopBar.BarCount = _treatSum[(int)resp.pos_index]; //如果已经有了 购买资源后 刷新
+                    troopBar.BarCount = _treatSum[resp.pos_index]; //如果已经有了 购买资源后 刷新
                     EventMgr.Instance.DispatchEvent<BaseBar>(EventID.HandleProgressbar, troopBar);
                 }
             }
@@ -2232,12 +2232,12 @@ public class UIMsgCastle
                 var troopBar = DataMgr.Instance.GetCityTimeBarInfo((int)resp.city_id, TimeQueueType.Recover_Trap, 0);
                 if (troopBar == null)
                 {
-                    troopBar = new RecoverTrapBar((int)resp.city_id, (int)resp.treat_time, 0);
-                    troopBar.BarCount = _treatSum[(int)resp.pos_index];
+                    troopBar = new RecoverTrapBar((int)resp.city_id, resp.treat_time, 0);
+                    troopBar.BarCount = _treatSum[resp.pos_index];
                     DataMgr.Instance.AddCityTimeQueue(troopBar, true);
                 }
                 else {
-                    troopBar.BarCount = _treatSum[(int)resp.pos_index];
+                    troopBar.BarCount = _treatSum[resp.pos_index];
                     EventMgr.Instance.DispatchEvent<BaseBar>(EventID.HandleProgressbar, troopBar);
                 }
             }
@@ -2385,7 +2385,7 @@ public class UIMsgCastle
         if (resp.error_code == 0)
         {
             if ((long)resp.city_id == DataMgr.CCastleGuid) {
-                UIMgr.Instance.RewardViewMgr.HandleRewardMsg((int)resp.reward_opr, resp.config_id, resp.reward_list.reward_list);
+                UIMgr.Instance.RewardViewMgr.HandleRewardMsg(resp.reward_opr, resp.config_id, resp.reward_list.reward_list);
             }
         }
         else {
@@ -2539,7 +2539,7 @@ public class UIMsgCastle
     public void Add_Arrive_Notify(byte[] msg)
     {
         s2c_march_arrive_ntf notify = Serialize.Gamelogic_Deserialize<s2c_march_arrive_ntf>(msg);
-        switch ((int)notify.march_type)
+        switch (notify.march_type)
         {
             case (int)march_Type.aid_recon:
                 UIMgr.Instance.AddMainUINotify(I18N.T("union_battle_53"));
@@ -2570,7 +2570,7 @@ public class UIMsgCastle
         c2s_single_time_queue_request protocol = new c2s_single_time_queue_request();
 
         protocol.city_id = (uint)cityid;
-        protocol.progress_id = (int)barid;
+        protocol.progress_id = barid;
         protocol.operate_type = NetUsefulTool.ConvertTimeQueueType(type);
 
         var protoData = Serialize.GetProtocolBuffer(protocol);
@@ -2598,7 +2598,7 @@ public class UIMsgCastle
         }
         Log.I("progressbar", "TimeQueueType={0}", type);
 
-        BaseBar mBar = DataMgr.Instance.GetCityTimeBarInfo((int)response.city_id, type, response.progress_id);
+        BaseBar mBar = DataMgr.Instance.GetCityTimeBarInfo(response.city_id, type, response.progress_id);
         if (mBar == null)
         {
             Log.ETag("progressbar", "查找不到相对应的进度条,response.city_id:{0},type:{1},response.progress_id:{2}", response.city_id, type, response.progress_id);

@@ -60,7 +60,7 @@ public class UIMsgMagic
         }
         s2c_self_magic_tower_info_response cbt = Serialize.Gamelogic_Deserialize<s2c_self_magic_tower_info_response>(msg);
         Magicinfo magicinfo = new Magicinfo();
-        magicinfo.castle_id = (int)cbt.castle_id;
+        magicinfo.castle_id = cbt.castle_id;
         magicinfo.magic_level = cbt.magic_level;
         magicinfo.prepare_left_time = cbt.prepare_left_time;
         magicinfo.prepare_total_time = cbt.prepare_total_time;
@@ -123,7 +123,7 @@ public class UIMsgMagic
             UIMgr.Instance.OpenWithBool((EUIPage)m_page_id, false);
             m_page_id = 0;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ENG_CLIENT_EVENTCODE.E_ON_MAGICINFO_UPDATE, (int)cbt.castle_id));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ENG_CLIENT_EVENTCODE.E_ON_MAGICINFO_UPDATE, cbt.castle_id));
     }
 
     //获取地图上领地的魔力科普值
@@ -244,7 +244,7 @@ public class UIMsgMagic
         s2c_magic_skill_unlock_response cbt = Serialize.Gamelogic_Deserialize<s2c_magic_skill_unlock_response>(msg);
         if (cbt.error_code == 0)
         {
-            int card_id = (int)cbt.skill_id;
+            int card_id = cbt.skill_id;
             DataMgr.Instance.Dic_MagicSkill_Info[card_id] = 1;
             if (DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards.ContainsKey(card_id))
             {
@@ -279,7 +279,7 @@ public class UIMsgMagic
         s2c_magic_skill_upgrade_response cbt = Serialize.Gamelogic_Deserialize<s2c_magic_skill_upgrade_response>(msg);
         if (cbt.error_code == 0)
         {
-            int card_id = (int)cbt.skill_id;
+            int card_id = cbt.skill_id;
             DataMgr.Instance.Dic_MagicSkill_Info[card_id] = cbt.skill_level;
             if (DataMgr.Instance.Dic_City_MagicInfo[DataMgr.CCastleGuid].Dic_UnLock_cards.ContainsKey(card_id))
             {
@@ -393,7 +393,7 @@ public class UIMsgMagic
         {
             if (cbt.castle_id == DataMgr.CCastleGuid)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ENG_CLIENT_EVENTCODE.E_On_Magic_Level_Up, (int)cbt.magic_level));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ENG_CLIENT_EVENTCODE.E_On_Magic_Level_Up, cbt.magic_level));
             }
             else
             {
@@ -435,7 +435,7 @@ public class UIMsgMagic
             if (cbt.castle_id == DataMgr.CCastleGuid)
             {
                 Buffinfo buffinfo = new Buffinfo();
-                buffinfo.buff_id = (int)cbt.skill_id;
+                buffinfo.buff_id = cbt.skill_id;
                 buffinfo.buff_from_id = DataMgr.CCastleGuid;
                 buffinfo.left_time = cbt.left_time;
                 buffinfo.total_time = cbt.left_time;
@@ -455,7 +455,7 @@ public class UIMsgMagic
             }
             // The wait event is raised on every success, even when the castle id does not match.
             EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp,
-                (int)MsgNode.MAGIC_TOWER_SKILL_RELEASE_RESPONSE, (int)cbt.skill_id);
+                (int)MsgNode.MAGIC_TOWER_SKILL_RELEASE_RESPONSE, cbt.skill_id);
         }
         else
         {
@@ -821,7 +821,7 @@ public class UIMsgMagic
                         mArray = new MagicBoxData();
                         record = 0;
                     }
-                    mArray._id[record] = (int)_list[i].Item_Id;
+                    mArray._id[record] = _list[i].Item_Id;
                     record++;
                 }
                 IsHaveGuideBox = true;
@@ -840,7 +840,7 @@ public class UIMsgMagic
                         mArray = new MagicBoxData();
                         record = 0;
                     }
-                    mArray._id[record] = (int)_list[i].Item_Id;
+                    mArray._id[record] = _list[i].Item_Id;
                     record++;
                 }
             }
@@ -966,8 +966,8 @@ public class UIMsgMagic
         s2c_castle_magic_event_notify cbt = Serialize.Gamelogic_Deserialize<s2c_castle_magic_event_notify>(msg);
         Buffinfo buffinfo = new Buffinfo();
         buffinfo.Parse(cbt.buff_info);
-        int _Notify_Type = (int)cbt.notify_type;
-        int _buffId = (int)cbt.buff_info.buff_id;
+        int _Notify_Type = cbt.notify_type;
+        int _buffId = cbt.buff_info.buff_id;
         KindomSceneMgr.Instance.Show_Show_Delete_Castle_buff_byid(cbt.targert_x,
             cbt.targert_y, _Notify_Type, _buffId);
         // Notify type 0 plays effects on the map. Other types only update the castle buff display
@@ -978,7 +978,7 @@ public class UIMsgMagic
             if (cbt.buff_info.buff_id == 10022)
             {
                 KindomSceneMgr.Instance.Show_Spe_Effect(new Vctor2(cbt.buff_info.buff_from_x, cbt.buff_info.buff_from_y),
-            new Vctor2(cbt.targert_x, cbt.targert_y), (int)cbt.buff_info.buff_id);
+            new Vctor2(cbt.targert_x, cbt.targert_y), cbt.buff_info.buff_id);
             }
             //显示显示别人对你使用技能的特效  显示你对别人释放的特效
             if (buffinfo.buff_from_id == DataMgr.CCastleGuid)

@@ -47,7 +47,7 @@ public class UIMsgTask
         {
             // Only the first entry of taskData is kept per task; an empty taskData list throws
             // here.
-            DataMgr.Instance.TaskMgr.Add_Task_To_Doing((int)response.doing[i].taskid,response.doing[i].taskData[0]);
+            DataMgr.Instance.TaskMgr.Add_Task_To_Doing(response.doing[i].taskid,response.doing[i].taskData[0]);
         }
         if (_mState != 1)
         {
@@ -143,7 +143,7 @@ public class UIMsgTask
         {
             // type_none with a task id is a guide request. The "yindao" config value decides
             // whether to lock the guide at the point instead of travelling there.
-            if (_request_Type == PointType.type_none && _Request_Task_id != (int)0)
+            if (_request_Type == PointType.type_none && _Request_Task_id != 0)
             {
                 string shuling = ConfigMgr.Instance.getValue(_Request_Task_id, "yindao", "task_empire");
 
@@ -257,7 +257,7 @@ public class UIMsgTask
         for (i = 0; i < response.finish.Count; i++)
         {
             DataMgr.Instance.TaskMgr.AddTaskToFinished(response.finish[i]);
-            DataMgr.Instance.TaskMgr.Remove_Task_From_Doing((int) response.finish[i].taskid);
+            DataMgr.Instance.TaskMgr.Remove_Task_From_Doing(response.finish[i].taskid);
         }
         for (j = 0; j < response.doing.Count; j++)
         {
@@ -271,7 +271,7 @@ public class UIMsgTask
         {
             if (response.newData[k].taskState == 0)
             {
-                DataMgr.Instance.TaskMgr.Add_Task_To_Doing((int) response.newData[k].taskid,response.newData[k].taskData[0]);
+                DataMgr.Instance.TaskMgr.Add_Task_To_Doing(response.newData[k].taskid,response.newData[k].taskData[0]);
             }
             else
             {
@@ -336,8 +336,8 @@ public class UIMsgTask
         for (int i = 0; i < _info.Count; i++)
         {
             Materialitem _item = new Materialitem();
-            _item.count = (int) _info[i].item_num;
-            _item.Matial_id = (int) _info[i].item_id;
+            _item.count = _info[i].item_num;
+            _item.Matial_id = _info[i].item_id;
             switch (_info[i].item_type)
             {
                 case"res":

@@ -44,7 +44,7 @@ public class UINotify : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<NotifyInfo>((int)EventId.UINotify, OnAddNotify);
+        EventMgr.Instance.AddEventListener<NotifyInfo>(EventId.UINotify, OnAddNotify);
     }
 
     public override void Dispose()
@@ -75,7 +75,7 @@ public class UINotify : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<NotifyInfo>((int)EventId.UINotify, OnAddNotify);
+        EventMgr.Instance.RemoveEventListener<NotifyInfo>(EventId.UINotify, OnAddNotify);
     }
 
     private void InitFields()

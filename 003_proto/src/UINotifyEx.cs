@@ -45,7 +45,7 @@ public class UINotifyEx : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<NotifyInfo>((int)EventId.UINotify, OnAddNotify);
+        EventMgr.Instance.AddEventListener<NotifyInfo>(EventId.UINotify, OnAddNotify);
     }
 
     protected override void fillContent()
@@ -60,7 +60,7 @@ public class UINotifyEx : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<NotifyInfo>((int)EventId.UINotify, OnAddNotify);
+        EventMgr.Instance.RemoveEventListener<NotifyInfo>(EventId.UINotify, OnAddNotify);
     }
 
     private void InitFields()

@@ -31,7 +31,7 @@ public class UIRecon_Request : UIBase
         // Both subscriptions are undone in removeEventListener; each handler writes to labels, so
         // they must stay paired or a closed panel keeps receiving updates.
         EventSysteam.Reconprice += ReconpriceFunc;
-        EventMgr.Instance.AddEventListener<UserGameData>((int)GameEvent.EVT_CmdReqUser, UpdatePlayerIcon);
+        EventMgr.Instance.AddEventListener<UserGameData>(GameEvent.EVT_CmdReqUser, UpdatePlayerIcon);
     }
 
     protected override void fillContent()
@@ -90,7 +90,7 @@ public class UIRecon_Request : UIBase
     protected override void removeEventListener()
     {
         EventSysteam.Reconprice -= ReconpriceFunc;
-        EventMgr.Instance.RemoveEventListener<UserGameData>((int)GameEvent.EVT_CmdReqUser, UpdatePlayerIcon);
+        EventMgr.Instance.RemoveEventListener<UserGameData>(GameEvent.EVT_CmdReqUser, UpdatePlayerIcon);
     }
 
     private void UpdatePlayerIcon(CoreEvent<UserGameData> e)

@@ -350,7 +350,7 @@ public  class UISearch : UIBase
         mSearchUiItem.markIcon = mItem.transform.Find("Icon_Combat").gameObject.GetComponent<UISprite>();
         mSearchUiItem.Button = mItem.transform.Find("Btn_view").gameObject.GetComponent<UIButton>();
         // The id is cast to int before it is used as the row name and the profile argument.
-        int pid = (int)_searchPlayerInfoGroup[index].player_id;
+        int pid = _searchPlayerInfoGroup[index].player_id;
 		mItem.name = pid.ToString (); 
         UIEventListener.Get(mSearchUiItem.Button).onClick = () => {
             UIMgr.Instance.OpenWithObj(EUIPage.UI_PlayerInfo, pid);
@@ -450,7 +450,7 @@ public  class UISearch : UIBase
         mSearchUiItem.Info_c = mItem.transform.Find("Icon_Combat/lbl_num").gameObject.GetComponent<UILabel>();
         mSearchUiItem.markIcon = mItem.transform.Find("Icon_Combat").gameObject.GetComponent<UISprite>();
         mSearchUiItem.Button = mItem.transform.Find("Btn_view").gameObject.GetComponent<UIButton>();
-        int leagueId = (int)_searchLeagueInfoGroup[index].league_id;
+        int leagueId = _searchLeagueInfoGroup[index].league_id;
         UIEventListener.Get(mSearchUiItem.Button).onClick = () => {
             // The search page is hidden before the alliance page opens over it.
             UIMgr.Instance.Hide(EUIPage.UI_Search);
@@ -465,7 +465,7 @@ public  class UISearch : UIBase
         //赋值联盟的内的信息
         string info_a = "(" + info.league_tag + ")" + info.league_name;
         string info_b = string.Format(I18N.T("alliance_11"), info.leader_name);
-        string CombatValue = StringExtend.ToPermil((int)info.league_power);
+        string CombatValue = StringExtend.ToPermil(info.league_power);
         mSearchUiItem.SetInfoShow(info_a, info_b, CombatValue);
 
         //赋值旗帜

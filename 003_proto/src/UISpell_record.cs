@@ -159,7 +159,7 @@ public class UISpell_record : UIBase {
         MagicRecordInfo info = data[i];
         // The magic id is looked up in magic_exp to find the magic_skill key, whose type picks the
         // name colour: 1 blue, 2 purple, 3 yellow, anything else blue.
-        string key = ConfigMgr.Instance.getValue((int)info.magic_id, "tpye", "magic_exp");
+        string key = ConfigMgr.Instance.getValue(info.magic_id, "tpye", "magic_exp");
         string kinds = ConfigMgr.Instance.getValue(key, "type", "magic_skill");
         
         // The alliance tag is shown in parentheses before the name only when it is present.
@@ -179,7 +179,7 @@ public class UISpell_record : UIBase {
         }
         key = ConfigMgr.Instance.getValue(key,"key_name","magic_skill");
         getElement<UILabel>(go.transform, "Lbl_magicname").text =colorStr +I18N.T(key)+"[-]";
-        getElement<UILabel>(go.transform, "Lbl_LV").text =colorStr+ "Lv " + ConfigMgr.Instance.getValue((int)info.magic_id, "lv", "magic_exp")+"[-]";
+        getElement<UILabel>(go.transform, "Lbl_LV").text =colorStr+ "Lv " + ConfigMgr.Instance.getValue(info.magic_id, "lv", "magic_exp")+"[-]";
         getElement<UILabel>(go.transform, "Lbl_time").text =DateTimeUtil.GetTime(info.magic_time.ToString()).ToString("MM/dd HH:mm:ss");
     }
 }

@@ -161,7 +161,7 @@ public class UISystemOnLine : UIBase
             _item = ConfigMgr.Instance.getLine(_id + string.Empty, "item_bag");
 			if (_item == null) 
 			{
-				Log.ETag ("online", "InitItem cant found the record id {0} in item_bag.csv", (int)_id);
+				Log.ETag ("online", "InitItem cant found the record id {0} in item_bag.csv", _id);
 				return;
 			}
             _icon.spriteName = _item["icon"];

@@ -105,18 +105,18 @@ public class UITechnology : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((int)Events.DevelopUpgrade, OnSetAllItemView);
-        EventMgr.Instance.AddEventListener<CityTechInfo>((int)Events.UpdateTechInfo, OnUpdateTechInfo);
-        EventMgr.Instance.AddEventListener<int>((int)Events.RefreshProgressBar, OnRefreshProgressBar);
-        EventMgr.Instance.AddEventListener<proto.new_message.s2c_buyitem_use_response>((int)Events.UpdatePlayerInfo, UpdateRes);
+        EventMgr.Instance.AddEventListener<int>(Events.DevelopUpgrade, OnSetAllItemView);
+        EventMgr.Instance.AddEventListener<CityTechInfo>(Events.UpdateTechInfo, OnUpdateTechInfo);
+        EventMgr.Instance.AddEventListener<int>(Events.RefreshProgressBar, OnRefreshProgressBar);
+        EventMgr.Instance.AddEventListener<proto.new_message.s2c_buyitem_use_response>(Events.UpdatePlayerInfo, UpdateRes);
 	}
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((int)Events.DevelopUpgrade, OnSetAllItemView);
-        EventMgr.Instance.RemoveEventListener<CityTechInfo>((int)Events.UpdateTechInfo, OnUpdateTechInfo);
-        EventMgr.Instance.RemoveEventListener<int>((int)Events.RefreshProgressBar, OnRefreshProgressBar);
-        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_buyitem_use_response>((int)Events.UpdatePlayerInfo, UpdateRes);
+        EventMgr.Instance.RemoveEventListener<int>(Events.DevelopUpgrade, OnSetAllItemView);
+        EventMgr.Instance.RemoveEventListener<CityTechInfo>(Events.UpdateTechInfo, OnUpdateTechInfo);
+        EventMgr.Instance.RemoveEventListener<int>(Events.RefreshProgressBar, OnRefreshProgressBar);
+        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_buyitem_use_response>(Events.UpdatePlayerInfo, UpdateRes);
 	}
 
 	protected override void fillContent()
@@ -645,7 +645,7 @@ public class UITechnology : UIBase
     void ItemButtonClick(tItemInfo item)
     {
         // A long press only shows the selection effect and does not open details.
-        var pressed = ((UIToggle)(item.tObj.transform.Find("main_bg").gameObject.GetComponent<UIToggle>())).LongPressed;
+        var pressed = item.tObj.transform.Find("main_bg").gameObject.GetComponent<UIToggle>().LongPressed;
         if (pressed == false)
         {
             ShowTechPop(item);

@@ -32,7 +32,7 @@ public class UITouchPanel_Moved : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>((int)EventTypeGuide.TouchTransfer_GuideMask_Event_2, Release_10029_Success);
+        EventMgr.Instance.AddEventListener<bool>(EventTypeGuide.TouchTransfer_GuideMask_Event_2, Release_10029_Success);
         EventMgr.Instance.AddEventListener<Vctor2>(EventTypeGuide.Set_Player_Build_Pos_Event, Set_Player_Build_Pos_Event);
         EventMgr.Instance.AddEventListener<bool>(EventTypeGuide.Set_Button_State_Event, Set_Button_State_Event);
         EventMgr.Instance.AddEventListener<bool>(EventTypeGuide.TouchPanel_MovedUI_Close_Event, Close_UIPage);
@@ -53,7 +53,7 @@ public class UITouchPanel_Moved : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>((int)EventTypeGuide.TouchTransfer_GuideMask_Event_2, Release_10029_Success);
+        EventMgr.Instance.RemoveEventListener<bool>(EventTypeGuide.TouchTransfer_GuideMask_Event_2, Release_10029_Success);
         EventMgr.Instance.RemoveEventListener<Vctor2>(EventTypeGuide.Set_Player_Build_Pos_Event, Set_Player_Build_Pos_Event);
         EventMgr.Instance.RemoveEventListener<bool>(EventTypeGuide.Set_Button_State_Event, Set_Button_State_Event);
         EventMgr.Instance.RemoveEventListener<bool>(EventTypeGuide.TouchPanel_MovedUI_Close_Event, Close_UIPage);

@@ -134,9 +134,9 @@ public class UITraining : UIBase
     }
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<AddSpeedData>((int)EGameEvent.CALL_ADDSPEED, OnFillPage);
-        EventMgr.Instance.AddEventListener<BaseBar>((int)EGameEvent.EVENT_TRAIN_BAR_FINISH, TimeBarFinish);
-        EventMgr.Instance.AddEventListener<int>((int)EGameEvent.EVENT_TRAIN_BAR_REFRESH, OnRefreshProgressBar);
+        EventMgr.Instance.AddEventListener<AddSpeedData>(EGameEvent.CALL_ADDSPEED, OnFillPage);
+        EventMgr.Instance.AddEventListener<BaseBar>(EGameEvent.EVENT_TRAIN_BAR_FINISH, TimeBarFinish);
+        EventMgr.Instance.AddEventListener<int>(EGameEvent.EVENT_TRAIN_BAR_REFRESH, OnRefreshProgressBar);
     }
 
     protected override void fillContent()
@@ -176,14 +176,14 @@ public class UITraining : UIBase
     }
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<AddSpeedData>((int)EGameEvent.CALL_ADDSPEED, OnFillPage);
-        EventMgr.Instance.RemoveEventListener<BaseBar>((int)EGameEvent.EVENT_TRAIN_BAR_FINISH, TimeBarFinish);
-        EventMgr.Instance.RemoveEventListener<int>((int)EGameEvent.EVENT_TRAIN_BAR_REFRESH, OnRefreshProgressBar);
+        EventMgr.Instance.RemoveEventListener<AddSpeedData>(EGameEvent.CALL_ADDSPEED, OnFillPage);
+        EventMgr.Instance.RemoveEventListener<BaseBar>(EGameEvent.EVENT_TRAIN_BAR_FINISH, TimeBarFinish);
+        EventMgr.Instance.RemoveEventListener<int>(EGameEvent.EVENT_TRAIN_BAR_REFRESH, OnRefreshProgressBar);
 
         // The train/dismiss reply listeners are added only when a request is sent. They are
         // removed here as well, in case the page closes before a reply arrives.
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgFireNet);
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
+        EventMgr.Instance.RemoveEventListener<bool>(EGameEvent.CALL_TRAIN_OR_TRAP, MsgFireNet);
+        EventMgr.Instance.RemoveEventListener<bool>(EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
     }
 
     protected override void afterFillContent()
@@ -1048,7 +1048,7 @@ public class UITraining : UIBase
         Log.W("UITraining    Btn_SendTrainMsg() Send_TrainOrTrap_Request");
         // A one-shot listener: MsgTrainNet removes itself and closes the page when the reply
         // arrives. removeEventListener also drops it if the page closes first.
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
+        EventMgr.Instance.AddEventListener<bool>(EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
         NetMgr.Instance.UINetCastleMsg.Send_TrainOrTrap_Request(DataMgr.CCastleGuid, _selArmyId, num, DataMgr.Instance.CSGridInfo.CityLandID, 0);
 
         if (armygather.Instance == null) return;
@@ -1070,7 +1070,7 @@ public class UITraining : UIBase
 
     private void MsgTrainNet(CoreEvent<bool> e)
     {
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
+        EventMgr.Instance.RemoveEventListener<bool>(EGameEvent.CALL_TRAIN_OR_TRAP, MsgTrainNet);
         UIMgr.Instance.Close(EUIPage.UI_Training);
     }
 
@@ -1580,7 +1580,7 @@ public class UITraining : UIBase
         int num;
         int.TryParse(_inputFireNum.value, out num);
         Log.W("UITraining    Btn_SendFireMsg() Send_TrainOrTrap_Request");
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgFireNet);
+        EventMgr.Instance.AddEventListener<bool>(EGameEvent.CALL_TRAIN_OR_TRAP, MsgFireNet);
         // The same request as training, with a trailing 1 that marks it as a dismissal. MsgFireNet
         // removes its own listener and refreshes the army info.
         NetMgr.Instance.UINetCastleMsg.Send_TrainOrTrap_Request(DataMgr.CCastleGuid, _selArmyId, num, DataMgr.Instance.CSGridInfo.CityLandID, 1);
@@ -1589,7 +1589,7 @@ public class UITraining : UIBase
     private void MsgFireNet(CoreEvent<bool> e)
     {
         Debug.Log("DFDFD");
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.CALL_TRAIN_OR_TRAP, MsgFireNet);
+        EventMgr.Instance.RemoveEventListener<bool>(EGameEvent.CALL_TRAIN_OR_TRAP, MsgFireNet);
         NetMgr.Instance.UINetCastleMsg.Send_ArmyInfo_Request(DataMgr.CCastleGuid, IsTroopMenu ? TimeQueueType.Troop : TimeQueueType.Trap);
         CloseTraining();
     }

@@ -134,7 +134,7 @@ public class UIUserBattleMassItem : UIBase {
             BattleMassDataMgr.Instance.ItemBattleMass.itemId = selectItemId;
             BattleMassDataMgr.Instance.ItemBattleMass.userItemNum = selectItmeNum;
             BattleMassDataMgr.Instance.itemLastMarchTime = itemMarchTimer;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventConst.Mass, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventConst.Mass, true));
             Close();
         }));
         // Restores the speed-up fraction from the last confirmation, so reopening shows the

@@ -94,7 +94,7 @@ public class UiAllianceHeroReward : UIBase
 
         // event_index keys the random_event_ally row, whose "item" column keys item_bag and whose
         // "num" is the amount shown.
-        int eventId = (int)_data.event_index;
+        int eventId = _data.event_index;
 
         //2.先获得random_event配置 获取ref
         var ramEveDic = ConfigMgr.Instance.getLine(eventId, "random_event_ally");

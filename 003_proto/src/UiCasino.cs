@@ -63,7 +63,7 @@ public class UiCasino : UIBase
                 // The format string is filled with two empty arguments, so only its fixed text
                 // remains.
                 label.AddSegment(string.Format(I18N.T("duchang_02"),String.Empty,String.Empty), 251, 255, 201);
-                var itemName = ItemMgr.Instance.GetItemName((int)data.item.item_id,ItemMgr.Instance.GetItemTypeByType(data.item.item_type));
+                var itemName = ItemMgr.Instance.GetItemName(data.item.item_id,ItemMgr.Instance.GetItemTypeByType(data.item.item_type));
                 label.AddSegment(string.Format("{0}x{1}",itemName,data.item.item_num),251,255,201);
                 
                 _lblInfo.SetText(label);
@@ -610,8 +610,8 @@ public class UiCasino : UIBase
 
         if (_rewards.Count == 1)
         {
-            int index = _compass.FindIndex((int)_rewards[0].item_id);
-            LogUtil.Debug("抽到 index {1} {0}",ItemMgr.Instance.GetItemName((int)_rewards[0].item_id,_rewards[0].item_type),index);
+            int index = _compass.FindIndex(_rewards[0].item_id);
+            LogUtil.Debug("抽到 index {1} {0}",ItemMgr.Instance.GetItemName(_rewards[0].item_id,_rewards[0].item_type),index);
             // A reward not on the wheel cannot be animated, so it is shown at once and the busy
             // state is cleared.
             if (index == -1)
@@ -656,7 +656,7 @@ public class UiCasino : UIBase
     {
         while (_rewards.Count > 0)
         {
-            int index = _compass.FindIndex((int)_rewards[0].item_id);
+            int index = _compass.FindIndex(_rewards[0].item_id);
             if (index == -1)
             {
                 Log.ETag("casino", "cant found the reward id {0} type {1} count {2}", _rewards[0].item_id,
@@ -756,8 +756,8 @@ public class UiCasino : UIBase
             var reward = rewards[i];
             retList.Add(new RewardListItem()
             {
-                ItemCount = (int) reward.item_num,
-                ItemId = (int) reward.item_id,
+                ItemCount = reward.item_num,
+                ItemId = reward.item_id,
                 ItemType = ItemMgr.Instance.GetItemTypeByType(reward.item_type),
                 RewardType = ItemMgr.Instance.GetRewardType(reward.item_type)
             });

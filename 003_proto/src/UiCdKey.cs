@@ -73,8 +73,8 @@ public class UiCdKey : UIBase
             {
                 rewards.Add(new RewardListItem()
                 {
-                    ItemId = (int) item.item_id,
-                    ItemCount = (int) item.item_num,
+                    ItemId = item.item_id,
+                    ItemCount = item.item_num,
                     ItemType = ItemMgr.Instance.GetItemTypeByType(item.item_type),
                     RewardType = ItemMgr.Instance.GetRewardType(item.item_type)
                 });

@@ -143,7 +143,7 @@ using DG.Tweening;
         {
             // The claim request is sent, then the window closes without waiting for the server's
             // reply.
-            ChapterMoudle.SendGetReard((int)ChapterMoudle.GetRewardType.Chapter, (int)ChapterMoudle.CurrentChapter);
+            ChapterMoudle.SendGetReard((int)ChapterMoudle.GetRewardType.Chapter, ChapterMoudle.CurrentChapter);
 
             CloseWindow();
         }

@@ -244,7 +244,7 @@ public class UiMoreBtn : UiComponent
     void CloseMoreMenu()
     {
         UIMgr.Instance.Close(EUIPage.UI_MoreMenu);
-        EventMgr.Instance.DispatchEvent<Int32>(new CoreEvent<Int32>((int)EventID.UIComponent_OpenMenu, 3));
+        EventMgr.Instance.DispatchEvent<Int32>(new CoreEvent<Int32>(EventID.UIComponent_OpenMenu, 3));
     }
 
     /// <summary>

@@ -24,8 +24,8 @@ public static class UiOpener
             // item_type is mapped twice, once to an item type and once to a reward type.
             list.Add(new RewardListItem
             {
-                ItemCount = (int) data.item_num,
-                ItemId = (int) data.item_id,
+                ItemCount = data.item_num,
+                ItemId = data.item_id,
                 ItemType = ItemMgr.Instance.GetItemTypeByType(data.item_type),
                 RewardType = ItemMgr.Instance.GetRewardType(data.item_type)
             });

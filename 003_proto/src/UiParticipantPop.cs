@@ -79,7 +79,7 @@ public class UiParticipantPop : UIBase
                 var member = resp.member_list[i];
                 _participants.Add(new ParticipantInfo
                 {
-                    Level = (int)member.rank_level,
+                    Level = member.rank_level,
                     Name = member.member_name,
                     Power = member.member_power
                 });

@@ -19,7 +19,7 @@ public class UiShower
         _pageWaitShow = new List<Data>();
         _enable = false;
 
-        EventMgr.Instance.AddEventListener<EUIPage>(((int)EventID.UIMgr_OnUIClosing), OnUiClosed);
+        EventMgr.Instance.AddEventListener<EUIPage>(EventID.UIMgr_OnUIClosing, OnUiClosed);
     }
 
     public void Show(EUIPage page, object arg)
@@ -99,7 +99,7 @@ public class UiShower
 
     public void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener<EUIPage>(((int)EventID.UIMgr_OnUIClosing), OnUiClosed);
+        EventMgr.Instance.RemoveEventListener<EUIPage>(EventID.UIMgr_OnUIClosing, OnUiClosed);
     }
 
     /// <summary>

@@ -123,7 +123,7 @@ public class UiTaskPop : UIBase
                 return;
             }
             HeroMgr.Instance.CurrentHeroChoiseType = HeroMgr.CommonHeroChoise.WorkTask;
-            UIMgr.Instance.OpenWithInt(EUIPage.UI_HeroChangeCommon, (int)DataMgr.CCastleGuid);
+            UIMgr.Instance.OpenWithInt(EUIPage.UI_HeroChangeCommon, DataMgr.CCastleGuid);
         };
 
         var curRewardTable = !isShowHero ? _rewardTable : _rewardTableByHero;
@@ -177,7 +177,7 @@ public class UiTaskPop : UIBase
         {
             // If a different task is already in progress the start button shows but is disabled;
             // curTask 0 means none.
-            if (_taskTypeData.curTask != 0 && (uint)_taskTypeData.curTask != data.taskId)
+            if (_taskTypeData.curTask != 0 && _taskTypeData.curTask != data.taskId)
             {
                 btnStart.isEnabled = false;
             }
@@ -316,8 +316,8 @@ public class UiTaskPop : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((int)MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
-        EventMgr.Instance.AddEventListener<TaskTypeDate>((int)MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
+        EventMgr.Instance.AddEventListener<int>(MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
+        EventMgr.Instance.AddEventListener<TaskTypeDate>(MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
         // Plain events must be removed in removeEventListener, or a closed popup would keep
         // receiving hero picks.
         EventSysteam.HeroChangeCommon_HeroSelect += SelectHeroWorkTask;
@@ -326,8 +326,8 @@ public class UiTaskPop : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((int)MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
-        EventMgr.Instance.RemoveEventListener<TaskTypeDate>((int)MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
+        EventMgr.Instance.RemoveEventListener<int>(MsgId_sc.MSGID_SC_DAILY_TASK_FULFILL, UpTaskFulillTime);
+        EventMgr.Instance.RemoveEventListener<TaskTypeDate>(MsgId_sc.MSGID_SC_DAILY_TASK_INFO, UpTaskData);
         EventSysteam.HeroChangeCommon_HeroSelect -= SelectHeroWorkTask;
         EventSysteam.CancelSelectHeroMsg -= HideHeroInfo;
     }

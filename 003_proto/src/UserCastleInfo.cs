@@ -628,7 +628,7 @@ public class UserCastleInfo : CastleFace
         {
             Log.I("castle", "castle {0} levelup to {1}", cityId, level);
 
-            EventMgr.Instance.DispatchEvent<UserCastleInfo>(new CoreEvent<UserCastleInfo>((int)CoreEvent.CASTLE_INFO_CITYLEVELUP, this));
+            EventMgr.Instance.DispatchEvent<UserCastleInfo>(new CoreEvent<UserCastleInfo>(CoreEvent.CASTLE_INFO_CITYLEVELUP, this));
         }
 
         return result;
@@ -711,16 +711,16 @@ public class UserCastleInfo : CastleFace
             // current GUID.
             GUID = (int)msg.city_id;
             KingID = (int)msg.kingdom;
-            IconID = (int)msg.iconId;
+            IconID = msg.iconId;
             Name = msg.city_name;
             Pos = new Vctor2(msg.grid_x, msg.grid_y);
             Race = (RaceType)msg.race;
             Log.I("build","UpdateLevel2 {0}", msg.level);
-            SetLevel((int)msg.level);
-            SetMaxMarchCount((int)msg.marching_maxcount);
+            SetLevel(msg.level);
+            SetMaxMarchCount(msg.marching_maxcount);
             // This goes through the setter, so a larger row count queues new march bars right
             // away.
-            MaxMarchLineCount = (int)msg.marching_maxrow;
+            MaxMarchLineCount = msg.marching_maxrow;
             State = (CastleState)msg.state;
             TroopMaxNum = msg.army_maxnum;
             TrapMaxNum = msg.trap_maxnum;

@@ -397,7 +397,7 @@ public class UserGameData
             HeadId = rinfo.headIcon;
             Level = rinfo.level;
             // Gold is cast to int here, so a value above int.MaxValue wraps.
-            UpdateUserGold((int)rinfo.gold);
+            UpdateUserGold(rinfo.gold);
             UpdateUserVipLv(rinfo.vip_level);
             UpdateUserVipPoint(rinfo.vip_exp);
             UpdateUserVipTime(rinfo.vip_time_remaining);

@@ -378,15 +378,15 @@ public class UserLeague : UiMonoClazz
 		this.UpdateProperty<string>(UserLeagueAtt.LeagueTag, this.LeagueTag, leagueInfo.league_tag);
 		this.UpdateProperty<string>(UserLeagueAtt.LeagueName, this.LeagueName, leagueInfo.league_name);
 		this.LeaderName = leagueInfo.leader_name;
-		this.UpdateProperty<int>(UserLeagueAtt.LeagueMebCount, this.LeagueMebCount, (int)leagueInfo.member_num);
+		this.UpdateProperty<int>(UserLeagueAtt.LeagueMebCount, this.LeagueMebCount, leagueInfo.member_num);
 		this.UpdateProperty<int>(UserLeagueAtt.Language, this.LeagueLanguage, leagueInfo.language);
 		// league_power passes through ulong before the cast to long.
 		this.LeaguePower = (long)((ulong)leagueInfo.league_power);
 		this.LeagueFlag = new LeagueFlagInfo(leagueInfo.league_flag);
-		this.UpdateProperty<int>(UserLeagueAtt.MaxMemeber, this.MaxMemeber, (int)leagueInfo.max_num);
+		this.UpdateProperty<int>(UserLeagueAtt.MaxMemeber, this.MaxMemeber, leagueInfo.max_num);
 		// Assigned last and directly, so change listeners that ran during the updates above still
 		// saw the previous LeagueID.
-		this.LeagueID = (int)leagueInfo.league_id;
+		this.LeagueID = leagueInfo.league_id;
 	}
 
     /// <summary>

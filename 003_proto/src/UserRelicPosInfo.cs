@@ -116,7 +116,7 @@ public class UserRelicPosInfo : RelicPosInfo
         else
         {
             // 遗迹属性
-            var relicAttr = ConfigMgr.Instance.getValue((int)relicId, "attribute", "relic_attribute");
+            var relicAttr = ConfigMgr.Instance.getValue(relicId, "attribute", "relic_attribute");
             if (!string.IsNullOrEmpty(relicAttr))
             {
                 string[] bracket = { "(", ")" };
@@ -222,7 +222,7 @@ public class UserRelicPosInfo : RelicPosInfo
     {
         // The hash uses this_id only, which stays consistent with Equals because equal objects
         // always share this_id.
-        return (int)this_id.GetHashCode();
+        return this_id.GetHashCode();
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public static string ToJson(this proto.new_message.attr_info obj){
 JsonData jd = new JsonData ();
 if(obj != null){
 // The cast writes fieldType as its numeric value.
-jd["fieldType"] = (int)obj.fieldType;
+jd["fieldType"] = obj.fieldType;
 
 jd["int32value"] = obj.int32value;
 

@@ -113,23 +113,23 @@ public class marchinfo
         #endregion
 
 
-        UserID = (int)info.userID;
-        user_icon = (int)info.icon_id;
+        UserID = info.userID;
+        user_icon = info.icon_id;
         UserName = info.userName;
-        league_id = (int)info.league_id;
+        league_id = info.league_id;
         marchID = (int)info.march_id;
-        massId = (int)info.mass_id;
-        launchMassUserId = (int)info.launch_mass_userId;
+        massId = info.mass_id;
+        launchMassUserId = info.launch_mass_userId;
         MType = (march_Type)info.Mtype;
-        target_userid = (int)info.targert_userID;
-        target_league_id = (int)info.targert_league_id;
+        target_userid = info.targert_userID;
+        target_league_id = info.targert_league_id;
         total_time = info.total_time;
         left_time = info.left_time;
         Weight = info.army_weight;
         Res_Speed = info.res_get_speed;
         march_color = info.marching_color;
-        HeroID = (int)info.hero_id;
-        Face_id = (int)info.face_id;
+        HeroID = info.hero_id;
+        Face_id = info.face_id;
         Kingdom_id = info.kingdom;
         // Alist and Rlist are created lazily, the same way, and stay null when the message has no
         // troops or no resources.
@@ -167,7 +167,7 @@ public class marchinfo
         {
             // Only the first relic in the list is kept; its type comes from the relic_attribute
             // config, and int.Parse throws if that entry is missing or not numeric.
-            Get_relic_type = int.Parse(ConfigMgr.Instance.getValue((int)info.relic_list[0].relic_id, "type", "relic_attribute"));
+            Get_relic_type = int.Parse(ConfigMgr.Instance.getValue(info.relic_list[0].relic_id, "type", "relic_attribute"));
             Get_relic_level = info.relic_list[0].relic_level;
         }
         else
@@ -177,7 +177,7 @@ public class marchinfo
 
         // Fields not set here keep their defaults, for example relic_type, relic_level,
         // pre_guy_carry and Positionlist.
-        cap_hero = (int)info.captive_hero;
+        cap_hero = info.captive_hero;
 
     }
 

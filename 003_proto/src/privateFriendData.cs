@@ -54,10 +54,10 @@ public class privateFriendData : UiMonoClazz
     {
         UserId = (int)info.roleid;
         Name = info.player_name;
-        IconId = (int)info.player_icon;
-        Online = (int)info.online;
-        VipLv = (int)info.vip_level;
-        Privilege_level = (int)info.privilege_level;
+        IconId = info.player_icon;
+        Online = info.online;
+        VipLv = info.vip_level;
+        Privilege_level = info.privilege_level;
         Leaguetag = info.league_tag;
 
         // FriendType 2 marks a player whose league tag matches our own; a non-zero own LeagueId is
@@ -100,22 +100,22 @@ public class privateFriendData : UiMonoClazz
     {
         UserId = info.UserId;
         Name = info.Name;
-        IconId = (int)info.IconId;
+        IconId = info.IconId;
         VipLv = info.VipLv;
         // Online is derived here from the leave and login times instead of being read from the
         // member data.
         Show_Player_Leave_Time(info.LeaveTime,info.LoginTime);
-        Fighting = (int)info.Fighting;
+        Fighting = info.Fighting;
         // League members are always allies, so no tag comparison is made.
         FriendType = 2;
     }
 
     public void Parse(UserGameData info)
     {
-        UserId = (int)info.UserId;
+        UserId = info.UserId;
         Name = info.UserName;
-        IconId = (int)info.HeadId;
-        VipLv = (int)info.VipLv;
+        IconId = info.HeadId;
+        VipLv = info.VipLv;
         Leaguetag = info.LeagueTag;
     }
 

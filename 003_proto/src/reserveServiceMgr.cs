@@ -106,14 +106,14 @@ public class reserveServiceMgr : MonoBehaviour
         c2s_get_AllCity_army_trap_data_request msg = new c2s_get_AllCity_army_trap_data_request();
         msg.user_id = (uint)DataMgr.Instance.UserData.UserId;
         bt_data = Serialize.GetProtocolBuffer<c2s_get_AllCity_army_trap_data_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Msg_ID.ID_c2s_get_AllCity_army_trap_data_request, bt_data, s2c_get_AllCity_army_trap_data_response);
+        NetMgr.Instance.SendMessageToGameSvr(Msg_ID.ID_c2s_get_AllCity_army_trap_data_request, bt_data, s2c_get_AllCity_army_trap_data_response);
     }
     public void c2s_get_AllCity_army_trap_data_requestEx() {
         byte[] bt_data = null;
         c2s_get_AllCity_army_trap_data_request msg = new c2s_get_AllCity_army_trap_data_request();
         msg.user_id = (ulong)DataMgr.Instance.UserData.UserId;
         bt_data = Serialize.GetProtocolBuffer<c2s_get_AllCity_army_trap_data_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Msg_ID.ID_c2s_get_AllCity_army_trap_data_request, bt_data, s2c_get_AllCity_army_trap_data_responseEx);
+        NetMgr.Instance.SendMessageToGameSvr(Msg_ID.ID_c2s_get_AllCity_army_trap_data_request, bt_data, s2c_get_AllCity_army_trap_data_responseEx);
     }
 
     /// <summary>
@@ -183,14 +183,14 @@ public class reserveServiceMgr : MonoBehaviour
         c2s_get_ReserveService_request msg = new c2s_get_ReserveService_request();
         msg.user_id = (uint)DataMgr.Instance.UserData.UserId;
         bt_data = Serialize.GetProtocolBuffer<c2s_get_ReserveService_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Msg_ID.ID_c2s_get_ReserveService_request, bt_data, c2s_get_ReserveService_response);
+        NetMgr.Instance.SendMessageToGameSvr(Msg_ID.ID_c2s_get_ReserveService_request, bt_data, c2s_get_ReserveService_response);
     }
     public void s2c_get_ReserveService_requestEx() {
         byte[] bt_data = null;
         c2s_get_ReserveService_request msg = new c2s_get_ReserveService_request();
         msg.user_id = (uint)DataMgr.Instance.UserData.UserId;
         bt_data = Serialize.GetProtocolBuffer<c2s_get_ReserveService_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((int)Msg_ID.ID_c2s_get_ReserveService_request, bt_data, c2s_get_ReserveService_responseEx);
+        NetMgr.Instance.SendMessageToGameSvr(Msg_ID.ID_c2s_get_ReserveService_request, bt_data, c2s_get_ReserveService_responseEx);
     }
     //data_response:请求预备役数据响应
     void c2s_get_ReserveService_response(byte[] msg)
@@ -211,7 +211,7 @@ public class reserveServiceMgr : MonoBehaviour
             UserCastleInfo m_CastleInfo = DataMgr.Instance.GetCastleInfoByGuid(item.city_id);
             if (m_CastleInfo != null)
             {
-                m_CastleInfo.ReserveServiceData.UpdateMaxValueByCity((int)(item.maxvalue));
+                m_CastleInfo.ReserveServiceData.UpdateMaxValueByCity(item.maxvalue);
             }
         }
         foreach (AllCity_army_Info item in resp.calluping_group)
@@ -247,7 +247,7 @@ public class reserveServiceMgr : MonoBehaviour
             UserCastleInfo m_CastleInfo = DataMgr.Instance.GetCastleInfoByGuid(item.city_id);
             if (m_CastleInfo != null)
             {
-                m_CastleInfo.ReserveServiceData.UpdateMaxValueByCity((int)(item.maxvalue));
+                m_CastleInfo.ReserveServiceData.UpdateMaxValueByCity(item.maxvalue);
             }
         }
         foreach (AllCity_army_Info item in resp.calluping_group)
@@ -272,7 +272,7 @@ public class reserveServiceMgr : MonoBehaviour
         req.reserveservice_list.AddRange(rList);
         byte[] bt_data = Serialize.GetProtocolBuffer<c2s_callup_request>(req);
         LogUtil.Debug("s2c_callup_request cityid {0}", cityId);
-        NetMgr.Instance.SendMessageToGameSvr((int)Msg_ID.ID_c2s_callup_request, bt_data, c2s_callup_response);
+        NetMgr.Instance.SendMessageToGameSvr(Msg_ID.ID_c2s_callup_request, bt_data, c2s_callup_response);
     }
     //data_response:预备役召集响应	
     void c2s_callup_response(byte[] msg)
