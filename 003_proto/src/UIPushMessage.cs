@@ -43,7 +43,7 @@ public class UIPushMessage : UIBase
             config[key] = DataShortcut.Instance.PushConfig[(PushMessageType)int.Parse(key)] ? "0" : "1";
         }
         var req = new proto.new_message.c2s_set_config_request { type = "push_cfg", config = config.ToJson() };
-        NetMgr.Instance.SendMessageToGameSvr(2664, Serialize.GetProtocolBuffer(req), null);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_set_config_request, Serialize.GetProtocolBuffer(req), null);
         Close();
     }
 
