@@ -152,7 +152,7 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
         {
             // A bundle that is already cached still raises event 1110 right away, so listeners use
             // the same completion path for both cases.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<string>(1110, bundleName));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_AssetbundleDownloaded, bundleName));
         }
     }
 
@@ -589,7 +589,7 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
                 _tmpWWW.Dispose();
                 _tmpWWW = null;
                 // _tmpName is left set on failure; only the success branch clears it.
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(1110, _tmpName));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_AssetbundleDownloaded, _tmpName));
             }
             else if (_tmpWWW.isDone)
             {
@@ -604,14 +604,14 @@ public class AssetsMgr : MonoBehaviour,IAssetLoad
                 _tmpWWW.Dispose();
                 Log.I("assets", "{0}加载成功", _tmpName);
                 _tmpWWW = null;
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(1110, _tmpName));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_AssetbundleDownloaded, _tmpName));
                 _tmpName = string.Empty;
             }
             else
             {
                 // Progress is reported as a percentage rounded to two places, e.g. progress 0.4567
                 // gives 45.67.
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(6, string.Format("下载{0}进度{1}%", _tmpName, Math.Round(_tmpWWW.progress * 100, 2))));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_LoginStatusChanged, string.Format("下载{0}进度{1}%", _tmpName, Math.Round(_tmpWWW.progress * 100, 2))));
             }
 
         }

@@ -237,7 +237,7 @@ public static class C2S
             else if (SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_KingDom)
             {
                 UIMgr.Instance.OpenReqBlock();
-                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(360, true));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_OpenCloudMask, true));
                 KindomSceneMgr.Instance.Clear_kingdom_info();
                 // Jump back to the last camera grid before asking for map data, so the reply lands
                 // on the position the player was viewing.
@@ -245,7 +245,7 @@ public static class C2S
                 MoveMapInfoRequest(KindomSceneMgr.Instance.m_CameraDrag.lx, KindomSceneMgr.Instance.m_CameraDrag.ly, DataMgr.CKingID, DataMgr.Instance.UserData.UserId);
             }
             else
-                EventMgr.Instance.RemoveEventListener<int>(24, ReConnect_Event);
+                EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_ReConnectSucceed, ReConnect_Event);
         }
 
         /// <summary>
@@ -269,7 +269,7 @@ public static class C2S
                 (bytes) => { S2C.ProtoKingdomMgr.EnterMapInfoResponse(bytes, new Vctor2(posX, posY)); });
             // Registers the reconnect handler; LeaveMapInfoRequest removes it again, so enter and
             // leave calls should stay paired.
-            EventMgr.Instance.AddEventListener<int>(24, ReConnect_Event);
+            EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_ReConnectSucceed, ReConnect_Event);
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ public static class C2S
             var msg = Serialize.GetProtocolBuffer(protoMsg);
             NetMgr.Instance.SendMessageToGameSvr(2749, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.EnterMapInfoResponse(bytes, new Vctor2(x, y)); });
-            EventMgr.Instance.AddEventListener<int>(24, ReConnect_Event);
+            EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_ReConnectSucceed, ReConnect_Event);
         }
 
         public static void MoveMapInfoRequest(int x, int y, int serverId, int userid)
@@ -322,7 +322,7 @@ public static class C2S
                 S2C.ProtoKingdomMgr.LeaveMapInfoResponse);
             // Removes the reconnect handler so a later reconnect outside the map does not reload
             // the map.
-            EventMgr.Instance.RemoveEventListener<int>(24, ReConnect_Event);
+            EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_ReConnectSucceed, ReConnect_Event);
         }
 
         /// <summary>

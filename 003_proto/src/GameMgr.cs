@@ -79,14 +79,14 @@ public class GameMgr : MonoBehaviour
     private IEnumerator AutoFinish()
     {
         yield return new WaitForSeconds(3);
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(769, true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_CloseChapterUI, true));
     }
 
     private void OnUpdateComplete(CoreEvent<bool> arg)
     {
         if (arg.Data)
         {
-            EventMgr.Instance.RemoveEventListener<bool>(8, OnUpdateComplete);
+            EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_UpdateFileFinish, OnUpdateComplete);
                 ConfigMgr.Instance.InitAssetConfig();
             ConfigMgr.Instance.InitBadWord();
             
@@ -272,15 +272,15 @@ public class GameMgr : MonoBehaviour
 
     private void AddEventListner()
     {
-        EventMgr.Instance.AddEventListener<bool>(8, OnUpdateComplete);
-        EventMgr.Instance.AddEventListener<string>(1101, OnOneSdkSwitchAccountSuccess);
-        EventMgr.Instance.AddEventListener<string>(1105, OnOneSdkInitSuccess);
-        EventMgr.Instance.AddEventListener<string>(1104, OnOneSDKInitFail);
-        EventMgr.Instance.AddEventListener<string>(1100, OnOneSDKLoginSuccess);
-        EventMgr.Instance.AddEventListener<int>(217, OnInitMainUIBar);
-        EventMgr.Instance.AddEventListener<string>(1110, OnAssetbundleDownloaded);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_UpdateFileFinish, OnUpdateComplete);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_SDK_ONESDK_SWITCH_ACCOUNT_SUCCESS, OnOneSdkSwitchAccountSuccess);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_SDK_ONESDK_INIT_SUCCESS, OnOneSdkInitSuccess);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_SDK_ONESDK_INIT_FAILED, OnOneSDKInitFail);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_SDK_ONESDK_LOGIN_SUCCESS, OnOneSDKLoginSuccess);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_InitMainTimeBar, OnInitMainUIBar);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_AssetbundleDownloaded, OnAssetbundleDownloaded);
 
-        if(!EventMgr.Instance.HasEvent(1107))
+        if(!EventMgr.Instance.HasEvent(ECoreEventType.EID_ProgramVersionCheck))
         {
             LoginMgr.Instance.Init();
         }    
@@ -385,17 +385,17 @@ public class GameMgr : MonoBehaviour
 
     private void RemoveEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(8, OnUpdateComplete);
-        EventMgr.Instance.RemoveEventListener<string>(1101, OnOneSdkSwitchAccountSuccess);
-        EventMgr.Instance.RemoveEventListener<string>(1105,
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_UpdateFileFinish, OnUpdateComplete);
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_SDK_ONESDK_SWITCH_ACCOUNT_SUCCESS, OnOneSdkSwitchAccountSuccess);
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_SDK_ONESDK_INIT_SUCCESS,
                                                       OnOneSdkInitSuccess);
-        EventMgr.Instance.RemoveEventListener<string>(1104,
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_SDK_ONESDK_INIT_FAILED,
                                                       OnOneSDKInitFail);
-        EventMgr.Instance.RemoveEventListener<string>(1100,
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_SDK_ONESDK_LOGIN_SUCCESS,
                                                       OnOneSDKLoginSuccess);
-        EventMgr.Instance.RemoveEventListener<int>(217, OnInitMainUIBar);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_InitMainTimeBar, OnInitMainUIBar);
 
-        EventMgr.Instance.RemoveEventListener<string>(1110, OnAssetbundleDownloaded);
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_AssetbundleDownloaded, OnAssetbundleDownloaded);
     }
 
     private void OnOneSdkSwitchAccountSuccess(CoreEvent<string> arg)
@@ -429,7 +429,7 @@ public class GameMgr : MonoBehaviour
         string json = arg.Data;
         JsonData d = JsonMapper.ToObject(json);
         GalveniaSDK.SetLoginResult(d);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(5, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_SDKLoginStatusChanged, 0));
         return;
     }
 
@@ -457,7 +457,7 @@ public class GameMgr : MonoBehaviour
 			_socket.SetAutoRelease(true);
 			#endif
             EventMgr.Instance.AddEventListener<s2c_Client_Active_Response>(101025, OnVersionResponse);
-            EventMgr.Instance.AddEventListener<string>(100000, OnConnectSuccess);
+            EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_Protocol, OnConnectSuccess);
             IProtocolDispatcher dispatcher = new GalveniaProtocolDispatcher();
             INetFilter protocol = new GalveniaProtocolFilter(dispatcher);
             INetFilter byteBufProtocol = new ByteBufFilter(protocol);
@@ -503,7 +503,7 @@ public class GameMgr : MonoBehaviour
         Enqueue(() =>
         {
             Log.I("sdk", "connect {0} suc", arg.Data);
-            EventMgr.Instance.RemoveEventListener<string>(100000, OnConnectSuccess);
+            EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_Protocol, OnConnectSuccess);
             if (_socket != null)
             {
                 string str = GalveniaSDK.GetClientInfo();
@@ -747,7 +747,7 @@ public class GameMgr : MonoBehaviour
 
     public void RestartGame()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(834, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_GameRestart, true));
         LoginMgr.Instance.ResetName();
         // The chat store goes with the account, so the next login fetches its own history.
         ChatSytemData.Instance.Rest();

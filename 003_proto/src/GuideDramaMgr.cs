@@ -113,9 +113,9 @@ public class GuideDramaMgr : MonoBehaviour
         EventSysteam.GuideDramaStep += ExecuteStepProgress;
         EventSysteam.RaiseCard += RaiseCardFunc;
         EventSysteam.RecoverUI += RecoverUIFunc;
-        EventMgr.Instance.AddEventListener<bool>(600, RefreshKindMapDoneBack);
-        EventMgr.Instance.AddEventListener<int>(701, OnCityLoadDone);
-        EventMgr.Instance.AddEventListener<string>(763, OpenBlackBlock);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Guide_Drama_Refresh_Kind_Map_Info, RefreshKindMapDoneBack);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_CityLoadDone, OnCityLoadDone);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_OpenBlackBlock, OpenBlackBlock);
         try
         {
             GuideIntro = transform.FindChild("GuideDramaIntro").gameObject;
@@ -201,9 +201,9 @@ public class GuideDramaMgr : MonoBehaviour
 
     public void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(600, RefreshKindMapDoneBack);
-        EventMgr.Instance.RemoveEventListener<int>(701, OnCityLoadDone);
-        EventMgr.Instance.RemoveEventListener<string>(763, OpenBlackBlock);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Guide_Drama_Refresh_Kind_Map_Info, RefreshKindMapDoneBack);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_CityLoadDone, OnCityLoadDone);
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_OpenBlackBlock, OpenBlackBlock);
         Instance = null;
         // Instance is cleared both before and after unsubscribing, so no handler sees a stale
         // instance.
@@ -403,7 +403,7 @@ public class GuideDramaMgr : MonoBehaviour
                 Invoke("UpdataMapValue", 1.0f);
                 // RefreshKindMapDoneBack unregisters itself on every call, so it is registered
                 // again here to catch the map refresh that follows.
-                EventMgr.Instance.AddEventListener<bool>(600, RefreshKindMapDoneBack);
+                EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Guide_Drama_Refresh_Kind_Map_Info, RefreshKindMapDoneBack);
                 break;
             case eDramaStep.Step16:
                 Log.W("xiaoming 攻击军团攻击结束");
@@ -477,7 +477,7 @@ public class GuideDramaMgr : MonoBehaviour
         Log.I("login", "recv event RefreshKindMapDoneBack begin");
         // The listener removes itself first, so each registration handles exactly one refresh,
         // even when the drama is no longer running.
-        EventMgr.Instance.RemoveEventListener<bool>(600, RefreshKindMapDoneBack);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Guide_Drama_Refresh_Kind_Map_Info, RefreshKindMapDoneBack);
         if (!IsGuideDramaing)
         {
             return;

@@ -52,7 +52,7 @@ public class LoginMgr : IDisposable
     }
     public void Init()
     {
-        EventMgr.Instance.AddEventListener<bool>(1107, OnProgramVersionCheck);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_ProgramVersionCheck, OnProgramVersionCheck);
     }
 
     public void ResetName()
@@ -282,7 +282,7 @@ public class LoginMgr : IDisposable
             else
             {
                 Log.ETag("sdk", "用户信息不合法");
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(20, string.Empty));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_UserAccountInvalid, string.Empty));
                 return;
             }
         }
@@ -326,7 +326,7 @@ public class LoginMgr : IDisposable
                 Log.I("login", "重新连接GateServer");
                 ReconnectGameServer();
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<Int32>(733, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<Int32>(ECoreEventType.EID_DelayOpenUI, 1));
             
           }
         else
@@ -364,7 +364,7 @@ public class LoginMgr : IDisposable
             else
             {
                 Log.ETag("sdk", "用户信息不合法");
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(20, string.Empty));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_UserAccountInvalid, string.Empty));
                 return;
             }
         }

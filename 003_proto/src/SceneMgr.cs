@@ -46,7 +46,7 @@ public class SceneMgr : MonoBehaviour
     {
         Log.I("guide", "ChangeSceneEx Scene_KingDom OpenBlackBlock target:{0}", target);
         Cur_Scene = Scene_Type.Scene_KingDom;
-        EventMgr.Instance.DispatchEvent<string>(new CoreEvent<string>(763, I18N.T("player_guide_pre_01")));
+        EventMgr.Instance.DispatchEvent<string>(new CoreEvent<string>(ECoreEventType.EID_OpenBlackBlock, I18N.T("player_guide_pre_01")));
         KindomSceneMgr.Instance.GotoKingdom(target);    //根据目标坐标所在区域生成布局
         KindomSceneMgr.Instance.m_CameraDrag.Last_Change_Scene = true;  //根据目标坐标定位相机坐标
 
@@ -67,13 +67,13 @@ public class SceneMgr : MonoBehaviour
         {
             yield return null;
         }
-        EventMgr.Instance.DispatchEvent<string>(new CoreEvent<string>(763, string.Empty));
+        EventMgr.Instance.DispatchEvent<string>(new CoreEvent<string>(ECoreEventType.EID_OpenBlackBlock, string.Empty));
     }
 
     //切换场景
     public void Change_Scene(Scene_Type type,Vctor2 target)
     {
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(757, false));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_ClickOverViewToggle, false));
         Log.I("guide", "begin Change_Scene type:{0},target:{1},curScene:{2}", type, target, Cur_Scene);
         
         Scene_Changing = true;    
@@ -92,7 +92,7 @@ public class SceneMgr : MonoBehaviour
 
         if (!GuideDramaAmendMgr.IsGuideDAing)
         {
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(361, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_ChangMap_Event, true));
         }
 
         switch(Pre_Scene)
@@ -103,7 +103,7 @@ public class SceneMgr : MonoBehaviour
             case Scene_Type.Scene_KingDom:
                 if(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel_Moved)!=null)
                 {
-                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(513, true)); 
+                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Moved_Close_UIPage, true)); 
                 }
                 KindomSceneMgr.Instance.Leave_KingDom();
                 break;
@@ -117,16 +117,16 @@ public class SceneMgr : MonoBehaviour
         switch(type)
         {
             case Scene_Type.Scene_City:
-               EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(360, true)); 
+               EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_OpenCloudMask, true)); 
                 CitySceneMgr.Instance.Goto_City();
                 break;
             case Scene_Type.Scene_KingDom:
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(360, false)); 
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_OpenCloudMask, false)); 
                 KindomSceneMgr.Instance.Goto_KingDom(target);    //根据目标坐标所在区域生成布局
                 KindomSceneMgr.Instance.m_CameraDrag.Last_Change_Scene = true;  //根据目标坐标定位相机坐标
                 break;
             case Scene_Type.Scene_Alliance:
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(360, false));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_OpenCloudMask, false));
                 AllianceSceneMgr.Instance.GoTo_AllianceScene();
                 break;
         }

@@ -30,7 +30,7 @@ public abstract class SceneObj : IDisposable
         Id = id;
         // Every instance gets event 780 and filters by Id, so Ids must be unique; Dispose must
         // remove the listener or it stays subscribed.
-        EventMgr.Instance.AddEventListener<int>(780, SceneObjClicked);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_OnSceneObjClicked, SceneObjClicked);
     }
 
     public int Id { get; private set; }
@@ -66,7 +66,7 @@ public abstract class SceneObj : IDisposable
 
     public virtual void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener<int>(780, SceneObjClicked);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_OnSceneObjClicked, SceneObjClicked);
     }
 
     #endregion

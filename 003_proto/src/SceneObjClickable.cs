@@ -10,7 +10,7 @@ public class SceneObjClickable : Clickable
 
     protected override void OnClick(Vector3 pos)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(780, Obj.Id));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_OnSceneObjClicked, Obj.Id));
     }
     
 

@@ -24,7 +24,7 @@ namespace galvenia.net.impl
         {
             Log.DTag("net", "连接{0}成功", socketName);
             // Event id 100000 is the connect-success event and carries the socket name.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<string>(100000, socketName));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.EID_Protocol, socketName));
         }
 
         public void OnConnectFail(GalveniaSocket socket, string cause)
