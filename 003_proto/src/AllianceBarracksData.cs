@@ -158,7 +158,7 @@ public class AllianceBarracksData
             this.barracks.Add(barracksData);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<BarracksData>(404, barracksData));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<BarracksData>(ECoreEventType.EID_Alliance_Create_Arms_Over, barracksData));
     }
 
     /// <summary>
@@ -398,7 +398,7 @@ public class AllianceBarracksData
                 }
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<List<BarracksData>>(405, list));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<List<BarracksData>>(ECoreEventType.EID_Alliance_Update_Donate, list));
         }
         else
         {
@@ -462,7 +462,7 @@ public class AllianceBarracksData
                 this.creataData = this.barracks[this.barracks.Count - 1];
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<BarracksData>(403, this.creataData));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<BarracksData>(ECoreEventType.EID_Alliance_Create_Arms, this.creataData));
         }
         else
         {
@@ -518,7 +518,7 @@ public class AllianceBarracksData
 
         this.ClientDonateArms.armsNumber = 0;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<BarracksData>>(405, list));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<BarracksData>>(ECoreEventType.EID_Alliance_Update_Donate, list));
     }
 #endregion
 #endregion

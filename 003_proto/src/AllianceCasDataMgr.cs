@@ -313,7 +313,7 @@ public class AllianceCasDataMgr
     public void Update_Zone_Buy_Times(int buyTimes)
     {
         DataMgr.Instance.LeagueData.UserLeagueInfo.ZoneBuyTimes = buyTimes;
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(437, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Up_Node_Shop, 0));
     }
     //读取已经占领的位置。
     public void Update_Zone_Occupy(string _list)

@@ -56,7 +56,7 @@ public class AreaNodeData{
 			item.Add(new ItemMgr.ItemStrByItemUse{ItemId = 110, ItemCount = (int)response.goods_info.contribution, ItemType = ItemMgr.ItemType.backpack});
 			
 			UIMgr.Instance.ShowAward(item);
-			EventMgr.Instance.DispatchEvent(new CoreEvent<MagicGoods>(435, mg));
+			EventMgr.Instance.DispatchEvent(new CoreEvent<MagicGoods>(ECoreEventType.EID_Up_Magic_Point_Goods, mg));
 		}else
 			UIMgr.Instance.PopupServerErrorDialog(null, response.error_code);
 	}
@@ -75,7 +75,7 @@ public class AreaNodeData{
 			// The new array's left_time is the configured duration for that circle id, read from
 			// map_zone_circle; uint.Parse throws if the config value is missing or non-numeric.
 			MagicArray m = new MagicArray(){ma_id = response.circle_id, left_time = uint.Parse(ConfigMgr.Instance.getValue((int)response.circle_id, "duration_time", "map_zone_circle"))};
-			EventMgr.Instance.DispatchEvent(new CoreEvent<MagicArray>(436, m));
+			EventMgr.Instance.DispatchEvent(new CoreEvent<MagicArray>(ECoreEventType.EID_User_Node_Circle, m));
 		}else{
 			UIMgr.Instance.PopupServerErrorDialog(null, response.error);
 		}

@@ -50,9 +50,9 @@ public class UIAllianceBarracks : UIBase
     {
         // Both handlers must be removed in removeEventListener with the same event ids and
         // delegate types, or a closed screen keeps receiving them.
-        EventMgr.Instance.AddEventListener<AllianceBarracksData.BarracksData>(403, UpCreateInfo);
+        EventMgr.Instance.AddEventListener<AllianceBarracksData.BarracksData>(ECoreEventType.EID_Alliance_Create_Arms, UpCreateInfo);
         //每次捐赠后的事件
-        EventMgr.Instance.AddEventListener<List<AllianceBarracksData.BarracksData>>(405, UpItemInfo);
+        EventMgr.Instance.AddEventListener<List<AllianceBarracksData.BarracksData>>(ECoreEventType.EID_Alliance_Update_Donate, UpItemInfo);
         //生产兵种新增的时候，或者兵种数量发生变化
     }
 
@@ -70,8 +70,8 @@ public class UIAllianceBarracks : UIBase
     //--------------------------------------------------移除事件的方法---------------------------------//
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<AllianceBarracksData.BarracksData>(403, UpCreateInfo);
-        EventMgr.Instance.RemoveEventListener<List<AllianceBarracksData.BarracksData>>(405, UpItemInfo);
+        EventMgr.Instance.RemoveEventListener<AllianceBarracksData.BarracksData>(ECoreEventType.EID_Alliance_Create_Arms, UpCreateInfo);
+        EventMgr.Instance.RemoveEventListener<List<AllianceBarracksData.BarracksData>>(ECoreEventType.EID_Alliance_Update_Donate, UpItemInfo);
     }
 
 

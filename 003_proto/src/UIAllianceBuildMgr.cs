@@ -57,13 +57,13 @@ public class UIAllianceBuildMgr : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<proto.new_message.league_build_info>(1116,
+        EventMgr.Instance.AddEventListener<proto.new_message.league_build_info>(ECoreEventType.EID_Update_AllianceBuild,
             OnBuildUp);
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<proto.new_message.league_build_info>(1116,
+        EventMgr.Instance.RemoveEventListener<proto.new_message.league_build_info>(ECoreEventType.EID_Update_AllianceBuild,
             OnBuildUp);
     }
 

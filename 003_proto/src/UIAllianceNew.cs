@@ -43,15 +43,15 @@ public class UIAllianceNew : UIBase
         base.onLoadRes(gos);
 
         // Raised only after the assets load, not in Open.
-        CoreEvent<bool> coreEvent = new CoreEvent<bool>(352, true);
+        CoreEvent<bool> coreEvent = new CoreEvent<bool>(ECoreEventType.EID_ChangButtomDepth, true);
         EventMgr.Instance.DispatchEvent<bool>(coreEvent);
     }
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>(107, UpdataCheckName);
-        EventMgr.Instance.AddEventListener<bool>(108, UpdateCheckTag);
-        EventMgr.Instance.AddEventListener<int>(468, OnUserLeagueLanguaSel);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_CheckCreatLeaName, UpdataCheckName);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_CheckCreatLeaTag, UpdateCheckTag);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_UserLeagueLanguaSel, OnUserLeagueLanguaSel);
         EventSysteam.SearchInfo += SelectLanguage;
     }
 
@@ -116,9 +116,9 @@ public class UIAllianceNew : UIBase
     {
         // These must match addEventListener one for one, or handlers would keep firing on a
         // disposed screen.
-        EventMgr.Instance.RemoveEventListener<bool>(107, UpdataCheckName);
-        EventMgr.Instance.RemoveEventListener<bool>(108, UpdateCheckTag);
-        EventMgr.Instance.RemoveEventListener<int>(468, OnUserLeagueLanguaSel);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_CheckCreatLeaName, UpdataCheckName);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_CheckCreatLeaTag, UpdateCheckTag);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_UserLeagueLanguaSel, OnUserLeagueLanguaSel);
         EventSysteam.SearchInfo -= SelectLanguage;
     }
 
@@ -156,7 +156,7 @@ public class UIAllianceNew : UIBase
         m_flag_info = null;
         // The same event is raised on load and on dispose, so listeners get it once when the
         // screen appears and once when it closes.
-        var coreEvent = new CoreEvent<bool>(352, true);
+        var coreEvent = new CoreEvent<bool>(ECoreEventType.EID_ChangButtomDepth, true);
         EventMgr.Instance.DispatchEvent<bool>(coreEvent);
         base.Dispose();
     }
@@ -206,7 +206,7 @@ public class UIAllianceNew : UIBase
 
     void OnReturn()
     {
-        var coreData = new CoreEvent<int>(248, 2);
+        var coreData = new CoreEvent<int>(ECoreEventType.EID_PressMainBtmBtn, 2);
         EventMgr.Instance.DispatchEvent(coreData);
 		DataMgr.Instance.CloseSpacePage();
     }

@@ -91,7 +91,7 @@ public class UIAllianceShop : UIBase
 		EventSysteam.UptateAShopUI += UptateAShopUIFunc;
 		EventSysteam.ABuyReturn += ABuyReturnFunc;
 
-		EventMgr.Instance.AddEventListener<int>(366, Update_Allince_City_Info);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_Update_Allince_City_Info, Update_Allince_City_Info);
 	}
 
 	void Update_Allince_City_Info(CoreEvent<int> e)
@@ -299,7 +299,7 @@ public class UIAllianceShop : UIBase
 
 		// This must mirror addEventListener exactly, or handlers from a closed screen keep
 		// receiving events.
-		EventMgr.Instance.RemoveEventListener<int>(366, Update_Allince_City_Info);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_Update_Allince_City_Info, Update_Allince_City_Info);
 	}
 
 
