@@ -32,7 +32,7 @@ public abstract class ActivityBase : UiComponent
 	{
 		// The click is sent as event 790 so the centre screen handles banner and list clicks in
 		// one place.
-		EventMgr.Instance.DispatchEvent(new CoreEvent<ActivityBase>(790, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<ActivityBase>(ECoreEventType.EID_ActivityItemClicked, this));
 	}
 
 	public void SetPermant()

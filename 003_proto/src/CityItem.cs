@@ -280,42 +280,42 @@ public class CityItem
 	private void BtnEventCheckCity()
 	{
 		this.CurrentBtn = 1;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 
 	private void BtnEventChangeCity()
 	{
 		this.CurrentBtn = 2;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 
 	private void BtnEventCityTrans()
 	{
 		this.CurrentBtn = 3;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 
 	private void BtnEventCitySend()
 	{
 		this.CurrentBtn = 4;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 
 	private void BtnEventRebuild()
 	{
 		this.CurrentBtn = 5;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 
 	private void BtnEventChangeRace()
 	{
 		this.CurrentBtn = 6;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 
 	private void BtnEventGotoMap()
 	{
 		this.CurrentBtn = 7;
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(100001, this));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CityItem>(ECoreEventType.EID_UI_UiCityViewItem, this));
 	}
 }

@@ -58,7 +58,7 @@ public abstract class DragonBar : BaseTimeBar {
         if (SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_KingDom) {
             ClickChecked = true;
             UIMgr.Instance.HasClearPanel = false;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(248, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_PressMainBtmBtn, 1));
         } else {
             UIMgr.Instance.Open(EUIPage.UI_Dragon_Gift);
         }

@@ -240,14 +240,14 @@ public class EquipBar : BaseTimeBar {
             Seconds = 0;
             PassSeds = 0;
             BtnChangeToNormal();
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(506, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_City_Change_Check_Event, true));
 
             // 更改配方按钮状态
             if (equip > 0) {
                 // Refreshes the forge-detail button: status 1 only when the refine condition
                 // status is zero.
                 RefineConditionStatus rs = ForgeDataMgr.GetRefineConditionStatus(equip);
-                EventMgr.Instance.DispatchEvent(new CoreEvent<EquipDetailBtnStatus>(811, new EquipDetailBtnStatus {
+                EventMgr.Instance.DispatchEvent(new CoreEvent<EquipDetailBtnStatus>(ECoreEventType.EID_EquipDetailBtnStatusChanged, new EquipDetailBtnStatus {
                     Id = 1,
                     Status = (rs != 0) ? 0 : 1
                 }));

@@ -83,7 +83,7 @@ public class GemFillItem : System.IDisposable, IComponent
 
     private void ClickIcon()
     {
-        EventMgr.Instance.DispatchEvent<GemFillItem>(new CoreEvent<GemFillItem>(1114, this));
+        EventMgr.Instance.DispatchEvent<GemFillItem>(new CoreEvent<GemFillItem>(ECoreEventType.EID_GemFillItemClicked, this));
     }
 
 

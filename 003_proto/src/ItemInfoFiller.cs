@@ -37,12 +37,12 @@ public abstract class ItemInfoFiller
 
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener<ItemInfoContext>(456, OnGemUpdate);
+        EventMgr.Instance.AddEventListener<ItemInfoContext>(ECoreEventType.EID_ItemInfoUpdate, OnGemUpdate);
     }
 
     private void RemoveEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<ItemInfoContext>(456, OnGemUpdate);
+        EventMgr.Instance.RemoveEventListener<ItemInfoContext>(ECoreEventType.EID_ItemInfoUpdate, OnGemUpdate);
     }
 
     protected void ClearItems()

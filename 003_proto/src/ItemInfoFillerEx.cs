@@ -36,12 +36,12 @@ public abstract class ItemInfoFillerEx
 
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener<ItemInfoContext>(456, OnItemInfoUpdate);
+        EventMgr.Instance.AddEventListener<ItemInfoContext>(ECoreEventType.EID_ItemInfoUpdate, OnItemInfoUpdate);
     }
 
     private void RemoveEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<ItemInfoContext>(456, OnItemInfoUpdate);
+        EventMgr.Instance.RemoveEventListener<ItemInfoContext>(ECoreEventType.EID_ItemInfoUpdate, OnItemInfoUpdate);
     }
 
     protected void ClearItems()

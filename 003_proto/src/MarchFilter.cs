@@ -252,7 +252,7 @@ public class MarchFilterItem : UiComponent
 
     private void ClickBtn()
     {
-        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(789,_armyType));
+        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_MarchFilterItemClicked,_armyType));
     }
 
 	/// <summary>

@@ -63,7 +63,7 @@ public class MarchItemEx : UiComponent
 		UIEventListener.Get(_posLable).onClick = ClickPos;
 		// Event 514 carries a march id; it is routed to UpdateMarchId to refresh the stored bar
 		// id.
-		EventMgr.Instance.AddEventListener<int>(514, OnOtherMarchInfoAdd);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_OtherMarchInfoAdd, OnOtherMarchInfoAdd);
     }
 
 	#region events
@@ -79,7 +79,7 @@ public class MarchItemEx : UiComponent
 	{
 		base.Dispose();
 		EventSysteam.Rechange_ChangeTimeNotify -= Rechange_ChangeTimeNotifyFunc;
-		EventMgr.Instance.RemoveEventListener<int>(514, OnOtherMarchInfoAdd);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_OtherMarchInfoAdd, OnOtherMarchInfoAdd);
 	}
 
 	private void OnOtherMarchInfoAdd(CoreEvent<int> arg)

@@ -11,7 +11,7 @@ public class MarchItemsMoudle
     public MarchItemsMoudle(march_pre_info marchinfo)
     {
         mData_info = marchinfo;
-        EventMgr.Instance.AddEventListener<int>(789, OnMarchFilterItemClicked);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_MarchFilterItemClicked, OnMarchFilterItemClicked);
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public class MarchItemsMoudle
 
     public void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener<int>(789, OnMarchFilterItemClicked);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_MarchFilterItemClicked, OnMarchFilterItemClicked);
     }
 
     /// <summary>
@@ -427,7 +427,7 @@ public class MarchItemsMoudle
         }
         if ((mData_info != null) && (mData_info.m_type == march_Type.resource_go))
         {
-            OnMarchFilterItemClicked(new CoreDialogEvent<int>(789, 5));
+            OnMarchFilterItemClicked(new CoreDialogEvent<int>(ECoreEventType.EID_MarchFilterItemClicked, 5));
         }
         else
         {

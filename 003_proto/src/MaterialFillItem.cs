@@ -40,7 +40,7 @@ public class MaterialFillItem : System.IDisposable, IComponent
 
     private void ClickIcon()
     {
-        EventMgr.Instance.DispatchEvent<MaterialFillItem>(new CoreEvent<MaterialFillItem>(1115, this));
+        EventMgr.Instance.DispatchEvent<MaterialFillItem>(new CoreEvent<MaterialFillItem>(ECoreEventType.EID_MaterialFillItemClicked, this));
     }
 
     /// <summary>

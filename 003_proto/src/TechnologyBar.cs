@@ -215,7 +215,7 @@ public class TechnologyBar : BaseTimeBar
         }
         if (TechInfo.ID > 0)
         {
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(506, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_City_Change_Check_Event, true));
 
             CityBuildInfo buildinfo = _castle.BuildData.GetHighestLvBuild(BuildingType.btype_institute);
             // Assumes the institute exists whenever research was running; a null building would

@@ -123,7 +123,7 @@ public class TreatArmyList  : CsInsList<UserTroopInfo>
             TroopInfo.HurtInfo.NeedTime = Mathf.CeilToInt(need);
 
             //显示花费
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(822, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_Treat_HurtInfo_Changed, true));
         }
 
         protected void InputValueOnChange()

@@ -175,7 +175,7 @@ public class TroopBar : BaseTimeBar
         if (_extend > 0)
         {
             _extend = 0;
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(506, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_City_Change_Check_Event, true));
             OnTick();
         }
     }

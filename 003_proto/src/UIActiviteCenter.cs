@@ -61,9 +61,9 @@ public class UIActiviteCenter : UIBase
 	{
 		// Event 432 carries a state code; code 4 closes this screen. Event 434 brings an activity
 		// update, and 790 is a click on a banner or a list entry.
-		EventMgr.Instance.AddEventListener<int>(432, UpActivitScoreState);
-		EventMgr.Instance.AddEventListener<LimitActivitiesInfo>(434, RefreshActivitState);
-		EventMgr.Instance.AddEventListener<ActivityBase>(790, ClickActivity);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_Up_Limit_Activit_State, UpActivitScoreState);
+		EventMgr.Instance.AddEventListener<LimitActivitiesInfo>(ECoreEventType.EID_Delete_Activit, RefreshActivitState);
+		EventMgr.Instance.AddEventListener<ActivityBase>(ECoreEventType.EID_ActivityItemClicked, ClickActivity);
 	}
 
 	protected override void fillContent()
@@ -73,9 +73,9 @@ public class UIActiviteCenter : UIBase
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<int>(432, UpActivitScoreState);
-		EventMgr.Instance.RemoveEventListener<LimitActivitiesInfo>(434, RefreshActivitState);
-		EventMgr.Instance.RemoveEventListener<ActivityBase>(790, ClickActivity);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_Up_Limit_Activit_State, UpActivitScoreState);
+		EventMgr.Instance.RemoveEventListener<LimitActivitiesInfo>(ECoreEventType.EID_Delete_Activit, RefreshActivitState);
+		EventMgr.Instance.RemoveEventListener<ActivityBase>(ECoreEventType.EID_ActivityItemClicked, ClickActivity);
 		RemoveAllTime();
 		// Stopped by name because it was started by name; a coroutine started by name can only be
 		// stopped this way.
@@ -308,7 +308,7 @@ public class UIActiviteCenter : UIBase
 			LimitActivitiesData.Instance.NewLimitActivitiesDatas.RemoveAll((LimitActivitiesInfo x) => x.activities_id == limitActivitiesInfo.activities_id);
 			if (LimitActivitiesData.Instance.NewLimitActivitiesDatas.Count <= 0)
 			{
-				EventMgr.Instance.DispatchEvent(new CoreEvent<int>(432, 3));
+				EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Up_Limit_Activit_State, 3));
 			}
 		}
 	}

@@ -89,8 +89,8 @@ public class UIActivityRank : UiComponent
         }
         // Listeners go on before the ranking request is sent, so a reply cannot arrive while
         // nothing is listening.
-        EventMgr.Instance.AddEventListener<RankingDatas>(833, FillPlayerRank);
-        EventMgr.Instance.AddEventListener<proto.new_message.s2c_get_wondful_response>(802, OnGetActDetailInfo);
+        EventMgr.Instance.AddEventListener<RankingDatas>(ECoreEventType.EID_GetActivityPlayerRank, FillPlayerRank);
+        EventMgr.Instance.AddEventListener<proto.new_message.s2c_get_wondful_response>(ECoreEventType.EID_OnGetActDetailInfo, OnGetActDetailInfo);
         RankingDataMgr.Instance.Get_Ranking_Data(requestType);
         // The grids are cleared immediately rather than at end of frame, so the rows added for the
         // reply never sit beside leftovers from an earlier Init.
@@ -211,8 +211,8 @@ public class UIActivityRank : UiComponent
     public override void Dispose()
     {
         base.Dispose();
-        EventMgr.Instance.RemoveEventListener<RankingDatas>(833, FillPlayerRank);
-        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_get_wondful_response>(802, OnGetActDetailInfo);
+        EventMgr.Instance.RemoveEventListener<RankingDatas>(ECoreEventType.EID_GetActivityPlayerRank, FillPlayerRank);
+        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_get_wondful_response>(ECoreEventType.EID_OnGetActDetailInfo, OnGetActDetailInfo);
         // A timer id of 0 means no timer is running.
         if (_timer > 0)
         {

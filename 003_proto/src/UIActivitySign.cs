@@ -28,7 +28,7 @@ public class UIActivitySign : UIBase
     }
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<UI_sign_info>(509, Update_Sign_Item);
+        EventMgr.Instance.AddEventListener<UI_sign_info>(ECoreEventType.EID_Update_Sign_Item, Update_Sign_Item);
     }
 
     protected override void fillContent()
@@ -63,7 +63,7 @@ public class UIActivitySign : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<UI_sign_info>(509, Update_Sign_Item);
+        EventMgr.Instance.RemoveEventListener<UI_sign_info>(ECoreEventType.EID_Update_Sign_Item, Update_Sign_Item);
     }
 
     public override void ClickReturnBack()
