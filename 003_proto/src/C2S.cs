@@ -20,7 +20,7 @@ public static class C2S
             item => (uint)item
             )
         );
-        NetMgr.Instance.SendMessageToGameSvr(3235, Serialize.GetProtocolBuffer(protoMsg));
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_equip_decompose_request, Serialize.GetProtocolBuffer(protoMsg));
     }
 
     public static void c2s_Get_Equipment_list_request()
@@ -29,7 +29,7 @@ public static class C2S
 
         var msg = Serialize.GetProtocolBuffer(protoMsg);
 
-        NetMgr.Instance.SendMessageToGameSvr(3223, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Equipment_list_Request, msg);
     }
 
     public static void c2s_set_league_language_request(int language)
@@ -39,7 +39,7 @@ public static class C2S
         protoMsg.language = language;
 
         msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(2486, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_set_league_language_request, msg);
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ public static class C2S
             protoMsg.rlist.AddRange(res);
 
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(2709, msg, callback);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Marching_Request, msg, callback);
     }
 
     /// <summary>
@@ -130,7 +130,7 @@ public static class C2S
             protoMsg.rlist.AddRange(res);
 
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(2737, msg, callback);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Map_March_Request, msg, callback);
     }
 
     /// <summary>
@@ -177,7 +177,7 @@ public static class C2S
         c2s_get_casino_info_request protoMsg = new c2s_get_casino_info_request();
         protoMsg.reverse = string.Empty;
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(8001, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Casino_Info_request, msg);
     }
 
     public static void c2s_refresh_casino_pass_request(int operationType)
@@ -186,7 +186,7 @@ public static class C2S
         protoMsg.operate_type = operationType;
         protoMsg.reserve = string.Empty;
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(8003, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_refresh_Casino_pass_request, msg);
     }
 
     public static void c2s_level_up_casino_request()
@@ -200,7 +200,7 @@ public static class C2S
         protoMsg.oper_type = opType;
         protoMsg.reserve = string.Empty;
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(8005, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_casino_lottory_request, msg);
     }
 
     public static void c2s_get_lottory_history_request()
@@ -208,7 +208,7 @@ public static class C2S
         c2s_get_lottory_history_request protoMsg = new c2s_get_lottory_history_request();
         protoMsg.reserver = string.Empty;
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(8007, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_lottory_history_request, msg);
     }
 
     /// <summary>
@@ -220,7 +220,7 @@ public static class C2S
         protoMsg.event_id = (uint)evtId;
         protoMsg.reserve = reverse;
         var msg = Serialize.GetProtocolBuffer(protoMsg);
-        NetMgr.Instance.SendMessageToGameSvr(2696, msg);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_client_action_request, msg);
     }
 
     public static class ProtoKingdomMgr
@@ -265,7 +265,7 @@ public static class C2S
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
 
-            NetMgr.Instance.SendMessageToGameSvr(2701, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Enter_Map_Request, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.EnterMapInfoResponse(bytes, new Vctor2(posX, posY)); });
             // Registers the reconnect handler; LeaveMapInfoRequest removes it again, so enter and
             // leave calls should stay paired.
@@ -284,7 +284,7 @@ public static class C2S
                 gird_y = y
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2749, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_MapView_Request, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.EnterMapInfoResponse(bytes, new Vctor2(x, y)); });
             EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_ReConnectSucceed, ReConnect_Event);
         }
@@ -300,7 +300,7 @@ public static class C2S
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
 
-            NetMgr.Instance.SendMessageToGameSvr(2703, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Move_Map_Request, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.MoveMapInfoResponse(bytes, new Vctor2(x, y)); });
         }
 
@@ -318,7 +318,7 @@ public static class C2S
             };
 
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2705, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Leave_Map_Request, msg,
                 S2C.ProtoKingdomMgr.LeaveMapInfoResponse);
             // Removes the reconnect handler so a later reconnect outside the map does not reload
             // the map.
@@ -346,7 +346,7 @@ public static class C2S
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
             Log.D("posX:{0},posY:{1},type:{2},marchID:{3}", protoMsg.pos_x, protoMsg.pos_y, protoMsg.march_type.ToString(), mInfo.marchID);
-            NetMgr.Instance.SendMessageToGameSvr(2757, msg, S2C.ProtoKingdomMgr.RespGoonMarch);
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_March_Goon_Request, msg, S2C.ProtoKingdomMgr.RespGoonMarch);
         }
 
         /// <summary>
@@ -397,7 +397,7 @@ public static class C2S
                 castle_id = (uint)DataMgr.CCastleGuid,
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2713, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_marching_return_request, msg,
                 S2C.ProtoKingdomMgr.ReturnmarchResponse);
         }
 
@@ -414,7 +414,7 @@ public static class C2S
             };
 
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2721, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_MapPoint_Detail_Request, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.Resource_detail_info_response(bytes, type); });
         }
 
@@ -427,7 +427,7 @@ public static class C2S
                 user_id = (uint)DataMgr.Instance.UserData.UserId,
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2421, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_League_Coord_Request, msg,
                 S2C.ProtoKingdomMgr.league_coord_response);
         }
 
@@ -441,7 +441,7 @@ public static class C2S
             c2s_get_map_area_info_request protoMsg = new c2s_get_map_area_info_request();
             var msg = Serialize.GetProtocolBuffer(protoMsg);
 
-            NetMgr.Instance.SendMessageToGameSvr(5001, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Map_Area_Info_request, msg,
                 S2C.ProtoKingdomMgr.Get_Map_Area_Info_Response, leagueid);
         }
 
@@ -460,7 +460,7 @@ public static class C2S
                 resource_option_city_id = (uint)optionCityId,
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2425, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Resource_Trade_Pre_Request, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.Trade_Res_Pre_Response(bytes, name); });
         }
 
@@ -475,7 +475,7 @@ public static class C2S
                 reverse = string.Empty
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2727, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_CollectType_Request, msg,
                 (bytes) => { S2C.ProtoKingdomMgr.MapCollectInfo_Response(bytes, needResrsh); });
         }
 
@@ -501,7 +501,7 @@ public static class C2S
             };
 
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(2729, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Op_CollectType_Request, msg,
                 S2C.ProtoKingdomMgr.CollectInfoSendSuccess);
         }
 
@@ -515,7 +515,7 @@ public static class C2S
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
 
-            NetMgr.Instance.SendMessageToGameSvr(2747, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Targert_Mapinfo_Request, msg,
                 S2C.ProtoKingdomMgr.Get_Targert_Mapinfo_Response);
         }
 
@@ -524,7 +524,7 @@ public static class C2S
             UIMgr.Instance.OpenReqBlock();
             c2s_get_kindom_info_list_request protoMsg = new c2s_get_kindom_info_list_request();
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(6001, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Kindom_Info_List_request, msg,
                 S2C.ProtoKingdomMgr.Get_Kindom_Info_Response);
         }
 
@@ -536,7 +536,7 @@ public static class C2S
                 kingdom_id = (uint)kid
             };
             var msg = Serialize.GetProtocolBuffer(protoMsg);
-            NetMgr.Instance.SendMessageToGameSvr(6003, msg,
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_One_Kindom_Info_request, msg,
                 S2C.ProtoKingdomMgr.Get_One_Kindom_Info_Response);
         }
     }

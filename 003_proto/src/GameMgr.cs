@@ -511,7 +511,7 @@ public class GameMgr : MonoBehaviour
                 c2s_Client_Active_Request request = new c2s_Client_Active_Request();
                 request.client_info = str;
                 var buffer = Serialize.GetProtocolBuffer(request);
-                _socket.Send(1024, buffer);
+                _socket.Send((int)message_id.MSG_ID_Client_Active_Request, buffer);
             }
             else
             {
@@ -718,7 +718,7 @@ public class GameMgr : MonoBehaviour
         };
          
         byte[] buffer = Serialize.GetProtocolBuffer(response);
-        NetMgr.Instance.SendMessageToGameSvr(1023, buffer);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_UploadLog_cmdresp, buffer);
     }
 
     public void DoUploadFileCmd()

@@ -185,7 +185,7 @@ public class LoginMgr : IDisposable
         req.version = 1000;
         req.client_info = GalveniaSDK.GetClientInfo();
         var body = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToLoginSvr(1001, body, RespVersion);
+        NetMgr.Instance.SendMessageToLoginSvr((int)message_id.MSG_ID_Version_Request, body, RespVersion);
     }
 
     void RespVersion(byte[] msg)
@@ -234,7 +234,7 @@ public class LoginMgr : IDisposable
         req.local_time = NetUsefulTool.ConvertDateTimeInt(DateTime.Now);
         req.extend = "{}";
         var body = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr(1016, body, s2c_heartbeat_response2);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_HeartBeat_Request, body, s2c_heartbeat_response2);
     }
 
     void s2c_heartbeat_response2(byte[] msg)
@@ -289,7 +289,7 @@ public class LoginMgr : IDisposable
         Log.I("login", "登录登录服务器,用户名:{0},平台:{1},reserve:{2}", req.name, req.platform, req.reserve);
         PlayerPrefs.SetString("username", req.name);
         var body = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToLoginSvr(1011, body, Login_ResponseEx);
+        NetMgr.Instance.SendMessageToLoginSvr((int)message_id.MSG_ID_Login_RequestEx, body, Login_ResponseEx);
         IsAuthPass = false;
     }
 
@@ -369,7 +369,7 @@ public class LoginMgr : IDisposable
             }
         }
         var body = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr(1013, body, LoginGameServ_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Login_Game_Request, body, LoginGameServ_Response);
     }
 
     void LoginGameServ_Response(byte[] msg)
@@ -659,7 +659,7 @@ public class LoginMgr : IDisposable
         req.extend = "{}";
         var body = Serialize.GetProtocolBuffer(req);
         ++SendHeartBeatCount;
-        NetMgr.Instance.SendMessageToGameSvr(1016, body, s2c_heartbeat_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_HeartBeat_Request, body, s2c_heartbeat_response);
     }
 
     //气球计算服务端与本地时间延迟
