@@ -191,7 +191,7 @@ public class AllianceBarracksData
 
         buffer = Serialize.GetProtocolBuffer<c2s_alliance_barracks_info_request>(request);
 
-        NetMgr.Instance.SendMessageToGameSvr(2484, buffer, call);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_alliance_barracks_info_request, buffer, call);
     }
 
 #region 兵营数据请求操作
@@ -319,7 +319,7 @@ public class AllianceBarracksData
         c2s_alliance_barracks_create_arms_request request = new c2s_alliance_barracks_create_arms_request();
         buffer = Serialize.GetProtocolBuffer<c2s_alliance_barracks_create_arms_request>(request);
 
-        NetMgr.Instance.SendMessageToGameSvr(2494, buffer, new NetCall(Creat_Arms_Response));
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_alliance_barracks_create_arms_request, buffer, new NetCall(Creat_Arms_Response));
     }
 
     public void Send_Barracks_Log_Request()

@@ -25,7 +25,7 @@ public class AreaNodeData{
 		request.area_id = (uint)areaNodeId;
 		byte[] bytes = Serialize.GetProtocolBuffer(request);
 		// 5003 is the message id; the reply opens the node info page.
-		NetMgr.Instance.SendMessageToGameSvr(5003, bytes, GetAreaNodeInfoResponse);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Magic_Point_Info_request, bytes, GetAreaNodeInfoResponse);
 	}
 	
 	void GetAreaNodeInfoResponse(byte[] msg){
@@ -42,7 +42,7 @@ public class AreaNodeData{
 		c2s_Get_Magic_Goods_request request = new c2s_Get_Magic_Goods_request();
 		request.area_id = (uint)areaNodeId;
 		byte[] bytes = Serialize.GetProtocolBuffer(request);
-		NetMgr.Instance.SendMessageToGameSvr(5007, bytes, GetAreaNodeRevenueResponse);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Magic_Goods_request, bytes, GetAreaNodeRevenueResponse);
 	}
 	
 	void GetAreaNodeRevenueResponse(byte[] msg){
@@ -66,7 +66,7 @@ public class AreaNodeData{
 		request.zone_id = (uint)areaNodeId;
 		request.circle_id = (uint)arrayId;
 		byte[] msg = Serialize.GetProtocolBuffer(request);
-		NetMgr.Instance.SendMessageToGameSvr(5009, msg, SetAreaNodeArrayResponse);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Change_Zone_Circle_request, msg, SetAreaNodeArrayResponse);
 	}
 	
 	void SetAreaNodeArrayResponse(byte[] msg){
@@ -98,7 +98,7 @@ public class AreaNodeData{
 		// A long count is cast to uint, so values above uint.MaxValue wrap.
 		request.item_count = (uint)itemCount;
 		byte[] msg = Serialize.GetProtocolBuffer(request);
-		NetMgr.Instance.SendMessageToGameSvr(5005, msg, BuyAreaNodeShopItemResponse);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Magic_Point_Buy_request, msg, BuyAreaNodeShopItemResponse);
 	}
 	
 	void BuyAreaNodeShopItemResponse(byte[] msg){

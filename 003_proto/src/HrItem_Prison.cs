@@ -368,7 +368,7 @@ public class HrItem_Prison : MonoBehaviour
         msg.hero_id = _heroId;
         // 2447 is the message id for the alliance help request, answered by
         // RespLeagueHelpApplyHero.
-        NetMgr.Instance.SendMessageToGameSvr(2447,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_league_help_apply_hero_request,
         Serialize.GetProtocolBuffer(msg), RespLeagueHelpApplyHero);
     }
 

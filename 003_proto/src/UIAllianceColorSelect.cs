@@ -174,7 +174,7 @@ public class UIAllianceColorSelect : UIBase
         req.league_id = (uint)DataMgr.Instance.LeagueData.SelfLeagueID;
         req.color_id = (uint)colorId;
         var data = Serialize.GetProtocolBuffer<c2s_Set_leagueColor_request>(req);
-        NetMgr.Instance.SendMessageToGameSvr(2427, data, s2c_Set_leagueColor_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Set_leagueColor_Request, data, s2c_Set_leagueColor_response);
     }
 
     public void s2c_Set_leagueColor_response(byte[] msg)

@@ -186,7 +186,7 @@ public class UIAllianceManger : UIBase
         req.league_id = (uint)leagueid;
 
         byte[] msgbuf = Serialize.GetProtocolBuffer<proto.new_message.c2s_league_apply_list_request>(req);
-        NetMgr.Instance.SendMessageToGameSvr(2445, msgbuf, RespJoinAlliancePlayer);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_apply_list_request, msgbuf, RespJoinAlliancePlayer);
     }
 
     //联盟申请列表回复

@@ -226,7 +226,7 @@ public class UIAllianceNew : UIBase
         UIMgr.Instance.OpenReqBlock();
         proto.new_message.c2s_league_invite_list_request request = new proto.new_message.c2s_league_invite_list_request();
         byte[] protoData = Serialize.GetProtocolBuffer<proto.new_message.c2s_league_invite_list_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr(2574, protoData);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_invite_list_request, protoData);
     }
 
     private void ReqRandLeagueList(int userId)
@@ -237,7 +237,7 @@ public class UIAllianceNew : UIBase
         byte[] protoData = Serialize.GetProtocolBuffer<proto.new_message.c2s_league_random_leagueList_request>(request);
         // Only this request registers its own callback; the invite-list reply is handled through
         // the public RespInviteList.
-        NetMgr.Instance.SendMessageToGameSvr(2410, protoData, RespRandLeagueList);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_random_leagueList_request, protoData, RespRandLeagueList);
     }
 
     public void RespInviteList(byte[] msg)

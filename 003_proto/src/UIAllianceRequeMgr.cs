@@ -158,7 +158,7 @@ public class UIAllianceRequeMgr : UIBase
                 need_power = power
             };
         
-        NetMgr.Instance.SendMessageToGameSvr(2569, Serialize.GetProtocolBuffer(msg), RespJoinAllianceCondition);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_change_auto_recuit_condtion_request, Serialize.GetProtocolBuffer(msg), RespJoinAllianceCondition);
     }
 
     private void RespJoinAllianceCondition(byte[] msg)

@@ -248,7 +248,7 @@ public class UIAllianceShopLog : UIBase
         req.shop_type = _curType;
 
         var bytes = Serialize.GetProtocolBuffer(req);
-        NetMgr.Instance.SendMessageToGameSvr(2555, bytes);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_league_shop_record_request, bytes);
     }
     
     #region CS Data

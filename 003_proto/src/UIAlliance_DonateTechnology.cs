@@ -564,7 +564,7 @@ public class UIAlliance_DonateTechnology : UIBase
             tech_id = (uint)id,
         };
         pkt = Serialize.GetProtocolBuffer<proto.new_message.c2s_set_league_target_tech_request>(pro);
-        NetMgr.Instance.SendMessageToGameSvr(2501, pkt, Set_League_Target_Tech_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_set_league_target_tech_request, pkt, Set_League_Target_Tech_Response);
     }
 
     void Set_League_Target_Tech_Response(byte[] msg)
