@@ -301,7 +301,7 @@ public class ChatSytemData
         // entry.
         detailsesList[(uint)details.index] = details;
         byte[] pkg = Serialize.GetProtocolBuffer(proto);
-        NetMgr.Instance.SendMessageToGameSvr(4101, pkg, Chat_Request_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_chat_request, pkg, Chat_Request_Response);
     }
 
     /// <summary>
@@ -316,7 +316,7 @@ public class ChatSytemData
         proto.chatType = (uint) details.chatType;
         proto.count = details.count;
         pkg = Serialize.GetProtocolBuffer(proto);
-        NetMgr.Instance.SendMessageToGameSvr(4105, pkg, Chat_History_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_chat_history_request, pkg, Chat_History_Response);
     }
 
     public void Send_Chat_History_Request(int chatIndex)
@@ -679,7 +679,7 @@ public class ChatSytemData
         // the same guid again overwrites the role id.
         userIDList[guid] = role_id;
         pkg = Serialize.GetProtocolBuffer(proto);
-        NetMgr.Instance.SendMessageToGameSvr(3115, pkg, Chat_WarWold_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_one_mail_request, pkg, Chat_WarWold_Response);
     }
 
     private void Chat_WarWold_Response(byte[] msg)

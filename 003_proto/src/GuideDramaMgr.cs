@@ -961,7 +961,7 @@ public class GuideDramaMgr : MonoBehaviour
 
         byte[] pb = Serialize.GetProtocolBuffer<c2s_currentguide_flag_request>(request);
         // Message 4005 is sent with no response handler.
-        NetMgr.Instance.SendMessageToGameSvr(4005, pb, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_currentguide_flag_request, pb, null);
     }
 
     public void SendSeverGuiDramaState()
@@ -973,7 +973,7 @@ public class GuideDramaMgr : MonoBehaviour
         c2s_save_story_request request = new c2s_save_story_request();
         request.story_id = (uint)guideProgress;
         byte[] pb = Serialize.GetProtocolBuffer<c2s_save_story_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr(4003, pb, (byte[] msgReceive) =>
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_save_story_request, pb, (byte[] msgReceive) =>
         {
             var response = Serialize.Gamelogic_Deserialize<s2c_save_story_response>(msgReceive);
             // A failed save is only logged. The drama state here is not rolled back.

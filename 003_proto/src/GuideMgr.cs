@@ -170,7 +170,7 @@ public class GuideMgr : MonoBehaviour
         };
         var bytes = Serialize.GetProtocolBuffer(msg);
         Log.I(Tags.guide, "向服务器保存触发进度，ID：{0}", id);
-        NetMgr.Instance.SendMessageToGameSvr(4009, bytes, SaveTriggerGuideResp);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_save_trigger_request, bytes, SaveTriggerGuideResp);
     }
 
     void SaveTriggerGuideResp(byte[] msg)
@@ -1501,7 +1501,7 @@ public class GuideMgr : MonoBehaviour
             };
 
             bytes = Serialize.GetProtocolBuffer(proto);
-            NetMgr.Instance.SendMessageToGameSvr(4001, bytes, null);
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_save_currentguide_request, bytes, null);
         }
         else
         {
@@ -1515,7 +1515,7 @@ public class GuideMgr : MonoBehaviour
 
         var bytes = Serialize.GetProtocolBuffer(msg);
 
-        NetMgr.Instance.SendMessageToGameSvr(4011, bytes, this.RespGuideList);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_trigger_list_request, bytes, this.RespGuideList);
     }
 
     void RespGuideList(byte[] msg)

@@ -280,7 +280,7 @@ public class NpcGuider : BaseGuider
 			request.award_id = (uint)id;
 			request.info = args;
 			var msg = Serialize.GetProtocolBuffer(request);
-			NetMgr.Instance.SendMessageToGameSvr(4007, msg, GetRewardResponse);
+			NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_need_award_request, msg, GetRewardResponse);
 		}
 		else if (id < 0)//小于0表示其他类型引导 
 		{
@@ -301,7 +301,7 @@ public class NpcGuider : BaseGuider
 					pack.level = TaskGuideMgr.Instance.CurTaskId;
 				}
 				var buf = Serialize.GetProtocolBuffer(pack);
-				NetMgr.Instance.SendMessageToGameSvr(2731, buf, GetTargertResponse);
+				NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_TarPoint_Request, buf, GetTargertResponse);
 			}
 			else if (id == -2)
 			{
@@ -310,7 +310,7 @@ public class NpcGuider : BaseGuider
 				// pType 1 tells CastlePopGuider that the point is an empty league-castle tile
 				// rather than a land building.
 				UIMgr.Instance.pType = 1;
-				NetMgr.Instance.SendMessageToGameSvr(2751, buf, Get_LeagueCastle_Empty_Point);
+				NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_LeagueCastle_Empty_Point_Request, buf, Get_LeagueCastle_Empty_Point);
 
 			}
 		}

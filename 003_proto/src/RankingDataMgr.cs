@@ -32,7 +32,7 @@ public class RankingDataMgr {
         var msg = Serialize.GetProtocolBuffer(request);
         SelectOrederType = orederType;
         Log.E("c2s_order_list_request--{0}", request.order_type);
-        NetMgr.Instance.SendMessageToGameSvr(4201, msg,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_order_list_request, msg,
             Ranking_Data_Response);
     }
 

@@ -256,7 +256,7 @@ public class ReconMgr : MonoBehaviour
             tmpRequest.march_id = marchId;
             bytes = Serialize.GetProtocolBuffer<c2s_March_Spy_Info_Request>(tmpRequest);
             // 2735 is the message id passed to SendMessageToGameSvr.
-            NetMgr.Instance.SendMessageToGameSvr(2735, bytes, s2c_March_Spy_Info_Response);
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_March_Spy_Info_Request, bytes, s2c_March_Spy_Info_Response);
         }
         else
         {

@@ -101,7 +101,7 @@ public class RelicsDataMgr {
         var msg = Serialize.GetProtocolBuffer(request);
         // No callback is given here, so the reply must be routed to GetCityRelicsDataResponse
         // elsewhere.
-        NetMgr.Instance.SendMessageToGameSvr(4601, msg, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_city_relic_info_request, msg, null);
     }
 
     public void GetCityRelicsDataResponse(byte[] msg) {
@@ -133,7 +133,7 @@ public class RelicsDataMgr {
         c2s_get_city_relic_worship_request request = new c2s_get_city_relic_worship_request();
         request.city_id = (uint)cityId;
         var msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4603, msg, GetCityRelicWorshipResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_city_relic_worship_request, msg, GetCityRelicWorshipResponse);
     }
 
     public void GetCityRelicWorshipRequestEx(int cityId) {
@@ -144,7 +144,7 @@ public class RelicsDataMgr {
         c2s_get_city_relic_info_ex_request request = new c2s_get_city_relic_info_ex_request();
         request.city_id = (uint)cityId;
         var msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4611, msg, GetCityRelicWorshipResponseEx);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_city_relic_info_ex_request, msg, GetCityRelicWorshipResponseEx);
     }
 
     private void GetCityRelicWorshipResponseEx(byte[] msg) {
@@ -187,7 +187,7 @@ public class RelicsDataMgr {
             request.pos_list.Add(relicPos[i].ToNative());
         }
         var msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4605, msg, RespChangeRelic);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_change_relic_request, msg, RespChangeRelic);
     }
 
     private void RespChangeRelic(byte[] msg) {
@@ -226,7 +226,7 @@ public class RelicsDataMgr {
     public void GetRelicLegendInfo() {
         c2s_relic_legend_info_request request = new c2s_relic_legend_info_request();
         var msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4607, msg, GetRelicLegendInfoResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_relic_legend_info_request, msg, GetRelicLegendInfoResponse);
     }
 
     //收到传奇圣物界面消息,吧信息给传奇界面
@@ -242,7 +242,7 @@ public class RelicsDataMgr {
         request.city_id = (uint)cityId;
         request.reward_type = awardType;
         var msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4609, msg, GetRelicAwardResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_relic_worship_reward_request, msg, GetRelicAwardResponse);
     }
 
     private void GetRelicAwardResponse(byte[] msg) {

@@ -53,7 +53,7 @@ public class TickMgr : MonoBehaviour
         request.type = (int)type;
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_Get_Magic_Box_Info_Request>(request);
         // The reply is handled by RespBoxInfo.
-        NetMgr.Instance.SendMessageToGameSvr(2862, bytes, RespBoxInfo);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Magic_Box_Info_Request, bytes, RespBoxInfo);
     }
 
     /// <summary>
