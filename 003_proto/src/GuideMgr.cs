@@ -68,11 +68,11 @@ public class GuideMgr : MonoBehaviour
 
         if (this.IsGuideing)
         {
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, new object[] { 3504, taskId });
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, new object[] { (int)message_id.MSG_ID_task_reward_response, taskId });
         }
         else
         {
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Trigger, new object[] { 3504, taskId });
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Trigger, new object[] { (int)message_id.MSG_ID_task_reward_response, taskId });
         }
     }
 

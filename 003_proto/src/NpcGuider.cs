@@ -324,7 +324,7 @@ public class NpcGuider : BaseGuider
 			Log.I("city", "GetTargertResponse,PosX:{0},PosY:{1}", response.pos_x, response.pos_y);
 			UIMgr.Instance.KindgomGuidePos = new Vctor2(response.pos_x, response.pos_y);
 			UIMgr.Instance.hasPos = true;
-			EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, 2732);
+			EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)message_id.MSG_ID_Get_TarPoint_Response);
 		}
 		else
 		{
@@ -341,7 +341,7 @@ public class NpcGuider : BaseGuider
 			Log.I("city", "Get_LeagueCastle_Empty_Point,PosX:{0},PosY:{1}", response.pos_x, response.pos_y);
 			UIMgr.Instance.KindgomGuidePos = new Vctor2(response.pos_x, response.pos_y);
 			UIMgr.Instance.hasPos = true;
-			EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, 2752);
+			EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)message_id.MSG_ID_Get_LeagueCastle_Empty_Point_Response);
 		}
 		else
 		{
@@ -387,7 +387,7 @@ public class NpcGuider : BaseGuider
 		// arguments, and a non-numeric part throws.
 		var arr = needAwardResponse.info.Split('_');
 		var args = new List<object>();
-		args.Add(4008);
+		args.Add((int)message_id.MSG_ID_need_award_response);
 		for (int i = 0, imax = arr.Length; i < imax; i++)
 		{
 			args.Add(Int32.Parse(arr[i]));

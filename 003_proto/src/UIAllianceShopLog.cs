@@ -151,7 +151,7 @@ public class UIAllianceShopLog : UIBase
     /// </summary>
     private void OnServerResp(MessagePacket mp)
     {
-        if (mp.protocolID == 2556)
+        if (mp.protocolID == (int)message_id.MSG_ID_league_shop_record_response)
         {
             var resp = Serialize.Gamelogic_Deserialize<s2c_league_shop_record_response>(mp.buffer);
 
