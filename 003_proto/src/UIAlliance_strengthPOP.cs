@@ -40,12 +40,12 @@ public class UIAlliance_strengthPOP : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>(369, Update_Alliance_strengthPOP);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Update_Alliance_strengthPOP, Update_Alliance_strengthPOP);
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(369, Update_Alliance_strengthPOP);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Update_Alliance_strengthPOP, Update_Alliance_strengthPOP);
     }
 
     /// <summary>

@@ -43,8 +43,8 @@ public class UIBattleMass : UIBase
     {
         // Every listener added here must be removed with the same event id and handler in
         // removeEventListener, or the closed screen keeps receiving updates.
-        EventMgr.Instance.AddEventListener<BattleMassMessage>(406, UpdateMarch);
-        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(363, OnSendChat);
+        EventMgr.Instance.AddEventListener<BattleMassMessage>(ECoreEventType.EID_Battle_Join_Mass, UpdateMarch);
+        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(ECoreEventType.EID_Chat_Result, OnSendChat);
         EventSysteam.UpdateUserGold += ShowGold;
     }
 
@@ -57,8 +57,8 @@ public class UIBattleMass : UIBase
     }
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<BattleMassMessage>(406, UpdateMarch);
-        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(363, OnSendChat);
+        EventMgr.Instance.RemoveEventListener<BattleMassMessage>(ECoreEventType.EID_Battle_Join_Mass, UpdateMarch);
+        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(ECoreEventType.EID_Chat_Result, OnSendChat);
         EventSysteam.UpdateUserGold -= ShowGold;
     }
     public override void ClickReturnBack()

@@ -81,24 +81,24 @@ public class UIPrivateFriends : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>(829, Delete_Member_Update);//删除好友后更新
-        EventMgr.Instance.AddEventListener<privateFriendData>(830, Friend_State_Ntf);//好友状态变化
-        EventMgr.Instance.AddEventListener<int>(836, Delete_ApplyFriend_Nty);//删除自己的好友请求
-        EventMgr.Instance.AddEventListener<privateFriendData>(837, Add_ApplyFriend_Nty);//添加自己的好友请求
-        EventMgr.Instance.AddEventListener<privateFriendData>(838, Add_PrivateFriend_Nty);//添加好友
-        EventMgr.Instance.AddEventListener<privateFriendData>(839, Delete_Friend_Nty);//删除好友
-        EventMgr.Instance.AddEventListener<bool>(303, OnSetMemberPanel);//获取盟友列表成功 
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Delete_PrivateMember_Update, Delete_Member_Update);//删除好友后更新
+        EventMgr.Instance.AddEventListener<privateFriendData>(ECoreEventType.EID_Friend_State_Ntf, Friend_State_Ntf);//好友状态变化
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_Delete_Apply_Update, Delete_ApplyFriend_Nty);//删除自己的好友请求
+        EventMgr.Instance.AddEventListener<privateFriendData>(ECoreEventType.EID_Add_ApplyFriend_Nty, Add_ApplyFriend_Nty);//添加自己的好友请求
+        EventMgr.Instance.AddEventListener<privateFriendData>(ECoreEventType.EID_Add_PrivateFriend_Nty, Add_PrivateFriend_Nty);//添加好友
+        EventMgr.Instance.AddEventListener<privateFriendData>(ECoreEventType.EID_Delete_Friend_Nty, Delete_Friend_Nty);//删除好友
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Set_Member_Panel, OnSetMemberPanel);//获取盟友列表成功 
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(829, Delete_Member_Update);//删除好友后更新
-        EventMgr.Instance.RemoveEventListener<privateFriendData>(830, Friend_State_Ntf);//好友状态变化
-        EventMgr.Instance.RemoveEventListener<int>(836, Delete_ApplyFriend_Nty);//删除自己的好友请求
-        EventMgr.Instance.RemoveEventListener<privateFriendData>(837, Add_ApplyFriend_Nty);//添加自己的好友请求
-        EventMgr.Instance.RemoveEventListener<privateFriendData>(838, Add_PrivateFriend_Nty);//添加好友
-        EventMgr.Instance.RemoveEventListener<privateFriendData>(839, Delete_Friend_Nty);//删除好友
-        EventMgr.Instance.RemoveEventListener<bool>(303, OnSetMemberPanel);//获取盟友列表成功 
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Delete_PrivateMember_Update, Delete_Member_Update);//删除好友后更新
+        EventMgr.Instance.RemoveEventListener<privateFriendData>(ECoreEventType.EID_Friend_State_Ntf, Friend_State_Ntf);//好友状态变化
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_Delete_Apply_Update, Delete_ApplyFriend_Nty);//删除自己的好友请求
+        EventMgr.Instance.RemoveEventListener<privateFriendData>(ECoreEventType.EID_Add_ApplyFriend_Nty, Add_ApplyFriend_Nty);//添加自己的好友请求
+        EventMgr.Instance.RemoveEventListener<privateFriendData>(ECoreEventType.EID_Add_PrivateFriend_Nty, Add_PrivateFriend_Nty);//添加好友
+        EventMgr.Instance.RemoveEventListener<privateFriendData>(ECoreEventType.EID_Delete_Friend_Nty, Delete_Friend_Nty);//删除好友
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Set_Member_Panel, OnSetMemberPanel);//获取盟友列表成功 
 
     }
 

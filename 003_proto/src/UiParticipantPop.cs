@@ -127,7 +127,7 @@ public class UiParticipantPop : UIBase
 
         var bytes = Serialize.GetProtocolBuffer(req);
         Log.I("shop","请求参与人员列表,商品id:{0}", _itemId);
-        NetMgr.Instance.SendMessageToGameSvr(2561, bytes);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_league_group_shop_member_request, bytes);
     }
 
     /// <summary>

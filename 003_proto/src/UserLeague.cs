@@ -362,7 +362,7 @@ public class UserLeague : UiMonoClazz
 	{
 		// Event 467 carries the changed attribute and this instance, so listeners can tell the
 		// player's own alliance from a temporary one.
-		EventMgr.Instance.DispatchEvent<UserLeagueContext>(new CoreEvent<UserLeagueContext>(467, new UserLeagueContext
+		EventMgr.Instance.DispatchEvent<UserLeagueContext>(new CoreEvent<UserLeagueContext>(ECoreEventType.EID_UserLeagueDataChanged, new UserLeagueContext
 		{
 			Att = prop,
 			League = this
@@ -498,7 +498,7 @@ public class UserLeague : UiMonoClazz
 		var request = new c2s_league_be_invited_opt_request();
 		request.league_id = (uint)leagudid;
 		request.opt = opt;
-		NetMgr.Instance.SendMessageToGameSvr(2576, Serialize.GetProtocolBuffer<c2s_league_be_invited_opt_request>(request), RespInviteOption);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_league_be_invited_opt_request, Serialize.GetProtocolBuffer<c2s_league_be_invited_opt_request>(request), RespInviteOption);
 	}
 
 	private void RespInviteOption(byte[] msg)

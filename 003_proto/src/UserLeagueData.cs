@@ -136,7 +136,7 @@ public class UserLeagueData
 	public void UpdateUserLeagueID(int leagueID)
 	{
 		this.UserLeagueInfo.LeagueID = leagueID;
-		EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(253, true));
+		EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshRedPotAlliace, true));
 	}
 
 	public void UpdateUserLeagueDescribe(string describe)
@@ -214,17 +214,17 @@ public class UserLeagueData
 					break;
 				case 15:
 					this.UserLeagueInfo.Last_COMMENT_Time = attr[i].int32value;
-					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(387, 1));
+					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceMain_Set_Main_Btn_Num, 1));
 					flag = true;
 					break;
 				case 16:
 					this.UserLeagueInfo.Last_REFESH_PRICE_Time = attr[i].int32value;
-					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(387, 2));
+					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceMain_Set_Main_Btn_Num, 2));
 					flag = true;
 					break;
 				case 17:
 					this.UserLeagueInfo.Last_GROUP_BUY_Time = attr[i].int32value;
-					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(387, 3));
+					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceMain_Set_Main_Btn_Num, 3));
 					flag = true;
 					break;
 				case 12:
@@ -246,7 +246,7 @@ public class UserLeagueData
 					this.UserLeagueInfo.People_Recove_H_TO_S = float.Parse(peopleJson["hour_output"].ToString()) / 3600f;
 					this.UserLeagueInfo.gameRunTime = Time.time;
 					num = 5;
-					EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(369, true));
+					EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Update_Alliance_strengthPOP, true));
 					break;
 				}
 				case 14:
@@ -292,17 +292,17 @@ public class UserLeagueData
 				}
 				if (num >= 2)
 				{
-					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(366, num));
+					EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_Update_Allince_City_Info, num));
 				}
 			}
 		}
 		if (dictionary.Count > 0)
 		{
-			EventMgr.Instance.DispatchEvent<Dictionary<int, attr_info>>(new CoreEvent<Dictionary<int, attr_info>>(412, dictionary));
+			EventMgr.Instance.DispatchEvent<Dictionary<int, attr_info>>(new CoreEvent<Dictionary<int, attr_info>>(ECoreEventType.EID_Up_Alliance_Attribute, dictionary));
 		}
 		if (flag)
 		{
-			EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>(324, EButton.BtnAlliance));
+			EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>(ECoreEventType.EID_Set_Main_Btn_Num_State, EButton.BtnAlliance));
 		}
 	}
 
@@ -388,11 +388,11 @@ public class UserLeagueData
 		this.ClearUserLeagueInfo();
 		NetMgr.Instance.UINetCastleMsg.ReqPlayerInfo(0, null);
 		UIMgr.Instance.Close(EUIPage.UI_AllianceMain);
-		EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(396, 2));
-		EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(216, 1));
-		EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(215, 0));
-		EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>(324, EButton.BtnAlliance));
-		EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(753, true));
+		EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_MoveDownBottomBtn, 2));
+		EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_RefreshProBarHelp, 1));
+		EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_BtnAlliHelpCount, 0));
+		EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>(ECoreEventType.EID_Set_Main_Btn_Num_State, EButton.BtnAlliance));
+		EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_KickOutFromAlliance, true));
 		EventSysteam.RaiseLeaveOrJoinAlliance();
 	}
 
