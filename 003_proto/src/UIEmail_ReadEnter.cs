@@ -84,10 +84,10 @@ public class UIEmail_ReadEnter : UIBase
     }
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<List<string>>(325, Delete_email_byid);//删除邮件
-        EventMgr.Instance.AddEventListener<List<string>>(337, Collect_email_byid);//收藏邮件
-        EventMgr.Instance.AddEventListener<List<string>>(338, DeCollect_email_byid);//取消收藏邮件
-        EventMgr.Instance.AddEventListener<List<string>>(453, Get_email_Gift_byid);//领取附件
+        EventMgr.Instance.AddEventListener<List<string>>(ECoreEventType.EID_Delete_email_byid, Delete_email_byid);//删除邮件
+        EventMgr.Instance.AddEventListener<List<string>>(ECoreEventType.EID_Collect_email_byid, Collect_email_byid);//收藏邮件
+        EventMgr.Instance.AddEventListener<List<string>>(ECoreEventType.EID_DeCollect_email_byid, DeCollect_email_byid);//取消收藏邮件
+        EventMgr.Instance.AddEventListener<List<string>>(ECoreEventType.EID_Get_email_Gift_byid, Get_email_Gift_byid);//领取附件
         EventSysteam.OnMailPropertyChanged += OnMailPropertyChanged;
         UIMsgEmailNew.op_emial_by_state += OpMailByStateCallback;
         NetMsgHandler.OnRecvMsg += OnRecvMsg;
@@ -205,10 +205,10 @@ public class UIEmail_ReadEnter : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<List<string>>(325, Delete_email_byid);//删除邮件
-        EventMgr.Instance.RemoveEventListener<List<string>>(337, Collect_email_byid);//收藏邮件
-        EventMgr.Instance.RemoveEventListener<List<string>>(338, DeCollect_email_byid);//取消收藏邮件
-        EventMgr.Instance.RemoveEventListener<List<string>>(453, Get_email_Gift_byid);//领取附件
+        EventMgr.Instance.RemoveEventListener<List<string>>(ECoreEventType.EID_Delete_email_byid, Delete_email_byid);//删除邮件
+        EventMgr.Instance.RemoveEventListener<List<string>>(ECoreEventType.EID_Collect_email_byid, Collect_email_byid);//收藏邮件
+        EventMgr.Instance.RemoveEventListener<List<string>>(ECoreEventType.EID_DeCollect_email_byid, DeCollect_email_byid);//取消收藏邮件
+        EventMgr.Instance.RemoveEventListener<List<string>>(ECoreEventType.EID_Get_email_Gift_byid, Get_email_Gift_byid);//领取附件
         EventSysteam.OnMailPropertyChanged -= OnMailPropertyChanged;
         UIMsgEmailNew.op_emial_by_state -= OpMailByStateCallback;
         NetMsgHandler.OnRecvMsg -= OnRecvMsg;
@@ -268,7 +268,7 @@ public class UIEmail_ReadEnter : UIBase
                     UIUsefulTool.Open_Common_ReWard(_materialList);
                     // Event 454 carries the claimed ids to other listeners, but only when some
                     // reward was parsed.
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(454, _resp.guid));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(ECoreEventType.EID_Email_Get_Reward_Success, _resp.guid));
                 }
                 else
                 {
@@ -746,7 +746,7 @@ public class UIEmail_ReadEnter : UIBase
         {
             Log.ETag("mail", "未知的邮件操作类型,列表:{0}", string.Join(",", mails.ToArray()));
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(324, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(ECoreEventType.EID_Set_Main_Btn_Num_State, EButton.BtnMail));
         EventSysteam.RaiseMailPropertyChanged();
     }
     #endregion
@@ -790,7 +790,7 @@ public class UIEmail_ReadEnter : UIBase
         _req.guid.AddRange(GetMailIds);
         var msg = Serialize.GetProtocolBuffer(_req);
         Log.I("mail", "一键领取附件,IdList:{0}", string.Join(",", _req.guid.ToArray()));
-        NetMgr.Instance.SendMessageToGameSvr(3021, msg, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_many_mail_reward_request, msg, null);
     }
     #endregion
 
@@ -885,7 +885,7 @@ public class UIEmail_ReadEnter : UIBase
     {
         Log.DTag("mail", "OnClosePanel");
         UIMgr.Instance.Show(EUIPage.UI_Email_Total, null);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(334, _mEmailType));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_UpdateEmailItem, _mEmailType));
         Close();
         DataMgr.Instance.CloseSpacePage();
     }
@@ -963,7 +963,7 @@ public class UIEmail_ReadEnter : UIBase
 
         var _req = new c2s_get_mail_data_ex_request() { guid = id };
         var msg = Serialize.GetProtocolBuffer(_req);
-        NetMgr.Instance.SendMessageToGameSvr(3117, msg,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_mail_data_ex_request, msg,
                 Get_mail_Data_Ex_Response);
     }
 
@@ -1041,7 +1041,7 @@ public class UIEmail_ReadEnter : UIBase
         _req.op = (uint)op;
         var msg = Serialize.GetProtocolBuffer(_req);
         Log.I("mail", "请求将邮件标记为已读,邮件idList:{0}", string.Join(",", id.ToArray()));
-        NetMgr.Instance.SendMessageToGameSvr(3005, msg, Op_mail_Ex_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_op_mail_request, msg, Op_mail_Ex_Response);
     }
 
     //操作邮件缓存

@@ -56,8 +56,8 @@ public class UIEmail_Write : UIBase
     {
         // Event 335 fills in the receiver name and event 343 gives the receiver id; they are
         // removed with the same ids in removeEventListener.
-        EventMgr.Instance.AddEventListener<string>(335, SendReceiveEmailUser);
-        EventMgr.Instance.AddEventListener<int>(343, GetReceiverid);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_SendReceiveEmailUser, SendReceiveEmailUser);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_GetReceiverid, GetReceiverid);
     }
 
     protected override void fillContent()
@@ -87,8 +87,8 @@ public class UIEmail_Write : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<string>(335, SendReceiveEmailUser);
-        EventMgr.Instance.RemoveEventListener<int>(343, GetReceiverid);
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_SendReceiveEmailUser, SendReceiveEmailUser);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_GetReceiverid, GetReceiverid);
     }
 
     public override void Dispose()
