@@ -102,9 +102,9 @@ public class UICardsUpGrade : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<MagicCard>(333, ShowUpgradeEffect);
-        EventMgr.Instance.AddEventListener<bool>(344, Send_Help_Success);
-        EventMgr.Instance.AddEventListener<int>(351, Update_Card_count);
+        EventMgr.Instance.AddEventListener<MagicCard>(ECoreEventType.EID_ShowUpgradeEffect, ShowUpgradeEffect);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Send_Help_Success, Send_Help_Success);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_Update_Card_count_E, Update_Card_count);
     }
 
 
@@ -123,9 +123,9 @@ public class UICardsUpGrade : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<MagicCard>(333, ShowUpgradeEffect);
-        EventMgr.Instance.RemoveEventListener<bool>(344, Send_Help_Success);
-        EventMgr.Instance.RemoveEventListener<int>(351, Update_Card_count);
+        EventMgr.Instance.RemoveEventListener<MagicCard>(ECoreEventType.EID_ShowUpgradeEffect, ShowUpgradeEffect);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Send_Help_Success, Send_Help_Success);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_Update_Card_count_E, Update_Card_count);
     }
 
     protected override void afterFillContent()

@@ -10,22 +10,22 @@ public class UIEquipForge : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<BaseBar>(212, BarFinishedClose);
-		EventMgr.Instance.AddEventListener<EquipOperationType>(423, FinishBar);
-		EventMgr.Instance.AddEventListener<int>(234, OnRefreshProgressBar);
-		EventMgr.Instance.AddEventListener<EUIPage>(430, OnRefreshEffect);
-		EventMgr.Instance.AddEventListener<BaseBar>(755, UpDateItem);
-		EventMgr.Instance.AddEventListener<EquipFillItem>(1113, OnEquipFillItemClicked);
+		EventMgr.Instance.AddEventListener<BaseBar>(ECoreEventType.EID_OnBarFinished, BarFinishedClose);
+		EventMgr.Instance.AddEventListener<EquipOperationType>(ECoreEventType.EID_Operation_Equip, FinishBar);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_RefreshSpeedUIBar, OnRefreshProgressBar);
+		EventMgr.Instance.AddEventListener<EUIPage>(ECoreEventType.EID_Refresh_UI, OnRefreshEffect);
+		EventMgr.Instance.AddEventListener<BaseBar>(ECoreEventType.EID_UpdateProgressBar, UpDateItem);
+		EventMgr.Instance.AddEventListener<EquipFillItem>(ECoreEventType.EID_EquipFillItemClicked, OnEquipFillItemClicked);
 	}
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<BaseBar>(212, BarFinishedClose);
-		EventMgr.Instance.RemoveEventListener<EquipOperationType>(423, FinishBar);
-		EventMgr.Instance.RemoveEventListener<int>(234, OnRefreshProgressBar);
-		EventMgr.Instance.RemoveEventListener<EUIPage>(430, OnRefreshEffect);
-		EventMgr.Instance.RemoveEventListener<BaseBar>(755, UpDateItem);
-		EventMgr.Instance.RemoveEventListener<EquipFillItem>(1113, OnEquipFillItemClicked);
+		EventMgr.Instance.RemoveEventListener<BaseBar>(ECoreEventType.EID_OnBarFinished, BarFinishedClose);
+		EventMgr.Instance.RemoveEventListener<EquipOperationType>(ECoreEventType.EID_Operation_Equip, FinishBar);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_RefreshSpeedUIBar, OnRefreshProgressBar);
+		EventMgr.Instance.RemoveEventListener<EUIPage>(ECoreEventType.EID_Refresh_UI, OnRefreshEffect);
+		EventMgr.Instance.RemoveEventListener<BaseBar>(ECoreEventType.EID_UpdateProgressBar, UpDateItem);
+		EventMgr.Instance.RemoveEventListener<EquipFillItem>(ECoreEventType.EID_EquipFillItemClicked, OnEquipFillItemClicked);
 	}
 
 	private void ShowKeys()

@@ -8,12 +8,12 @@ public class UIEquipForgeMake : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<EquipmentInfo>(440, FinishBar);
+		EventMgr.Instance.AddEventListener<EquipmentInfo>(ECoreEventType.EID_NotifyUpdateGemResult, FinishBar);
 	}
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<EquipmentInfo>(440, FinishBar);
+		EventMgr.Instance.RemoveEventListener<EquipmentInfo>(ECoreEventType.EID_NotifyUpdateGemResult, FinishBar);
 	}
 
 	#endregion

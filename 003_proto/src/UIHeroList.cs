@@ -61,7 +61,7 @@ public class UIHeroList : UIBase
         EventSysteam.OnHeroListChanged += OnHeroListChanged;
         // Event id 4 carries an int. OnRefresh_VIPInfo handles only the value 0, and
         // removeEventListener removes it with the same id.
-        EventMgr.Instance.AddEventListener<int>(4, OnRefresh_VIPInfo);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_MainMenuRefresh, OnRefresh_VIPInfo);
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ public class UIHeroList : UIBase
     {
         EventSysteam.PlayerHeadIcoMsg -= UpPlayerHeadIco;
         EventSysteam.OnHeroListChanged -= OnHeroListChanged;
-        EventMgr.Instance.RemoveEventListener<int>(4, OnRefresh_VIPInfo);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_MainMenuRefresh, OnRefresh_VIPInfo);
     }
 
     /// <summary>

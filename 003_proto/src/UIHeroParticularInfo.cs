@@ -71,8 +71,8 @@ public class UIHeroParticularInfo : UIBase
         EventSysteam.NotifySecondUI += SetSecondUIPos;
         EventSysteam.Hero_Rename += Hero_RenameFunc;
         EventSysteam.UpdateHeroEXP += UpdateHeroEXPFunc;
-        EventMgr.Instance.AddEventListener<bool>(516, OnOpenChangeHeroEquip);
-        EventMgr.Instance.AddEventListener<EquipEventContext>(464, OnEquipUpdate);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Change_Hero_Equip_Opened, OnOpenChangeHeroEquip);
+        EventMgr.Instance.AddEventListener<EquipEventContext>(ECoreEventType.EID_EquipUpdate, OnEquipUpdate);
     }
 
     protected override void removeEventListener()
@@ -83,8 +83,8 @@ public class UIHeroParticularInfo : UIBase
         EventSysteam.Hero_Rename -= Hero_RenameFunc;
         EventSysteam.UpdateHeroEXP -= UpdateHeroEXPFunc;
         EventSysteam.OnGetHeroEquipList -= OnGetHeroEquipListFunc;
-        EventMgr.Instance.RemoveEventListener<bool>(516, OnOpenChangeHeroEquip);
-        EventMgr.Instance.RemoveEventListener<EquipEventContext>(464, OnEquipUpdate);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Change_Hero_Equip_Opened, OnOpenChangeHeroEquip);
+        EventMgr.Instance.RemoveEventListener<EquipEventContext>(ECoreEventType.EID_EquipUpdate, OnEquipUpdate);
     }
 
     private void OnEquipUpdate(CoreEvent<EquipEventContext> e)

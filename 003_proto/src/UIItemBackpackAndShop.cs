@@ -99,7 +99,7 @@ public class UIItemBackpackAndShop : UIBase
             ShowItemUseResponse);
         EventSysteam.UpdateUserGold += UpdateUserGoldFunc;
         EventSysteam.UsemFailure += UsemFailure;
-        EventMgr.Instance.AddEventListener<ItemInfoContext>(456, OnGemUpdate);
+        EventMgr.Instance.AddEventListener<ItemInfoContext>(ECoreEventType.EID_ItemInfoUpdate, OnGemUpdate);
     }
 
     protected override void removeEventListener()
@@ -109,7 +109,7 @@ public class UIItemBackpackAndShop : UIBase
         EventMgr.Instance.RemoveEventListener<int>(EventDefine.PackStatusChange, ConnectLogic);
         EventSysteam.UpdateUserGold -= UpdateUserGoldFunc;
         EventSysteam.UsemFailure -= UsemFailure;
-        EventMgr.Instance.RemoveEventListener<ItemInfoContext>(456, OnGemUpdate);
+        EventMgr.Instance.RemoveEventListener<ItemInfoContext>(ECoreEventType.EID_ItemInfoUpdate, OnGemUpdate);
     }
 
     private void OnGemUpdate(CoreEvent<ItemInfoContext> arg)

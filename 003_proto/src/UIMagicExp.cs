@@ -35,7 +35,7 @@ public class UIMagicExp : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>(320, Strength_Devour_Success);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_Strength_Devour_Success, Strength_Devour_Success);
     }
 
     protected override void fillContent()
@@ -49,7 +49,7 @@ public class UIMagicExp : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(320, Strength_Devour_Success);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_Strength_Devour_Success, Strength_Devour_Success);
     }
 
     protected override void afterFillContent()

@@ -67,7 +67,7 @@ public class UIMagicHelpCount : UIBase
         NetMgr.Instance.UINetCastleMsg.FinishEventRequest(402);
         if (UIMgr.Instance.GetPage(EUIPage.UI_MagicCards) != null)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(351, DataMgr.Instance.Receive_Help_Card_Info.Res_id));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Update_Card_count_E, DataMgr.Instance.Receive_Help_Card_Info.Res_id));
         }
     }
 }

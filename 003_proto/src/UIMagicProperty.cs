@@ -42,8 +42,8 @@ public class UIMagicProperty : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>(210, OnRecvCastleMagicInfo);
-        EventMgr.Instance.AddEventListener<int>(209, OnRecvCastleInfo);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_UpdateCastleMagic, OnRecvCastleMagicInfo);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_UpdateCastle, OnRecvCastleInfo);
     }
 
     protected override void fillContent()
@@ -53,8 +53,8 @@ public class UIMagicProperty : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(210, OnRecvCastleMagicInfo);
-        EventMgr.Instance.RemoveEventListener<int>(209, OnRecvCastleInfo);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_UpdateCastleMagic, OnRecvCastleMagicInfo);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_UpdateCastle, OnRecvCastleInfo);
     }
 
     protected override void afterFillContent()

@@ -30,7 +30,7 @@ public class UIShopItemPop : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<proto.new_message.s2c_buyitem_use_response>(10, UpdateRes);
+        EventMgr.Instance.AddEventListener<proto.new_message.s2c_buyitem_use_response>(ECoreEventType.EID_UpdateRes, UpdateRes);
         EventSysteam.NotifyItemUpdata += NotifyItemUpdataFunc;
     }
 
@@ -204,7 +204,7 @@ public class UIShopItemPop : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_buyitem_use_response>(10, UpdateRes);
+        EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_buyitem_use_response>(ECoreEventType.EID_UpdateRes, UpdateRes);
         EventSysteam.NotifyItemUpdata -= NotifyItemUpdataFunc;
     }
 

@@ -95,7 +95,7 @@ public class UISpell_record : UIBase {
         c2s_Get_Magic_Record_Request request =new c2s_Get_Magic_Record_Request();
         request.castle_id=(uint)DataMgr.CCastleGuid;
         byte[] sendBytes=Serialize.GetProtocolBuffer<c2s_Get_Magic_Record_Request>(request);
-        NetMgr.Instance.SendMessageToGameSvr(2869,sendBytes,RespMagicRecord); 
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_Magic_Record_Request,sendBytes,RespMagicRecord); 
     }
 
     //返回法术释放最后记录

@@ -544,7 +544,7 @@ public static class Utils
         };
 
         byte[] b = Serialize.GetProtocolBuffer(c);
-        NetMgr.Instance.SendMessageToGameSvr(2864, b, call);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Open_Magic_Box_Request, b, call);
     }
 
     public static void BattleGuide()
@@ -560,7 +560,7 @@ public static class Utils
             };
 
         byte[] b = Serialize.GetProtocolBuffer(c);
-        NetMgr.Instance.SendMessageToGameSvr(4401, b, call);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_gift_list_request, b, call);
     }
 
     public static void ReqBuyGoldEx(int giftid, NetCall call = null)
@@ -606,7 +606,7 @@ public static class Utils
         };
         Log.I("shop", "payid {0}", c.payid);
         byte[] b = Serialize.GetProtocolBuffer(c);
-        NetMgr.Instance.SendMessageToGameSvr(4403, b, call);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_buy_gift_request, b, call);
     }
     #endregion
 
@@ -618,6 +618,6 @@ public static class Utils
         c2s_WorldBoss_State_request c = new c2s_WorldBoss_State_request();
 
         byte[] b = Serialize.GetProtocolBuffer(c);
-        NetMgr.Instance.SendMessageToGameSvr(4730, b, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_WorldBoss_State_request, b, null);
     }
 }
