@@ -305,7 +305,7 @@ public class UIMoveCastel : UIBase
 			city_id = (uint)DataMgr.CCastleGuid,
 		};
         UIMgr.Instance.OpenReqBlock();
-		NetMgr.Instance.SendMessageToGameSvr(2761,Serialize.GetProtocolBuffer<c2s_check_move_city_request>(dataMsg),RespConditionUse);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_check_move_city_request,Serialize.GetProtocolBuffer<c2s_check_move_city_request>(dataMsg),RespConditionUse);
 	}
     // S 2761
     void RespConditionUse(byte[] msg)
@@ -341,7 +341,7 @@ public class UIMoveCastel : UIBase
             city_id = (uint)DataMgr.CCastleGuid,
         };
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr(2761, Serialize.GetProtocolBuffer<c2s_check_move_city_request>(dataMsg), RespConditionBuy);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_check_move_city_request, Serialize.GetProtocolBuffer<c2s_check_move_city_request>(dataMsg), RespConditionBuy);
     }
 
     // S 2761

@@ -182,7 +182,7 @@ public class UIPrison : UIBase
                                            req.hero_id = uint.Parse(go.name);
                                            byte[] ret_b = Serialize.GetProtocolBuffer<c2s_release_hero_request>(req);
 
-                                           NetMgr.Instance.SendMessageToGameSvr(3321, ret_b, RespReleaseHero);
+                                           NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_release_hero_request, ret_b, RespReleaseHero);
                                        }
                                    }, I18N.T("world_info_9"), I18N.T( "research_17" ), I18N.T("research_16"),I18N.T( "prison_20" ) );
     }

@@ -24,7 +24,7 @@ public static class UIPrisonMsg
         c2s_prison_hero_info_request req = new c2s_prison_hero_info_request();
         req.castle_id = (uint)DataMgr.CCastleGuid;
         byte[] ret_b = Serialize.GetProtocolBuffer<c2s_prison_hero_info_request >(req);
-        NetMgr.Instance.SendMessageToGameSvr(3319, ret_b, call);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_prison_hero_info_request, ret_b, call);
     }
 
     /// <summary>

@@ -38,8 +38,8 @@ public class UIRelicsWorship : UIBase
     //事件
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>(425, UpRelicsState);
-        EventMgr.Instance.AddEventListener<int>(793, OnChangeRelicResponse);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_Up_Relics_Worship, UpRelicsState);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_ChangeRelicResponse, OnChangeRelicResponse);
     }
 
     protected override void fillContent()
@@ -77,8 +77,8 @@ public class UIRelicsWorship : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(425, UpRelicsState);
-        EventMgr.Instance.RemoveEventListener<int>(793, OnChangeRelicResponse);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_Up_Relics_Worship, UpRelicsState);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_ChangeRelicResponse, OnChangeRelicResponse);
     }
 
 

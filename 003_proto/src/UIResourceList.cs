@@ -373,7 +373,7 @@ public class UIResourceList : UIBase
 
     public void Btn_CloseUIPanel()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(413, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_Close_Resource_List, true));
         Close();
     }
 

@@ -59,16 +59,16 @@ public class UISpeedUp : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener(212, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
-		EventMgr.Instance.AddEventListener(227, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
-		EventMgr.Instance.AddEventListener(234, new EventMgr.CoreEventDelegate<int>(this.OnRefreshProgressBar));
-		EventMgr.Instance.AddEventListener(359, new EventMgr.CoreEventDelegate<int>(this.Update_Info));
-		EventMgr.Instance.AddEventListener(24, new EventMgr.CoreEventDelegate<int>(this.ConnectLogic));
+		EventMgr.Instance.AddEventListener(ECoreEventType.EID_OnBarFinished, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
+		EventMgr.Instance.AddEventListener(ECoreEventType.EID_CloseSpeedUp, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
+		EventMgr.Instance.AddEventListener(ECoreEventType.EID_RefreshSpeedUIBar, new EventMgr.CoreEventDelegate<int>(this.OnRefreshProgressBar));
+		EventMgr.Instance.AddEventListener(ECoreEventType.EID_Update_InfoSpeedUIBar, new EventMgr.CoreEventDelegate<int>(this.Update_Info));
+		EventMgr.Instance.AddEventListener(ECoreEventType.EID_ReConnectSucceed, new EventMgr.CoreEventDelegate<int>(this.ConnectLogic));
 		EventSysteam.NotifyItem += CheckIsHaveItem;
 		EventSysteam.UpdateUserGold += ShowGold;
 		EventSysteam.NotifySpeed += AdvanceSpeedExpression;
 		EventSysteam.NotifyItemUpdata += NotifyItemUpdataFunc;
-		EventMgr.Instance.AddEventListener<s2c_buyitem_use_response>(10, UpdateRes);
+		EventMgr.Instance.AddEventListener<s2c_buyitem_use_response>(ECoreEventType.EID_UpdateRes, UpdateRes);
 	}
 
 	private void UpdateRes(CoreEvent<s2c_buyitem_use_response> arg)
@@ -154,12 +154,12 @@ public class UISpeedUp : UIBase
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener(212, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
-		EventMgr.Instance.RemoveEventListener(227, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
-		EventMgr.Instance.RemoveEventListener(234, new EventMgr.CoreEventDelegate<int>(this.OnRefreshProgressBar));
-		EventMgr.Instance.RemoveEventListener(359, new EventMgr.CoreEventDelegate<int>(this.Update_Info));
-		EventMgr.Instance.RemoveEventListener(24, new EventMgr.CoreEventDelegate<int>(this.ConnectLogic));
-		EventMgr.Instance.RemoveEventListener<s2c_buyitem_use_response>(10, UpdateRes);
+		EventMgr.Instance.RemoveEventListener(ECoreEventType.EID_OnBarFinished, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
+		EventMgr.Instance.RemoveEventListener(ECoreEventType.EID_CloseSpeedUp, new EventMgr.CoreEventDelegate<BaseBar>(this.BarFinishedClose));
+		EventMgr.Instance.RemoveEventListener(ECoreEventType.EID_RefreshSpeedUIBar, new EventMgr.CoreEventDelegate<int>(this.OnRefreshProgressBar));
+		EventMgr.Instance.RemoveEventListener(ECoreEventType.EID_Update_InfoSpeedUIBar, new EventMgr.CoreEventDelegate<int>(this.Update_Info));
+		EventMgr.Instance.RemoveEventListener(ECoreEventType.EID_ReConnectSucceed, new EventMgr.CoreEventDelegate<int>(this.ConnectLogic));
+		EventMgr.Instance.RemoveEventListener<s2c_buyitem_use_response>(ECoreEventType.EID_UpdateRes, UpdateRes);
 		EventSysteam.NotifyItem -= CheckIsHaveItem;
 		EventSysteam.UpdateUserGold -= ShowGold;
 		EventSysteam.NotifySpeed -= AdvanceSpeedExpression;
@@ -1174,7 +1174,7 @@ public class UISpeedUp : UIBase
 		}
 
 		// Tells listeners this page is closing before Close runs.
-		EventMgr.Instance.DispatchEvent(new CoreEvent<EUIPage>(430, EUIPage.UI_SpeedUp));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<EUIPage>(ECoreEventType.EID_Refresh_UI, EUIPage.UI_SpeedUp));
 		this.Close();
 	}
 

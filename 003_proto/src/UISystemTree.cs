@@ -38,8 +38,8 @@ public class UISystemTree : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<TargetSystemData>(415, UpTargetPop);
-        EventMgr.Instance.AddEventListener<TargetSystemData>(416, UpResearchStstem);
+        EventMgr.Instance.AddEventListener<TargetSystemData>(ECoreEventType.EID_Up_System_Target, UpTargetPop);
+        EventMgr.Instance.AddEventListener<TargetSystemData>(ECoreEventType.EID_Up_System_Research, UpResearchStstem);
     }
 
     protected override void fillContent()
@@ -52,8 +52,8 @@ public class UISystemTree : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<TargetSystemData>(415, UpTargetPop);
-        EventMgr.Instance.RemoveEventListener<TargetSystemData>(416, UpResearchStstem);
+        EventMgr.Instance.RemoveEventListener<TargetSystemData>(ECoreEventType.EID_Up_System_Target, UpTargetPop);
+        EventMgr.Instance.RemoveEventListener<TargetSystemData>(ECoreEventType.EID_Up_System_Research, UpResearchStstem);
     }
 
     protected override void afterFillContent()

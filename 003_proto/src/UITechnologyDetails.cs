@@ -119,9 +119,9 @@ public class UITechnologyDetails : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<ImmediateData>(221, SetImmediateData);
-        EventMgr.Instance.AddEventListener<CityTechInfo>(233, OnUpdateTechInfo);
-        EventMgr.Instance.AddEventListener<bool>(413, Close_Resource_List);
+        EventMgr.Instance.AddEventListener<ImmediateData>(ECoreEventType.EID_ImmediateBuild, SetImmediateData);
+        EventMgr.Instance.AddEventListener<CityTechInfo>(ECoreEventType.EID_UpdateTechPanel, OnUpdateTechInfo);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Close_Resource_List, Close_Resource_List);
         EventSysteam.UpdateUserGold += ShowGold;
     }
 
@@ -247,9 +247,9 @@ public class UITechnologyDetails : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<ImmediateData>(221, SetImmediateData);
-        EventMgr.Instance.RemoveEventListener<CityTechInfo>(233, OnUpdateTechInfo);
-        EventMgr.Instance.RemoveEventListener<bool>(413, Close_Resource_List);
+        EventMgr.Instance.RemoveEventListener<ImmediateData>(ECoreEventType.EID_ImmediateBuild, SetImmediateData);
+        EventMgr.Instance.RemoveEventListener<CityTechInfo>(ECoreEventType.EID_UpdateTechPanel, OnUpdateTechInfo);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Close_Resource_List, Close_Resource_List);
         EventSysteam.UpdateUserGold -= ShowGold;
     }
 

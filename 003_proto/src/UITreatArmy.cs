@@ -64,16 +64,16 @@ public class UITreatArmy : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<bool>(822, OnTreatHurtInfoChanged);
-		EventMgr.Instance.AddEventListener<AddSpeedData>(237, OnSetTreatPanel);
-		EventMgr.Instance.AddEventListener<BaseBar>(238, OnTimeBarFinish);
+		EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Treat_HurtInfo_Changed, OnTreatHurtInfoChanged);
+		EventMgr.Instance.AddEventListener<AddSpeedData>(ECoreEventType.EID_SetTreatArmyPan, OnSetTreatPanel);
+		EventMgr.Instance.AddEventListener<BaseBar>(ECoreEventType.EID_TreatArmyBarFin, OnTimeBarFinish);
 	}
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<bool>(822, OnTreatHurtInfoChanged);
-		EventMgr.Instance.RemoveEventListener<AddSpeedData>(237, OnSetTreatPanel);
-		EventMgr.Instance.RemoveEventListener<BaseBar>(238, OnTimeBarFinish);
+		EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Treat_HurtInfo_Changed, OnTreatHurtInfoChanged);
+		EventMgr.Instance.RemoveEventListener<AddSpeedData>(ECoreEventType.EID_SetTreatArmyPan, OnSetTreatPanel);
+		EventMgr.Instance.RemoveEventListener<BaseBar>(ECoreEventType.EID_TreatArmyBarFin, OnTimeBarFinish);
 	}
 
 	protected override void afterFillContent()

@@ -55,14 +55,14 @@ public class UIUnlockLand : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<BaseBar>(220, TimeBarFinish);
-		EventMgr.Instance.AddEventListener<ImmediateData>(222, SetImmediateData);
+		EventMgr.Instance.AddEventListener<BaseBar>(ECoreEventType.EID_UnlockLandFinished, TimeBarFinish);
+		EventMgr.Instance.AddEventListener<ImmediateData>(ECoreEventType.EID_ImmediateUnlock, SetImmediateData);
 	}
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<BaseBar>(220, TimeBarFinish);
-		EventMgr.Instance.RemoveEventListener<ImmediateData>(222, SetImmediateData);
+		EventMgr.Instance.RemoveEventListener<BaseBar>(ECoreEventType.EID_UnlockLandFinished, TimeBarFinish);
+		EventMgr.Instance.RemoveEventListener<ImmediateData>(ECoreEventType.EID_ImmediateUnlock, SetImmediateData);
 	}
 
 	public override void Dispose()

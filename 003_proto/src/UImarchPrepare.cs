@@ -321,10 +321,10 @@ public class UImarchPrepare :UIBase
     {
         // Each listener added here must be removed in removeEventListener with the same id and
         // handler. Otherwise a closed panel would keep reacting to these events.
-        EventMgr.Instance.AddEventListener<bool>(204, GetTroopInfoDone);
-        EventMgr.Instance.AddEventListener<bool>(407, UserMassItem);
-        EventMgr.Instance.AddEventListener<int>(789, OnMarchFilterItemClicked);
-        EventMgr.Instance.AddEventListener<bool>(1111, OnMarchPrepareArmyChanged);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_GetmarchPrepareInfo, GetTroopInfoDone);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Battle_Mass_User_Item, UserMassItem);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_MarchFilterItemClicked, OnMarchFilterItemClicked);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_MarchPrepareArmyChanged, OnMarchPrepareArmyChanged);
         EventSysteam.HeroChangeCommon_HeroSelect += HeroChangeCommon_HeroSelectFunc;
         EventSysteam.CancelSelectHeroMsg += CancelSelect;
         EventSysteam.OnHeroListChanged += OnHeroListChanged;
@@ -335,10 +335,10 @@ public class UImarchPrepare :UIBase
     /// </summary>
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(204, GetTroopInfoDone);
-        EventMgr.Instance.RemoveEventListener<bool>(407, UserMassItem);
-        EventMgr.Instance.RemoveEventListener<int>(789, OnMarchFilterItemClicked);
-        EventMgr.Instance.RemoveEventListener<bool>(1111, OnMarchPrepareArmyChanged);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_GetmarchPrepareInfo, GetTroopInfoDone);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Battle_Mass_User_Item, UserMassItem);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_MarchFilterItemClicked, OnMarchFilterItemClicked);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_MarchPrepareArmyChanged, OnMarchPrepareArmyChanged);
         EventSysteam.HeroChangeCommon_HeroSelect -= HeroChangeCommon_HeroSelectFunc;
         EventSysteam.CancelSelectHeroMsg -= CancelSelect;
         EventSysteam.OnHeroListChanged -= OnHeroListChanged;

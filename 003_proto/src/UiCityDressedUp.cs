@@ -153,18 +153,18 @@ public class UiCityDressedUp : UIBase
     {
         // Event ids: 774 selection index, 775 active skin changed, 776 skin item count changed,
         // 779 remaining time tick. They must match removeEventListener.
-        EventMgr.Instance.AddEventListener<int>(774, OnSelectFaceIdChanged);
-        EventMgr.Instance.AddEventListener<CastleFace>(775, OnCurrentCastleFaceChanged);
-        EventMgr.Instance.AddEventListener<int>(776, OnCityFaceItemChanged);
-        EventMgr.Instance.AddEventListener<CastleFace>(779, OnCastleFaceLeftTimeChanged);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_SelectFaceIdChanged, OnSelectFaceIdChanged);
+        EventMgr.Instance.AddEventListener<CastleFace>(ECoreEventType.EID_CurrentCastleFaceIdChanged, OnCurrentCastleFaceChanged);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_CityFaceItemChanged, OnCityFaceItemChanged);
+        EventMgr.Instance.AddEventListener<CastleFace>(ECoreEventType.EID_CastleFaceLeftTimeChanged, OnCastleFaceLeftTimeChanged);
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(774, OnSelectFaceIdChanged);
-        EventMgr.Instance.RemoveEventListener<CastleFace>(775, OnCurrentCastleFaceChanged);
-        EventMgr.Instance.RemoveEventListener<int>(776, OnCityFaceItemChanged);
-        EventMgr.Instance.RemoveEventListener<CastleFace>(779, OnCastleFaceLeftTimeChanged);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_SelectFaceIdChanged, OnSelectFaceIdChanged);
+        EventMgr.Instance.RemoveEventListener<CastleFace>(ECoreEventType.EID_CurrentCastleFaceIdChanged, OnCurrentCastleFaceChanged);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_CityFaceItemChanged, OnCityFaceItemChanged);
+        EventMgr.Instance.RemoveEventListener<CastleFace>(ECoreEventType.EID_CastleFaceLeftTimeChanged, OnCastleFaceLeftTimeChanged);
     }
 
     /// <summary>
@@ -407,7 +407,7 @@ public class UiFaceItemCom : UiComponent
         _lblCnt = GetElement<UILabel>("item/bg/cnt");
         _toggle.onChange.Add(new EventDelegate(OnChanged));
         // This listener lives until Dispose; the panel calls Dispose through DestroyAllFaces.
-        EventMgr.Instance.AddEventListener<int>(776, OnCityFaceItemChanged);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_CityFaceItemChanged, OnCityFaceItemChanged);
     }
 
     /// <summary>
@@ -419,14 +419,14 @@ public class UiFaceItemCom : UiComponent
         {
             // Only the toggle turning on dispatches, so deselecting the previous row sends no
             // event.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(774, _index));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_SelectFaceIdChanged, _index));
         }
     }
 
     public override void Dispose()
     {
         _toggle.onChange.Clear();
-        EventMgr.Instance.RemoveEventListener<int>(776, OnCityFaceItemChanged);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_CityFaceItemChanged, OnCityFaceItemChanged);
     }
 
     void OnCityFaceItemChanged(CoreEvent<int> arg)

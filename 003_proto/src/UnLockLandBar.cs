@@ -178,7 +178,7 @@ public class UnLockLandBar : BaseTimeBar
          base.AddEventListener();
         EventSysteam.MoveCamerMsg += Update_Popup_Position;
         EventSysteam.FingerGesturesMsg += FingerGesturesEventMsg;
-        EventMgr.Instance.AddEventListener<bool>(444, OnCityLandStateChanged);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_CityLandStateChanged, OnCityLandStateChanged);
     }
 
     protected override void RemoveEventListener()
@@ -186,7 +186,7 @@ public class UnLockLandBar : BaseTimeBar
         base.RemoveEventListener();
         EventSysteam.MoveCamerMsg -= Update_Popup_Position;
         EventSysteam.FingerGesturesMsg -= FingerGesturesEventMsg;
-        EventMgr.Instance.RemoveEventListener<bool>(444, OnCityLandStateChanged);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_CityLandStateChanged, OnCityLandStateChanged);
     }
     private void OnCityLandStateChanged(CoreEvent<bool> e)
     {
@@ -263,7 +263,7 @@ public class UnLockLandBar : BaseTimeBar
         if (Seconds > PassSeds)
         {
             // 派发倒计时間
-            EventMgr.Instance.DispatchEvent(new CoreEvent<ImmediateData>(222, new ImmediateData(-1, Seconds - PassSeds)));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<ImmediateData>(ECoreEventType.EID_ImmediateUnlock, new ImmediateData(-1, Seconds - PassSeds)));
         }
     }
 
@@ -300,7 +300,7 @@ public class UnLockLandBar : BaseTimeBar
         if (LandInfo.LandID > 0)
         {
             // Resetting LandInfo afterwards makes the bar idle, so event 506 is not sent again.
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(506, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_City_Change_Check_Event, true));
             LandInfo = new CityLandInfo();
         }
     }

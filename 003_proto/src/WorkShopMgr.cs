@@ -522,7 +522,7 @@ public class WorkShopMgr
             city_id = (uint)cityid,
         };
         // Sent with a null callback, so nothing is called back here on reply.
-        NetMgr.Instance.SendMessageToGameSvr(2683, Serialize.GetProtocolBuffer(req), null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_mill_info_request, Serialize.GetProtocolBuffer(req), null);
     }
 
     /// <summary>
@@ -539,6 +539,6 @@ public class WorkShopMgr
             type = type
         };
         // The reply comes back through ProcessWorkShopReward.
-        NetMgr.Instance.SendMessageToGameSvr(2681, Serialize.GetProtocolBuffer(req), null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_mill_reward_request, Serialize.GetProtocolBuffer(req), null);
     }
 }
