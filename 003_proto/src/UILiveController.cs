@@ -21,7 +21,7 @@ public class UILiveController
     {
         c2s_liveness_info_request request = new c2s_liveness_info_request();
         byte[] buffer = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4751, buffer);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_liveness_info_request, buffer);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class UILiveController
         request.reward_id = (uint)info.Id;
         request.reward_type = info.Type;
         byte[] buffer = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(4753, buffer, RespGetGift);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_liveness_reward_request, buffer, RespGetGift);
     }
 
     /// <param name="msg"></param>
@@ -152,7 +152,7 @@ public class UILiveController
         }
 
         byte[] buffer = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(2731, buffer, Get_Targert_By_Taskid_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_TarPoint_Request, buffer, Get_Targert_By_Taskid_Response);
     }
 
     void Get_Targert_By_Taskid_Response(byte[] msg)

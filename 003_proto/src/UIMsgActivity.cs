@@ -20,7 +20,7 @@ public class UIMsgActivity
 
         // The null callback sends the reply through the general notify path, not a direct
         // callback.
-        NetMgr.Instance.SendMessageToGameSvr(4701, _msg, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_sign_info_request, _msg, null);
     }
 
     /// <summary>
@@ -42,9 +42,9 @@ public class UIMsgActivity
         var showBtn = CanShowRedPoint(_mag);
         DataMgr.Instance.UpdateActs(GameActSubType.Sign, showBtn);
         //刷新主界面按钮
-        EventMgr.Instance.DispatchEvent(new CoreEvent<GameActSubType>(809, GameActSubType.Sign));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<GameActSubType>(ECoreEventType.EID_OnUpdateGameActStatus, GameActSubType.Sign));
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<UI_sign_info>(509, _sign_Info));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<UI_sign_info>(ECoreEventType.EID_Update_Sign_Item, _sign_Info));
     }
 
     /// <summary>
@@ -126,7 +126,7 @@ public class UIMsgActivity
         };
         _msg = Serialize.GetProtocolBuffer(_mag);
 
-        NetMgr.Instance.SendMessageToGameSvr(4703, _msg, Get_Sign_Info_Reward_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_sign_reward_request, _msg, Get_Sign_Info_Reward_Response);
     }
 
     /// <summary>
@@ -155,13 +155,13 @@ public class UIMsgActivity
             }
             else { Log.E("签到奖励显示错误"); }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<UI_sign_info>(509, _sign_Info));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<UI_sign_info>(ECoreEventType.EID_Update_Sign_Item, _sign_Info));
             Set_SignBuild_State(_sign_Info);
 
             var showBtn = CanShowRedPoint(_mag);
             DataMgr.Instance.UpdateActs(GameActSubType.Sign, showBtn);
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<GameActSubType>(809, GameActSubType.Sign));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<GameActSubType>(ECoreEventType.EID_OnUpdateGameActStatus, GameActSubType.Sign));
         }
         else
         {
@@ -177,7 +177,7 @@ public class UIMsgActivity
         var c2S_FirstInfo_Request = new c2s_first_recharge_info_request();
         var _msg = Serialize.GetProtocolBuffer(c2S_FirstInfo_Request);
 
-        NetMgr.Instance.SendMessageToGameSvr(4721, _msg, First_Recharge_Info_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_first_recharge_info_request, _msg, First_Recharge_Info_Response);
     }
 
     /// <summary>
@@ -187,9 +187,9 @@ public class UIMsgActivity
     {
         UIMgr.Instance.CloseReqBlock();
         s2c_first_recharge_info_response _msg = Serialize.Gamelogic_Deserialize<s2c_first_recharge_info_response>(msg);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(511, _msg.first_pay_state));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Set_First_Charge_Btn, _msg.first_pay_state));
         // Event 510 gets the state shifted by one, so state 0 becomes 1.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(510, _msg.first_pay_state + 1));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Set_btn_PayActiv_State, _msg.first_pay_state + 1));
     }
 
     private List<Materialitem> Get_First_Reward_list;
@@ -209,7 +209,7 @@ public class UIMsgActivity
         };
         _msg = Serialize.GetProtocolBuffer(_mag);
 
-        NetMgr.Instance.SendMessageToGameSvr(4723, _msg, First_Recharge_Reward_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_first_recharge_reward_request, _msg, First_Recharge_Reward_Response);
     }
 
     /// <summary>
@@ -228,7 +228,7 @@ public class UIMsgActivity
             }
             else { Log.E("首充奖励显示错误"); }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(511, _mag.first_pay_state));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Set_First_Charge_Btn, _mag.first_pay_state));
         }
         else
         {

@@ -23,7 +23,7 @@ public class UIMsgTask
  
 
         byte[] buff = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr(3501, buff, new NetCall(Empire_Task_Response));
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_task_request, buff, new NetCall(Empire_Task_Response));
     }
 
     private void Empire_Task_Response(byte[] msg)
@@ -52,11 +52,11 @@ public class UIMsgTask
         if (_mState != 1)
         {
             Log.I("sdk","刷新推荐任务");
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(357, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Update_Task_Id, 0));
         }
         if (_mState == 2 && UIMgr.Instance.GetPage(EUIPage.UI_TaskEmpire) != null)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(348, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_Refresh_Task, true));
         }
     }
 
@@ -70,7 +70,7 @@ public class UIMsgTask
         c2s_task_reward_request msg = new c2s_task_reward_request();
         msg.taskid = (uint)_id;
         buff = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr(3503, buff, new NetCall(Get_Task_Reward_Response));
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_task_reward_request, buff, new NetCall(Get_Task_Reward_Response));
     }
 
     private void Get_Task_Reward_Response(byte[] msg)
@@ -131,7 +131,7 @@ public class UIMsgTask
 
         
         byte[] buff = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr(2731, buff,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_TarPoint_Request, buff,
             new NetCall(Get_Targert_By_Taskid_Response));
     }
 
@@ -224,7 +224,7 @@ public class UIMsgTask
         }
         
         byte[] buff = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr(2731, buff,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_Get_TarPoint_Request, buff,
             new NetCall(Get_Targert_By_Taskid_ResponseEx));
     }
 
@@ -281,14 +281,14 @@ public class UIMsgTask
         }
         if (isFinished)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(374, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_Update_Task_Guide_MianMenu, true));
         }
         if (UIMgr.Instance.GetPage(EUIPage.UI_TaskEmpire) != null)
         {
             Log.I("guide","task","刷新推荐任务");
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(348, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_Refresh_Task, true));
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(357, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Update_Task_Id, 0));
     }
 
     public void Show_Reward_notify(byte[] msg)
@@ -310,7 +310,7 @@ public class UIMsgTask
     {
         if (UIMgr.Instance.GetPage(EUIPage.UI_TaskReWard) != null)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(376, _id));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_Show_Reward_Items, _id));
         }
         else
         {

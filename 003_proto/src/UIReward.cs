@@ -139,7 +139,7 @@ public class UIReward : UIBase
             //王城5级弹出奖励，需要在reward面板关闭后执行该操作
             if (_curOpenPanel == 2  && DataMgr.Instance.UserData.Level == 5)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(757, false));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_ClickOverViewToggle, false));
                 GuideConstants.Start("1401", 91401);
             }
         }

@@ -234,7 +234,7 @@ public class UIWorldBoss : UIBase
     {
         c2s_WorldBoss_Order_request c = new c2s_WorldBoss_Order_request();
         byte[] msg = Serialize.GetProtocolBuffer(c);
-        NetMgr.Instance.SendMessageToGameSvr(4732, msg, RespRankDatas);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_WorldBoss_Order_request, msg, RespRankDatas);
     }
 
     /// <summary>

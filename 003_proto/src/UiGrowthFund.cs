@@ -71,7 +71,7 @@ public class UiGrowthFund : UIBase
         c2s_get_found_info_request req = new c2s_get_found_info_request();
         // The request block opened here is closed in RespFundInfo.
         UIMgr.Instance.OpenReqBlock();
-        NetMgr.Instance.SendMessageToGameSvr(4761,
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_get_found_info_request,
           Serialize.GetProtocolBuffer(req), RespFundInfo);
     }
 
@@ -111,14 +111,14 @@ public class UiGrowthFund : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<string>(799, OnClickFundDetail);
-        EventMgr.Instance.AddEventListener<int>(800, OnAfterPaySuc);
+        EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_ClickFundDetail, OnClickFundDetail);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_AfterPaySuc, OnAfterPaySuc);
     }
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<string>(799, OnClickFundDetail);
-        EventMgr.Instance.RemoveEventListener<int>(800, OnAfterPaySuc);
+        EventMgr.Instance.RemoveEventListener<string>(ECoreEventType.EID_ClickFundDetail, OnClickFundDetail);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_AfterPaySuc, OnAfterPaySuc);
     }
     #endregion
 
@@ -222,7 +222,7 @@ public class UiGrowthFund : UIBase
             getList.Add(_fundId);
         }
         _list2.Init(list);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<int>>(821,getList));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<int>>(ECoreEventType.EID_Get_FundDetail_Info,getList));
         _status = 2;
     }
 

@@ -42,12 +42,12 @@ public class mDropDownPanel : MonoBehaviour
 
         // Unregistered in OnDestroy; without that, event 602 would keep calling into a destroyed
         // panel.
-        EventMgr.Instance.AddEventListener<bool>(602, MsgDownState);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_TASK_DOWN_STATE, MsgDownState);
     }
 
     void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(602, MsgDownState);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_TASK_DOWN_STATE, MsgDownState);
     }
 
     void MsgDownState(CoreEvent<bool> e)

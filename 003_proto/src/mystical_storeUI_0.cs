@@ -133,7 +133,7 @@ public class UIMystical_store : UIBase
         {
 
             EventSysteam.ChangeButton += ChangeButtonFun;
-            EventMgr.Instance.AddEventListener<proto.new_message.s2c_mshop_info_ntf>(773, UpdateMysticalResponse);                //更新神秘商店信息
+            EventMgr.Instance.AddEventListener<proto.new_message.s2c_mshop_info_ntf>(ECoreEventType.EID_UpdateMystialShop, UpdateMysticalResponse);                //更新神秘商店信息
             //切换新的商城
             EventSysteam.UptateShopUI += UpdateNewShop;
 
@@ -145,7 +145,7 @@ public class UIMystical_store : UIBase
         protected override void removeEventListener()
         {
             EventSysteam.ChangeButton -= ChangeButtonFun;
-            EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_mshop_info_ntf>(773, UpdateMysticalResponse);                  //更新神秘商店信息
+            EventMgr.Instance.RemoveEventListener<proto.new_message.s2c_mshop_info_ntf>(ECoreEventType.EID_UpdateMystialShop, UpdateMysticalResponse);                  //更新神秘商店信息
 
             //切换新的商城
             EventSysteam.UptateShopUI -= UpdateNewShop;
