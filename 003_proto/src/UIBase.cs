@@ -284,25 +284,25 @@ public abstract class UIBase : MonoBehaviour
     /// </summary>
     private void BeforeAddEventListener()
     {
-        EventMgr.Instance.AddEventListener<UserLeagueContext>(467,
+        EventMgr.Instance.AddEventListener<UserLeagueContext>(ECoreEventType.EID_UserLeagueDataChanged,
             OnUserLeagueDataChanged);
-        EventMgr.Instance.AddEventListener<UserGameContext>(465,
+        EventMgr.Instance.AddEventListener<UserGameContext>(ECoreEventType.EID_UserGameDataChanged,
             OnUserGameDataChanged);
-        EventMgr.Instance.AddEventListener<DataPropertyType>(469,
+        EventMgr.Instance.AddEventListener<DataPropertyType>(ECoreEventType.EID_DataChanged,
             OnDataChanged);
-        EventMgr.Instance.AddEventListener<ProtoBuf.IExtensible>(200001,
+        EventMgr.Instance.AddEventListener<ProtoBuf.IExtensible>(ECoreEventType.EID_ServerRespNtf,
             OnServerRespNtf);
     }
 
     private void BeforeRemoveEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<UserLeagueContext>(467,
+        EventMgr.Instance.RemoveEventListener<UserLeagueContext>(ECoreEventType.EID_UserLeagueDataChanged,
             OnUserLeagueDataChanged);
-        EventMgr.Instance.RemoveEventListener<UserGameContext>(465,
+        EventMgr.Instance.RemoveEventListener<UserGameContext>(ECoreEventType.EID_UserGameDataChanged,
             OnUserGameDataChanged);
-        EventMgr.Instance.RemoveEventListener<DataPropertyType>(469,
+        EventMgr.Instance.RemoveEventListener<DataPropertyType>(ECoreEventType.EID_DataChanged,
             OnDataChanged);
-        EventMgr.Instance.RemoveEventListener<ProtoBuf.IExtensible>(200001,
+        EventMgr.Instance.RemoveEventListener<ProtoBuf.IExtensible>(ECoreEventType.EID_ServerRespNtf,
             OnServerRespNtf);
     }
 

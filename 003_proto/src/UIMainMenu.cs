@@ -649,7 +649,7 @@ public class UIMainMenu : UIBase
             EventType.OnUpChatInformation, OnUpChatInfo);
         EventMgr.Instance.RemoveEventListener<ChatMessageType>(EventConstant.Event_Switch_chat_Type, SwitchChatType);
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.Change_Top_State, Change_Top_State);
-        EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(401,
+        EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(ECoreEventType.EID_Chat_MyMesg,
             OnUpChatInfo);
 
         EventMgr.Instance.RemoveEventListener<bool>(EventConstant.Task_Guid_MainMenu, Update_Task_Guide_MianMenu);
@@ -1251,7 +1251,7 @@ public class UIMainMenu : UIBase
 
         proto.new_message.c2s_league_fight_help_request c2s_league_fight_help_request = new proto.new_message.c2s_league_fight_help_request();
         byte[] x = Serialize.GetProtocolBuffer<proto.new_message.c2s_league_fight_help_request>(c2s_league_fight_help_request);
-        NetMgr.Instance.SendMessageToGameSvr(2564,x, LeagueFailedHelpResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_league_fight_help_request,x, LeagueFailedHelpResponse);
 
     }
 
@@ -3106,7 +3106,7 @@ public class UIMainMenu : UIBase
         var x = new proto.new_message.c2s_currentguide_flag_request();
         x.flag = (uint) flag;
         var s = Serialize.GetProtocolBuffer<proto.new_message.c2s_currentguide_flag_request>(x);
-        NetMgr.Instance.SendMessageToGameSvr(4005, s, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_currentguide_flag_request, s, null);
     }
 
     #region 聊天相关的

@@ -91,13 +91,13 @@ public class UIMgr : MonoBehaviour {
    public void TestMyShop() {
       proto.new_message.c2s_mshop_info_request arg = new proto.new_message.c2s_mshop_info_request();
       byte[] data = Serialize.GetProtocolBuffer<proto.new_message.c2s_mshop_info_request>(arg);
-      NetMgr.Instance.SendMessageToGameSvr(2672, data, MyScialshpoStore);
+      NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_mshop_info_request, data, MyScialshpoStore);
    }
 
    public void ReqMyShop() {
       proto.new_message.c2s_mshop_info_request arg = new proto.new_message.c2s_mshop_info_request();
       byte[] data = Serialize.GetProtocolBuffer<proto.new_message.c2s_mshop_info_request>(arg);
-      NetMgr.Instance.SendMessageToGameSvr(2672, data, RespMyScialshpoStore);
+      NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_mshop_info_request, data, RespMyScialshpoStore);
    }
 
    public void RespMyScialshpoStore(byte[] msg){

@@ -238,7 +238,7 @@ public class UISysteamSet : UIBase
 		{
 			// Castle name visibility is broadcast as a bool event with code 0x32D so that
 			// listeners can redraw without waiting for the server.
-			EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(0x32D, value));
+			EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_CastleNameStatusChanged, value));
 		}
 	}
 
@@ -281,7 +281,7 @@ public class UISysteamSet : UIBase
 		c2s_set_config_request.type = "role_cfg";
 		c2s_set_config_request.config = configString;
 		byte[] protocolBuffer = Serialize.GetProtocolBuffer<c2s_set_config_request>(c2s_set_config_request);
-		NetMgr.Instance.SendMessageToGameSvr(2664, protocolBuffer, new NetCall(this.OnSetOptionsResponse));
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.MSG_ID_set_config_request, protocolBuffer, new NetCall(this.OnSetOptionsResponse));
 		this.Close();
 	}
 
