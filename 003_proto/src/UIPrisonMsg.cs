@@ -17,7 +17,7 @@ public static class UIPrisonMsg
     }
 
     /// <summary>
-    /// The optional callback receives the raw response bytes of message 3319.
+    /// The optional callback receives the raw bytes of the response to this request (MSG_ID_prison_hero_info_response).
     /// </summary>
     public static void ReqPrisonList(NetCall call = null)
     {
