@@ -215,7 +215,7 @@ namespace UnityEngine
                 if (words.Length == 0) continue;
                 Transform part = go.transform.Find(words[0].Replace("%20", " "));
                 Component last = null;
-                var parts = new List<Component>();
+                var components = new List<Component>();
                 for (int i = 1; i < words.Length; i++)
                 {
                     if (words[i] == "inactive") { part.gameObject.SetActive(false); continue; }
@@ -227,12 +227,12 @@ namespace UnityEngine
                         continue;
                     }
                     Type type = ComponentType(words[i]);
-                    if (type != null) parts.Add(last = part.GetComponent(type) ?? part.gameObject.AddComponent(type));
+                    if (type != null) components.Add(last = part.GetComponent(type) ?? part.gameObject.AddComponent(type));
                 }
-                foreach (Component c in parts)
+                foreach (Component c in components)
                     foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
                         if (f.GetValue(c) == null)
-                            foreach (Component other in parts)
+                            foreach (Component other in components)
                                 if (other != c && f.FieldType.IsInstanceOfType(other)) { f.SetValue(c, other); break; }
             }
         }
