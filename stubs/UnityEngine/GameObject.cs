@@ -240,8 +240,7 @@ namespace UnityEngine
                 MethodInfo m = Reflect.FindMethod(c.GetType(), methodName, value);
                 if (m == null) continue;
                 any = true;
-                ParameterInfo[] ps = m.GetParameters();
-                Reflect.Call(c, m, ps.Length == 0 ? null : new[] { value });
+                Reflect.Call(c, m, m.GetParameters().Length == 0 ? null : new[] { value });
             }
             return any;
         }

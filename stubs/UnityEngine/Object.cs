@@ -103,8 +103,7 @@ namespace UnityEngine
             foreach (Component c in src.m_Components.ToArray())
             {
                 if (c is Transform || c.m_Destroyed) continue;
-                Component nc = go.CreateComponent(c.GetType());
-                map[c] = nc;
+                map[c] = go.CreateComponent(c.GetType());
             }
             foreach (Transform child in st.m_Children.ToArray())
             {
