@@ -271,7 +271,7 @@ namespace Player
                 Output("player: commands are click PATH, touch PATH, type PATH TEXT, drag FROM TO, show PATH, frames N, quit");
                 return true;
             }
-            // click and show take the rest of the line, so a path may hold spaces.
+            // click, touch and show take the rest of the line, so a path may hold spaces.
             string path = verb == "type" || verb == "drag" ? parts[1] : line.Substring(verb.Length).Trim();
             GameObject go = FindPath(path);
             if (go == null)
