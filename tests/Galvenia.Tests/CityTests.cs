@@ -8,7 +8,7 @@ using static Galvenia.Tests.GameSession;
 namespace Galvenia.Tests
 {
     /// <summary>
-    /// The city's jobs from a tap on a land: building on empty land, upgrading with the needs and
+    /// A tap on a land of the city: building on empty land, upgrading with the needs and
     /// their detail list, speeding a build up with an item, for free and with gold, unlocking a
     /// locked land, demolishing a building, collecting what the resource buildings gathered. The start data holds a castle, a barracks, a farm, empty lands inside and
     /// outside, and two locked lands (one needs castle level 2).
@@ -25,7 +25,7 @@ namespace Galvenia.Tests
         private static GameSession Start(string account)
         {
             // The start data with the city's own lands alone (1 to 9): the buildings that the other
-            // parts' jobs put on their lands would leave nothing to build here.
+            // tests put on their lands would leave nothing to build here.
             var session = new GameSession(account, state =>
             {
                 foreach (JArray list in state["responses"]["s2c_tile_build_response"].Children<JProperty>().Select(p => p.Value).OfType<JArray>())

@@ -10,7 +10,7 @@ namespace Galvenia.Tests
 {
     /// <summary>
     /// The program as it starts: the server stand-in on a free local port and the player stand-in
-    /// running GameMgr, logged in and in the city. Jobs' tests drive it with the player's commands.
+    /// running GameMgr, logged in and in the city. Tests drive it with the player's commands.
     /// </summary>
     public sealed class GameSession : IDisposable
     {
