@@ -209,7 +209,6 @@ namespace Galvenia.Tests
             }
         }
 
-        /// <summary>The labels' texts of an open page.</summary>
         [Fact]
         public void ABattleReportOpensWithBothSidesFiguresAndItsDetailListsTheTroops()
         {
