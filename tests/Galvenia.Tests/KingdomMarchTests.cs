@@ -147,7 +147,7 @@ namespace Galvenia.Tests
             {
                 foreach (JObject attr in (JArray)state["responses"]["s2c_attr_response_ntf"]["attr"])
                 {
-                    if ((int)attr["fieldType"] == 20)
+                    if ((int)attr["fieldType"] == ATTR_MSG_TYPE.ATTR_TYPE_HERO_ENERGY)
                     {
                         attr["stringvalue"] = "{\"res_current_value\":3,\"res_hour_output\":10,\"res_store_max\":100,\"res_store_protect\":0}";
                     }

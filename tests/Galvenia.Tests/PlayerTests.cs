@@ -192,7 +192,7 @@ namespace Galvenia.Tests
         {
             // The server's attributes hold no continuous login days.
             using (var session = new GameSession("vipnew", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"])
-                .First(a => (int)a["fieldType"] == 34)["int64value"] = 0))
+                .First(a => (int)a["fieldType"] == ATTR_MSG_TYPE.ATTR_TYPE_LOGIN_DAYS)["int64value"] = 0))
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/VIP");
                 Assert.Equal(I18N.T("vip_continuous_login") + ":0", Text("UIVipInterface/vipTop/integral/cuInfo"));

@@ -167,7 +167,7 @@ namespace Galvenia.Tests
         public void ChapterButtonShowsTheChaptersGoalsAndClaimsItsReward()
         {
             // A lord past the first guide (lesson step 410): the chapter button shows.
-            using (var session = new GameSession("chapterer", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(new JObject { { "fieldType", 600 }, { "int32value", 410 } })))
+            using (var session = new GameSession("chapterer", state => ((JArray)state["responses"]["s2c_attr_response_ntf"]["attr"]).Add(new JObject { { "fieldType", ATTR_MSG_TYPE.ATTR_TYPE_LESSON_STEP }, { "int32value", GuideConstants.LastStep } })))
             {
                 session.Click(Root + "UIMainMenu/Top/HidePartail/BuffGrid/Btn_Section");
                 const string Page = Root + "UiChapterReward/NoSuo/";
