@@ -589,7 +589,7 @@ namespace Galvenia.Tests
             {
                 JObject march = JObject.Parse(@"{ ""userID"": ""{user_id}"", ""userName"": ""{name}"", ""march_id"": 9101, ""Mtype"": 3, ""kingdom"": 1,
                     ""sourceX"": 250, ""sourceY"": 250, ""TargetX"": 248, ""TargetY"": 252, ""Speedlist"": [ { ""march_speed"": 1, ""march_time"": 40 } ], ""Alist"": [ { ""AID"": 101, ""ACount"": 200 } ] }");
-                ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = 7, ["march_info"] = march });
+                ((JArray)state["responses"]["s2c_enter_map_response"]["map_info"]["map_info"]).Add(new JObject { ["Ptype"] = (int)PointType.type_march, ["march_info"] = march });
                 state["responses"]["s2c_March_Info_Response?type=0"] = new JObject { ["marching_info"] = new JArray(march) };
             }))
             {
