@@ -86,7 +86,7 @@ namespace Galvenia.Tests
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
                 Transform types = GameObject.Find(Root + "UIEmail_Total/DragPanel/Grid").transform;
                 Assert.Equal(I18N.T("mail_type_2"), types.GetChild(1).Find("lbl_Name").GetComponent<UILabel>().text);
-                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[2]", 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.private_email + "]", 60);
 
                 Transform grid = GameObject.Find(Root + "UIEmail_ReadEnter/EmailPanel/Grid_All").transform;
                 Assert.Equal(2, grid.childCount);
@@ -164,7 +164,7 @@ namespace Galvenia.Tests
             {
                 const string Enter = Root + "UIEmail_ReadEnter/";
                 session.Click(Root + "UIMainMenu/Bottom/Btns/btn_Email");
-                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[2]", 60);
+                session.Click(Root + "UIEmail_Total/DragPanel/Grid/EmailItem(Clone)[" + (int)EmailType.private_email + "]", 60);
                 Transform grid = GameObject.Find(Enter + "EmailPanel/Grid_All").transform;
                 Assert.Equal(2, Rows(grid));
                 int unread = EmailDataMgr.Unread_Email_num;
