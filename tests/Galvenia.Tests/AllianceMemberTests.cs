@@ -302,7 +302,7 @@ namespace Galvenia.Tests
                 Assert.Equal("验证码输入错误",
                     GameObject.Find(Warning + "lbl_Content").GetComponent<UILabel>().text);
                 session.Click(Warning + "Btn_Confirm", 10);
-                Assert.Equal(5, DataMgr.Instance.UserData.LeagueRank);
+                Assert.Equal((int)LeagueRank.PRS, DataMgr.Instance.UserData.LeagueRank);
 
                 session.Host.Command("type " + Pop + "Bottom_info/Ipt_Search " + Text(Pop + "Bottom_info/Lbl_info"));
                 session.Click(Pop + "Btn_all/Btn_Ok", 60);
