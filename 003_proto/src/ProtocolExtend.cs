@@ -532,7 +532,7 @@ public static class ProtocolExtend
         }
         // The id is type times 10000 plus subType, so type 1 with subType 7 gives 10007. Ids stay
         // distinct only while subType is below 10000.
-        value = ((int)mailData.type * 10000 + mailData.subType);
+        value = (mailData.type * 10000 + mailData.subType);
         return value;
     }
    

@@ -196,7 +196,7 @@ namespace Player
 
         private static GameObject Blank(string name, GameObject parent)
         {
-            GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("FirstScene/" + name));
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("FirstScene/" + name));
             go.name = name;
             if (parent != null)
             {

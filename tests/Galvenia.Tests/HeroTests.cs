@@ -30,7 +30,7 @@ namespace Galvenia.Tests
                     Assert.Equal((string)heroes[i]["heroName"], Text("UIHeroList/ScrollView/UIGrid(Clone)/" + (i + 1) + "/heroTop/NameGroup/Name"));
                     Assert.Equal((string)heroes[i]["heroLevel"], Text("UIHeroList/ScrollView/UIGrid(Clone)/" + (i + 1) + "/heroTop/IconGroup/LvGroup/Lv"));
                 }
-                Assert.Equal((int)heroes[0]["heroPower"], (int)HeroMgr.Instance.heroGroup[0].heroPower);
+                Assert.Equal((int)heroes[0]["heroPower"], HeroMgr.Instance.heroGroup[0].heroPower);
 
                 session.Click(List + "1/heroTop/HeroInfoButton", 60);
                 Assert.Equal((string)heroes[0]["heroName"], Text("UIHeroParticularInfo/TopInfo/HeroNameShow/NameLabel"));
@@ -230,13 +230,13 @@ namespace Galvenia.Tests
                 Assert.True(Notified("prompt_info_21"), "the appointment is not reported");
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroChangeCommon));
                 Assert.Equal("Brienne", Text("UIHeroJob/Upper/position/Label_name"));
-                Assert.Equal(2, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+                Assert.Equal(2, JobDataMgr.Instance.GetCityJob()[1].heroID);
 
                 // The other hero takes the post over.
                 session.Click(Root + "UIHeroJob/Upper/3", 60);
                 session.Click(Root + Picker + "1", 30);
                 Assert.Equal("Aldric", Text("UIHeroJob/Upper/position/Label_name"));
-                Assert.Equal(1, (int)JobDataMgr.Instance.GetCityJob()[1].heroID);
+                Assert.Equal(1, JobDataMgr.Instance.GetCityJob()[1].heroID);
 
                 // The hero list names his post.
                 session.Click(Root + "UIMainMenu/Top/LeftTopFunction/HeadBase/spr_Head", 60);
