@@ -289,7 +289,7 @@ public class SocketConnect
                     _enough = true;
                     // Only whole packets are queued, and the next header read starts only after
                     // this one, so packets stay in stream order.
-                    _receiveQueue.Enqueue(mp);
+                    lock (_receiveQueue) _receiveQueue.Enqueue(mp);
                     LastRecvTimeTick = NetUsefulTool.ConvertDateTimeInt(DateTime.Now);
                     ReceivePacketHead();
                 }
@@ -373,7 +373,7 @@ public class SocketConnect
     public void AppendSendQueue(MessagePacket msg)
     {
         if (msg != null)
-            _sendQueue.Enqueue(msg);
+            lock (_sendQueue) _sendQueue.Enqueue(msg);
     }
 
     public void RemoveMsgFormCatch(int protoId)
@@ -434,11 +434,14 @@ public class SocketConnect
             return;
         }
 
-        if (_receiveQueue.Count > 0) MsgProcessing(_receiveQueue.Dequeue());
+        MessagePacket received = null;
+        lock (_receiveQueue) if (_receiveQueue.Count > 0) received = _receiveQueue.Dequeue();
+        if (received != null) MsgProcessing(received);
 
-        if (_sendQueue.Count > 0)
+        MessagePacket mp = null;
+        lock (_sendQueue) if (_sendQueue.Count > 0) mp = _sendQueue.Dequeue();
+        if (mp != null)
         {
-            MessagePacket mp = _sendQueue.Dequeue();
             try
             {
                 SendMsg(mp);
@@ -453,8 +456,8 @@ public class SocketConnect
     public void Dispose()
     {
         if (_sendQueue != null)
-            _sendQueue.Clear();
+            lock (_sendQueue) _sendQueue.Clear();
         if (_receiveQueue != null)
-            _receiveQueue.Clear();
+            lock (_receiveQueue) _receiveQueue.Clear();
     }
 }
