@@ -183,10 +183,10 @@ public static class ChapterMoudle
         }
         HasInit = true;
         CurrentChapter = (int)resp.chapter_id;
-        // ChapterStatus is set before ChapterTasks, so RefreshChapterContent listeners still see
-        // the previous chapter's task list at that moment.
-        ChapterStatus = resp.chapter_state;
+        // ChapterTasks is set before ChapterStatus, so RefreshChapterContent listeners see this
+        // chapter's task list.
         ChapterTasks = resp.task_list;
+        ChapterStatus = resp.chapter_state;
 
         // One UpdateTargetState per task, so every task button already on screen matches the
         // server before CurrentChapterTask fires.
