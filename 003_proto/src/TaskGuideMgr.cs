@@ -154,10 +154,9 @@ public class TaskGuideMgr : MonoBehaviour
             {
                 if (_listUiPageCopy[i] != null)
                 {
-                    // Clones are only deactivated here, not destroyed; GetLargeHandle destroys a
-                    // stale one only when a new hand goes under the same parent, and one that is
-                    // not replaced stays inactive in the scene.
-                    _listUiPageCopy[i].SetActive(false);
+                    // Clones are destroyed here, since the list that GetLargeHandle searches for
+                    // stale ones is cleared below.
+                    UnityEngineExtends.DestroyObj(_listUiPageCopy[i]);
                 }
             }
         }

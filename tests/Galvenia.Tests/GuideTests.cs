@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -12,7 +13,8 @@ namespace Galvenia.Tests
     /// after its saved step, and a role whose saved step is the last gets no guide; a claimed
     /// chapter's reward starts the chapter's guide, its page, which a tap ends. A new account's
     /// login plays the opening drama (the cover, the talk, the magic card dragged onto the city,
-    /// the hand on the map button) into the guide's first talk.
+    /// the hand on the map button) into the guide's first talk. A build page's castle-level link
+    /// points a hand at the main screen's level-up button, and a guide hidden takes its hand away.
     /// </summary>
     public class GuideTests
     {
@@ -150,6 +152,33 @@ namespace Galvenia.Tests
                 Assert.False(GuideDramaMgr.IsGuideDramaing);
                 Assert.Null(GameObject.Find(UiRoot + "GuideDrama"));
                 Assert.NotNull(GameObject.Find(Root + "UIMainMenu/Bottom/Btns/btn_Map"));
+            }
+        }
+
+        [Fact]
+        public void TheCastleLevelLinkPointsAtTheLevelUpButtonAndTheHiddenGuideTakesItsHandAway()
+        {
+            // The city's own lands alone (1 to 9), so the empty land 4 lists the tavern.
+            using (var session = new GameSession("pointed", state =>
+            {
+                foreach (JArray list in state["responses"]["s2c_tile_build_response"].Children<JProperty>().Select(p => p.Value).OfType<JArray>())
+                {
+                    list.Where(t => (int)t["tile_id"] > 9).ToList().ForEach(t => t.Remove());
+                }
+            }))
+            {
+                // The tavern needs castle level 2: the castle row's link points at the level-up button.
+                session.Click("MainCity_2.0/CityBuild/land4");
+                session.Click(Root + "UIBuildingList/Mid/ListPanel/ItemGrid/1101");
+                Assert.Contains(I18N.T("build_info_5"), Texts("UIBuildingPop/Build/ScrollView/Grid"));
+                session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ResListItem(Clone)[1]/rightside/btn_Get");
+                Transform levelUp = GameObject.Find(Root + "UIMainMenu/Top/HidePartail/LevelUpBtn").transform;
+                Assert.True(levelUp.Cast<Transform>().Single(c => c.name == "Large_Hand(Clone)").gameObject.activeSelf);
+
+                // The castle's upgrade, chosen from its land, hides the guide: the hand is gone.
+                session.Click("MainCity_2.0/CityBuild/land1");
+                session.Click(Root + "UITouchPanel/Popup/BtnRoot/upgrade");
+                Assert.DoesNotContain(levelUp.Cast<Transform>(), c => c.name == "Large_Hand(Clone)");
             }
         }
 
