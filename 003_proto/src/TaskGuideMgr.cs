@@ -689,10 +689,10 @@ public class TaskGuideMgr : MonoBehaviour
             {
                 var sprite = btn.GetComponent<UISprite>();
                 var depth = sprite.depth;
-                TargertBtnClicked = true;
-                // Set to true so the next Judge_IF_Targert_Btn_Clicked check keeps this hand
-                // instead of hiding it.
                 GetLargeHandle(LargeGuideHandler.HandleStyle.LevelUpBtn, depth,btn.transform);
+                // Set to true after GetLargeHandle, which clears it, so the next
+                // Judge_IF_Targert_Btn_Clicked check keeps this hand instead of hiding it.
+                TargertBtnClicked = true;
             }
             
             return false;

@@ -14,7 +14,8 @@ namespace Galvenia.Tests
     /// chapter's reward starts the chapter's guide, its page, which a tap ends. A new account's
     /// login plays the opening drama (the cover, the talk, the magic card dragged onto the city,
     /// the hand on the map button) into the guide's first talk. A build page's castle-level link
-    /// points a hand at the main screen's level-up button, and a guide hidden takes its hand away.
+    /// points a hand at the main screen's level-up button, which the guide's next click check
+    /// keeps, and a guide hidden takes its hand away.
     /// </summary>
     public class GuideTests
     {
@@ -173,6 +174,10 @@ namespace Galvenia.Tests
                 Assert.Contains(I18N.T("build_info_5"), Texts("UIBuildingPop/Build/ScrollView/Grid"));
                 session.Click(Root + "UIBuildingPop/Build/ScrollView/Grid/ResListItem(Clone)[1]/rightside/btn_Get");
                 Transform levelUp = GameObject.Find(Root + "UIMainMenu/Top/HidePartail/LevelUpBtn").transform;
+                Assert.True(levelUp.Cast<Transform>().Single(c => c.name == "Large_Hand(Clone)").gameObject.activeSelf);
+                // The guide's next click check keeps this hand.
+                TaskGuideMgr.Instance.Func_Judge_UI_Guide();
+                session.Host.Frames(10);
                 Assert.True(levelUp.Cast<Transform>().Single(c => c.name == "Large_Hand(Clone)").gameObject.activeSelf);
 
                 // The castle's upgrade, chosen from its land, hides the guide: the hand is gone.
