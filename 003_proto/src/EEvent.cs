@@ -24,7 +24,7 @@ public sealed class EEvent
     public const int RefrashMassMessage = ECoreEventType.EID_Get_Mass_response2;
     public const int RefrashMoreTips = ECoreEventType.EID_Set_Main_Btn_Num_State;
     public const int SCENE_TYPE = 2517;
-    public const int SETGUIDE = 2518;
+    public const int SETGUIDE = EventMgrEventType.EventType_Guide_Get_TouchPanel_Btn;
     public const int SHOW_EMPIRE_BTN = 2519;
     public const int Upate_Alliance_Diplomacy_List = 2520;
     public const int ZhanbarUI_RefreshUI = 2521;

@@ -55,6 +55,8 @@ namespace Galvenia.Tests
                 Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_TaskDetial));
                 Assert.StartsWith(I18N.T("build_name_1"), Text(Root + "UITouchPanel/Popup/bm_Build/lbl_Name"));
                 Assert.True(GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot/upgrade").activeSelf);
+                // The guide puts its hand on the upgrade button.
+                Assert.Contains(GameObject.Find(Root + "UITouchPanel/Popup/BtnRoot/upgrade").transform.Cast<Transform>(), c => c.name == "Large_Hand(Clone)" && c.gameObject.activeSelf);
             }
         }
 
