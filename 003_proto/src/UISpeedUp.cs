@@ -622,8 +622,9 @@ public class UISpeedUp : UIBase
 
 		if (_input)
 		{
-			// int.Parse throws if the player typed something that is not a whole number.
-			var itemcount = int.Parse(_input.value);
+			// Text that is not a whole number counts as zero.
+			int itemcount;
+			int.TryParse(_input.value, out itemcount);
 			_input.value = (itemcount + 1).ToString();
 		}
 	}
@@ -647,7 +648,9 @@ public class UISpeedUp : UIBase
 		if (_itemId > 0)
 		{
 			Log.I("speedup", "_itemid:{0} _count:{1} _param:{2}", _itemId, _input.value, _param);
-			ItemMgr.Instance.UseItem_Request(_itemId, int.Parse(_input.value), _param);
+			int count;
+			int.TryParse(_input.value, out count);
+			ItemMgr.Instance.UseItem_Request(_itemId, count, _param);
 		}
 		else
 		{
@@ -658,17 +661,20 @@ public class UISpeedUp : UIBase
 	private void InputOnChange()
 	{
 		// The request payload carries the queue type, the target id and the count, so every input
-		// change must rebuild _param before ClickUse sends it.
+		// change must rebuild _param before ClickUse sends it. Text that is not a whole number
+		// (a cleared field) counts as zero.
+		int num;
+		int.TryParse(_input.value, out num);
 		var table = new Hashtable
 		{
 			{"type", _type},
 			{"id", _buyOrUseId},
-			{"num", int.Parse(_input.value)}
+			{"num", num}
 		};
 
 		_param = JsonMapper.ToJson(table);
 
-		(_slider).value = int.Parse(_input.value)/(_hasCount*1f);
+		(_slider).value = num/(_hasCount*1f);
 	}
 
 	private void SliderOnChange()

@@ -88,6 +88,13 @@ namespace Galvenia.Tests
                 Assert.Equal(I18N.T("item_name_10102"), GameObject.Find(Suggest + "ItemName").GetComponent<UILabel>().text);
                 Assert.Equal("3", GameObject.Find(Suggest + "ItemCount").GetComponent<UILabel>().text);
                 Assert.Equal("2", GameObject.Find(Suggest + "SliderGroup/InputPart/Input").GetComponent<UIInput>().value);
+                // A cleared count reads as none, and a word as none that the plus button raises to one.
+                session.Host.Command("type " + Suggest + "SliderGroup/InputPart/Input");
+                Assert.Equal("0", GameObject.Find(Suggest + "SliderGroup/InputPart/Input").GetComponent<UIInput>().value);
+                session.Host.Command("type " + Suggest + "SliderGroup/InputPart/Input two");
+                session.Click(Suggest + "SliderGroup/SliderPart/add_sp_b", 5);
+                Assert.Equal("1", GameObject.Find(Suggest + "SliderGroup/InputPart/Input").GetComponent<UIInput>().value);
+                session.Host.Command("type " + Suggest + "SliderGroup/InputPart/Input 2");
                 session.Click(Suggest + "BTN", 30);
 
                 Assert.Equal(1, ItemMgr.Instance.GetHaveCountByItemID_Bag(10102));
