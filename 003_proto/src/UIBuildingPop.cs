@@ -98,8 +98,8 @@ public class UIBuildingPop : UIBase {
 
         if (PopData != null)
         {
-            // The requirement grid is filled only for building; other open types go straight to
-            // the request.
+            // The requirement grid is filled only for building; research takes its tech's row id
+            // as FillResourceGrid takes a building's, and only the title, queue head and buttons.
             if (PopData.OpenType == TimeQueueType.Building)
             {
                 // Index order matters: FillCondition treats index 0 as the castle level, 1 and 2
@@ -108,7 +108,13 @@ public class UIBuildingPop : UIBase {
                 ResItemNames = new string[] { "citylevel", "preb1", "preb2", "item", "itemnum", "food", "wood", "stone", "iron", "sliver" };
                 FillResourceGrid(PopData.IsCreat);
             }
-            // This uses the OptionID set while filling the grid, so that step must come first.
+            else if (PopData.OpenType == TimeQueueType.Develop)
+            {
+                OptionID = PopData.IsCreat ? PopData.TechData.tID : PopData.TechData.tID + 1;
+                lbl_Title.text = I18N.T(ConfigMgr.Instance.getValue(OptionID, "key_1", "Research"));
+                SetResGridHead();
+            }
+            // This uses the OptionID set above, so that step must come first.
             NetMgr.Instance.UINetCastleMsg.Send_GetactualNeed_Request(DataMgr.CCastleGuid, PopData.OpenType, OptionID, 0);
         }
         else
