@@ -7,11 +7,8 @@ public class combineMesh : MonoBehaviour {
 	/// </summary>
 	public void Init(float _off){
 
-		gameObject.AddComponent<MeshFilter> ();//先添加场景需要的组件
-		gameObject.AddComponent<MeshRenderer> ();//先添加场景需要的组件
-
-		// Run before this object's own renderer has a mesh, but the arrays still include this
-		// object's newly added components, which have no mesh yet.
+		// Gathered before this object's own components are added, so the arrays hold the
+		// children's alone.
 		MeshRenderer[] render = GetComponentsInChildren<MeshRenderer>();//获取子物体的所有mr
 		Material[] mat =new Material[render.Length];//创建一个材质数组，数量与mr相同
 		for(int i=0;i<render.Length;i++)
@@ -31,6 +28,9 @@ public class combineMesh : MonoBehaviour {
 
 			filter [i].gameObject.SetActive (false);//合并后隐藏原来的物体
 		}
+
+		gameObject.AddComponent<MeshFilter> ();//先添加场景需要的组件
+		gameObject.AddComponent<MeshRenderer> ();//先添加场景需要的组件
 
 		transform.GetComponent<MeshFilter> ().mesh = new Mesh ();//构造一个实例化的mesh添加到父物体上
 		// mergeSubMeshes false keeps one submesh per child so the material array above lines up by
