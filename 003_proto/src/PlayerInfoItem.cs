@@ -82,10 +82,13 @@ public class PlayerInfoItem
                 value = attribute.stringvalue;
                 break;
         }
-        // Every value, float and string types included, must parse as an int or this throws; an
-        // unknown value type stays "0".
-        var valueNumber = int.Parse(value);
-        if (string.IsNullOrEmpty(_postFix))
+        // An unknown value type stays "0".
+        double valueNumber;
+        if (!double.TryParse(value, out valueNumber))
+        {
+            // A value that is no number, a string row's text, is shown as it is.
+        }
+        else if (string.IsNullOrEmpty(_postFix))
         {
             value = valueNumber.ToString();
         }

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using proto.new_message;
 using UnityEngine;
 using Xunit;
 using static Galvenia.Tests.GameSession;
@@ -74,6 +76,13 @@ namespace Galvenia.Tests
                 const string Bottom = "UIPlayerInfo/Mid/ScrollView/BottomInfo";
                 session.Click(Root + "UIMainMenu/Top/HidePartail/Strength", 60);
                 Assert.Equal(new[] { "Battles won：", "12", "Battles lost：", "3", "Enemy troops destroyed：", "1,450", "Battles", "Honor：", "200", "Renown" }, Texts(Bottom));
+                // A string-typed row shows its text as it is.
+                var row = new PlayerInfoItem(GameObject.Find(Root + Bottom + "/tabItem(Clone)/Grid/infoItem(Clone)").transform,
+                    new Dictionary<string, string> { { "__id", "901" }, { "value_type", "4" }, { "key_name", "player_information_501" } }, 7);
+                EventMgr.Instance.DispatchEvent(new CoreEvent<PlayerAttributeData>(Events.ATTR_INFO_UPDATED,
+                    new PlayerAttributeData(7, new Dictionary<int, attr_info> { { 901, new attr_info { fieldType = 901, stringvalue = "Knight" } } })));
+                row.Dispose();
+                Assert.Equal("Knight", Text(Bottom + "/tabItem(Clone)/Grid/infoItem(Clone)/lbl_Num"));
 
                 // Berengar, of another alliance, from his chat line: the rows for all players only, with his figures.
                 session.Click(Root + "UIPlayerInfo/Title/btn_Close", 10);
