@@ -414,12 +414,14 @@ public class UIEmploybarbarian : UIBase
         // The collider stays off until the server callback returns a non-zero code, which blocks
         // repeat requests.
         _hireButton.collider.enabled = false;
-        // Any resource marked as not met stops the request and shows a notice instead.
+        // Any resource marked as not met stops the request and shows a notice instead, with the
+        // collider on again so a later tap can hire.
         foreach (var r in EmployBarianMgr.Instance.IsResNeedAchieveGroup)
         {
             if (!r.Value)
             {
                 UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_20"), false);
+                _hireButton.collider.enabled = true;
                 return;
             }
         }

@@ -372,6 +372,8 @@ namespace Galvenia.Tests
                 session.Click(page + "Mid/btn_Employ", 10);
                 Assert.True(NotifiedText("Not enough resources."), "no notice of the missing resources");
                 Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Employbarbarian));
+                // The refused hire leaves the button to take the next tap.
+                Assert.True(GameObject.Find(page + "Mid/btn_Employ").GetComponent<UIButton>().isEnabled, "the hire button stays off");
 
                 // A hundred cost 5,000 of each: the hire is sent, the screen closes and they march home from the camp.
                 session.Host.Command("type " + page + "Mid/NumSlider/Input 100");
