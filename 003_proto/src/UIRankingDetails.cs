@@ -296,9 +296,9 @@ public class UIRankingDetails : UIBase
             result.text = I18N.T("union_120");
         }
         _myNum.gameObject.SetActive(_rankingDatas.myRanking > 0);
-        // The switch runs only for rankings that are not the server type, yet it reads
-        // SelectOrederType. The world boss check below then overrides the label with rank_13.
-        if (_rankingDatas.rankingType != RankType.None)
+        // The switch runs only for the server rankings, whose kind SelectOrederType names. The world
+        // boss check below sets rank_13 for its ranking.
+        if (_rankingDatas.rankingType == RankType.None)
         {
             switch (RankingDataMgr.Instance.SelectOrederType)
             {

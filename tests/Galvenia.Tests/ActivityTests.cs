@@ -398,6 +398,12 @@ namespace Galvenia.Tests
                 Assert.Equal("(IRW)Berengar", Text(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_name"));
                 Assert.Equal(string.Format(I18N.T("rank_11"), "Iron Guard"), Text(Page + "Mid/Darg_Panel/Panel/Grid/1/Lbl_Alliance"));
                 Assert.Equal("3,200", Text(Page + "Mid/Darg_Panel/Panel/Grid/2/Lbl_num"));
+
+                // The castle level ranking names the player's rank as his castle's.
+                session.Click(Page + "Top/BuildFin/Btn_Return");
+                session.Click(Root + "UIRankingMain/Mid/Drag_Panel/Panel/Grid/CityLv/Bg_bottom");
+                Assert.Equal(I18N.T("rank_4"), Text(Page + "Top/BuildFin/lbl_Title"));
+                Assert.Equal(I18N.T("rank_15"), Text(Page + "Top/Top_my/Lbl_des"));
             }
         }
 
