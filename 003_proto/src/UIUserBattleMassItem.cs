@@ -337,9 +337,8 @@ public class UIUserBattleMassItem : UIBase {
         title.text = I18N.T("mass_42");
         sure.onClick.Add(new EventDelegate(() =>
         {
-            // The request is refused only when the bag holds none of the item. If the player holds
-            // some but fewer than needed, it is still sent.
-            if (ItemMgr.Instance.GetHaveCountByItemID_Bag(43211) <= 0 && haveItem < needItem)
+            // The request is refused when the bag holds none of the item or fewer than needed.
+            if (ItemMgr.Instance.GetHaveCountByItemID_Bag(43211) <= 0 || haveItem < needItem)
             {
                 UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_9"));
                 return;

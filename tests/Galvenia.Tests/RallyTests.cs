@@ -19,9 +19,11 @@ namespace Galvenia.Tests
             using (var session = new GameSession("rallier", state =>
             {
                 state["responses"]["s2c_playerinfo_response"]["role_info"]["level"] = 6;
+                // Two of the items that send a rally off early.
+                ((JArray)state["responses"]["s2c_getplayeritem_response"]["ItemGroup"]).Add(JObject.Parse(@"{""Item_Id"": 43211, ""Item_count"": 2}"));
                 // A second after the rally starts, the server tells of an ally's join: Corwin's 800.
                 state["notifies"]["c2s_Create_Mass_response"] = JObject.Parse(@"{""c2s_Get_Mass_response"": {""delay"": 1, ""mass_info"": {
-                    ""mass_info"": {""mass_id"": 8001, ""allow_army"": 5000, ""cur_army"": 900, ""castle"": {""userID"": ""{user_id}""}, ""target"": {""Ptype"": 2, ""castle_info"": {""userName"": ""Osric""}}},
+                    ""mass_info"": {""mass_id"": 8001, ""left_time"": 1799, ""allow_army"": 5000, ""cur_army"": 900, ""castle"": {""userID"": ""{user_id}""}, ""target"": {""Ptype"": 2, ""castle_info"": {""userName"": ""Osric""}}},
                     ""march_info"": [{""userID"": ""{user_id}"", ""march_id"": 9301, ""Mtype"": 11, ""Alist"": [{""AID"": 101, ""ACount"": 25}, {""AID"": 201, ""ACount"": 75}]},
                         {""userID"": 30003, ""userName"": ""Corwin"", ""march_id"": 9401, ""Mtype"": 14, ""Alist"": [{""AID"": 101, ""ACount"": 800}]}]}}}");
             }))
@@ -65,6 +67,13 @@ namespace Galvenia.Tests
                 Assert.Equal("2", second.Find("Lbl_order").GetComponent<UILabel>().text);
                 Assert.Equal("(MNW)Corwin", second.Find("Lbl_name").GetComponent<UILabel>().text);
                 Assert.Equal(I18N.T("mass_23") + ":800", second.Find("Lbl_Dispatch").GetComponent<UILabel>().text);
+
+                // Attacking at once needs an item for each five minutes left, six here: two are too few.
+                session.Click(Mass + "Top_info/Info/Btn_attack", 60);
+                Assert.Equal("/6", Text(Root + "UIUserBattleMassItem/Attack_bg/Bottom_info/Icon_Box/Lbl_info"));
+                session.Click(Root + "UIUserBattleMassItem/Attack_bg/Btn_attack", 30);
+                Assert.True(NotifiedText(I18N.T("prompt_info_9")), "no notice of the missing items");
+                Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Battle_Mass_User_Item));
             }
         }
 
