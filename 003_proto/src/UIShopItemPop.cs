@@ -160,12 +160,13 @@ public class UIShopItemPop : UIBase
                 return;
             }
 
-            // long.Parse throws on text that is not a number; the count is capped at the maximum
-            // here but is not raised to at least 1.
-            _itemCount = long.Parse(itemInput.value);
+            // Text that is not a number reads as 0; the count is capped at the maximum and, as the
+            // slider does, raised to at least 1.
+            long.TryParse(itemInput.value, out _itemCount);
             //限制最大输入
             if (_itemCount > buyMaxCount)
                 _itemCount = buyMaxCount;
+            _itemCount = _itemCount > 0 ? _itemCount : 1;
 
             itemInput.value = _itemCount.ToString();
             itemSlider.value = _itemCount * 1f / buyMaxCount;

@@ -55,6 +55,12 @@ namespace Galvenia.Tests
                 // The quantity starts at one (the prefab's slider starts at 0), not at what the gold allows.
                 Assert.Equal("1", GameObject.Find(Root + "UIShopItemPop/bg/top/Bottom_info/Input_Num").GetComponent<UIInput>().value);
                 Assert.Equal(ConfigMgr.Instance.getValue(itemId, "pricegold", "item_shop"), Text(Root + "UIShopItemPop/bg/top/Btn/Lbl_num"));
+                // A typed count of 0, or one that is no number, goes back to one.
+                foreach (string typed in new[] { "0", "two" })
+                {
+                    session.Host.Command("type " + Root + "UIShopItemPop/bg/top/Bottom_info/Input_Num " + typed);
+                    Assert.Equal("1", GameObject.Find(Root + "UIShopItemPop/bg/top/Bottom_info/Input_Num").GetComponent<UIInput>().value);
+                }
                 // Bought: 100 of the 500 gold, and the bag holds one more.
                 session.Click(Root + "UIShopItemPop/bg/top/Btn", 30);
                 Assert.Equal("400", GameObject.Find(Page + "Top/Btn_Charge/Label").GetComponent<UILabel>().text);
