@@ -217,9 +217,9 @@ public class UiGrowthFund : UIBase
                 }
             }
             // The fund id is appended after the claimed levels, so the last element of the list
-            // sent with event 821 is the fund id and not a level. This also changes the caller's
-            // list.
-            getList.Add(_fundId);
+            // sent with event 821 is the fund id and not a level. It goes on a copy, so the
+            // caller's list (the cached fund info's) keeps only the levels.
+            getList = new List<int>(getList) { _fundId };
         }
         _list2.Init(list);
         EventMgr.Instance.DispatchEvent(new CoreEvent<List<int>>(ECoreEventType.EID_Get_FundDetail_Info,getList));

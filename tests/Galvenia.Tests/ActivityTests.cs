@@ -224,6 +224,23 @@ namespace Galvenia.Tests
                 Transform levels = GameObject.Find(Root + "UiGrowthFund/List2/Panel/Grid").transform;
                 Assert.Equal(2, levels.Cast<Transform>().Count(t => t.gameObject.activeSelf));
             }
+            // A bought fund opens on its levels, again and again, and its claimed levels stay as the server sent them.
+            AsLevel5("fundowner", session =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    session.Click(Root + "UIMainMenu/Top/tips_Benefits/btnPanel/btn_benefits", 10);
+                    session.Click(Benefits + "btn_GrowthFund");
+                    Assert.Equal(2, GameObject.Find(Root + "UiGrowthFund/List2/Panel/Grid").transform.childCount);
+                    session.Click(Root + "UiGrowthFund/Mask");
+                }
+                Assert.Equal(new[] { 5 }, DataMgr.Instance.UserData.GrowthFundInfo.get_list);
+            }, state =>
+            {
+                // The fund's info, as the server answers it, is also pushed at login: the client keeps it.
+                state["responses"]["s2c_get_found_info_response"] = JObject.Parse("{\"found_id\": 151, \"get_list\": [5]}");
+                state["notifies"]["s2c_playerinfo_response"] = new JObject { { "s2c_get_found_info_response", state["responses"]["s2c_get_found_info_response"] } };
+            });
         }
 
         [Fact]
