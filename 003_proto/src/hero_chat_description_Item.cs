@@ -206,10 +206,9 @@ public class ChatLabel :UILabel
 
     void PlaceEmotionSprite(Transform go, Vector3 position)
     {
-        // Every sprite is placed at half the label height below its pivot, whatever line the
-        // character is on. SortAllSprite only aligns sprites that share a line.
-        float height = localSize.y / 2;
-        var newPos = new Vector3(position.x, -height, position.z);
+        // The sprite is placed at its character's position, whose y is the middle of that
+        // character's line. SortAllSprite aligns sprites that share a line.
+        var newPos = new Vector3(position.x, position.y, position.z);
         go.transform.localPosition = newPos;
         m_spriteList[m_spriteList.Count - 1].pos = newPos;
     }

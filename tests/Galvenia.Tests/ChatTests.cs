@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -57,6 +58,12 @@ namespace Galvenia.Tests
                 Assert.Contains("Hello allies", Lines(Grid));
                 // The answer adds the line, once, to the lines that the channels are built from.
                 Assert.Single(ChatSytemData.Instance.ChatMessageList, m => m.chatInfo == "Hello allies");
+
+                // A line's faces sit on the lines of their codes: the second, after the line wraps, below the first.
+                session.Host.Command("type " + Chat + "Bottom/emoji/ExtInput/Input #e001 Hold the gate at dawn and wait for the riders #e002");
+                session.Click(Chat + "Bottom/emoji/Btn_HelpAll", 60);
+                Transform faces = GameObject.Find(Grid).GetComponentsInChildren<ChatLabel>().First(l => l.transform.childCount == 2).transform;
+                Assert.True(faces.GetChild(1).localPosition.y < faces.GetChild(0).localPosition.y, "the faces sit on one line");
                 ChatSytemData.Instance.chatLimit.send_count = 0;
             }
         }
