@@ -105,15 +105,16 @@ public class ParticleSystemClipper : MonoBehaviour
             // renderers sharing the asset are not touched.
             var mat = particle.renderer.material;
 
-            // Bounds are written only when the shader is switched to the clip shader.
+            // The shader is switched to the clip shader once; the bounds are written on every
+            // pass, so they follow the panel when it scrolls or moves.
             if (mat.shader.name != ShaderName)
             {
                 mat.shader = m_shader;
-                mat.SetFloat("_MinX", _MinX);
-                mat.SetFloat("_MaxX", _MaxX);
-                mat.SetFloat("_MinY", _MinY);
-                mat.SetFloat("_MaxY", _MaxY);
             }
+            mat.SetFloat("_MinX", _MinX);
+            mat.SetFloat("_MaxX", _MaxX);
+            mat.SetFloat("_MinY", _MinY);
+            mat.SetFloat("_MaxY", _MaxY);
         }
     }
 }
