@@ -24,8 +24,8 @@ public class UISystemMargin : UIBase
     {
         _data = GetArgData<s2c_system_announcement_ntf>();
         // The announcement shows as sent until its translation (a web service's callback, which
-        // may never come) replaces it, so _width below is read from the untranslated text and the
-        // scroll distance may not match the translated text's length.
+        // may never come) replaces it; _width below is read from the untranslated text and read
+        // again when the translation arrives, so the next scroll matches the translated text.
         _bg = getChild("TopBg");
         _content = getElement<UILabel>("TopBg/lbl_Title");
         _content.text = _data.content;
@@ -42,6 +42,7 @@ public class UISystemMargin : UIBase
     void DisposeTranslate(string s,string langu)
     {
         _content.text = s;
+        _width = _content.width;
     }
     protected override void afterFillContent()
     {
