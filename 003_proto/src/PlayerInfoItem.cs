@@ -100,7 +100,7 @@ public class PlayerInfoItem
         {
             // Other postfixes scale by (postfix - 1) / 100, e.g. value 50 with postfix "3" gives
             // 50 / 100 * 2 = "1%".
-            value = string.Format("{0}%", valueNumber / 100f * (int.Parse(_postFix) - 1));
+            value = string.Format("{0}%", (float)valueNumber / 100f * (int.Parse(_postFix) - 1));
         }
 
         int intValue;
