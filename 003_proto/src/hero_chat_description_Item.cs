@@ -208,7 +208,7 @@ public class ChatLabel :UILabel
     {
         // The sprite is placed at its character's position, whose y is the middle of that
         // character's line. SortAllSprite aligns sprites that share a line.
-        var newPos = new Vector3(position.x, position.y, position.z);
+        var newPos = position;
         go.transform.localPosition = newPos;
         m_spriteList[m_spriteList.Count - 1].pos = newPos;
     }
